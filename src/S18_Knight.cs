@@ -1,0 +1,44 @@
+using UnityEngine;
+using VV;
+using COMMON;
+
+public class S18_Knight : Obj_ExistHidedItem
+{
+	[SerializeField] Spine.Unity.SkeletonAnimation m_Spine_Knight;
+
+	protected override bool IsCanFind()
+	{
+		if(Common.Shared.m_isPopupAni) return false;
+
+		// Touching while the first affected object is inactive plays the attack and deals damage.
+		if(!affectedObjs[0].activeSelf)
+		{
+			Select_Damage();
+		}
+
+		return true;
+	}
+
+	// 실제로 찾는 동작
+	public override void Find()
+	{
+		if(IsCanFind())
+		{
+		}
+	}
+
+	private void Select_Damage()
+	{
+		if(!DamageController.IsDamage)
+		{
+			SoundManager.GetInstance().Play_Stage_SE(eSE_InGame.eSE_S1_PassLock);
+			m_Spine_Knight.state.SetAnimation(0, "ani_2", false);
+			DamageController.GetInstance().Show_DamageType_1(0, DamageEnd);
+		}
+	}
+	private void DamageEnd()
+	{
+		// Returns the knight to its idle animation after the damage ends.
+		m_Spine_Knight.state.SetAnimation(0, "ani_1", false);
+	}
+}
