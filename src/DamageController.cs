@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
-using DG.Tweening;
 
 public class DamageController : MonoBehaviour {
 	private static DamageController instance;

@@ -93,7 +93,7 @@ public class Obj_Door : Obj
                     else {
                         if (!DamageController.IsDamage) {
                             SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S3_29_s19);
-                            DamageController.GetInstance().Show_DamageType_1(default(DamageController.Type), null);
+                            DamageController.GetInstance().Show_DamageType_1(0, null);
                         }
                     }
                 }
@@ -746,7 +746,7 @@ public class Obj_Door : Obj
                     if (name.Equals("Door_Room1")) {
                         if (!DamageController.IsDamage) {
                             SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Drawer);
-                            DamageController.GetInstance().Show_DamageType_1(default(DamageController.Type), null);
+                            DamageController.GetInstance().Show_DamageType_1(0, null);
                         }
                     }
                     else if (name.Equals("Door_Room2")) {

@@ -3,6 +3,12 @@ using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
 
+public enum PC2DAddOrRemoveCameraTarget
+{
+	AddCameraTarget,
+	RemoveCameraTarget
+}
+
 [Serializable]
 public class PC2DAddOrRemoveCameraTargetBehaviour : PlayableBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Lever puzzle popup: four levers dragged up to the end point each light an LED; the puzzle

@@ -1,6 +1,5 @@
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Box popup: using the gun item fires the laser animation and unlocks the key collider.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Solution tray popup: the solution and plain paper can be added in either order, and both

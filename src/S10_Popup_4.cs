@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Magnifier popup: the lens needs the switch off to be placed; switching on lights it, and the

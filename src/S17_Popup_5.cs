@@ -1,5 +1,4 @@
 using UnityEngine;
-using VV;
 using COMMON;
 
 public class S17_Popup_5 : UI_Popup_Base

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using VV;
 using COMMON;
 
 public class S17_Popup_6 : UI_Popup_Base

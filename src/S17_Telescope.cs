@@ -1,5 +1,4 @@
 using UnityEngine;
-using VV;
 using COMMON;
 
 public class S17_Telescope : Obj_ExistHidedItem

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using VV;
 using COMMON;
 
 public class S18_Popup_1 : UI_Popup_Base

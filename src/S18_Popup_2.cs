@@ -1,5 +1,4 @@
 using UnityEngine;
-using VV;
 using COMMON;
 
 public class S18_Popup_2 : UI_Popup_Base

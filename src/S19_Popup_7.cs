@@ -1,5 +1,4 @@
 using COMMON;
-using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;

@@ -1,5 +1,4 @@
 using COMMON;
-using DG.Tweening;
 using Spine.Unity;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using COMMON;
 
 public class S20_Popup_11 : UI_Popup_Base

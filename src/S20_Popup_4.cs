@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 using COMMON;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Using the sprayer swaps the first paper for the second and clears hint 5; the item is not

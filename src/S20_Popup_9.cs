@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Five independent digit wheels compared against "19528" only when SolutionCheck is called, not on

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Bonnet pop-up that mirrors the scene's car bonnet state each time it is shown.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /**
  * S7_Popup_6.cs

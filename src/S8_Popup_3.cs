@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /**
  * S8_Popup_3.cs

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Spine;
 using Spine.Unity;
-using Spine.Unity.Editor;
 using COMMON;
 
 public class TouchController : MonoBehaviour {

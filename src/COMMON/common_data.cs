@@ -31,6 +31,57 @@ public enum eShopCoin
 }
 
 /// <summary>
+/// 상점 스태미나 상품
+/// </summary>
+public enum eShopStamina
+{
+	eShopStamina_1,
+	eShopStamina_2,
+	eShopStamina_3,
+	eShopStamina_4,
+	eShopStamina_5,
+}
+
+/// <summary>
+/// 물어보는 팝업 종류
+/// </summary>
+public enum eAskPopupType
+{
+	eAsk_Hint,
+	eAsk_GodHand,
+	eCoin_Shortage,
+	eStamina_Shortage,
+	eStamina_Coinable,
+}
+
+/// <summary>
+/// 씬 이름 (LoadScene 에 넘기는 이름)
+/// </summary>
+public enum eSceneName
+{
+	Scene_Logo,
+	Scene_Title,
+	Scene_InGame,
+}
+
+/// <summary>
+/// 언어 (설정 팝업 순서)
+/// </summary>
+public enum Language
+{
+	Korea,
+	English,
+	EnglishUK,
+	Chinese_Simplified,
+	Chinese_Traditional,
+	Japanese,
+	Russian,
+	French,
+	German,
+	Italian,
+}
+
+/// <summary>
 /// シーン種類
 /// </summary>
 public enum eSceneType

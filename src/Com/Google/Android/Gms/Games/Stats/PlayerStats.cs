@@ -1,4 +1,3 @@
-using Com.Google.Android.Gms.Common.Data;
 
 namespace Com.Google.Android.Gms.Games.Stats
 {

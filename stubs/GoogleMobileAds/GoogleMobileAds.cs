@@ -1,0 +1,68 @@
+// Stand-in for Google Mobile Ads, the ad service: an ad loads a moment after it is asked for and
+// raises its loaded event; showing a loaded video raises opening, rewarded, completed and closed.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public static class MobileAds
+    {
+        public static string AppId { get; private set; }
+        public static void Initialize(string appId) { AppId = appId; }
+    }
+
+    public class AdRequest
+    {
+        AdRequest() { }
+
+        public class Builder
+        {
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    public class RewardBasedVideoAd
+    {
+        // How long an ad takes to load.
+        internal const float LoadTime = 0.5f;
+        static RewardBasedVideoAd s_Instance;
+        bool m_Loaded;
+
+        public static RewardBasedVideoAd Instance { get { return s_Instance ?? (s_Instance = new RewardBasedVideoAd()); } }
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdCompleted;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public string AdUnitId { get; private set; }
+        public bool IsLoaded() { return m_Loaded; }
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            AdUnitId = adUnitId;
+            Engine.Schedule(null, LoadTime, () =>
+            {
+                m_Loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        public void Show()
+        {
+            if (!m_Loaded) return;
+            m_Loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward { Type = "coin", Amount = 1 });
+            OnAdCompleted?.Invoke(this, EventArgs.Empty);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,148 @@
+// The host's part of the engine stand-in (not a Unity API): what Unity's player would do for the
+// game and what the example start and the tests need. It registers scenes (the stand-in for scene
+// files) and resources, runs frames, delivers the player's input and reaches objects and fields.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace StandIn
+{
+    public static class Host
+    {
+        public const float FrameTime = 1f / 60f;
+
+        // A new engine: no objects, timers or scenes; saved values kept only when asked, and the
+        // static state of the stand-ins and of the given assemblies as a new process has it.
+        public static void Reset(string dataPath = null, bool keepSaves = false, params Assembly[] restart)
+        {
+            Engine.Reset();
+            foreach (var a in restart.Prepend(typeof(Engine).Assembly))
+                foreach (var t in a.GetTypes())
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    t.TypeInitializer?.Invoke(null, null);
+                }
+            if (dataPath != null) Engine.s_DataPath = dataPath;
+            if (!keepSaves) PlayerPrefs.DeleteAll();
+        }
+
+        public static string DataPath { get { return Engine.s_DataPath; } }
+        public static bool CatchErrors { get { return Engine.s_CatchErrors; } set { Engine.s_CatchErrors = value; } }
+        public static Action<string> Log { set { Engine.s_LogHandler = value; } }
+        public static IReadOnlyList<string> Errors { get { return Engine.s_Errors; } }
+        public static IReadOnlyList<string> Played { get { return Engine.s_Played; } }
+        public static IReadOnlyList<string> Saved { get { return Engine.s_Saved; } }
+        public static IReadOnlyList<string> SceneLoads { get { return Engine.s_SceneLoads; } }
+        public static string ActiveScene { get { return Engine.s_ActiveScene; } }
+        public static float Time { get { return (float)Engine.Now; } }
+
+        public static void RegisterScene(string name, Action build) { Engine.s_Scenes[name] = build; }
+        public static void RegisterResource(string path, Func<Object> build) { Engine.s_Resources[path] = build; }
+
+        // Loads a scene at once, as the player loads the first scene.
+        public static void LoadScene(string name)
+        {
+            Engine.LoadScene(name);
+            Engine.PerformLoad(name);
+        }
+
+        public static void Step(float dt = FrameTime) { Engine.Step(dt); }
+
+        public static void Run(float seconds)
+        {
+            int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-4);
+            for (int i = 0; i < frames && !Application.isQuitting; i++) Engine.Step(FrameTime);
+        }
+
+        public static void Screen(float width, float height) { Engine.s_ScreenWidth = width; Engine.s_ScreenHeight = height; }
+
+        public static void Press(float x, float y)
+        {
+            Input.s_MousePosition = new Vector3(x, y, 0);
+            Input.s_MouseDown = true;
+            Input.s_MouseHeld = true;
+            Engine.Step(FrameTime);
+        }
+
+        public static void Release(float x, float y)
+        {
+            Input.s_MousePosition = new Vector3(x, y, 0);
+            Input.s_MouseUp = true;
+            Input.s_MouseHeld = false;
+            Engine.Step(FrameTime);
+        }
+
+        public static void Tap(float x, float y) { Press(x, y); Release(x, y); }
+
+        // A tap on the screen point where the main camera sees a world point.
+        public static void TapWorld(Vector3 world)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(world);
+            Tap(p.x, p.y);
+        }
+
+        public static void Key(KeyCode key)
+        {
+            Input.s_KeysDown.Add(key);
+            Engine.Step(FrameTime);
+        }
+
+        // What an NGUI button on that object calls: the method on its scripts.
+        public static bool Click(string objectName, string method)
+        {
+            var go = GameObject.Find(objectName);
+            if (go == null) return false;
+            go.SendMessage(method);
+            return true;
+        }
+
+        public static IEnumerable<GameObject> Objects
+        {
+            get { return Engine.s_Live.Where(g => !g.m_Destroyed && !g.m_Pending).ToList(); }
+        }
+
+        public static GameObject Object(string name) { return Objects.FirstOrDefault(g => g.name == name); }
+
+        public static T Find<T>() { return FindAll<T>().FirstOrDefault(); }
+
+        public static List<T> FindAll<T>()
+        {
+            return Objects.SelectMany(g => g.m_Components).Where(c => !c.m_Destroyed).OfType<T>().ToList();
+        }
+
+        static FieldInfo Field(Type type, string name)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null) return f;
+            }
+            throw new MissingFieldException(type.Name, name);
+        }
+
+        // A scene's serialized values: the host part sets what a scene file would hold.
+        public static void Set(object target, string field, object value) { Field(target.GetType(), field).SetValue(target, value); }
+        public static T Get<T>(object target, string field) { return (T)Field(target.GetType(), field).GetValue(target); }
+        public static void SetStatic(Type type, string field, object value) { Field(type, field).SetValue(null, value); }
+        public static T GetStatic<T>(Type type, string field) { return (T)Field(type, field).GetValue(null); }
+
+        // Runs a method the way the engine calls a script's message (an animation event, say).
+        public static void Call(Component target, string method) { target.gameObject.SendMessage(method); }
+
+        // A tree of objects made as a scene or prefab holds them: children under the parent,
+        // each with its scripts, references filled in afterwards.
+        public static GameObject Make(string name, Transform parent = null, params Type[] components)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+    }
+}

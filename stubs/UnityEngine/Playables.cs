@@ -1,0 +1,219 @@
+// Stand-in for UnityEngine.Playables and UnityEngine.Timeline: a graph of playables with inputs,
+// weights and time, that the host plays and evaluates frame by frame, and the timeline track and
+// clip assets that make such a graph.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Playables;
+
+namespace UnityEngine
+{
+    public interface IExposedPropertyTable
+    {
+        Object GetReferenceValue(string id, out bool idValid);
+    }
+
+    [Serializable]
+    public struct ExposedReference<T> where T : Object
+    {
+        public string exposedName;
+        public Object defaultValue;
+
+        public T Resolve(IExposedPropertyTable resolver)
+        {
+            if (resolver != null && exposedName != null)
+            {
+                var v = resolver.GetReferenceValue(exposedName, out bool valid);
+                if (valid) return v as T;
+            }
+            return defaultValue as T;
+        }
+    }
+}
+
+namespace UnityEngine.Playables
+{
+    public struct FrameData
+    {
+        public float deltaTime;
+        public float weight;
+    }
+
+    public class PlayableBehaviour
+    {
+        public virtual void OnGraphStart(Playable playable) { }
+        public virtual void ProcessFrame(Playable playable, FrameData info, object playerData) { }
+    }
+
+    public abstract class PlayableAsset : ScriptableObject
+    {
+        public abstract Playable CreatePlayable(PlayableGraph graph, GameObject owner);
+    }
+
+    internal class Node
+    {
+        public Graph Graph;
+        public PlayableBehaviour Behaviour;
+        public readonly List<Node> Inputs = new List<Node>();
+        public readonly List<float> Weights = new List<float>();
+        public Node Output;
+        public double Time;
+    }
+
+    internal class Graph
+    {
+        public IExposedPropertyTable Resolver;
+        public readonly List<Node> Nodes = new List<Node>();
+
+        public Node Add(PlayableBehaviour behaviour, int inputCount)
+        {
+            var n = new Node { Graph = this, Behaviour = behaviour };
+            for (int i = 0; i < inputCount; i++) { n.Inputs.Add(null); n.Weights.Add(0f); }
+            Nodes.Add(n);
+            return n;
+        }
+    }
+
+    public struct PlayableGraph
+    {
+        internal Graph m_Graph;
+
+        public static PlayableGraph Create(IExposedPropertyTable resolver = null) { return new PlayableGraph { m_Graph = new Graph { Resolver = resolver } }; }
+        public IExposedPropertyTable GetResolver() { return m_Graph.Resolver; }
+
+        // Playables that feed no other playable, in the order they were made.
+        public Playable GetRootPlayable(int index) { return new Playable(m_Graph.Nodes.Where(n => n.Output == null).ElementAt(index)); }
+
+        public void Connect(Playable source, int sourceOutputPort, Playable destination, int destinationInputPort)
+        {
+            var d = destination.m_Node;
+            while (d.Inputs.Count <= destinationInputPort) { d.Inputs.Add(null); d.Weights.Add(0f); }
+            d.Inputs[destinationInputPort] = source.m_Node;
+            source.m_Node.Output = d;
+        }
+
+        public void Play()
+        {
+            foreach (var n in m_Graph.Nodes.ToList()) n.Behaviour?.OnGraphStart(new Playable(n));
+        }
+
+        // Advances the roots' time and lets every playable process the frame.
+        public void Evaluate(float deltaTime)
+        {
+            foreach (var n in m_Graph.Nodes) if (n.Output == null) Advance(n, deltaTime);
+            foreach (var n in m_Graph.Nodes.ToList())
+            {
+                float w = n.Output == null ? 1f : n.Output.Weights[n.Output.Inputs.IndexOf(n)];
+                n.Behaviour?.ProcessFrame(new Playable(n), new FrameData { deltaTime = deltaTime, weight = w }, null);
+            }
+        }
+
+        static void Advance(Node n, double dt)
+        {
+            n.Time += dt;
+            foreach (var i in n.Inputs) if (i != null) Advance(i, dt);
+        }
+    }
+
+    public struct Playable
+    {
+        internal Node m_Node;
+        internal Playable(Node node) { m_Node = node; }
+
+        public static Playable Create(PlayableGraph graph, int inputCount = 0) { return new Playable(graph.m_Graph.Add(null, inputCount)); }
+        public PlayableGraph GetGraph() { return new PlayableGraph { m_Graph = m_Node.Graph }; }
+        public int GetInputCount() { return m_Node.Inputs.Count; }
+        public Playable GetInput(int inputPort) { return new Playable(m_Node.Inputs[inputPort]); }
+        public float GetInputWeight(int inputPort) { return m_Node.Weights[inputPort]; }
+        public void SetInputWeight(int inputPort, float weight) { m_Node.Weights[inputPort] = weight; }
+        public double GetTime() { return m_Node.Time; }
+        public void SetTime(double time) { m_Node.Time = time; }
+    }
+
+    public struct ScriptPlayable<T> where T : PlayableBehaviour, new()
+    {
+        internal Node m_Node;
+
+        public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
+        {
+            return new ScriptPlayable<T> { m_Node = graph.m_Graph.Add(new T(), inputCount) };
+        }
+
+        // The playable gets a copy of the template.
+        public static ScriptPlayable<T> Create(PlayableGraph graph, T template, int inputCount = 0)
+        {
+            var copy = (T)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(template, null);
+            return new ScriptPlayable<T> { m_Node = graph.m_Graph.Add(copy, inputCount) };
+        }
+
+        public T GetBehaviour() { return (T)m_Node.Behaviour; }
+
+        public static implicit operator Playable(ScriptPlayable<T> playable) { return new Playable(playable.m_Node); }
+
+        public static explicit operator ScriptPlayable<T>(Playable playable)
+        {
+            if (!(playable.m_Node.Behaviour is T)) throw new InvalidCastException("Can't cast Playable to ScriptPlayable<" + typeof(T).Name + ">");
+            return new ScriptPlayable<T> { m_Node = playable.m_Node };
+        }
+    }
+}
+
+namespace UnityEngine.Timeline
+{
+    public enum ClipCaps { None = 0 }
+
+    public interface ITimelineClipAsset
+    {
+        ClipCaps clipCaps { get; }
+    }
+
+    public class TimelineClip
+    {
+        public Object asset { get; set; }
+        public string displayName { get; set; }
+        public double start { get; set; }
+        public double duration { get; set; } = 1;
+    }
+
+    public abstract class TrackAsset : PlayableAsset
+    {
+        readonly List<TimelineClip> m_Clips = new List<TimelineClip>();
+
+        public IEnumerable<TimelineClip> GetClips() { return m_Clips; }
+
+        public TimelineClip CreateClip<T>() where T : ScriptableObject, new()
+        {
+            var clip = new TimelineClip { asset = new T(), displayName = typeof(T).Name };
+            m_Clips.Add(clip);
+            return clip;
+        }
+
+        public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount)
+        {
+            return Playable.Create(graph, inputCount);
+        }
+
+        // As the timeline builds a track: its mixer, with each clip's playable on an input.
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner)
+        {
+            var mixer = CreateTrackMixer(graph, owner, m_Clips.Count);
+            for (int i = 0; i < m_Clips.Count; i++)
+                graph.Connect(((PlayableAsset)m_Clips[i].asset).CreatePlayable(graph, owner), 0, mixer, i);
+            return mixer;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TrackClipTypeAttribute : Attribute
+    {
+        public readonly Type inspectedType;
+        public TrackClipTypeAttribute(Type clipClass) { inspectedType = clipClass; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TrackColorAttribute : Attribute
+    {
+        public TrackColorAttribute(float r, float g, float b) { color = new Color(r, g, b); }
+        public Color color { get; private set; }
+    }
+}
