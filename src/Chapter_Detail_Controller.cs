@@ -43,6 +43,8 @@ public class Chapter_Detail_Controller : MonoBehaviour
             m_StageIndex = 0;
         else
             m_StageIndex = int.Parse(_value) - 1;
+        // The page shown is the selected stage.
+        Common.Shared.m_SelectStage = m_StageIndex + 1;
         // Ten stages per chapter: chapter 2 with last-played 3 gives index 12.
         m_StageIndex += (Common.Shared.m_SelectChapter - 1) * 10;
 
@@ -58,8 +60,7 @@ public class Chapter_Detail_Controller : MonoBehaviour
     {
         if (Common.Shared.m_isPopupAni)
             return;
-        // The flag stays set until ShowLoop ends; if the target stage is unchanged it is never
-        // cleared.
+        // The flag stays set until ShowLoop ends.
         Common.Shared.m_isPopupAni = true;
         StartCoroutine("HideLoop");
         // Set after the coroutine starts, but HideLoop only reads it after at least one frame.
@@ -122,6 +123,10 @@ public class Chapter_Detail_Controller : MonoBehaviour
             m_StageIndex = m_ChangeNextIndex;
             // The new page appears after the 2 second page animation.
             Invoke("PageChangeEnd", 2f);
+        }
+        else
+        {
+            StartCoroutine("ShowLoop");
         }
     }
 }

@@ -446,11 +446,11 @@ public class Obj_Door : Obj
                                 m_Sb.Append("_UnlockStage_");
                                 m_Sb.Append(_Select2.ToString());
                                 string key2 = DataManager.Shard.Load_Data(m_Sb.ToString());
-                                // As with the clear key, only the key's presence matters. The
+                                // Load_StageData parses this key, so it is saved as true. The
                                 // stage is opened once, and repeat clears leave the list
                                 // untouched.
                                 if (key2 == null) {
-                                    DataManager.Shard.Save_Data(m_Sb.ToString(), System.Boolean.FalseString);
+                                    DataManager.Shard.Save_Data(m_Sb.ToString(), System.Boolean.TrueString);
                                     var tempData = COMMON.Common.Shared.m_StageDataList[_Select + _Select2 - 1];
                                     tempData.m_IsOpen = true;
                                     COMMON.Common.Shared.m_StageDataList[_Select + _Select2 - 1] = tempData;

@@ -214,7 +214,7 @@ public class S3_RailLever : Obj_ExistHidedItem
 			if (state2 == null)
 			{
 				// 데이터 저장
-				DataManager.Shard.Save_Data(m_Sb.ToString(), bool.FalseString);
+				DataManager.Shard.Save_Data(m_Sb.ToString(), bool.TrueString);
 				// 해금 여부 저장
 				COMMON.st_StageData nStageData = COMMON.Common.Shared.m_StageDataList[chapter + nextStage - 1];
 				nStageData.m_IsOpen = true;

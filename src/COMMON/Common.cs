@@ -87,6 +87,7 @@ namespace COMMON
                 if (_index == 1)
                 {
                     m_DataManager.Save_Data(m_Sb.ToString(), bool.TrueString);
+                    data.m_IsOpen = true;
                 }
             }
             else

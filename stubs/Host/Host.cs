@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -26,10 +27,20 @@ namespace StandIn
                     if (t.ContainsGenericParameters) continue;
                     foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                    t.TypeInitializer?.Invoke(null, null);
+                    if (t.TypeInitializer != null) Rerun(t.TypeInitializer);
                 }
             if (dataPath != null) Engine.s_DataPath = dataPath;
             if (!keepSaves) PlayerPrefs.DeleteAll();
+        }
+
+        // Runs a type's static initializer again (reflection's Invoke of it does nothing once run).
+        static void Rerun(ConstructorInfo typeInitializer)
+        {
+            var method = new DynamicMethod("Rerun", null, Type.EmptyTypes, typeInitializer.Module, true);
+            var il = method.GetILGenerator();
+            il.Emit(OpCodes.Call, typeInitializer);
+            il.Emit(OpCodes.Ret);
+            ((Action)method.CreateDelegate(typeof(Action)))();
         }
 
         public static string DataPath { get { return Engine.s_DataPath; } }
@@ -46,11 +57,7 @@ namespace StandIn
         public static void RegisterResource(string path, Func<Object> build) { Engine.s_Resources[path] = build; }
 
         // Loads a scene at once, as the player loads the first scene.
-        public static void LoadScene(string name)
-        {
-            Engine.LoadScene(name);
-            Engine.PerformLoad(name);
-        }
+        public static void LoadScene(string name) { Engine.PerformLoad(name); }
 
         public static void Step(float dt = FrameTime) { Engine.Step(dt); }
 

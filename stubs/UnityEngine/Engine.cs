@@ -369,15 +369,15 @@ namespace UnityEngine
                 s_Building = outerBuilding;
                 s_AssetMode = outerAsset;
             }
-            if (outerBuilding != null) { outerBuilding.AddRange(made); return made; }
-            Awaken(made);
+            if (asset) foreach (var go in made) go.m_Pending = false;
+            else if (outerBuilding != null) outerBuilding.AddRange(made);
+            else Awaken(made);
             return made;
         }
 
         static void Awaken(List<GameObject> made)
         {
             foreach (var go in made) go.m_Pending = false;
-            if (s_AssetMode) return;
             foreach (var go in made)
                 if (!go.m_Destroyed && go.activeInHierarchy)
                     foreach (var c in go.m_Components.ToArray())

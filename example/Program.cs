@@ -1,0 +1,96 @@
+// The start: Unity's part for the game. It registers the scenes and prefabs, loads the first
+// scene, runs frames and takes the player's input as typed lines:
+//   tap X Y            a tap at a screen point (1280 x 720, origin bottom left)
+//   click Object.Method   what an NGUI button on that object calls
+//   back               the Android back key
+//   wait SECONDS       let time pass
+//   quit
+// After each line it prints the active scene and what changed.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        Host.Reset(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH"), true, typeof(Title).Assembly);
+        Host.CatchErrors = true;
+        Scenes.Register();
+        var state = new State();
+        Host.LoadScene(Scenes.First);
+        Host.Run(5f);
+        state.Report(Console.Out);
+
+        string line;
+        while (!Application.isQuitting && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            if (!Act(line)) break;
+            state.Report(Console.Out);
+        }
+        return 0;
+    }
+
+    static bool Act(string line)
+    {
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        float F(int i) { return float.Parse(words[i], CultureInfo.InvariantCulture); }
+        switch (words[0])
+        {
+            case "tap":
+                Host.Tap(F(1), F(2));
+                Host.Run(0.1f);
+                return true;
+            case "click":
+                int dot = words[1].LastIndexOf('.');
+                if (!Host.Click(words[1].Substring(0, dot), words[1].Substring(dot + 1))) Console.WriteLine("  no object " + words[1].Substring(0, dot));
+                Host.Run(0.1f);
+                return true;
+            case "back":
+                Host.Key(KeyCode.Escape);
+                Host.Run(0.5f);
+                return true;
+            case "wait":
+                Host.Run(F(1));
+                return true;
+            case "quit":
+                return false;
+            default:
+                Console.WriteLine("  tap X Y | click Object.Method | back | wait SECONDS | quit");
+                return true;
+        }
+    }
+
+    // What the player sees change: scene, popups, counters, stage, saved keys, errors.
+    class State
+    {
+        int m_Loads, m_Saved, m_Errors;
+        HashSet<string> m_Popups = new HashSet<string>();
+        string m_Counters;
+
+        public void Report(System.IO.TextWriter o)
+        {
+            for (; m_Loads < Host.SceneLoads.Count; m_Loads++) o.WriteLine("  scene loaded: " + Host.SceneLoads[m_Loads]);
+            var popups = new HashSet<string>(Host.FindAll<UI_Popup_Base>().Where(p => p.gameObject.activeInHierarchy && !(p is Inventory)).Select(p => p.name));
+            var inven = Inventory.Shared;
+            if (inven && inven.transform.GetChild(0).gameObject.activeSelf) popups.Add(inven.name);
+            foreach (var p in popups.Except(m_Popups)) o.WriteLine("  popup shown: " + p);
+            foreach (var p in m_Popups.Except(popups)) o.WriteLine("  popup hidden: " + p);
+            m_Popups = popups;
+            string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage : "");
+            if (counters != m_Counters) o.WriteLine("  " + counters);
+            m_Counters = counters;
+            var saved = Host.Saved.Skip(m_Saved).Distinct().ToList();
+            m_Saved = Host.Saved.Count;
+            if (saved.Count > 0) o.WriteLine("  saved: " + string.Join(", ", saved.Select(k => k + "=" + PlayerPrefs.GetString(k))));
+            for (; m_Errors < Host.Errors.Count; m_Errors++) o.WriteLine("  error: " + (Environment.GetEnvironmentVariable("EXAMPLE_TRACE") == null ? Host.Errors[m_Errors].Split('\n')[0] : Host.Errors[m_Errors]));
+            o.WriteLine("[" + Host.ActiveScene + "]");
+        }
+    }
+}
