@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using COMMON;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,11 +15,50 @@ public abstract class GameTest
     protected GameTest()
     {
         Host.Reset(SaveDir, false, typeof(Title).Assembly);
+        Scenes.Register();
     }
 
     // A restart of the game: a new engine and process state, the saves kept.
     protected static void Restart()
     {
         Host.Reset(SaveDir, true, typeof(Title).Assembly);
+        Scenes.Register();
+    }
+
+    // The start as the player sees it: permission, logo, then the title once its fade is over.
+    protected static void Launch()
+    {
+        Host.LoadScene(Scenes.First);
+        Host.Run(5f);
+    }
+
+    // A stage in game, as the stage map starts it: the first scene's managers, the title's loads,
+    // the selection, then the in-game scene once its start animation is over.
+    protected static void EnterStage(int stage)
+    {
+        Host.LoadScene(Scenes.First);
+        Host.Step();
+        Common.Shared.Load_StageDataList();
+        UserData.LoadData();
+        Common.Shared.m_SelectChapter = (stage - 1) / 10 + 1;
+        Common.Shared.m_SelectStage = (stage - 1) % 10 + 1;
+        Host.LoadScene("Scene_InGame");
+        Host.Run(3f);
+    }
+
+    protected static T Find<T>(string name) where T : Component { return Host.Object(name).GetComponent<T>(); }
+
+    // A tap on a stage object, where the main camera shows it.
+    protected static void Tap(string name)
+    {
+        Host.TapWorld(Host.Object(name).transform.position);
+        Host.Run(0.1f);
+    }
+
+    // A popup closed as the back key closes it, its Hide clip run to the end.
+    protected static void Back()
+    {
+        Host.Key(KeyCode.Escape);
+        Host.Run(Build.HideClip + 0.5f);
     }
 }
