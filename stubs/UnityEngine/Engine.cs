@@ -35,6 +35,7 @@ namespace UnityEngine
         static bool s_AssetMode;
         static string s_PendingScene;
         static AsyncOperation s_PendingOp;
+        static int s_PendingFrame;
         static readonly List<Timer> s_Timers = new List<Timer>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Object> s_ToDestroy = new List<Object>();
@@ -334,6 +335,8 @@ namespace UnityEngine
             if (!s_Scenes.ContainsKey(name)) throw new InvalidOperationException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
             s_PendingScene = name;
             s_PendingOp = op;
+            // An asynchronous load takes a frame more, so the scene that asked stays up a while.
+            s_PendingFrame = s_Frame + (op == null ? 0 : 1);
         }
 
         internal static void PerformLoad(string name)
@@ -494,7 +497,7 @@ namespace UnityEngine
             foreach (var obj in s_ToDestroy.ToList()) DestroyNow(obj);
             s_ToDestroy.Clear();
 
-            if (s_PendingScene != null)
+            if (s_PendingScene != null && s_Frame >= s_PendingFrame)
             {
                 string name = s_PendingScene;
                 var op = s_PendingOp;
@@ -519,10 +522,14 @@ namespace UnityEngine
             return list;
         }
 
+        // A new engine: the old objects are dropped without callbacks, as when a process ends.
         internal static void Reset()
         {
-            foreach (var go in s_Live.ToArray())
-                if (!go.m_Destroyed && go.transform.m_Parent == null) DestroyNow(go);
+            foreach (var go in s_Live)
+            {
+                foreach (var c in go.m_Components) c.m_Destroyed = true;
+                go.m_Destroyed = true;
+            }
             s_Live.Clear();
             s_Timers.Clear();
             s_Coroutines.Clear();
