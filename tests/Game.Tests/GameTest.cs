@@ -46,6 +46,18 @@ public abstract class GameTest
         Host.Run(3f);
     }
 
+    // The stage map of a chapter, as the chapter scene opens it after the title's loads.
+    protected static void EnterStageSelect(int chapter)
+    {
+        Host.LoadScene(Scenes.First);
+        Host.Step();
+        Common.Shared.Load_StageDataList();
+        UserData.LoadData();
+        Common.Shared.m_SelectChapter = chapter;
+        Host.LoadScene("Scene_StageSelect");
+        Host.Run(1.5f);
+    }
+
     protected static T Find<T>(string name) where T : Component { return Host.Object(name).GetComponent<T>(); }
 
     // A tap on a stage object, where the main camera shows it.
