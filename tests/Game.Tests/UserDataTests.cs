@@ -1,0 +1,63 @@
+using System;
+using COMMON;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class UserDataTests : GameTest
+{
+    [Fact]
+    public void Coins_spent_in_the_shop_update_the_labels_and_survive_a_restart()
+    {
+        EnterStageSelect(1);
+        Assert.Equal(0, UserData.coin);
+        Assert.Equal(5, UserData.hp);
+        Assert.Equal(Language.English, UserData.language);
+        UserData.coin = 100;
+        Assert.Equal("100", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
+
+        UserData.stamina = 60;
+        Host.Find<Shop_Controller>().Set_BuyStamina_1();
+        Find<ShopAskPopupController>("ShopAskPopupController").Set_Yes();
+        Assert.Equal(55, UserData.coin);
+        Assert.Equal(70, UserData.stamina);
+        Assert.Equal("55", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
+        Assert.Equal("70", Host.Get<UILabel>(Host.Find<Menu_Stamina>(), "m_Text_Count").text);
+
+        Restart();
+        UserData.LoadData();
+        Assert.Equal(55, UserData.coin);
+        Assert.Equal(70, UserData.stamina);
+        Assert.Equal("0", PlayerPrefs.GetString("Achivement_14_ClearCount_Cur"));
+        Assert.False(UserData.QuestDataList[13].m_IsGetReward);
+    }
+
+    [Fact]
+    public void Stamina_comes_back_a_point_every_two_minutes_while_the_shop_counts_down()
+    {
+        EnterStage(1);
+        UserData.stamina = 50;
+        // A point that fell due while the shop was closed is granted when it opens, and the
+        // next one counts down from two minutes.
+        PlayerPrefs.SetString("Stamina_Time", DateTime.Now.AddSeconds(-250).Ticks.ToString());
+        Host.Find<Shop_Controller>().Show_Popup();
+        Host.Step();
+        Assert.Equal(51, UserData.stamina);
+        var left = new DateTime(long.Parse(PlayerPrefs.GetString("Stamina_Time"))) - DateTime.Now;
+        Assert.InRange(left.TotalSeconds, 110, 121);
+        Assert.Equal("51/100", Host.Get<UILabel>(Host.Find<Shop_Popup>(), "m_Text_Stamina").text);
+        Assert.StartsWith("0", Host.Get<UILabel>(Host.Find<Shop_Popup>(), "m_Text_Time").text);
+
+        PlayerPrefs.SetString("Stamina_Time", DateTime.Now.AddSeconds(-1).Ticks.ToString());
+        Host.Run(1.1f);
+        Assert.Equal(52, UserData.stamina);
+
+        // Full stamina stops the timer.
+        UserData.stamina = 99;
+        PlayerPrefs.SetString("Stamina_Time", DateTime.Now.AddSeconds(-1).Ticks.ToString());
+        Host.Run(1.1f);
+        Assert.Equal(100, UserData.stamina);
+        Assert.Equal("0", PlayerPrefs.GetString("Stamina_Time"));
+        Assert.Equal("MAX", Host.Get<UILabel>(Host.Find<Shop_Popup>(), "m_Text_Time").text);
+    }
+}
