@@ -1,4 +1,6 @@
+using System;
 using COMMON;
+using Com.LuisPedroFonseca.ProCamera2D;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,236 @@ public class InGameTests : GameTest
         Assert.NotNull(Host.Object("Stage_1(Clone)"));
         Assert.False(Common.Shared.m_isPopupAni);
         Assert.False(Host.Get<bool>(TouchController.GetInstance(), "m_isNoTouch"));
+        Assert.Equal("stage_start_1", Host.Find<InGameManager>().m_InGameStart.AnimationName);
         Assert.Empty(Host.Errors);
+    }
+
+    // A door of the stage: child 0 is its open state.
+    static Obj_Door Door(string name, string direction, int room = 1)
+    {
+        var door = Build.Script<Obj_Door>(name);
+        door.transform.position = Stage.InRoom(room, 0, 0);
+        Build.Collider(door.gameObject, 2, 2);
+        Build.Obj("Open", door.transform);
+        var field = typeof(Obj_Door).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        field.SetValue(door, Enum.Parse(field.FieldType, direction));
+        door.Set_Open();
+        return door;
+    }
+
+    static Obj_Item Item(string name, float x, bool secret = false)
+    {
+        var item = Build.Script<Obj_Item>(name);
+        item.transform.position = Stage.InRoom(1, x, -3);
+        Build.Collider(item.gameObject, 1, 1);
+        Host.Set(item, "b_isSecretItem", secret);
+        return item;
+    }
+
+    [Fact]
+    public void A_tap_finds_what_is_under_it_unless_a_popup_is_open_and_a_door_moves_the_camera()
+    {
+        EnterStage(1);
+        var door = Door("Door_Next", "Next");
+        door.m_MoveRoomNum = 2;
+
+        Host.Find<InGameManager>().Show_PausePopup();
+        Tap("Door_Next");
+        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+        Back();
+
+        // A drag is no tap.
+        var at = Camera.main.WorldToScreenPoint(door.transform.position);
+        Host.Press(at.x - 40, at.y);
+        Host.Release(at.x, at.y);
+        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+
+        Tap("Door_Next");
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.True(Host.Get<bool>(TouchController.GetInstance(), "m_isNoTouch"));
+        Host.Run(0.6f);
+        Assert.Equal(35f, Host.Object("CameraTarget").transform.position.x, 3);
+        Assert.Equal(35f, Camera.main.transform.position.x, 3);
+        Assert.False(Host.Get<bool>(TouchController.GetInstance(), "m_isNoTouch"));
+        Assert.Contains("eSE_DoorMove", Host.Played);
+    }
+
+    [Fact]
+    public void Items_picked_up_fill_slots_in_order_and_a_saved_secret_item_returns_next_time()
+    {
+        EnterStage(1);
+        Item("s1_key1", -4);
+        Item("s1_fork", 4);
+        Item("c1_hidden_card", 0, secret: true);
+
+        Tap("s1_key1");
+        Assert.Equal("s1_key1", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Assert.True(Common.Shared.m_isPopupAni);
+        Host.Find<UI_GetItem>().Set_Get_ItemEnd();
+        Host.Run(0.4f);
+        Tap("s1_fork");
+        Host.Find<UI_GetItem>().Set_Get_ItemEnd();
+        Host.Run(0.4f);
+        Assert.Equal("s1_fork", Inventory.Shared.m_SlotList[1].Get_ItemName());
+
+        Tap("c1_hidden_card");
+        Assert.Equal("c1_hidden_card", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
+        Assert.True(Common.Shared.m_IsGetSecretItem);
+        Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());
+
+        PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
+        EnterStage(2);
+        Assert.Equal("c1_hidden_card", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
+        Assert.True(Inventory.Shared.m_SlotList[0].Get_IsEmpty());
+    }
+
+    [Fact]
+    public void An_item_selected_and_used_opens_the_door_that_needs_it_and_is_used_up()
+    {
+        EnterStage(1);
+        var door = Door("Door_Room1", "Next");
+        door.Set_Close();
+        Inventory.Shared.Add_Item("s1_fork");
+        Inventory.Shared.Add_Item("s1_key1");
+
+        // Without the key the door stays shut.
+        Tap("Door_Room1");
+        Assert.False(Host.Get<bool>(door, "m_isOpen"));
+
+        Host.Find<InGameManager>().Show_Inventory();
+        Inventory.Shared.m_SlotList[1].Select_Item();
+        Assert.True(Inventory.Shared.m_Button_Use.activeSelf);
+        Assert.True(Inventory.Shared.m_Button_Dis.activeSelf);
+        Inventory.Shared.m_SlotList[0].Select_Item();
+        Assert.True(Inventory.Shared.m_Button_Com.activeSelf);
+        // Two items that make nothing: the selection clears and both stay.
+        Inventory.Shared.Click_CombineButton();
+        Assert.Empty(Inventory.Shared.m_SelectItemList);
+        Assert.Equal("s1_key1", Inventory.Shared.m_SlotList[1].Get_ItemName());
+
+        Inventory.Shared.m_SlotList[1].Select_Item();
+        Inventory.Shared.Click_UseButton();
+        Host.Run(1f);
+        Assert.True(Inventory.Shared.IsUsingItem("s1_key1"));
+        Assert.True(Inventory.Shared.m_UseItemAni.activeSelf);
+
+        Tap("Door_Room1");
+        Assert.True(Host.Get<bool>(door, "m_isOpen"));
+        Assert.False(Inventory.Shared.IsExistUsingItem());
+        Assert.Equal("s1_fork", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Assert.True(Inventory.Shared.m_SlotList[1].Get_IsEmpty());
+    }
+
+    [Fact]
+    public void Damage_takes_lives_then_game_over_and_a_continue_with_stamina_restores_them()
+    {
+        EnterStage(1);
+        bool handled = false;
+        DamageController.GetInstance().Show_DamageType_1(0, () => handled = true);
+        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.True(DamageController.IsDamage);
+        Host.Run(1.9f);
+        Assert.False(handled);
+        Host.Run(0.2f);
+        Assert.True(handled);
+        Assert.False(DamageController.IsDamage);
+        Assert.Equal(new Vector3(0, 0.4f, 0), Host.Object("CameraTarget").transform.position);
+
+        DamageController.GetInstance().Show_DamageType_1(5, null);
+        Assert.Equal(0, InGame_HpController.GetInstance().Get_LifeCount());
+        Host.Run(2.5f);
+        var gameOver = InGame_GameOver.GetInstance();
+        Assert.True(gameOver.gameObject.activeSelf);
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_5_ClearCount_Cur"));
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_6_ClearCount_Cur"));
+        Assert.Equal("BGM_GameOver", SoundManager.GetInstance().m_BGM_AudioSource.clip.name);
+
+        UserData.stamina = 5;
+        gameOver.Set_Continue();
+        Assert.True(Host.Object("ShopPopup").activeSelf);
+        Assert.Equal(5, UserData.stamina);
+        Back();
+
+        UserData.stamina = 30;
+        gameOver.Set_Continue();
+        Assert.Equal(20, UserData.stamina);
+        Host.Run(4.5f);
+        Assert.False(gameOver.gameObject.activeSelf);
+        Assert.Equal(5, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.False(Common.Shared.m_isPopupAni);
+    }
+
+    [Fact]
+    public void A_first_clear_saves_and_counts_and_the_secret_door_opens_the_secret_stage()
+    {
+        EnterStage(2);
+        Common.Shared.m_IsGetSecretItem = true;
+        Tap2(Door("Door_SecretClear", "SecretClear"));
+
+        Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_2"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_6"));
+        Assert.True(Common.Shared.m_StageDataList[5].m_IsOpen);
+        Assert.False(Common.Shared.m_StageDataList[2].m_IsOpen);
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_1_ClearCount_Cur"));
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_10_ClearCount_Cur"));
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_14_ClearCount_Cur"));
+        Assert.Equal("0", PlayerPrefs.GetString("Achivement_7_ClearCount_Cur"));
+        Assert.Equal("secret_clear_1", Host.Find<InGameManager>().m_InGameClear.AnimationName);
+        Assert.Contains("Chapter1_Stage2_Clear", GameServices.Instance.Achievements);
+        Assert.Equal("3000", PlayerPrefs.GetString("BestScore"));
+        Host.Run(2.1f);
+        Assert.Equal("secret_clear_2", Host.Find<InGameManager>().m_InGameClear.AnimationName);
+
+        // A stage with a secret item saves it once found.
+        EnterStage(1);
+        Common.Shared.m_IsGetSecretItem = true;
+        DamageController.GetInstance().Show_DamageType_1(0, null);
+        Host.Run(2.1f);
+        Tap2(Door("Door_Clear", "Clear"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_1_GetSecretItem"));
+        Assert.True(Common.Shared.m_StageDataList[0].m_IsGetSecret);
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_7_ClearCount_Cur"));
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_8_ClearCount_Cur"));
+        Assert.Equal("1", PlayerPrefs.GetString("Achivement_14_ClearCount_Cur"));
+        Assert.Equal("6000", PlayerPrefs.GetString("BestScore"));
+
+        Host.Find<InGameManager>().Set_MenuScene();
+        Host.Step();
+        Assert.Equal("Scene_StageSelect", Host.ActiveScene);
+    }
+
+    static void Tap2(Obj_Door door)
+    {
+        Host.TapWorld(door.transform.position);
+        Host.Run(0.1f);
+    }
+
+    [Fact]
+    public void A_timeline_clip_adds_its_camera_target_when_the_time_passes_its_start()
+    {
+        EnterStage(1);
+        var target = Build.Obj("Boss").transform;
+        var track = new PC2DAddOrRemoveCameraTargetTrack();
+        var add = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
+        add.start = 1;
+        ((PC2DAddOrRemoveCameraTargetClip)add.asset).cameraTarget.defaultValue = target;
+        var remove = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
+        remove.start = 2;
+        var removeClip = (PC2DAddOrRemoveCameraTargetClip)remove.asset;
+        removeClip.cameraTarget.defaultValue = target;
+        removeClip.template.action = PC2DAddOrRemoveCameraTarget.RemoveCameraTarget;
+
+        var graph = UnityEngine.Playables.PlayableGraph.Create();
+        track.CreatePlayable(graph, null);
+        graph.Play();
+        Assert.Equal("Add Camera Target", add.displayName);
+        Assert.Equal("Remove Camera Target", remove.displayName);
+
+        graph.Evaluate(0.9f);
+        Assert.DoesNotContain(target, ProCamera2D.Instance.CameraTargets);
+        graph.Evaluate(0.2f);
+        Assert.Contains(target, ProCamera2D.Instance.CameraTargets);
+        graph.Evaluate(1f);
+        Assert.DoesNotContain(target, ProCamera2D.Instance.CameraTargets);
     }
 }
