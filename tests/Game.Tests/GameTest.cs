@@ -32,14 +32,20 @@ public abstract class GameTest
         Host.Run(5f);
     }
 
-    // A stage in game, as the stage map starts it: the first scene's managers, the title's loads,
-    // the selection, then the in-game scene once its start animation is over.
-    protected static void EnterStage(int stage)
+    // The first scene's managers up and the title's loads done.
+    static void Loaded()
     {
         Host.LoadScene(Scenes.First);
         Host.Step();
         Common.Shared.Load_StageDataList();
         UserData.LoadData();
+    }
+
+    // A stage in game, as the stage map starts it: the first scene's managers, the title's loads,
+    // the selection, then the in-game scene once its start animation is over.
+    protected static void EnterStage(int stage)
+    {
+        Loaded();
         Common.Shared.m_SelectChapter = (stage - 1) / 10 + 1;
         Common.Shared.m_SelectStage = (stage - 1) % 10 + 1;
         Host.LoadScene("Scene_InGame");
@@ -49,10 +55,7 @@ public abstract class GameTest
     // The stage map of a chapter, as the chapter scene opens it after the title's loads.
     protected static void EnterStageSelect(int chapter)
     {
-        Host.LoadScene(Scenes.First);
-        Host.Step();
-        Common.Shared.Load_StageDataList();
-        UserData.LoadData();
+        Loaded();
         Common.Shared.m_SelectChapter = chapter;
         Host.LoadScene("Scene_StageSelect");
         Host.Run(1.5f);
