@@ -67,11 +67,12 @@ public static class Program
         }
     }
 
-    // What the player sees change: scene, popups, counters, stage, saved keys, errors.
+    // What the player sees change: scene, popups, texts shown, counters, stage, saved keys, errors.
     class State
     {
         int m_Loads, m_Saved, m_Errors;
         HashSet<string> m_Popups = new HashSet<string>();
+        Dictionary<UILabel, string> m_Texts = new Dictionary<UILabel, string>();
         string m_Counters;
 
         public void Report(System.IO.TextWriter o)
@@ -83,6 +84,12 @@ public static class Program
             foreach (var p in popups.Except(m_Popups)) o.WriteLine("  popup shown: " + p);
             foreach (var p in m_Popups.Except(popups)) o.WriteLine("  popup hidden: " + p);
             m_Popups = popups;
+            foreach (var label in Host.FindAll<UILabel>())
+            {
+                if (!label.gameObject.activeInHierarchy || label.text == "" || (m_Texts.TryGetValue(label, out var was) && was == label.text)) continue;
+                m_Texts[label] = label.text;
+                o.WriteLine("  text " + label.name + ": " + label.text);
+            }
             string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage : "");
             if (counters != m_Counters) o.WriteLine("  " + counters);
             m_Counters = counters;
