@@ -1,0 +1,191 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage7Tests : GameTest
+{
+    // The found item's close-up closed by the player's tap.
+    static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    // An item chosen in the inventory and taken in hand with the use button.
+    static void Use(string item)
+    {
+        Host.Click("InGameManager", "Show_Inventory");
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(Build.HideClip + 0.5f);
+    }
+
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
+
+    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
+
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    // A finger held on a dial and moved round its centre (the middle of the screen) in steps of
+    // `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
+    static void Turn(UI_Popup_Base dial, int steps, float degrees)
+    {
+        float a = 0;
+        System.Action<float> at = angle => Host.Press(640 + 100 * (float)System.Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)System.Math.Cos(angle * Mathf.Deg2Rad));
+        at(a);
+        dial.SendMessage("Set_Press_Pendant_A");
+        for (int i = 0; i < steps; i++) at(a += degrees);
+        dial.SendMessage("Set_Release_Pendant_A");
+        Host.Release(640, 360);
+    }
+
+    [Fact]
+    public void Stage_7_is_played_from_the_mouse_to_the_clear_door()
+    {
+        EnterStage(7);
+        foreach (var (box, item) in new[] { ("cupboard_1", "s7_sheese_1"), ("cupboard_2", "s7_sheese_2"), ("box_1", "s7_cuckoo") })
+        {
+            Tap(box);
+            Tap(item);
+            Got();
+        }
+
+        // The mouse: nothing in hand bites, the plain cheese is eaten back, the second one puts it to sleep.
+        Tap("PopupMouse");
+        var mouse = Find<S7_Popup_1>("S7_Popup_1");
+        mouse.Set_Cheese();
+        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Host.Run(2.1f);
+        Use("s7_sheese_1");
+        mouse.Set_Cheese();
+        Host.Run(1.1f);
+        Assert.True(Has("s7_sheese_1"));
+        Assert.False(Host.Object("s7_storge_key").GetComponent<Collider2D>().enabled);
+        Use("s7_sheese_2");
+        mouse.Set_Cheese();
+        Host.Run(1.1f);
+        Assert.True(Host.Object("s7_storge_key").GetComponent<Collider2D>().enabled);
+        Assert.True(Cleared(0));
+        Host.Click("s7_storge_key", "Find");
+        Got();
+        Back();
+
+        Use("s7_storge_key");
+        for (int i = 0; i < 3; i++) Tap("Door_Room2");
+        Host.Run(0.5f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.False(Has("s7_storge_key"));
+
+        // The clock: the cuckoo goes on, each button sweeps the second hand to a number of the code.
+        Tap("PopupClock");
+        var clock = Find<S7_Popup_4>("S7_Popup_4");
+        Use("s7_cuckoo");
+        clock.Use_Key();
+        Assert.True(Active("clock_bird"));
+        clock.Set_Button_1();
+        Host.Run(3.9f);
+        Assert.True(Active("BirdOn"));
+        Host.Run(2f);
+        Assert.False(COMMON.Common.Shared.m_isPopupAni);
+        Back();
+
+        // The dial lock: a wrong code leaves it shut, 7 3 5 9 opens it on the bookcase key.
+        Tap("PopupSafe");
+        var safe = Find<S7_Popup_5>("S7_Popup_5");
+        safe.SolutionCheck();
+        Assert.False(Active("CoverOn"));
+        for (int i = 0; i < 6; i++) safe.Set_Button_1();
+        for (int i = 0; i < 2; i++) safe.Set_Button_2();
+        for (int i = 0; i < 4; i++) safe.Set_Button_3();
+        for (int i = 0; i < 8; i++) safe.Set_Button_4();
+        safe.SolutionCheck();
+        Assert.True(Active("CoverOn"));
+        Assert.True(Cleared(4));
+        Host.Click("s7_bookcase_key", "Find");
+        Got();
+        Back();
+
+        // The bookcase: its key shows the lights, the god hand lights them all and opens the door.
+        Tap("PopupPuzzle");
+        var puzzle = Find<S7_Popup_3>("S7_Popup_3");
+        Use("s7_bookcase_key");
+        puzzle.Use_Key();
+        Assert.False(Active("bookcase_button"));
+        Assert.True(Active("ButtonList"));
+        Assert.True(RightTop_Menu.GetInstance().m_GodHandOn.activeSelf);
+        UserData.coin = 100;
+        Host.Click("RightTop_Menu", "Show_GodHandPopup");
+        Host.Click("HintAskPopupController", "Set_BuyHint");
+        Host.Run(0.5f);
+        Assert.Equal(0, UserData.coin);
+        Assert.True(puzzle.Get_IsSuccess());
+        Assert.True(Cleared(2));
+        Assert.True(Active("bookcase_2"));
+        Assert.True(Host.Object("Door_Room2_2").transform.GetChild(0).gameObject.activeSelf);
+        Back();
+
+        // The lever: turned back it stays at the start, three turns bring up the door to room 3.
+        foreach (var (box, item) in new[] { ("draw_1", "s7_knife_2"), ("box_2_1", "s7_lever") })
+        {
+            Tap(box);
+            Tap(item);
+            Got();
+        }
+        Tap("PopupLever");
+        var lever = Find<S7_Popup_2>("S7_Popup_2");
+        Use("s7_lever");
+        lever.Set_Pendant();
+        Assert.True(Active("lever_button"));
+        Turn(lever, 3, 20);
+        Assert.Equal(0f, Host.Get<float>(lever, "m_AddRotateAngle"));
+        Turn(lever, 60, -20);
+        Assert.True(lever.Get_IsSuccess());
+        Assert.True(Active("Door_Room3"));
+        Assert.False(Active("lever_1"));
+        Back();
+
+        for (int i = 0; i < 3; i++) Tap("Door_Room3");
+        Host.Run(0.5f);
+        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Use("s7_knife_2");
+        Tap("Rope");
+        Assert.True(Cleared(1));
+        foreach (var (box, item) in new[] { ("box_3_4", "s7_dough"), ("room3_box_1", "s7_pendant") })
+        {
+            Tap(box);
+            Tap(item);
+            Got();
+        }
+        Tap("Door_Room3_Back");
+        Host.Run(0.5f);
+        Tap("Door_Room2_2");
+        Host.Run(0.5f);
+        Assert.Equal(4, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 4: the gas bursts after 15 s and hurts until the dough seals the vent.
+        Host.Run(19f);
+        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+        Use("s7_dough");
+        Tap("DoughObj");
+        Assert.True(Cleared(3));
+        Assert.True(Active("dough_seal"));
+        Host.Run(20f);
+        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+
+        // The pendant lock: two turns clockwise free the clear door.
+        Tap("PopupClearDoor");
+        var clearLock = Find<S7_Popup_6>("S7_Popup_6");
+        Use("s7_pendant");
+        clearLock.Set_Pendant();
+        Assert.True(Active("clear_button"));
+        Turn(clearLock, 40, 20);
+        Back();
+        Tap("Door_Clear");
+        Tap("Door_Clear");
+
+        Assert.True(PlayerPrefs.HasKey("Chapter_1_StageClearAni_7"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_8", null));
+        Assert.Empty(Host.Errors);
+    }
+}
