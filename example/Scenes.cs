@@ -167,6 +167,7 @@ public static class Scenes
         var hint = Script<Hint>("Hint");
         hint.gameObject.Add<UIButton>();
         Set(hint, "m_Hint_CoverSpriteList", Sprites("HintCover", 2));
+        Set(hint, "m_Hint_ClearMark", Obj("ClearMark", hint.transform, false));
         return hint.gameObject;
     }
 
