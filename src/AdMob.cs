@@ -5,6 +5,8 @@ using UnityEngine;
 public class AdMob
 {
     private RewardBasedVideoAd rewardBasedVideo;
+    private BannerView bannerView;
+    private InterstitialAd interstitial;
 
     public AdMob()
     {
@@ -20,6 +22,8 @@ public class AdMob
         this.rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
         this.rewardBasedVideo.OnAdCompleted += RewardBasedVideo_OnAdCompleted;
         RequestRewardBasedVideo();
+        RequestBanner();
+        RequestInterstitial();
     }
 
     private void RewardBasedVideo_OnAdCompleted(object sender, EventArgs e)
@@ -29,41 +33,60 @@ public class AdMob
 
     private void RequestBanner()
     {
-        
+        string AD_UNIT_ID = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
+        bannerView = new BannerView(AD_UNIT_ID, AdSize.Banner, AdPosition.Bottom);
+        AdRequest request = new AdRequest.Builder().Build();
+        bannerView.LoadAd(request);
     }
 
     public void RemoveAd()
     {
-        
+        bannerView.Destroy();
     }
 
     public void ShowBanner()
     {
-        
+        bannerView.Show();
     }
 
     public void HideBanner()
     {
-        
+        bannerView.Hide();
     }
 
     private void RequestInterstitial()
     {
-        
+        string AD_UNIT_ID = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
+        interstitial = new InterstitialAd(AD_UNIT_ID);
+        interstitial.OnAdOpening += Interstitial_OnAdOpening;
+        interstitial.OnAdClosed += Interstitial_OnAdClosed;
+        AdRequest request = new AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
     }
 
     private void Interstitial_OnAdOpening(object sender, EventArgs e)
     {
-        
+        if(SoundManager.GetInstance().IsBGM())
+        {
+            SoundManager.GetInstance().Stop_BGM();
+        }
     }
 
     private void Interstitial_OnAdClosed(object sender, EventArgs e)
     {
-
+        // An interstitial is shown once, so the next one starts loading here.
+        RequestInterstitial();
+        if(SoundManager.GetInstance().IsBGM())
+        {
+            SoundManager.GetInstance().Play_BGM();
+        }
     }
     public void ShowInterstitialAd()
     {
-        
+        if (interstitial.IsLoaded())
+        {
+            interstitial.Show();
+        }
     }
 
     public void RequestRewardBasedVideo()

@@ -1,5 +1,7 @@
 // Stand-in for Google Mobile Ads, the ad service: an ad loads a moment after it is asked for and
 // raises its loaded event; showing a loaded video raises opening, rewarded, completed and closed.
+// A banner is on screen while loaded and not hidden or destroyed; showing a loaded interstitial
+// raises opening and closed.
 using System;
 using UnityEngine;
 
@@ -18,6 +20,52 @@ namespace GoogleMobileAds.Api
         public class Builder
         {
             public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class AdSize
+    {
+        AdSize() { }
+        public static readonly AdSize Banner = new AdSize();
+    }
+
+    public enum AdPosition { Bottom }
+
+    public class BannerView
+    {
+        bool m_Loaded, m_Hidden, m_Destroyed;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { AdUnitId = adUnitId; }
+
+        public string AdUnitId { get; private set; }
+        public bool IsShowing { get { return m_Loaded && !m_Hidden && !m_Destroyed; } }
+
+        public void LoadAd(AdRequest request) { Engine.Schedule(null, RewardBasedVideoAd.LoadTime, () => m_Loaded = true); }
+        public void Show() { m_Hidden = false; }
+        public void Hide() { m_Hidden = true; }
+        public void Destroy() { m_Destroyed = true; }
+    }
+
+    public class InterstitialAd
+    {
+        bool m_Loaded;
+
+        public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public string AdUnitId { get; private set; }
+        public bool IsLoaded() { return m_Loaded; }
+
+        public void LoadAd(AdRequest request) { Engine.Schedule(null, RewardBasedVideoAd.LoadTime, () => m_Loaded = true); }
+
+        public void Show()
+        {
+            if (!m_Loaded) return;
+            m_Loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 
