@@ -113,11 +113,22 @@ static class Kit789
     }
 
     // An item the player picks up, named as the item; a hidden one waits for its container.
-    public static Obj_Item Item(Stage s, string name, int room, float x, float y, bool hidden = false)
+    public static Obj_Item Item(Stage s, string name, int room, float x, float y, bool hidden = false, Transform parent = null)
     {
-        var item = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f);
+        var item = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f, parent);
+        Set(item, "m_ObjColliderOffList", new List<Collider2D> { item.GetComponent<Collider2D>() });
         if (hidden) item.gameObject.SetActive(false);
         return item;
+    }
+
+    // Opened once (with the item its stage asks for), showing child 0 and its hidden items.
+    public static Obj_ActiveChild Active(Stage s, string name, int room, float x, float y, Transform parent = null, bool openChild = true)
+    {
+        var obj = s.Object<Obj_ActiveChild>(name, room, x, y, 2, 2, parent);
+        if (openChild) Obj("Open", obj.transform, false);
+        Set(obj, "b_activeChild", true);
+        Set(obj, "m_ObjColliderOffList", new List<Collider2D> { obj.GetComponent<Collider2D>() });
+        return obj;
     }
 
     public static T Holder<T>(Stage s, string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem

@@ -2,54 +2,17 @@ using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Play789;
 
 public class Stage7Tests : GameTest
 {
-    // The found item's close-up closed by the player's tap.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    // An item chosen in the inventory and taken in hand with the use button.
-    static void Use(string item)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
-    }
-
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
-
-    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    // A finger held on a dial and moved round its centre (the middle of the screen) in steps of
-    // `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
-    static void Turn(UI_Popup_Base dial, int steps, float degrees)
-    {
-        float a = 0;
-        System.Action<float> at = angle => Host.Press(640 + 100 * (float)System.Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)System.Math.Cos(angle * Mathf.Deg2Rad));
-        at(a);
-        dial.SendMessage("Set_Press_Pendant_A");
-        for (int i = 0; i < steps; i++) at(a += degrees);
-        dial.SendMessage("Set_Release_Pendant_A");
-        Host.Release(640, 360);
-    }
-
     [Fact]
     public void Stage_7_is_played_from_the_mouse_to_the_clear_door()
     {
         EnterStage(7);
-        foreach (var (box, item) in new[] { ("cupboard_1", "s7_sheese_1"), ("cupboard_2", "s7_sheese_2"), ("box_1", "s7_cuckoo") })
-        {
-            Tap(box);
-            Tap(item);
-            Got();
-        }
+        Take("cupboard_1", "s7_sheese_1");
+        Take("cupboard_2", "s7_sheese_2");
+        Take("box_1", "s7_cuckoo");
 
         // The mouse: nothing in hand bites, the plain cheese is eaten back, the second one puts it to sleep.
         Tap("PopupMouse");
@@ -114,10 +77,7 @@ public class Stage7Tests : GameTest
         Assert.False(Active("bookcase_button"));
         Assert.True(Active("ButtonList"));
         Assert.True(RightTop_Menu.GetInstance().m_GodHandOn.activeSelf);
-        UserData.coin = 100;
-        Host.Click("RightTop_Menu", "Show_GodHandPopup");
-        Host.Click("HintAskPopupController", "Set_BuyHint");
-        Host.Run(0.5f);
+        GodHand();
         Assert.Equal(0, UserData.coin);
         Assert.True(puzzle.Get_IsSuccess());
         Assert.True(Cleared(2));
@@ -126,12 +86,8 @@ public class Stage7Tests : GameTest
         Back();
 
         // The lever: turned back it stays at the start, three turns bring up the door to room 3.
-        foreach (var (box, item) in new[] { ("draw_1", "s7_knife_2"), ("box_2_1", "s7_lever") })
-        {
-            Tap(box);
-            Tap(item);
-            Got();
-        }
+        Take("draw_1", "s7_knife_2");
+        Take("box_2_1", "s7_lever");
         Tap("PopupLever");
         var lever = Find<S7_Popup_2>("S7_Popup_2");
         Use("s7_lever");
@@ -151,12 +107,8 @@ public class Stage7Tests : GameTest
         Use("s7_knife_2");
         Tap("Rope");
         Assert.True(Cleared(1));
-        foreach (var (box, item) in new[] { ("box_3_4", "s7_dough"), ("room3_box_1", "s7_pendant") })
-        {
-            Tap(box);
-            Tap(item);
-            Got();
-        }
+        Take("box_3_4", "s7_dough");
+        Take("room3_box_1", "s7_pendant");
         Tap("Door_Room3_Back");
         Host.Run(0.5f);
         Tap("Door_Room2_2");
