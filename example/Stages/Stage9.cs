@@ -1,0 +1,108 @@
+// Stage 9: room 1 (the sliding puzzle, the world map, the board's number lock), room 2 (the floor
+// and its gas valve, the stove, the sink, the heater, the wall), room 3 behind the wall (the
+// fireplace, the secret block board, the clear door).
+using System.Collections.Generic;
+using UnityEngine;
+using static Build;
+
+public static partial class Stages
+{
+    static void Stage9(Stage s)
+    {
+        // Room 1.
+        Kit789.Holder<Obj_Normal_repeat>(s, "s2_1_drawer_1", 1, -10, -2, Kit789.Item(s, "s9_totem_1", 1, -10, 2, true));
+        Kit789.Holder<Obj_Normal_repeat>(s, "s2_1_box_1", 1, -5, -2, Kit789.Item(s, "s9_bottle_2", 1, -5, 2, true));
+
+        // The sliding puzzle: solved, its drawer holds the magnet and the world map comes up.
+        var slide = s.Popup<S9_Popup_1_Puzzle>("PopupPuzzle", 1, 0, 3, 2, 2);
+        slide.gameObject.tag = "PuzzlePopup";
+        Set(slide, "m_Block_List", List(8, i => Obj("Block_" + (i + 1), slide.transform).transform));
+        Set(slide, "m_GreenLed", Script<UI2DSprite>("GreenLed", slide.transform, false));
+        var drawer = Obj("SuccessDrawer", slide.transform, false);
+        Set(slide, "m_SuccessDrawer", drawer);
+        Obj("s9_magnet", drawer.transform).Add<Obj_Item>();
+
+        // The world map: the magnet on the compass shows the board's code.
+        var map = s.Popup<S9_Popup_5>("PopupWorldMap", 1, 4, 3, 2, 2);
+        Set(map, "m_Magnet", Obj("Magnet", map.transform, false));
+        var mapOpener = s.Root.m_Obj_Popup[1].gameObject;
+        mapOpener.SetActive(false);
+        Kit789.Affect(s.Root.m_Obj_Popup[0], s.Object("clock_1", 1, 0, 5), Kit789.Off(s.Object("clock_2", 1, 0, 5)), mapOpener,
+            s.Object("clock_popup", 1, 0, 6));
+        Kit789.Affect(s.Root.m_Obj_Popup[1], Kit789.Off(s.Object("world_code", 1, 4, 5)));
+
+        // The board's number lock (7 9 2 5) holds the key of the first door.
+        var lockPopup = s.Popup<S9_Popup_6>("PopupLock", 1, 8, 3, 2, 2);
+        Collider(lockPopup.gameObject, 2, 2).enabled = false;
+        var key1 = Obj("s9_key1", lockPopup.transform, false);
+        key1.Add<Obj_Item>();
+        Set(lockPopup, "m_Key", key1);
+        Set(lockPopup, "m_NumList", Sprites("S9_Num", 10));
+        Set(lockPopup, "m_NumButtonList", List(4, i => Script<UI2DSprite>("Num_" + i, lockPopup.transform)));
+        Set(lockPopup, "m_NumCoverList", List(4, i => Obj("NumCover_" + i, lockPopup.transform, false)));
+        Kit789.Affect(s.Root.m_Obj_Popup[2], s.Object("s2_02_2", 1, 8, 5), Kit789.Off(s.Object("s2_02_3", 1, 8, 5)),
+            Kit789.Off(s.Object("s2_02_4", 1, 8, 5)), s.Object("btn1", 1, 8, 1), Kit789.Off(s.Object("btn2", 1, 8, 1)),
+            Kit789.Off(s.Object("lock_key", 1, 8, 6)));
+        var door1 = Kit789.Door(s, "Door_Room1", 1, 11, -3, Kit789.Next, 2);
+        Kit789.Affect(door1, s.Object("door1_lock", 1, 11, -3));
+
+        // Room 2: the floor pried open shows the gas valve; with the pipe in place it lets the gas on.
+        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_drawer_1", 2, -11, -3, Kit789.Item(s, "s9_clawbar", 2, -11, 1, true));
+        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_closet_1", 2, -7, -3, Kit789.Item(s, "s9_pipe_3", 2, -7, 1, true));
+        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_fridge_1", 2, -3, -3, Kit789.Item(s, "s9_bamboo_3", 2, -3, 1, true));
+        var valve = s.Popup<S9_Popup_2>("s2_2_floor_2", 2, 2, -5, 2, 2);
+        Set(valve, "m_Pipe", Obj("Pipe", valve.transform, false));
+        var floor = Kit789.Active(s, "s2_2_floor_1", 2, 2, -5, null, false);
+        var floorOpen = s.Root.m_Obj_Popup[3];
+        floorOpen.transform.SetParent(floor.transform);
+        floorOpen.gameObject.SetActive(false);
+        var gasOn = Kit789.Off(s.Object("gas_on", 2, 4, 5));
+        Kit789.Affect(floorOpen, gasOn);
+
+        // The stove heats the totem; the sink fills the bottle; steam and heater free the second key.
+        var range = s.Object<S9_GasRange>("GasRange", 2, 4, 3, 2, 2);
+        Set(range, "m_GasOnCheck", gasOn);
+        Set(range, "m_GasRangeFire", Skeleton("GasRangeFire", range.transform));
+        Kit789.Item(s, "s9_bottle_3", 2, 7, -1);
+        var steam = Skeleton("Steam", s.Root.transform);
+        steam.AnimationName = "ani2_1";
+        var heaterFire = Skeleton("HeaterFire", s.Root.transform);
+        heaterFire.AnimationName = "ani1_1";
+        var key2 = Kit789.Item(s, "s9_key2", 2, 10, -1, true);
+        var water = s.Object<S9_Water>("Water", 2, 7, 3, 2, 2);
+        var heater = s.Object<S9_Heater>("Heater", 2, 10, 3, 2, 2);
+        foreach (var pot in new Obj[] { water, heater })
+        {
+            Set(pot, "m_Steam", steam);
+            Set(pot, "m_Heater", heaterFire);
+            Kit789.Affect(pot, key2.gameObject);
+        }
+
+        // The wall: the bamboo in its crack, lit by the hot totem, blows open the way to room 3.
+        var wall = s.Object<S9_Wall>("Wall", 2, 0, 3, 3, 4);
+        var wallSpine = Skeleton("WallSpine", wall.transform);
+        wallSpine.AnimationName = "ani2_1";
+        Set(wall, "m_Wall", wallSpine);
+        var door2 = Kit789.Door(s, "Door_Room2", 2, 0, 3, Kit789.Next, 3);
+        door2.gameObject.SetActive(false);
+        Set(wall, "m_Door", door2.gameObject);
+
+        // Room 3: the fireplace (lit by the hot totem, put out with water) and the secret board that
+        // sets the hidden key in it.
+        var fire = s.Object<S9_WallFire>("WallFire", 3, -6, 0, 3, 3);
+        var fireSpine = Skeleton("WallFireSpine", fire.transform);
+        fireSpine.AnimationName = "ani3_1";
+        Set(fire, "m_WallFire", fireSpine);
+        Set(fire, "m_Dust", Skeleton("Dust", fire.transform, false));
+        Kit789.Affect(fire, s.Object("fire_cold", 3, -6, 0), Kit789.Off(s.Object("fire_lit", 3, -6, 0)), Kit789.Off(s.Object("fire_light", 3, -6, 3)));
+        var board = s.Popup<S9_Popup_4>("PopupSecretPuzzle", 3, 0, 3, 2, 2);
+        Set(board, "m_BlockSpriteList", List(10, i =>
+        {
+            var block = Script<UI2DSprite>("Block_" + (i + 1), board.transform);
+            Collider(block.gameObject, 1, 1);
+            return block;
+        }));
+        Kit789.Affect(s.Root.m_Obj_Popup[4], Kit789.Off(s.Object("secret_board", 3, 0, 5)), fireSpine.gameObject);
+        Kit789.Door(s, "Door_Clear", 3, 9, 0, Kit789.Clear, 1);
+    }
+}

@@ -1,0 +1,141 @@
+using StandIn;
+using UnityEngine;
+using Xunit;
+using static Play789;
+
+public class Stage9Tests : GameTest
+{
+    [Fact]
+    public void Stage_9_is_played_to_its_clear_door_with_the_hidden_key()
+    {
+        EnterStage(9);
+        Take("s2_1_drawer_1", "s9_totem_1");
+        Take("s2_1_box_1", "s9_bottle_2");
+
+        // The sliding puzzle by the god hand: its drawer holds the magnet, the world map comes up.
+        Tap("PopupPuzzle");
+        var slide = Find<S9_Popup_1_Puzzle>("S9_Popup_1_Puzzle");
+        GodHand();
+        Host.Run(0.5f);
+        Assert.True(slide.Get_IsSuccess());
+        Assert.True(Active("SuccessDrawer"));
+        Assert.True(Active("PopupWorldMap"));
+        Host.Click("s9_magnet", "Find");
+        slide.Get_Item();
+        Got();
+        Assert.False(Active("clock_popup"));
+        Back();
+        Tap("PopupWorldMap");
+        Use("s9_magnet");
+        Find<S9_Popup_5>("S9_Popup_5").Set_Magnet();
+        Assert.True(Active("world_code"));
+        Back();
+
+        // The number lock: a wrong code leaves it shut, 7 9 2 5 opens it on the key.
+        Tap("PopupLock");
+        var numbers = Find<S9_Popup_6>("S9_Popup_6");
+        numbers.Set_Pin_Press();
+        numbers.Set_Pin_Release();
+        Assert.False(numbers.Get_IsSuccess());
+        Assert.False(Cleared(3));
+        int[] code = { 7, 9, 2, 5 };
+        for (int dial = 0; dial < 4; dial++)
+            for (int i = 0; i < code[dial]; i++)
+            {
+                numbers.SendMessage("Button_" + (dial + 1) + "_Press");
+                numbers.SendMessage("Button_" + (dial + 1) + "_Release");
+            }
+        numbers.Set_Pin_Press();
+        numbers.Set_Pin_Release();
+        Assert.True(Cleared(3));
+        numbers.Set_Open();
+        Host.Click("s9_key1", "Find");
+        numbers.Get_Item();
+        Got();
+        Assert.True(Active("s2_02_4"));
+        Assert.False(Active("lock_key"));
+        Back();
+        Use("s9_key1");
+        for (int i = 0; i < 3; i++) Tap("Door_Room1");
+        Host.Run(0.5f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.False(Active("door1_lock"));
+
+        // Room 2: the floor, the gas valve, the stove heating the totem.
+        Take("s2_2_drawer_1", "s9_clawbar");
+        Take("s2_2_closet_1", "s9_pipe_3");
+        Take("s2_2_fridge_1", "s9_bamboo_3");
+        Use("s9_clawbar");
+        Tap("s2_2_floor_1");
+        Assert.True(Cleared(0));
+        Tap("s2_2_floor_2");
+        var valve = Find<S9_Popup_2>("S9_Popup_2");
+        Use("s9_pipe_3");
+        valve.Set_UsePipe();
+        valve.Use_Handle();
+        Host.Run(0.5f);
+        Assert.True(Active("gas_on"));
+        Back();
+        Tap("GasRange");
+        Assert.True(Cleared(1));
+        Use("s9_totem_1");
+        Tap("GasRange");
+        Got();
+        Assert.True(Has("s9_totem_2"));
+
+        // The sink fills the bottle; water in the pot and the heater bring up the second key.
+        Use("s9_bottle_2");
+        Tap("s9_bottle_3");
+        Got();
+        Use("s9_bottle_3");
+        Tap("Water");
+        Got();
+        Use("s9_totem_2");
+        Tap("Heater");
+        Host.Run(2.5f);
+        Tap("s9_key2");
+        Got();
+
+        // The wall: bamboo, then the hot totem blow it open.
+        Use("s9_bamboo_3");
+        Tap("Wall");
+        Use("s9_totem_2");
+        Tap("Wall");
+        Assert.True(Cleared(2));
+        Host.Run(3.3f);
+        for (int i = 0; i < 3; i++) Tap("Door_Room2");
+        Host.Run(0.5f);
+        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 3: the secret board sets the hidden key in the fireplace; the lit fire burns.
+        Tap("PopupSecretPuzzle");
+        var board = Find<S9_Popup_4>("S9_Popup_4");
+        board.Block_2();
+        board.Block_1();
+        board.Block_4();
+        board.Block_5();
+        board.Block_7();
+        board.Block_9();
+        Assert.False(board.Get_IsSuccess());
+        board.Block_2();
+        Assert.True(Cleared(4));
+        Host.Run(2.1f);
+        Back();
+        Tap("WallFire");
+        Got();
+        Assert.Equal("c1_hidden_key", Inventory.Shared.m_SecretSlotList[3].Get_ItemName());
+        Use("s9_totem_2");
+        Tap("WallFire");
+        Assert.True(Active("fire_lit"));
+        Use("s9_bottle_2");
+        Tap("WallFire");
+        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Host.Run(2.1f);
+
+        Use("s9_key2");
+        for (int i = 0; i < 3; i++) Tap("Door_Clear");
+        Assert.True(PlayerPrefs.HasKey("Chapter_1_StageClearAni_9"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_9_GetSecretItem", null));
+        Assert.Empty(Host.Errors);
+    }
+}
