@@ -67,27 +67,43 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public AudioClip(string name) { this.name = name; }
+        public AudioClip(string name, float length = 1f) { this.name = name; this.length = length; }
+        public float length { get; private set; }
     }
 
+    // A clip that does not loop plays for its length.
     public class AudioSource : Behaviour
     {
         bool m_Playing, m_Paused;
+        double m_Start;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public bool isPlaying { get { return m_Playing; } }
+        public bool isPlaying { get { return m_Playing && (loop || clip == null || Engine.Now - m_Start < clip.length); } }
         public bool isPaused { get { return m_Paused; } }
 
         public void Play()
         {
             m_Playing = true;
             m_Paused = false;
+            m_Start = Engine.Now;
             Engine.s_Played.Add(clip == null ? null : clip.name);
         }
         public void Stop() { m_Playing = false; m_Paused = false; }
-        public void Pause() { if (m_Playing) { m_Playing = false; m_Paused = true; } }
-        public void UnPause() { if (m_Paused) { m_Playing = true; m_Paused = false; } }
+        public void Pause()
+        {
+            if (!isPlaying) return;
+            m_Playing = false;
+            m_Paused = true;
+            m_Start = Engine.Now - m_Start;
+        }
+        public void UnPause()
+        {
+            if (!m_Paused) return;
+            m_Playing = true;
+            m_Paused = false;
+            m_Start = Engine.Now - m_Start;
+        }
     }
 
     public class Sprite : Object
