@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using COMMON;
 using StandIn;
 using Spine.Unity;
-using UnityEngine;
 using Xunit;
 
 public class Stage10Tests : GameTest

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using COMMON;
 using StandIn;
 using Spine.Unity;
 using UnityEngine;
