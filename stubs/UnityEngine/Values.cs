@@ -156,6 +156,7 @@ namespace UnityEngine
     public class AnimationCurve
     {
         readonly List<Keyframe> m_Keys = new List<Keyframe>();
+        public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { m_Keys.AddRange(keys); m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
 
         // Straight lines between the keys; an empty curve gives 0, as Unity's does.
