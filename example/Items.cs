@@ -22,7 +22,7 @@ public static class Items
         "s3_mask s3_oilclean s3_spanner s3_sword s3_ticket_blue s3_ticket_red s3_ticket_yellow " +
         "s4_axe s4_bulb s4_diamond s4_driver_1 s4_driver_2 s4_driver_3 s4_extinguisher s4_glove " +
         "s4_hammer s4_key s4_key_1 s4_key_2 s4_lever s4_pendant_a_3 s4_pendant_b s4_pillar_1 " +
-        "s4_pillar_2 s4_porket_2 s4_reagent s4_slab_1 s4_slab_2 s4_slab_3 s4_sword s4_wire_3 " +
+        "s4_pillar_2 s4_porket_2 s4_reagent s4_slab_1 s4_slab_2 s4_slab_3 s4_sword s4_wire_3 s4_wire_4 " +
         "s5_battery_1 s5_battery_2 s5_battery_3 s5_c_battery s5_card s5_coal s5_gem s5_glasses " +
         "s5_key1 s5_key2 s5_knife s5_lever s5_lighter_2 s5_pen_1 s5_pen_2 s5_shovel s5_spanner " +
         "s5_syringe_1 s5_syringe_2 s5_umbrella s6_battery s6_bottle_2 s6_bug s6_driver_3 s6_glass " +

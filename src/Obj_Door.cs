@@ -87,14 +87,15 @@ public class Obj_Door : Obj
                 }
                 else if (name.Equals("SawToothedWheel")) {
                     // When affectedObjs[0] is inactive, touching this object plays a sound and
-                    // deals damage. It still falls through to return true. The IsDamage check
-                    // stops damage from stacking while the damage effect is already showing.
+                    // deals damage, and the touch is refused. The IsDamage check stops damage
+                    // from stacking while the damage effect is already showing.
                     if (affectedObjs[0].activeSelf) return true;
                     else {
                         if (!DamageController.IsDamage) {
                             SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S3_29_s19);
                             DamageController.GetInstance().Show_DamageType_1(0, null);
                         }
+                        return false;
                     }
                 }
                 break;

@@ -640,7 +640,7 @@ public class Obj_Popup : Obj
                         affectedObjs[0].SendMessage("Find");
                         affectedObjs[0].SendMessage("Find");
                     }
-                    else if(_index == 0) // 문크게 나타남 
+                    else if(_index == 1) // 문크게 나타남 
                     {
                         affectedObjs[1].SetActive( true );
                     }
