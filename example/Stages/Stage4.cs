@@ -9,71 +9,35 @@
 using System.Collections.Generic;
 using UnityEngine;
 using static Build;
+using static RoomParts;
 
 public static partial class Stages
 {
     static void Stage4(Stage s)
     {
-        // A tappable object of a room whose collider goes off once it is used, as its scene holds it.
-        T Thing<T>(string name, int room, float x, float y, Transform parent = null, bool active = true) where T : Obj
-        {
-            var t = s.Object<T>(name, room, x, y, 2, 2, parent);
-            Set(t, "m_ObjColliderOffList", new List<Collider2D> { t.GetComponent<Collider2D>() });
-            if (!active) t.gameObject.SetActive(false);
-            return t;
-        }
-        // An item lying in a room, in front of the furniture.
-        Obj_Item Item(string name, int room, float x, float y, Transform parent = null, bool active = true)
-        {
-            var item = Thing<Obj_Item>(name, room, x, y, parent, active);
-            item.transform.position += new Vector3(0, 0, -1);
-            return item;
-        }
-        // A piece of a popup: an item the player takes there, or a part of it.
-        Obj_Item PopupItem(string name, Transform popup, bool active = false)
-        {
-            var item = Obj(name, popup, active).Add<Obj_Item>();
-            item.gameObject.Add<UI2DSprite>();
-            return item;
-        }
-        // The opener of the popup made last, and the objects its successes show or hide.
-        Obj Opener() { return s.Root.m_Obj_Popup[s.Root.m_Obj_Popup.Count - 1]; }
-        void Affects(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
-        // An object of the room that a success shows or hides.
-        GameObject Shown(string name, int room, float x, float y, bool active) { var go = s.Object(name, room, x, y); go.SetActive(active); return go; }
-        // A door: child 0 is its open state.
-        Obj_Door Door(string name, int room, float x, float y, string direction, int moveTo)
-        {
-            var door = s.Object<Obj_Door>(name, room, x, y, 3, 5);
-            Set(door, "direction", System.Enum.Parse(typeof(Obj_Door).GetNestedType("Direction", System.Reflection.BindingFlags.NonPublic), direction));
-            door.m_MoveRoomNum = moveTo;
-            Obj(name + "_Open", door.transform, false);
-            return door;
-        }
-
         // ---------- room 1 ----------
-        var driver1 = Item("s4_driver_1", 1, -10, -5);
+        var driver1 = s.Item("s4_driver_1", 1, -10, -5);
         driver1.GetComponent<Collider2D>().enabled = false;
-        var pillow = Thing<S4_Pillow>("pillow", 1, -10, -5);
+        var pillow = s.Thing<S4_Pillow>("pillow", 1, -10, -5);
         Set(pillow, "m_Driver", driver1.GetComponent<Collider2D>());
 
-        var frame = Thing<Obj_ActiveChild>("s3_1_frame_1", 1, -10, 3);
+        var frame = s.Thing<Obj_ActiveChild>("s3_1_frame_1", 1, -10, 3);
         Set(frame, "b_activeChild", true);
-        Item("s4_glove", 1, -10, 3, frame.transform, false);
+        s.Item("s4_glove", 1, -10, 3, frame.transform, false);
 
-        var windowBulb = Item("s4_bulb", 1, -6, 3);
+        var windowBulb = s.Item("s4_bulb", 1, -6, 3);
         windowBulb.GetComponent<Collider2D>().enabled = false;
         var window = s.Object<Obj_Normal_repeat>("s3_1_window_1", 1, -6, 5, 2, 2);
         Affects(window, windowBulb.gameObject);
 
-        var drawerBulb = Item("s4_bulb", 1, -2, -6, null, false);
+        var drawerBulb = s.Item("s4_bulb", 1, -2, -6, null, false);
         var drawer = s.Object<Obj_Normal_repeat>("s3_1_drawer_1", 1, -2, -4, 2, 2);
         Set(drawer, "hided_Obj_Items", new[] { drawerBulb });
 
         // The panel: screws off with the first screwdriver, the live wire touched with the gloves, the bulb.
         var panel = s.Popup<S4_Popup_1>("s3_1_panel_1", 1, -6, -1, 2, 2);
-        Opener().gameObject.Add<SpriteRenderer>();
-        Affects(Opener(), Shown("panel_screws", 1, -6, -1, true), Shown("panel_lightning", 1, -6, -1, true));
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        Affects(s.Opener(), s.Shown("panel_screws", 1, -6, -1, true), s.Shown("panel_lightning", 1, -6, -1, true));
         panel.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), panel.transform));
         var panelCover = Obj("panel_cover", panel.transform);
         panel.m_PanelCollider = Collider(panelCover, 4, 4);
@@ -83,7 +47,7 @@ public static partial class Stages
 
         // The lamp: sockets 2 to 4 take a bulb each; the drawer opens on the right light order.
         var lamp = s.Popup<S4_Popup_3>("table_Popup", 1, 2, 3, 2, 2);
-        Affects(Opener(), Shown("lamp_bulb_2", 1, 2, 3, false), Shown("lamp_bulb_3", 1, 2, 3, false), Shown("lamp_bulb_4", 1, 2, 3, false));
+        Affects(s.Opener(), s.Shown("lamp_bulb_2", 1, 2, 3, false), s.Shown("lamp_bulb_3", 1, 2, 3, false), s.Shown("lamp_bulb_4", 1, 2, 3, false));
         var on = Obj("Button_On", lamp.transform).Add<UI2DSprite>();
         Collider(on.gameObject, 1, 1).enabled = false;
         Set(lamp, "m_On_Button", on);
@@ -100,8 +64,8 @@ public static partial class Stages
 
         // The shield: pendant A turned twice round frees the sword, pendant B makes the axe.
         var shield = s.Popup<S4_Popup_2>("Shield", 1, 6, 3, 2, 2);
-        Affects(Opener(), Shown("shield_sword_1", 1, 6, 3, true), Shown("shield_sword_2", 1, 6, 3, false), Shown("shield_axe_1", 1, 6, 3, true),
-            Shown("shield_axe_2", 1, 6, 3, false), Shown("shield_pendant_a", 1, 6, 3, false), Shown("shield_slot_b", 1, 6, 3, true));
+        Affects(s.Opener(), s.Shown("shield_sword_1", 1, 6, 3, true), s.Shown("shield_sword_2", 1, 6, 3, false), s.Shown("shield_axe_1", 1, 6, 3, true),
+            s.Shown("shield_axe_2", 1, 6, 3, false), s.Shown("shield_pendant_a", 1, 6, 3, false), s.Shown("shield_slot_b", 1, 6, 3, true));
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
         shield.m_Sword_1 = Obj("sword_1", shield.transform);
@@ -110,32 +74,32 @@ public static partial class Stages
         shield.m_Axe_2 = PopupItem("s4_axe", shield.transform).gameObject;
 
         // The table: its lock cut with the sword, then its drawer with the key.
-        var table = Thing<Obj_ActiveChild>("s3_1_table_1", 1, 6, -4);
+        var table = s.Thing<Obj_ActiveChild>("s3_1_table_1", 1, 6, -4);
         Set(table, "b_activeChild", true);
-        var tableOpen = Thing<Obj_ActiveChild>("s3_1_table_3_Open", 1, 6, -4, table.transform, false);
+        var tableOpen = s.Thing<Obj_ActiveChild>("s3_1_table_3_Open", 1, 6, -4, table.transform, false);
         Set(tableOpen, "b_activeChild", true);
-        Item("s4_key", 1, 6, -4, tableOpen.transform, false);
+        s.Item("s4_key", 1, 6, -4, tableOpen.transform, false);
 
-        Door("Door_Room1", 1, 11, 0, "Next", 2);
+        s.Door("Door_Room1", 1, 11, 0, "Next", 2);
 
         // The secret lock: the hidden lever turned twice round opens the secret door.
-        var secretDoor = Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1);
+        var secretDoor = s.Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1);
         Set(secretDoor, "m_isPuzzleLock", true);
         var secret = s.Popup<S4_Popup_6>("SecretDoor_lock", 1, -12, 4, 1, 1);
-        Affects(Opener(), secretDoor.gameObject, Shown("secret_door_big", 1, -12, 0, false));
+        Affects(s.Opener(), secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
         secret.m_SecretKey = Obj("secret_key", secret.transform, false);
 
         // ---------- room 2 ----------
-        Door("Door_Room2", 2, -11, 0, "Prev", 1);
+        s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
 
-        var box = Thing<Obj_ActiveChild>("s3_2_box_1", 2, -8, -4);
+        var box = s.Thing<Obj_ActiveChild>("s3_2_box_1", 2, -8, -4);
         Set(box, "b_activeChild", true);
-        Item("s4_driver_2", 2, -8, -4, box.transform, false);
+        s.Item("s4_driver_2", 2, -8, -4, box.transform, false);
 
         // The board: screws off with the second screwdriver, pendant B behind it.
         var board = s.Popup<S4_Popup_4>("s3_2_board_1", 2, -4, 2, 2, 2);
-        Opener().gameObject.Add<SpriteRenderer>();
-        Affects(Opener(), Shown("board_screws", 2, -4, 2, true), Shown("board_pendant_b", 2, -4, 2, true));
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        Affects(s.Opener(), s.Shown("board_screws", 2, -4, 2, true), s.Shown("board_pendant_b", 2, -4, 2, true));
         board.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), board.transform));
         var boardCover = Obj("board_cover", board.transform);
         board.m_PanelCollider = Collider(boardCover, 4, 4);
@@ -143,16 +107,16 @@ public static partial class Stages
         board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform).gameObject;
 
         // The saw: turning, it cuts; stopped (the switch off), it is the way out.
-        var sawStop = Shown("saw_stop", 2, 8, 0, false);
-        var saw = Door("SawToothedWheel", 2, 8, 0, "Clear", 2);
+        var sawStop = s.Shown("saw_stop", 2, 8, 0, false);
+        var saw = s.Door("SawToothedWheel", 2, 8, 0, "Clear", 2);
         saw.gameObject.Add<Spine.Unity.SkeletonAnimation>().AnimationName = "ani_1_1";
         Affects(saw, sawStop);
 
         // The switch box: the lock broken with the axe, the wire, two screws, the switch for the saw.
         var box5 = s.Popup<S4_Popup_5>("s3_2_switch_1", 2, 3, 3, 2, 2);
-        Opener().gameObject.Add<SpriteRenderer>();
-        Affects(Opener(), Shown("switch_lock", 2, 3, 3, true), Shown("switch_lock_broken", 2, 3, 3, false), Shown("switch_cover_2", 2, 3, 3, false),
-            Shown("switch_cover_3", 2, 3, 3, false), Shown("switch_wire", 2, 3, 3, true), Shown("switch_screws", 2, 3, 3, true),
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        Affects(s.Opener(), s.Shown("switch_lock", 2, 3, 3, true), s.Shown("switch_lock_broken", 2, 3, 3, false), s.Shown("switch_cover_2", 2, 3, 3, false),
+            s.Shown("switch_cover_3", 2, 3, 3, false), s.Shown("switch_wire", 2, 3, 3, true), s.Shown("switch_screws", 2, 3, 3, true),
             sawStop, saw.gameObject);
         var lockObj = Obj("s3_2_switch_p_lock_1", box5.transform).Add<Obj_ActiveChild>();
         Set(lockObj, "b_activeChild", true);
@@ -172,6 +136,6 @@ public static partial class Stages
         box5.m_ScrewList = List(2, i => Obj("cover_screw_" + (i + 1), box5.transform));
 
         // The hole: the wire fishes up what lies at its bottom.
-        Item("s4_wire_4", 2, 3, -5);
+        s.Item("s4_wire_4", 2, 3, -5);
     }
 }

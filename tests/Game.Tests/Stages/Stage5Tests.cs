@@ -1,0 +1,162 @@
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage5Tests : GameTest
+{
+    // The item shown by the get-item popup, taken as the player's tap on it takes it.
+    static void TakeItem() { Host.Click("UI_GetItem", "Set_Get_ItemEnd"); Host.Run(0.5f); }
+
+    static void Pick(string name) { Tap(name); TakeItem(); }
+
+    // An item chosen in the inventory and used, or taken apart.
+    static void Use(string item, bool dismantle = false)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Host.Run(0.1f);
+        Inventory.Shared.m_SlotList.First(s => s.Get_ItemName() == item).Select_Item();
+        if (!dismantle) { Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.2f); return; }
+        Inventory.Shared.Click_DismantleButton();
+        Host.Run(0.6f);
+        TakeItem();
+        Back();
+    }
+
+    static void Press(Component popup, params int[] buttons) { foreach (int b in buttons) popup.SendMessage("Button_" + b); }
+
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    static int Life { get { return InGame_HpController.GetInstance().Get_LifeCount(); } }
+
+    [Fact]
+    public void Stage_5_is_played_from_the_glasses_to_the_exit_with_the_hidden_pendant()
+    {
+        EnterStage(5);
+
+        // The glasses show the knife; the knife cuts the curtain and the floor.
+        Tap("box_1");
+        Pick("s5_glasses");
+        Tap("desk_1");
+        var desk = Host.Find<S5_Popup_3>();
+        Use("s5_glasses");
+        desk.Use_Glasses();
+        Host.Click("s5_knife", "Find");
+        TakeItem();
+        desk.Get_Knife();
+        Assert.False(Active("desk_knife"));
+        Back();
+        Use("s5_knife");
+        Tap("curtain_1");
+        Tap("floor_1");
+        Pick("s5_umbrella");
+        Use("s5_umbrella");
+        Tap("puzzle_2");
+        Pick("s5_lighter_2");
+
+        // The picture's path: a wrong walk shocks and starts again; the right one shows the gem.
+        Tap("puzzle_frame_2");
+        var grid = Host.Find<S5_Popup_1>();
+        Press(grid, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16, 12, 4);
+        Assert.Equal(4, Life);
+        Host.Run(2.1f);
+        Assert.True(Active("Button_1"));
+        Press(grid, 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
+        Assert.True(Active("frame_gem"));
+        Host.Click("s5_gem", "Find");
+        TakeItem();
+        grid.Get_Gem();
+        Assert.False(Active("frame_gem"));
+        Back();
+
+        // The dragon: its handle bites without the gem, and with it opens the door.
+        Tap("Dragon");
+        var dragon = Host.Find<S5_Popup_2>();
+        dragon.Set_Handle();
+        Assert.Equal(3, Life);
+        Host.Run(2.1f);
+        Use("s5_gem");
+        dragon.Set_Gem();
+        Assert.True(Active("dragon_hand"));
+        dragon.Set_Handle();
+        Host.Run(0.6f);
+        Assert.True(Active("Door_Room1_1_Open"));
+        Back();
+        Tap("Door_Room1_1");
+        Host.Run(0.6f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+
+        // The wall: the lighter, the pen, the fire, the key.
+        Tap("drawer_1");
+        Pick("s5_pen_1");
+        Tap("Wall");
+        var wall = Host.Find<S5_Popup_4>();
+        Use("s5_lighter_2");
+        wall.Set_Lighter();
+        Assert.True(Active("wall_fire"));
+        Use("s5_pen_1");
+        wall.Set_Lighter();
+        Host.Run(3.1f);
+        Assert.Equal(2, Life);
+        Assert.Equal("ani_2_3", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
+        Host.Run(2.1f);
+        Assert.Equal("ani_2_4", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
+        Host.Click("s5_key1", "Find");
+        TakeItem();
+        wall.Get_Key();
+        Back();
+
+        // The locked picture opens on the key and a second tap; the buttons in its order.
+        Use("s5_key1");
+        Tap("puzzle_frame_1");
+        Tap("puzzle_frame_1");
+        Assert.True(Active("puzzle_frame_1_order"));
+        Tap("puzzle_3");
+        var panel = Host.Find<S5_Popup_5>();
+        Press(panel, 1);
+        Assert.Equal(1, Life);
+        Host.Run(2.1f);
+        Press(panel, 4, 3, 7, 6, 1, 9, 5, 8, 2);
+        Assert.True(Active("puzzle_3_key"));
+        Host.Click("s5_key2", "Find");
+        TakeItem();
+        panel.Get_Key();
+        Assert.False(Active("puzzle_3_key"));
+        Back();
+
+        // The pen taken apart writes on the mirror: the hidden pendant.
+        Use("s5_pen_1", true);
+        Use("s5_pen_2");
+        Tap("mirror");
+        Pick("c1_hidden_pandent");
+        Assert.Equal("c1_hidden_pandent", Inventory.Shared.m_SecretSlotList[2].Get_ItemName());
+
+        Use("s5_key2");
+        Tap("Door_Clear"); Tap("Door_Clear"); Tap("Door_Clear");
+
+        Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_5"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_6"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_5_GetSecretItem"));
+        Assert.Equal(6, Host.FindAll<Hint>().Count(h => Host.Get<bool>(h, "m_IsClear")));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void The_god_hand_walks_the_picture_path_for_100_coins()
+    {
+        EnterStage(5);
+        UserData.coin = 100;
+
+        Tap("puzzle_frame_2");
+        var menu = Host.Find<RightTop_Menu>();
+        Assert.True(menu.m_GodHandOn.activeSelf);
+        menu.Show_GodHandPopup();
+        Host.Find<HintAskPopupController>().Set_BuyHint();
+
+        Assert.Equal(0, UserData.coin);
+        Assert.True(Active("frame_gem"));
+        Assert.Equal("True", PlayerPrefs.GetString("S5_Popup_1_UseGodHand"));
+        Assert.False(menu.m_GodHandOn.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+}
