@@ -1,0 +1,111 @@
+// Stage 6 (chapter 1, stage 6): two rooms. Room 1: the box with the mop, the stain (wiped with the
+// mop taken apart, it shows the frame's order), the frame (six buttons in that order; the first
+// key), the locked drawer (the battery and the saw), the battery switch (its button opens the door
+// to room 2), the pipe cut off with the saw, the tablet (shows the dial once the lever is pulled)
+// and the first safe (the pipe as its latch, the oil on its stain, the pendant turned four times;
+// the stethoscope). Room 2: the way back, the shelf the mop reaches (the spanner), the lever behind
+// its trap (the spanner disarms it), the oil, the second safe (the stethoscope on its dial, five
+// turns; the second key) and the exit.
+using StandIn;
+using UnityEngine;
+using static Build;
+using static RoomParts;
+
+public static partial class Stages
+{
+    static void Stage6(Stage s)
+    {
+        // ---------- room 1 ----------
+        var mop = s.Item("s6_mop_1", 1, -11, -5, null, false);
+        var box = s.Object<Obj_Normal_repeat>("s1_1_box_1", 1, -11, -3, 2, 2);
+        Set(box, "hided_Obj_Items", new[] { mop });
+
+        // The stain over the frame's order.
+        s.Object("s1_1_stain_order", 1, -7, -5);
+        s.Thing<Obj_Normal>("s1_1_stain", 1, -7, -5);
+
+        // The frame: six buttons in order, the cover slides up, the key.
+        var frame = s.Popup<S6_Popup_1>("s1_1_frame_1", 1, -7, 3, 2, 2);
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        Affects(s.Opener(), s.Shown("frame_pencils", 1, -7, 3, false), s.Shown("frame_key", 1, -7, 3, false));
+        var knife = Skeleton("knife", frame.transform);
+        knife.AnimationName = "ani1_1";
+        Set(frame, "m_Spine_Knife", knife);
+        Set(frame, "m_Cover_1", Obj("cover_1", frame.transform).transform);
+        var key1 = PopupItem("s6_key1", frame.transform, true);
+        Set(frame, "m_KeyCollider", Collider(key1.gameObject, 1, 1));
+        key1.GetComponent<Collider2D>().enabled = false;
+
+        var battery = s.Item("s6_battery", 1, -3, -5, null, false);
+        var saw = s.Item("s6_saw", 1, -1, -5, null, false);
+        var drawer = s.Object<Obj_Normal_repeat>("s1_1_drawer_1", 1, -3, -3, 2, 2);
+        Set(drawer, "hided_Obj_Items", new[] { battery, saw });
+
+        s.Thing<Obj_Item>("s6_pipe", 1, -3, 4);
+
+        // The battery switch: the battery, then its button opens the door.
+        var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2);
+        Set(door, "m_isPuzzleLock", true);
+        var switchBox = s.Popup<S6_Popup_2>("BatterySwitch", 1, 8, 3, 2, 2);
+        Affects(s.Opener(), s.Shown("battery_switch_turned", 1, 8, 3, false), door.gameObject);
+        Set(switchBox, "m_Battery", Obj("battery", switchBox.transform, false));
+
+        // The tablet: dark until the lever is pulled, then it shows the dial's turns.
+        var tabletOn = s.Shown("tablet_on", 1, 1, 3, false);
+        var tablet = s.Popup<S6_Popup_4>("s1_1_tablet", 1, 1, 3, 2, 2);
+        Affects(s.Opener(), tabletOn);
+        Set(tablet, "m_Tablet", Obj("tablet_dial", tablet.transform, false));
+
+        // The first safe: the pipe as latch, the oil, the pendant turned four times, the stethoscope.
+        var safe = s.Popup<S6_Popup_3>("s1_1_safe_1", 1, 4, -4, 2, 2);
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        var safeOpen = s.Shown("safe_1_open", 1, 4, -4, false);
+        Affects(s.Opener(), s.Shown("safe_1_stain", 1, 4, -4, true), s.Shown("safe_1_pendant", 1, 4, -4, false),
+            s.Shown("safe_1_led", 1, 4, -4, false), safeOpen, s.Object("safe_1_stet", 1, 4, -4, 0, 0, safeOpen.transform));
+        foreach (var part in new[] { "m_Door", "m_Board", "m_Stain", "m_Latch_1", "m_DoorHandle" })
+            Set(safe, part, Obj(part.Substring(2).ToLower(), safe.transform));
+        safe.m_Pendant_A = Obj("pendant_a", safe.transform, false);
+        Set(safe, "m_Pendant_A_Shadow", Obj("pendant_a_shadow", safe.transform, false));
+        Set(safe, "m_Led", Obj("led", safe.transform, false));
+        var safeDoorOpen = Obj("door_open", safe.transform, false);
+        PopupItem("s6_stet", safeDoorOpen.transform, true);
+        Set(safe, "m_Door_Open", safeDoorOpen);
+
+        // ---------- room 2 ----------
+        s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
+
+        var shelf = s.Thing<Obj_ActiveChild>("s1_2_spanner_1", 2, -8, 5);
+        Set(shelf, "b_activeChild", true);
+        s.Item("s6_spanner", 2, -8, 5, shelf.transform, false);
+
+        // The lever: its trap bites until the spanner disarms it; pulled, it wakes the tablet.
+        var lever = s.Thing<S6_Switch>("s1_2_lever", 2, -4, 2);
+        Set(lever, "m_Trap", Skeleton("lever_trap", lever.transform));
+        Set(lever, "m_Wifi", Skeleton("lever_wifi", lever.transform));
+        Set(lever, "m_Lever_Off", Obj("lever_off", lever.transform));
+        Set(lever, "m_Lever_On", Obj("lever_on", lever.transform, false));
+        Set(lever, "m_Tablet", tabletOn);
+
+        s.Item("s6_oil", 2, -4, -5);
+
+        // The second safe: the stethoscope on the dial, five turns, the handle, the key.
+        var safe2 = s.Popup<S6_Popup_5>("s1_2_safe_1", 2, 4, -3, 2, 2);
+        s.Opener().gameObject.Add<SpriteRenderer>();
+        var safe2Open = s.Shown("safe_2_open", 2, 4, -3, false);
+        Affects(s.Opener(), s.Shown("safe_2_stet", 2, 4, -3, false), safe2Open, s.Object("safe_2_key", 2, 4, -3, 0, 0, safe2Open.transform));
+        Set(safe2, "m_Door1", Obj("door", safe2.transform));
+        Set(safe2, "m_Disk", Obj("disk", safe2.transform).transform);
+        Set(safe2, "m_GreenLed", Obj("green_led", safe2.transform, false).transform);
+        Set(safe2, "m_RedLed", Obj("red_led", safe2.transform, false).Add<UI2DSprite>());
+        Set(safe2, "m_Stet", Obj("stet", safe2.transform, false));
+        foreach (var control in new[] { "LeftArrow", "Center", "RightArrow", "Handle" })
+            Set(safe2, "m_" + control + "_Collider", Collider(Obj(control, safe2.transform), 1, 1));
+        Host.Get<Collider2D>(safe2, "m_Handle_Collider").enabled = false;
+        var safe2DoorOpen = Obj("open_door", safe2.transform, false);
+        PopupItem("s6_key2", safe2DoorOpen.transform, true);
+        Set(safe2, "m_OpenDoor", safe2DoorOpen);
+        Set(safe2, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+
+        s.Door("Door_Clear", 2, 11, 0, "Clear");
+    }
+}
