@@ -25,7 +25,7 @@ public static class Items
         "s4_pillar_2 s4_porket_2 s4_reagent s4_slab_1 s4_slab_2 s4_slab_3 s4_sword s4_wire_3 " +
         "s5_battery_1 s5_battery_2 s5_battery_3 s5_c_battery s5_card s5_coal s5_gem s5_glasses " +
         "s5_key1 s5_key2 s5_knife s5_lever s5_lighter_2 s5_pen_1 s5_pen_2 s5_shovel s5_spanner " +
-        "s5_syringe_1 s5_syringe_2 s5_umbrella s6_battery s6_bottle_2 s6_bug s6_driver_3 s6_glass " +
+        "s5_syringe_1 s5_syringe_2 s5_umbrella s6_battery s6_bottle_1 s6_bottle_2 s6_bug s6_driver_3 s6_glass " +
         "s6_key s6_key1 s6_key2 s6_mop_1 s6_mop_2 s6_nipper s6_oil s6_pipe s6_racket_1 s6_racket_2 " +
         "s6_saw s6_saw_3 s6_spanner s6_stet s6_tape s6_usb s7_1_key s7_3_key s7_bookcase_key " +
         "s7_bread_1 s7_bread_2 s7_cow_bone s7_cuckoo s7_cupid s7_dough s7_knife_2 s7_lever " +

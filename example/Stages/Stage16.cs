@@ -1,0 +1,191 @@
+// Stage 16: room 1 (drawer, desk, gear and lever dial, the gas, the secret wall), room 2 behind the
+// chained door (fridge wire, web, LED box in the cupboard, switchboard, the light bug), room 3
+// behind the lever door (computer pipes, poison door, plughole, trap box, secret drawer, clear door).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using static Build;
+
+public static partial class Stages
+{
+    static void Stage16(Stage s)
+    {
+        // Popups in the order of their openers: S16_Popup_1 .. S16_Popup_7.
+        var desk = s.Popup<S16_Popup_1>("Popup_Desk", 1, -4, -3, 2, 2);
+        var ledBox = s.Popup<S16_Popup_2>("Popup_Box", 2, 2, 2, 2, 2);
+        var dial = s.Popup<S16_Popup_3>("Popup_Lever", 1, 4, 2, 2, 2);
+        var secret = s.Popup<S16_Popup_4>("Popup_drawer_1", 3, 6, 3, 2, 2);
+        var board = s.Popup<S16_Popup_5>("Popup_Switchboard", 2, 6, -2, 2, 2);
+        var pipes = s.Popup<S16_Popup_6>("Popup_Com", 3, -2, -2, 2, 2);
+        var trap = s.Popup<S16_Popup_7>("Popup_Trap", 3, 2, -2, 2, 2);
+        var opener = s.Root.m_Obj_Popup;
+
+        // Room 1.
+        var drawer = Kit1618.Holder<Obj_ActiveChild>(s, "drawer_1", 1, -12, -3, Kit1618.Item(s, "s6_glass", 1, -12, 2, true));
+        Obj("Open", drawer.transform, false);
+        Set(drawer, "b_activeChild", true);
+        Kit1618.Holder<Obj_Normal_repeat>(s, "box_1", 1, -8, -3, Kit1618.Item(s, "s6_nipper", 1, -8, 2, true));
+        var driver = Kit1618.Item(s, "s6_driver_3", 1, -4, 2, true);
+        var gas = Kit1618.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
+        Set(gas, "m_SpinePoison", gas.GetComponent<Spine.Unity.SkeletonAnimation>());
+        var gear = s.Object<S16_Gear>("gear_1", 1, 4, -3, 2, 2);
+        var gearOn = Kit1618.Off(s.Object("gear_2", 1, 4, -3));
+        Set(gear, "m_Gear", gearOn);
+        var leverDoor = Kit1618.Door(s, "Door_Room1", 1, 8, 0, Kit1618.Next, 3, true);
+        Kit1618.Door(s, "Door_Room1_1", 1, 12, 0, Kit1618.Next, 2);
+        var wall = s.Object<S16_SecretDoor>("wall_secret", 1, 0, 4, 2, 2);
+        Set(wall, "m_SecretDoorSpriteList", Sprites("S16_SecretWall", 3));
+        var secretDoor = Kit1618.Door(s, "Door_SecretClear", 1, 0, 4, Kit1618.SecretClear, 1);
+        secretDoor.gameObject.SetActive(false);
+        Set(wall, "m_SecretDoor", secretDoor);
+
+        // Room 2.
+        Kit1618.Door(s, "Door_Room2_Back", 2, -10, 0, Kit1618.Prev, 1);
+        var fridge = Kit1618.Holder<Obj_Normal_repeat>(s, "frige_1", 2, -6, -2, Kit1618.Item(s, "s6_tape", 2, -6, 1, true));
+        fridge.GetComponent<Collider2D>().enabled = false;
+        var wire = s.Object<S16_Frige>("frige_wire", 2, -6, 4, 2, 2);
+        Set(wire, "m_Wire_1", s.Object("wire_1", 2, -6, 4));
+        Set(wire, "m_Wire_2", Kit1618.Off(s.Object("wire_2", 2, -6, 4)));
+        Set(wire, "m_Frige_Collider", fridge.GetComponent<Collider2D>());
+        Kit1618.Holder<Obj_Normal_repeat>(s, "box2_1", 2, -2, -2, Kit1618.Item(s, "s6_racket_1", 2, -2, 1, true));
+        Obj("Open", s.Object<Obj_ActiveChild>("web_1", 2, -2, 4, 2, 2).transform, false);
+        var cupboard = Kit1618.Holder<Obj_Normal_repeat>(s, "Cupboard_1", 2, 2, -2);
+        Kit1618.Affect(cupboard, Kit1618.InCupboard(opener[1]));
+        var bug = Kit1618.Item(s, "Spine_LightBug", 2, 6, 3, true);
+
+        // Room 3.
+        Kit1618.Door(s, "Door_Room3_Back", 3, -10, 0, Kit1618.Prev, 1);
+        Kit1618.Holder<Obj_Normal_repeat>(s, "box_3_1", 3, -6, -2, Kit1618.Item(s, "s6_usb", 3, -6, 1, true));
+        var poisonDoor = Kit1618.Spine(s, "Spine_PosionDoor", 3, -2, 4, "ani_1_1").Add<S16_PoisonDoor>();
+        Set(poisonDoor, "m_SpinePoison", poisonDoor.GetComponent<Spine.Unity.SkeletonAnimation>());
+        var plughole = Kit1618.Holder<Obj_Normal_repeat>(s, "plughole", 3, 2, 4, Kit1618.Item(s, "s6_bottle_1", 3, 2, 1, true));
+        plughole.GetComponent<Collider2D>().enabled = false;
+        opener[6].gameObject.SetActive(false);
+        var cupboard3 = Kit1618.Holder<Obj_Normal_repeat>(s, "Room3_cupboard_1", 3, 6, -2);
+        Kit1618.Affect(cupboard3, Kit1618.InCupboard(opener[3]));
+        Kit1618.Door(s, "Door_Room_Clear", 3, 10, 0, Kit1618.Clear, 1);
+
+        // The desk: the glass set on it brings out the driver.
+        Kit1618.Affect(opener[0], driver.gameObject);
+
+        // The LED box: four rows of five switches, then the gear inside.
+        var ledCover = Obj("Cover", ledBox.transform);
+        Set(ledBox, "m_Cover", ledCover);
+        Set(ledBox, "m_Item", Kit1618.Off(Obj("s6_saw_3", ledBox.transform).Add<Obj_Item>().gameObject));
+        Set(ledBox, "m_AnimationCurve", new AnimationCurve());
+        Set(ledBox, "m_Led_YellowList", List(4, i => Obj("Led_Yellow_" + i, ledBox.transform, i == 0)));
+        Set(ledBox, "m_Led_RedList", List(4, i => Script<UI2DSprite>("Led_Red_" + i, ledBox.transform, false)));
+        Set(ledBox, "m_Led_GreenList", List(4, i => Obj("Led_Green_" + i, ledBox.transform, false)));
+        Set(ledBox, "m_ButtonSpriteList", Sprites("S16_Switch", 2));
+        Set(ledBox, "m_ButtonList", List(5, i => Script<UI2DSprite>("Switch_" + i, ledBox.transform)));
+        Kit1618.Affect(opener[1], s.Object("box_bulb", 2, 2, 2), Kit1618.Off(s.Object("box_open", 2, 2, 2)), s.Object("box_closed", 2, 2, 2));
+
+        // The lever: the placed gear arms the dial, two turns unlock the door to room 3.
+        dial.m_Pendant_A = Obj("Pendant_A", dial.transform);
+        Kit1618.Affect(opener[2], gearOn, leverDoor.gameObject);
+
+        // The secret drawer: the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
+        Set(secret, "m_Pocket", Obj("Pocket", secret.transform));
+        Set(secret, "m_Cover", Obj("Cover", secret.transform));
+        var battery = Obj("c2_hidden_battery", secret.transform, false).Add<Obj_Item>();
+        Set(battery, "b_isSecretItem", true);
+        Set(secret, "m_Item", battery.gameObject);
+        Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));
+        var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
+        Set(secret, "m_ButtonList", buttons);
+        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => { var c = (Collider2D)Collider(b.gameObject, 1, 1); c.enabled = false; return c; }));
+        Kit1618.Affect(opener[3], s.Object("drawer_pocket", 3, 6, 3), Kit1618.Off(s.Object("drawer_open", 3, 6, 3)),
+            s.Object("drawer_cover", 3, 6, 3), Kit1618.Off(s.Object("drawer_battery", 3, 6, 3)));
+
+        // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
+        Set(board, "m_AnimationCurve", new AnimationCurve());
+        Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
+        Set(board, "m_CoverList", List(2, i => { var c = (Collider2D)Collider(Obj("Cover_" + i, board.transform), 2, 2); c.enabled = false; return c; }));
+        Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
+        Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
+        Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
+        Set(board, "m_NumSpriteList", Sprites("S16_Num", 4));
+        Kit1618.Affect(opener[4], s.Object("switch_screws_1", 2, 6, -2), s.Object("switch_screws_2", 2, 6, -2),
+            s.Object("switch_cover_1", 2, 6, -2), s.Object("switch_cover_2", 2, 6, -2), Kit1618.Off(s.Object("switch_lamp", 2, 6, 0)),
+            s.Object("wisp", 2, 6, 3), bug.gameObject, gas.gameObject, poisonDoor.gameObject);
+
+        // The computer: the USB brings up sixteen pipes and ten moves.
+        Collider(pipes.gameObject, 2, 2);
+        Set(pipes, "m_Usb", Obj("Usb", pipes.transform, false));
+        Set(pipes, "m_PipeListObj", Obj("PipeList", pipes.transform, false));
+        Set(pipes, "m_Move", Obj("Move", pipes.transform, false));
+        Set(pipes, "m_PipeList", List(16, i => Obj("Pipe_" + i, pipes.transform).transform));
+        Set(pipes, "m_NumSpriteList", Sprites("S16_Move", 10));
+        Set(pipes, "m_Error", Obj("Error", pipes.transform, false));
+        Set(pipes, "m_Success", Obj("Success", pipes.transform, false));
+        Kit1618.Affect(opener[5], Kit1618.Off(s.Object("com_text", 3, -2, -2)), Kit1618.Off(s.Object("com_done", 3, -2, -2)),
+            poisonDoor.gameObject, plughole.gameObject, opener[6].gameObject);
+
+        // The trap box: the lantern lights it, four buttons between the traps open the cover on the key.
+        Set(trap, "m_LightOff", Obj("LightOff", trap.transform));
+        Set(trap, "m_LightOn", Obj("LightOn", trap.transform, false));
+        Set(trap, "m_CoverClose", Obj("CoverClose", trap.transform));
+        var coverOpen = Obj("CoverOpen", trap.transform, false);
+        Obj("s6_key", coverOpen.transform).Add<Obj_Item>();
+        Set(trap, "m_CoverOpen", coverOpen);
+        Set(trap, "m_TrapList", List(4, i => Obj("Trap_" + i, trap.transform).transform));
+        Set(trap, "m_ButtonList", List(4, i => Obj("PushButton_" + i, trap.transform)));
+        Kit1618.Affect(opener[6], Kit1618.Off(s.Object("trap_light", 3, 2, -2)));
+    }
+}
+
+// Parts the stage 16 to 18 prefabs share: doors, items, containers of hidden items, spines,
+// affected objects.
+static class Kit1618
+{
+    public const int Prev = 0, Next = 1, Clear = 2, SecretClear = 3;
+
+    // A door (child 0 is its open look), going to a room or clearing the stage; a puzzle lock keeps
+    // it shut until the code unlocks it.
+    public static Obj_Door Door(Stage s, string name, int room, float x, float y, int direction, int moveRoom, bool puzzleLock = false)
+    {
+        var door = s.Object<Obj_Door>(name, room, x, y, 3, 5);
+        Obj("Open", door.transform, false);
+        var field = typeof(Obj_Door).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
+        field.SetValue(door, Enum.ToObject(field.FieldType, direction));
+        Set(door, "m_isPuzzleLock", puzzleLock);
+        door.m_MoveRoomNum = moveRoom;
+        return door;
+    }
+
+    // An item the player picks up, named as the item; a hidden one waits for its container.
+    public static Obj_Item Item(Stage s, string name, int room, float x, float y, bool hidden = false)
+    {
+        var item = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f);
+        if (hidden) item.gameObject.SetActive(false);
+        return item;
+    }
+
+    public static T Holder<T>(Stage s, string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
+    {
+        var holder = s.Object<T>(name, room, x, y, 3, 3);
+        Set(holder, "hided_Obj_Items", items);
+        return holder;
+    }
+
+    // A tappable spine playing its first animation.
+    public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)
+    {
+        var go = s.Object(name, room, x, y, 2, 2);
+        go.Add<Spine.Unity.SkeletonAnimation>().AnimationName = animation;
+        return go;
+    }
+
+    // An opener behind a cupboard door: drawn, but not tappable until the door opens.
+    public static GameObject InCupboard(Obj opener)
+    {
+        opener.gameObject.Add<SpriteRenderer>();
+        opener.GetComponent<Collider2D>().enabled = false;
+        return opener.gameObject;
+    }
+
+    public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
+
+    public static void Affect(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
+}
