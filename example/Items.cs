@@ -28,7 +28,7 @@ public static class Items
         "s5_syringe_1 s5_syringe_2 s5_umbrella s6_battery s6_bottle_1 s6_bottle_2 s6_bug s6_driver_3 s6_glass " +
         "s6_key s6_key1 s6_key2 s6_mop_1 s6_mop_2 s6_nipper s6_oil s6_pipe s6_racket_1 s6_racket_2 " +
         "s6_saw s6_saw_3 s6_spanner s6_stet s6_tape s6_usb s7_1_key s7_3_key s7_bookcase_key " +
-        "s7_bread_1 s7_bread_2 s7_cow_bone s7_cuckoo s7_cupid s7_dough s7_knife_2 s7_lever " +
+        "s7_bread_1 s7_bread_2 s7_cow_bone s7_cuckoo s7_cupid s7_dough s7_knife_2 s7_lens s7_lever " +
         "s7_pendant s7_sheese_1 s7_sheese_2 s7_storge_key s7_telescope_1 s7_telescope_2 s7_torch_2 " +
         "s7_wire s8_bead s8_brush_1 s8_coin s8_coolant s8_door_key s8_drill_1 s8_drill_2 s8_driver " +
         "s8_endoscdpe s8_gun s8_hoover s8_idcard s8_jewel s8_key s8_key_a s8_key_ab s8_key_b " +

@@ -187,5 +187,7 @@ static class Kit1618
 
     public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
 
+    public static GameObject Field(Component c, string field, GameObject go) { Set(c, field, go); return go; }
+
     public static void Affect(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
 }

@@ -28,6 +28,18 @@ public class Stage16Tests : GameTest
         Host.Run(Build.HideClip + 0.5f);
     }
 
+    // Two items chosen in the inventory and combined, the result's close-up closed.
+    static void Combine(string a, string b)
+    {
+        Host.Click("InGameManager", "Show_Inventory");
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == a));
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == b));
+        Inventory.Shared.Click_CombineButton();
+        Host.Run(0.6f);
+        Got();
+        Back();
+    }
+
     static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
 
     static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
@@ -196,13 +208,7 @@ public class Stage16Tests : GameTest
 
         // The plughole's bottle and the bug make the lantern.
         Pick("plughole", "s6_bottle_1");
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == "s6_bottle_1"));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == "s6_bug"));
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
+        Combine("s6_bottle_1", "s6_bug");
         Assert.True(Has("s6_bottle_2"));
         Assert.True(Cleared(8));
 

@@ -1,0 +1,104 @@
+// Stage 17: room 1, the kitchen (fridge, toaster, signboard, locked table, the cupid and switch
+// panel, the fire that wants a bone, the clear door); room 2 behind the panel's door (drawer,
+// chimney soot, fireplace box, locked cupboard, dish cupboard, telescope, frame).
+using UnityEngine;
+using static Build;
+
+public static partial class Stages
+{
+    static void Stage17(Stage s)
+    {
+        // Popups in the order of their openers: S17_Popup_1, 2, 3, 5, 6, 7.
+        var toaster = s.Popup<S17_Popup_1>("Popup_Toster", 1, -8, -3, 2, 2);
+        var sign = s.Popup<S17_Popup_2>("Popup_Sign", 1, -4, 3, 2, 2);
+        var panel = s.Popup<S17_Popup_3>("Popup_Table", 1, 0, 3, 2, 2);
+        var soot = s.Popup<S17_Popup_5>("Popup_Soot", 2, -2, 4, 2, 2);
+        var box = s.Popup<S17_Popup_6>("Popup_Box_2", 2, -2, -3, 2, 2);
+        var dishes = s.Popup<S17_Popup_7>("Popup_Cupboard", 2, 6, 3, 2, 2);
+        var opener = s.Root.m_Obj_Popup;
+
+        // Room 1.
+        Kit1618.Holder<Obj_Normal_repeat>(s, "fridge_1", 1, -12, -3, Kit1618.Item(s, "s7_bread_1", 1, -12, 2, true));
+        var table = Kit1618.Holder<Obj_ActiveChild>(s, "table_1", 1, -4, -3,
+            Kit1618.Item(s, "s7_cupid", 1, -5, 0, true), Kit1618.Item(s, "s7_wire", 1, -3, 0, true));
+        Obj("Open", table.transform, false);
+        var panelDoor = Kit1618.Door(s, "Door_Room1", 1, 4, 0, Kit1618.Next, 2, true);
+        var fire = s.Object<S17_CowBone>("oven_fire", 1, 8, -3, 2, 2);
+        var bone = Kit1618.Off(s.Object("oven_bone", 1, 8, -3));
+        Set(fire, "m_CowBone", bone);
+        Set(fire, "m_Spine_Fire", Skeleton("Spine_Fire", fire.transform, false));
+        Kit1618.Affect(Kit1618.Door(s, "Door_Room_Clear", 1, 12, 0, Kit1618.Clear, 1), bone);
+
+        // Room 2.
+        Kit1618.Door(s, "Door_Room2_Back", 2, -10, 0, Kit1618.Prev, 1);
+        Kit1618.Holder<Obj_Normal_repeat>(s, "draw_2", 2, -6, -3, Kit1618.Item(s, "s7_torch_2", 2, -6, 2, true));
+        var cupboard = Kit1618.Holder<Obj_ActiveChild>(s, "cupboard_door_2_1", 2, 2, -3, Kit1618.Item(s, "s7_telescope_1", 2, 2, 1, true));
+        Obj("Open", cupboard.transform, false);
+        var lens = Kit1618.Item(s, "s7_lens", 2, 6, 0, true);
+        var stand = s.Object<S17_Telescope>("telescope_stand", 2, 10, -3, 2, 2);
+        Set(stand, "m_Telescope", Kit1618.Off(s.Object("telescope", 2, 10, -3)));
+        var lensOn = Kit1618.Off(s.Object("telescope_lens", 2, 10, -3));
+        Set(stand, "m_Lens", lensOn);
+        // The frame shakes on its hook, which holds it at the local place its shake starts from.
+        var hook = s.Object("frame_hook", 2, 10 - 0.119f, 4 - 2.552f);
+        var frame = s.Object<S17_Frame>("frame_1", 2, 10, 4, 2, 2, hook.transform);
+        Set(frame, "m_AnimationCurve", new AnimationCurve());
+        var frame2 = Kit1618.Holder<Obj_Normal_repeat>(s, "frame_2", 2, 10, 4, Kit1618.Item(s, "s7_cow_bone", 2, 7, 5, true));
+        frame2.gameObject.SetActive(false);
+        Set(frame, "m_Frame2", frame2.gameObject);
+        Kit1618.Affect(frame, lensOn);
+
+        // The toaster: bread in, the switch bakes it; the toast shows the signboard's code.
+        Collider(toaster.gameObject, 2, 2);
+        Set(toaster, "m_Collider", toaster.GetComponent<Collider2D>());
+        Set(toaster, "m_Bread", Obj("Bread", toaster.transform, false));
+        Set(toaster, "m_Bread_Bake", Obj("Bread_Bake", toaster.transform, false));
+        Set(toaster, "m_SwitchPop", Obj("SwitchPop", toaster.transform));
+        Set(toaster, "m_SwitchPush", Obj("SwitchPush", toaster.transform, false));
+        Kit1618.Affect(opener[0], Kit1618.Off(s.Object("toaster_bread", 1, -8, -3)), Kit1618.Off(s.Object("toast_pattern", 1, -8, -1)));
+
+        // The signboard: 9 1 4 5 opens it on the table key.
+        Set(sign, "m_NumImageList", Sprites("S17_Num", 10));
+        Set(sign, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, sign.transform)));
+        Set(sign, "m_CoverClose", Obj("SignClose", sign.transform));
+        var signOpen = Obj("SignOpen", sign.transform, false);
+        Obj("s7_1_key", signOpen.transform).Add<Obj_Item>();
+        Set(sign, "m_CoverOpen", signOpen);
+
+        // The panel: switches off stop the sparks, the wire, both switches on and the cupid free the
+        // five sliders; set right, the cupid flies and the door to room 2 opens.
+        Set(panel, "m_Cupid", Obj("Cupid", panel.transform, false));
+        Set(panel, "m_Wire", Obj("Wire", panel.transform, false));
+        Set(panel, "m_Heart", Obj("Heart", panel.transform, false));
+        Set(panel, "m_Spine_Lightning", Obj("Spine_Lightning", panel.transform));
+        for (int i = 1; i <= 2; i++)
+        {
+            Collider(Kit1618.Field(panel, "m_Switch_" + i + "_On", Obj("Switch_" + i + "_On", panel.transform)), 1, 1);
+            Kit1618.Field(panel, "m_Switch_" + i + "_Off", Obj("Switch_" + i + "_Off", panel.transform, false));
+        }
+        Set(panel, "m_ButtonList", List(5, i =>
+        {
+            var slider = Obj("Slider_" + i, panel.transform);
+            Collider(slider, 1, 1).enabled = false;
+            return slider.transform;
+        }));
+        Kit1618.Affect(opener[2], Kit1618.Off(s.Object("table_cupid", 1, 0, 3)), Kit1618.Off(s.Object("table_heart", 1, 0, 3)),
+            Kit1618.Off(s.Object("witch_piece", 1, 0, 1)), panelDoor.gameObject);
+
+        // The chimney: the torch shows the code in the soot.
+        Kit1618.Affect(opener[3], Kit1618.Off(s.Object("soot_code", 2, -2, 4)));
+
+        // The fireplace box: 4 2 5 3 opens it on the cupboard key.
+        Set(box, "m_NumImageList", Sprites("S17_BoxNum", 10));
+        Set(box, "m_NumList", List(4, i => Script<UI2DSprite>("BoxNum_" + i, box.transform)));
+        Set(box, "m_CoverClose", Obj("BoxClose", box.transform));
+        var boxOpen = Obj("BoxOpen", box.transform, false);
+        Obj("s7_3_key", boxOpen.transform).Add<Obj_Item>();
+        Set(box, "m_CoverOpen", boxOpen);
+        Kit1618.Affect(opener[4], s.Object("fireplace_box", 2, -2, -3), Kit1618.Off(s.Object("storybook", 2, -2, -1)));
+
+        // The dish cupboard: eight dishes turned as the storybook shows put out the lens.
+        Set(dishes, "m_DishList", List(8, i => Obj("Dish_" + i, dishes.transform).transform));
+        Kit1618.Affect(opener[5], s.Object("cupboard_dishes", 2, 6, 3), lens.gameObject);
+    }
+}

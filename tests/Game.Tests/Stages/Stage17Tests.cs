@@ -1,0 +1,214 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage17Tests : GameTest
+{
+    // The found item's close-up closed by the player's tap.
+    static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    static void Pick(string holder, string item)
+    {
+        Tap(holder);
+        Tap(item);
+        Got();
+    }
+
+    // An item chosen in the inventory and taken in hand with the use button.
+    static void Use(string item)
+    {
+        Host.Click("InGameManager", "Show_Inventory");
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(Build.HideClip + 0.5f);
+    }
+
+    // Two items chosen in the inventory and combined, the result's close-up closed.
+    static void Combine(string a, string b)
+    {
+        Host.Click("InGameManager", "Show_Inventory");
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == a));
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == b));
+        Inventory.Shared.Click_CombineButton();
+        Host.Run(0.6f);
+        Got();
+        Back();
+    }
+
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
+
+    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
+
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
+
+    static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
+
+    [Fact]
+    public void Stage_17_is_played_from_the_toaster_to_the_clear_door()
+    {
+        EnterStage(17);
+        Pick("fridge_1", "s7_bread_1");
+        Tap("oven_fire");
+        Assert.Equal(4, Life());
+        Host.Run(2.1f);
+        Tap("Door_Room_Clear");
+        Assert.False(Host.Object("Door_Room_Clear").transform.GetChild(0).gameObject.activeSelf);
+
+        // The toaster: empty it bakes nothing; the bread put in and taken back, then toasted.
+        Tap("Popup_Toster");
+        var toaster = Find<S17_Popup_1>("S17_Popup_1");
+        toaster.Use_Toster();
+        Host.Run(3.1f);
+        Assert.False(Cleared(0));
+        Use("s7_bread_1");
+        toaster.Use_Item();
+        Assert.True(Active("toaster_bread"));
+        toaster.Get_Bread();
+        Got();
+        Assert.False(Active("toaster_bread"));
+        Use("s7_bread_1");
+        toaster.Use_Item();
+        toaster.Use_Toster();
+        Host.Run(3.1f);
+        Assert.True(Cleared(0));
+        Assert.True(Active("toast_pattern"));
+        toaster.Get_BreadBake();
+        Got();
+        Assert.True(Has("s7_bread_2"));
+        Assert.False(Active("toast_pattern"));
+        Back();
+
+        // The signboard: a wrong code leaves it shut, 9145 opens it on the table key.
+        Tap("Popup_Sign");
+        var sign = Find<S17_Popup_2>("S17_Popup_2");
+        sign.SolutionCheck();
+        Assert.False(Active("SignOpen"));
+        Press(sign, "Touch_NumPad_", 9, 1, 4, 5);
+        sign.SolutionCheck();
+        Assert.True(Active("SignOpen"));
+        Host.Click("s7_1_key", "Find");
+        Got();
+        Assert.True(Cleared(1));
+        Back();
+
+        // The table: the key only unlocks it, the next tap opens it on the cupid and the wire.
+        Use("s7_1_key");
+        Tap("table_1");
+        Assert.False(Has("s7_1_key"));
+        Tap("table_1");
+        Tap("s7_cupid");
+        Got();
+        Tap("s7_wire");
+        Got();
+
+        // The panel: the wire under the sparks shocks; switches off, wire, cupid, switches on, sliders.
+        Tap("Popup_Table");
+        var panel = Find<S17_Popup_3>("S17_Popup_3");
+        Use("s7_wire");
+        panel.Use_Wire();
+        Assert.Equal(3, Life());
+        Host.Run(2.1f);
+        panel.Use_Switch_1_On();
+        panel.Use_Switch_2_On();
+        Assert.False(Active("Spine_Lightning"));
+        panel.Use_Wire();
+        Assert.True(Cleared(3));
+        Use("s7_cupid");
+        panel.Use_Cupid();
+        Assert.True(Cleared(2));
+        Assert.True(Active("table_cupid"));
+        panel.Use_Switch_1_Off();
+        panel.Use_Switch_2_Off();
+        Assert.False(Active("Spine_Lightning"));
+        Assert.True(Find<Collider2D>("Slider_0").enabled);
+        Press(panel, "Set_Button_", 1, 3, 2, 4, 0);
+        Host.Run(1.5f);
+        Assert.True(Cleared(4));
+        Assert.True(Active("witch_piece"));
+        Back();
+        Tap("Door_Room1");
+        Host.Run(0.5f);
+        Assert.Equal(2, Room());
+
+        // Room 2: the torch shows the code in the soot; the fireplace box opens on the cupboard key.
+        Pick("draw_2", "s7_torch_2");
+        Tap("Popup_Soot");
+        Use("s7_torch_2");
+        Find<S17_Popup_5>("S17_Popup_5").Use_Item();
+        Assert.True(Active("soot_code"));
+        Back();
+        Tap("Popup_Box_2");
+        var box = Find<S17_Popup_6>("S17_Popup_6");
+        box.SolutionCheck();
+        Assert.False(Active("BoxOpen"));
+        Press(box, "Touch_NumPad_", 4, 2, 5, 3);
+        box.SolutionCheck();
+        Assert.True(Cleared(5));
+        Assert.True(Active("storybook"));
+        Host.Click("s7_3_key", "Find");
+        Got();
+        Back();
+        Use("s7_3_key");
+        Tap("cupboard_door_2_1");
+        Tap("cupboard_door_2_1");
+        Tap("s7_telescope_1");
+        Got();
+
+        // The dish cupboard: each dish turned to its place puts out the lens.
+        Tap("Popup_Cupboard");
+        var dishes = Find<S17_Popup_7>("S17_Popup_7");
+        Press(dishes, "Touch_Dish_", 3, 1, 2, 2, 3, 0, 1, 3);
+        Assert.True(dishes.Get_IsSuccess());
+        Assert.False(Active("cupboard_dishes"));
+        Back();
+        Tap("s7_lens");
+        Got();
+
+        // The frame only shakes until the telescope, taken back once and given its lens, stands.
+        Tap("frame_1");
+        Host.Run(0.8f);
+        Assert.True(Active("frame_1"));
+        Use("s7_telescope_1");
+        Tap("telescope_stand");
+        Assert.True(Active("telescope"));
+        Tap("telescope_stand");
+        Got();
+        Assert.False(Active("telescope"));
+        Combine("s7_telescope_1", "s7_lens");
+        Use("s7_telescope_2");
+        Tap("telescope_stand");
+        Assert.True(Active("telescope_lens"));
+        Tap("frame_1");
+        Assert.True(Cleared(6));
+        Pick("frame_2", "s7_cow_bone");
+
+        // The cow bone held out to the fire opens the clear door.
+        Tap("Door_Room2_Back");
+        Host.Run(0.5f);
+        Use("s7_cow_bone");
+        Tap("oven_fire");
+        Assert.True(Cleared(7));
+        Assert.True(Active("oven_bone"));
+        Tap("Door_Room_Clear");
+        Tap("Door_Room_Clear");
+
+        Assert.True(PlayerPrefs.HasKey("Chapter_2_StageClearAni_7"));
+        Assert.False(PlayerPrefs.HasKey("Chapter_2_UnlockStage_8"));
+        Assert.Equal(3, Life());
+        Assert.Empty(Host.Errors);
+    }
+
+    // Each button of a popup pressed as often as given, in order (button 1 first).
+    static void Press(Component popup, string method, params int[] times)
+    {
+        for (int b = 0; b < times.Length; b++)
+            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
+    }
+}
