@@ -12,7 +12,7 @@ public static partial class Stages
     static void Stage16(Stage s)
     {
         // Popups in the order of their openers: S16_Popup_1 .. S16_Popup_7.
-        var desk = s.Popup<S16_Popup_1>("Popup_Desk", 1, -4, -3, 2, 2);
+        s.Popup<S16_Popup_1>("Popup_Desk", 1, -4, -3, 2, 2);
         var ledBox = s.Popup<S16_Popup_2>("Popup_Box", 2, 2, 2, 2, 2);
         var dial = s.Popup<S16_Popup_3>("Popup_Lever", 1, 4, 2, 2, 2);
         var secret = s.Popup<S16_Popup_4>("Popup_drawer_1", 3, 6, 3, 2, 2);
@@ -22,9 +22,7 @@ public static partial class Stages
         var opener = s.Root.m_Obj_Popup;
 
         // Room 1.
-        var drawer = Kit1618.Holder<Obj_ActiveChild>(s, "drawer_1", 1, -12, -3, Kit1618.Item(s, "s6_glass", 1, -12, 2, true));
-        Obj("Open", drawer.transform, false);
-        Set(drawer, "b_activeChild", true);
+        Kit1618.Holder<Obj_ActiveChild>(s, "drawer_1", 1, -12, -3, Kit1618.Item(s, "s6_glass", 1, -12, 2, true));
         Kit1618.Holder<Obj_Normal_repeat>(s, "box_1", 1, -8, -3, Kit1618.Item(s, "s6_nipper", 1, -8, 2, true));
         var driver = Kit1618.Item(s, "s6_driver_3", 1, -4, 2, true);
         var gas = Kit1618.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
@@ -70,8 +68,7 @@ public static partial class Stages
         Kit1618.Affect(opener[0], driver.gameObject);
 
         // The LED box: four rows of five switches, then the gear inside.
-        var ledCover = Obj("Cover", ledBox.transform);
-        Set(ledBox, "m_Cover", ledCover);
+        Set(ledBox, "m_Cover", Obj("Cover", ledBox.transform));
         Set(ledBox, "m_Item", Kit1618.Off(Obj("s6_saw_3", ledBox.transform).Add<Obj_Item>().gameObject));
         Set(ledBox, "m_AnimationCurve", new AnimationCurve());
         Set(ledBox, "m_Led_YellowList", List(4, i => Obj("Led_Yellow_" + i, ledBox.transform, i == 0)));
@@ -94,14 +91,14 @@ public static partial class Stages
         Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));
         var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
         Set(secret, "m_ButtonList", buttons);
-        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => { var c = (Collider2D)Collider(b.gameObject, 1, 1); c.enabled = false; return c; }));
+        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Kit1618.Disabled(Collider(b.gameObject, 1, 1))));
         Kit1618.Affect(opener[3], s.Object("drawer_pocket", 3, 6, 3), Kit1618.Off(s.Object("drawer_open", 3, 6, 3)),
             s.Object("drawer_cover", 3, 6, 3), Kit1618.Off(s.Object("drawer_battery", 3, 6, 3)));
 
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
         Set(board, "m_AnimationCurve", new AnimationCurve());
         Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
-        Set(board, "m_CoverList", List(2, i => { var c = (Collider2D)Collider(Obj("Cover_" + i, board.transform), 2, 2); c.enabled = false; return c; }));
+        Set(board, "m_CoverList", List(2, i => Kit1618.Disabled(Collider(Obj("Cover_" + i, board.transform), 2, 2))));
         Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
         Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
@@ -162,10 +159,12 @@ static class Kit1618
         return item;
     }
 
+    // A container of hidden items (an Obj_ActiveChild gets its child 0, the open look).
     public static T Holder<T>(Stage s, string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
     {
         var holder = s.Object<T>(name, room, x, y, 3, 3);
         Set(holder, "hided_Obj_Items", items);
+        if (holder is Obj_ActiveChild) Obj("Open", holder.transform, false);
         return holder;
     }
 
@@ -188,6 +187,8 @@ static class Kit1618
     public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
 
     public static GameObject Field(Component c, string field, GameObject go) { Set(c, field, go); return go; }
+
+    public static Collider2D Disabled(Collider2D c) { c.enabled = false; return c; }
 
     public static void Affect(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
 }

@@ -19,9 +19,8 @@ public static partial class Stages
 
         // Room 1.
         Kit1618.Holder<Obj_Normal_repeat>(s, "fridge_1", 1, -12, -3, Kit1618.Item(s, "s7_bread_1", 1, -12, 2, true));
-        var table = Kit1618.Holder<Obj_ActiveChild>(s, "table_1", 1, -4, -3,
+        Kit1618.Holder<Obj_ActiveChild>(s, "table_1", 1, -4, -3,
             Kit1618.Item(s, "s7_cupid", 1, -5, 0, true), Kit1618.Item(s, "s7_wire", 1, -3, 0, true));
-        Obj("Open", table.transform, false);
         var panelDoor = Kit1618.Door(s, "Door_Room1", 1, 4, 0, Kit1618.Next, 2, true);
         var fire = s.Object<S17_CowBone>("oven_fire", 1, 8, -3, 2, 2);
         var bone = Kit1618.Off(s.Object("oven_bone", 1, 8, -3));
@@ -32,8 +31,7 @@ public static partial class Stages
         // Room 2.
         Kit1618.Door(s, "Door_Room2_Back", 2, -10, 0, Kit1618.Prev, 1);
         Kit1618.Holder<Obj_Normal_repeat>(s, "draw_2", 2, -6, -3, Kit1618.Item(s, "s7_torch_2", 2, -6, 2, true));
-        var cupboard = Kit1618.Holder<Obj_ActiveChild>(s, "cupboard_door_2_1", 2, 2, -3, Kit1618.Item(s, "s7_telescope_1", 2, 2, 1, true));
-        Obj("Open", cupboard.transform, false);
+        Kit1618.Holder<Obj_ActiveChild>(s, "cupboard_door_2_1", 2, 2, -3, Kit1618.Item(s, "s7_telescope_1", 2, 2, 1, true));
         var lens = Kit1618.Item(s, "s7_lens", 2, 6, 0, true);
         var stand = s.Object<S17_Telescope>("telescope_stand", 2, 10, -3, 2, 2);
         Set(stand, "m_Telescope", Kit1618.Off(s.Object("telescope", 2, 10, -3)));

@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage18Tests : GameTest
+{
+    // The found item's close-up closed by the player's tap.
+    static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    static void Pick(string holder, string item)
+    {
+        Tap(holder);
+        Tap(item);
+        Got();
+    }
+
+    // An item chosen in the inventory and taken in hand with the use button.
+    static void Use(string item)
+    {
+        Host.Click("InGameManager", "Show_Inventory");
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(Build.HideClip + 0.5f);
+    }
+
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
+
+    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
+
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
+
+    static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
+
+    // A finger held on a dial or handle and moved round its centre (the middle of the screen) in steps of
+    // `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
+    static void Turn(UI_Popup_Base dial, int steps, float degrees)
+    {
+        float a = 0;
+        System.Action<float> at = angle => Host.Press(640 + 100 * (float)System.Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)System.Math.Cos(angle * Mathf.Deg2Rad));
+        at(a);
+        dial.SendMessage("Set_Press_Pendant_A");
+        for (int i = 0; i < steps; i++) at(a += degrees);
+        dial.SendMessage("Set_Release_Pendant_A");
+        Host.Release(640, 360);
+    }
+
+    // Each button of a popup pressed as often as given, in order (button 1 first).
+    static void Press(Component popup, string method, params int[] times)
+    {
+        for (int b = 0; b < times.Length; b++)
+            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
+    }
+
+    [Fact]
+    public void Stage_18_is_played_from_the_robot_to_the_clear_door()
+    {
+        EnterStage(18);
+        Pick("draw", "s8_gun");
+        Tap("knight");
+        Assert.Equal(4, Life());
+        Host.Run(2.1f);
+
+        // The gun breaks the robot; inside, the spring and the driver. The box holds the stick.
+        Use("s8_gun");
+        Tap("robot");
+        Assert.True(Cleared(0));
+        Assert.True(Has("s8_gun"));
+        Tap("robot_1");
+        Tap("s8_spring");
+        Got();
+        Tap("s8_driver");
+        Got();
+        Pick("box_1", "s8_stick_1");
+
+        // The knight's door: the spring, then the pendant turned the wrong way stays, turned on
+        // moves the desk off the bear safe and frees the door to room 2.
+        Tap("Popup_Knightdoor");
+        var knightDoor = Find<S18_Popup_4>("S18_Popup_4");
+        Use("s8_spring");
+        knightDoor.Set_Spring();
+        Assert.True(Active("desk_moved"));
+        Turn(knightDoor, 3, -20);
+        Assert.Equal(0f, Host.Get<float>(knightDoor, "m_AddRotateAngle"));
+        Turn(knightDoor, 45, 20);
+        Assert.True(Cleared(5));
+        Assert.True(Active("Popup_Bear_Door"));
+        Assert.False(Find<Collider2D>("Popup_Knightdoor").enabled);
+        Back();
+
+        // The bear safe: a wrong code leaves it shut, 4732 opens the bag on the doll's house key.
+        Tap("Popup_Bear_Door");
+        var safe = Find<S18_Popup_7>("S18_Popup_7");
+        safe.SolutionCheck();
+        Assert.False(Active("Blue"));
+        Press(safe, "Touch_NumPad_", 4, 7, 3, 2);
+        safe.SolutionCheck();
+        Assert.True(Cleared(8));
+        Assert.True(Active("bear_bag"));
+        Host.Click("s8_key", "Find");
+        Got();
+        Back();
+        Tap("Door_Room1");
+        Tap("Door_Room1");
+        Host.Run(0.5f);
+        Assert.Equal(2, Room());
+
+        // Room 2: the monster bites; the key opens the doll's house on the vacuum cleaner and nipper.
+        Tap("monster");
+        Assert.Equal(3, Life());
+        Host.Run(2.1f);
+        Use("s8_key");
+        Tap("doll_door_1");
+        Assert.True(Cleared(1));
+        Tap("doll_door_1");
+        Tap("s8_hoover");
+        Got();
+        Tap("s8_nipper");
+        Got();
+        Tap("Popup_Sink");
+        Use("s8_hoover");
+        Find<S18_Popup_2>("S18_Popup_2").Use_Hoover();
+        Host.Run(2.4f);
+        Got();
+        Assert.True(Cleared(3));
+        Back();
+
+        // The capsule machine: the coin, two turns, the flap opened on the capsule with the bead.
+        Tap("Popup_Gacha");
+        var gacha = Find<S18_Popup_3>("S18_Popup_3");
+        Use("s8_coin");
+        gacha.Set_Coin();
+        Assert.True(Active("gacha_coin"));
+        Turn(gacha, 40, 20);
+        Assert.True(Cleared(4));
+        Assert.True(Active("gacha_out"));
+        gacha.Set_CoverOff();
+        Assert.True(Active("gacha_capsule"));
+        Host.Click("s8_bead", "Find");
+        Got();
+        gacha.Get_Item();
+        Assert.False(Active("gacha_capsule"));
+        gacha.Set_CoverOn();
+        Assert.True(Active("gacha_closed"));
+        Back();
+        Use("s8_bead");
+        Tap("blue_robot");
+        Assert.True(Cleared(9));
+        Tap("s8_idcard");
+        Got();
+
+        // The bathroom door: four screws, the cover, the wire; the monster calms, the crocodile shows.
+        Tap("Popup_Crocodile_door");
+        var bathDoor = Find<S18_Popup_1>("S18_Popup_1");
+        Use("s8_driver");
+        Press(bathDoor, "Use_Screw_", 1, 1, 1, 1);
+        bathDoor.Set_CoverClose();
+        Assert.True(Active("bath_panel_open"));
+        Use("s8_nipper");
+        bathDoor.Use_Wire_1();
+        Assert.True(Cleared(2));
+        Assert.True(Active("Popup_Crocodile"));
+        Back();
+        Tap("monster");
+        Assert.Equal(3, Life());
+
+        // The crocodile: a wrong tooth bites and the teeth come back; 4 1 6 2 3 5 gives the jewel.
+        Tap("Popup_Crocodile");
+        var crocodile = Find<S18_Popup_5>("S18_Popup_5");
+        crocodile.Set_Tooth_1();
+        Assert.Equal(2, Life());
+        Host.Run(2.1f);
+        Assert.True(Active("Tooth_0"));
+        foreach (var t in new[] { 4, 1, 6, 2, 3, 5 }) crocodile.SendMessage("Set_Tooth_" + t);
+        Assert.True(Active("crocodile_jewel"));
+        Host.Click("s8_jewel", "Find");
+        Got();
+        crocodile.Get_Item();
+        Assert.True(Cleared(6));
+        Back();
+
+        // Room 1: the jewel in the crown calms the knight; the exit lever brings out the clear door.
+        Tap("Door_Room2_Back");
+        Host.Run(0.5f);
+        Tap("Popup_Crown");
+        Use("s8_jewel");
+        Find<S18_Popup_6>("S18_Popup_6").Use_Jewel();
+        Assert.True(Cleared(7));
+        Back();
+        Tap("knight");
+        Assert.Equal(2, Life());
+        Tap("Popup_Lever");
+        var lever = Find<S18_Popup_9>("S18_Popup_9");
+        Use("s8_idcard");
+        lever.Use_Card();
+        Assert.True(Active("LeverCollider"));
+        Use("s8_stick_1");
+        lever.Use_Lever();
+        lever.Use_LeverMove();
+        Assert.True(Cleared(10));
+        Assert.True(Active("Door_Room_Clear"));
+        Back();
+        Tap("Door_Room_Clear");
+        Tap("Door_Room_Clear");
+
+        Assert.True(PlayerPrefs.HasKey("Chapter_2_StageClearAni_8"));
+        Assert.Empty(Host.Errors);
+    }
+}
