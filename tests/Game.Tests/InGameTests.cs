@@ -138,6 +138,33 @@ public class InGameTests : GameTest
     }
 
     [Fact]
+    public void A_recipe_pair_combines_into_its_result_and_a_dismantled_item_gives_its_pieces()
+    {
+        EnterStage(8);
+        Assert.Equal("s8_key_ab", InGame_DataList.GetInstance().GetCombineData_resultItem("s8_key_b", "s8_key_a"));
+        Inventory.Shared.Add_Item("s8_key_a");
+        Inventory.Shared.Add_Item("s8_coin");
+        Inventory.Shared.Add_Item("s8_key_b");
+        Host.Find<InGameManager>().Show_Inventory();
+        Inventory.Shared.m_SlotList[0].Select_Item();
+        Inventory.Shared.m_SlotList[2].Select_Item();
+        Inventory.Shared.Click_CombineButton();
+        Host.Run(0.6f);
+        Assert.Equal("s8_coin", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Assert.Equal("s8_key_ab", Inventory.Shared.m_SlotList[1].Get_ItemName());
+        Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());
+
+        EnterStage(4);
+        Inventory.Shared.Add_Item("s4_wire_4");
+        Host.Find<InGameManager>().Show_Inventory();
+        Inventory.Shared.m_SlotList[0].Select_Item();
+        Inventory.Shared.Click_DismantleButton();
+        Host.Run(0.6f);
+        Assert.Equal("s4_driver_3", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Assert.Equal("ani_item_3", Host.Get<Spine.Unity.SkeletonAnimation>(Host.Find<UI_GetItem>(), "m_SpineGet").AnimationName);
+    }
+
+    [Fact]
     public void Damage_takes_lives_then_game_over_and_a_continue_with_stamina_restores_them()
     {
         EnterStage(1);
