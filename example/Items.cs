@@ -34,7 +34,7 @@ public static class Items
         "s8_endoscdpe s8_gun s8_hoover s8_idcard s8_jewel s8_key s8_key_a s8_key_ab s8_key_b " +
         "s8_lever s8_nipper s8_spring s8_stick_1 s8_tape s8_tape_1 s9_bamboo_3 s9_bottle_2 " +
         "s9_bottle_3 s9_bow_2 s9_clawbar s9_film s9_hammer_2 s9_key s9_key1 s9_key2 s9_knife " +
-        "s9_magnet s9_magnet_2 s9_pipe_3 s9_plant_1 s9_taser_2 s9_totem_1 s9_totem_2 s9_tube_2 " +
+        "s9_magnet s9_magnet_2 s9_pipe_3 s9_plant_1 s9_taser_2 s9_totem_1 s9_totem_2 s9_tube_1 s9_tube_2 " +
         "s9_wire").Split(' ');
 
     public static List<Sprite> Sprites()

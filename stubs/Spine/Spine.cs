@@ -36,10 +36,10 @@ namespace Spine.Unity
 
         public AnimationState state { get { return m_State ?? (m_State = new AnimationState()); } }
 
-        // Naming an animation plays it on track 0.
+        // Naming an animation plays it on track 0; the name is what track 0 plays, as Spine's is.
         public string AnimationName
         {
-            get { return m_AnimationName; }
+            get { var t = state.GetCurrent(0); return t != null ? t.Animation : m_AnimationName; }
             set
             {
                 if (m_AnimationName == value) return;

@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using COMMON;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage19Tests : GameTest
+{
+    // The inventory opened, the item selected and [Use] pressed, as the player does.
+    static void Use(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+    }
+
+    // The item popup tapped away.
+    static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    static void InInventory(params string[] items)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
+        if (items.Length == 2) Inventory.Shared.Click_CombineButton(); else Inventory.Shared.Click_DismantleButton();
+        Host.Run(0.6f);
+        Got();
+        Back();
+    }
+
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => s.Get_ItemName() == item); }
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    [Fact]
+    public void Cellar_is_escaped_through_keybox_sensor_power_keypad_lever_plant_and_DNA_lock_with_the_secret_hammer()
+    {
+        EnterStage(19);
+        var hp = InGame_HpController.GetInstance();
+        int life = hp.Get_LifeCount();
+
+        // Room 1: the locked door shocks; magnet, keybox, key, cabinet, bow, sensor.
+        Tap("Door_Room1");
+        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Host.Run(2.1f);
+        Tap("drawer_1");
+        Tap("s9_magnet");
+        Got();
+        Tap("Popup_Keybox");
+        var keybox = Host.Find<S19_Popup_1>();
+        Assert.True(keybox.gameObject.activeSelf);
+        Use("s9_magnet");
+        keybox.Use_Magnet();
+        Assert.True(Active("keybox_magnet"));
+        keybox.Magnet_Press();
+        var ui = Host.Object("Camera").GetComponent<Camera>();
+        var end = ui.WorldToScreenPoint(Host.Get<Transform>(keybox, "m_MagnetMaxX").position + new Vector3(0.5f, 0, 0));
+        Host.Press(end.x, end.y);
+        Assert.False(Active("keybox_1"));
+        Assert.True(Has("s9_magnet_2"));
+        Got();
+        keybox.Magnet_Release();
+        Host.Release(end.x, end.y);
+        Back();
+        InInventory("s9_magnet_2");
+        Assert.True(Has("s9_key"));
+        Tap("s9_knife");
+        Got();
+        Use("s9_knife");
+        Tap("speaker_1");
+        Tap("s9_wire");
+        Got();
+        Use("s9_key");
+        Tap("cabinet");
+        Assert.False(Has("s9_key"));
+        Tap("s9_bow_2");
+        Got();
+        Use("s9_bow_2");
+        Tap("sensor_1");
+        Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
+        Tap("Door_Room1");
+        Host.Run(0.6f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 2: taser and film; switchboard (the lever does nothing before the wire), generator
+        // (a wrong button loses a light), keypad (a wrong code resets).
+        Tap("cabinet_1");
+        Assert.False(Active("cabinet_1_web"));
+        Tap("s9_taser_2");
+        Got();
+        Tap("s9_film");
+        Got();
+        Tap("Popup_Switchboard");
+        var board = Host.Find<S19_Popup_2>();
+        Use("s9_knife");
+        board.Use_Knife();
+        board.Use_Cover();
+        Assert.True(Active("switchboard_2"));
+        board.Use_Lever();
+        Assert.False(Active("room2_light"));
+        Use("s9_wire");
+        board.Use_Wire();
+        board.Use_Lever();
+        Assert.True(Active("room2_light") && Active("generator_standby") && Active("wall_code"));
+        Back();
+        Tap("Popup_Generator");
+        var generator = Host.Find<S19_Popup_4>();
+        var leds = Host.Get<List<GameObject>>(generator, "m_Led_List");
+        void Sequence() { generator.Set_Button_Right(); generator.Set_Button_Left(); generator.Set_Button_Up(); generator.Set_Button_Down(); }
+        Sequence();
+        Assert.True(leds[2].activeSelf);
+        generator.Set_Button_Up();
+        Assert.False(leds[2].activeSelf);
+        for (int i = 0; i < 10; i++) Sequence();
+        Assert.True(generator.Get_IsSuccess());
+        Assert.True(Active("generator_running") && Active("doorlock_on"));
+        Back();
+        Tap("Popup_Door_lock");
+        var keypad = Host.Find<S19_Popup_6>();
+        Assert.True(Host.Get<GameObject>(keypad, "m_ButtonObj").activeSelf);
+        keypad.Touch_NumPad_1(); keypad.Touch_NumPad_2(); keypad.Touch_NumPad_3(); keypad.Touch_NumPad_4(); keypad.Touch_NumPad_5();
+        keypad.Touch_NumPad_Enter();
+        Assert.True(Host.Get<UI2DSprite>(keypad, "m_ScreenError").gameObject.activeSelf);
+        Host.Run(1.2f);
+        keypad.Touch_NumPad_3(); keypad.Touch_NumPad_6(); keypad.Touch_NumPad_7(); keypad.Touch_NumPad_2(); keypad.Touch_NumPad_8();
+        keypad.Touch_NumPad_Enter();
+        Back();
+        Tap("Door_Room2");
+        Host.Run(0.6f);
+        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 3: the bottle shocks bare hands; taser on lever and bottle, hammer and knife on the
+        // plant, the secret plant and glass case, the x-ray film, then the DNA lock.
+        life = hp.Get_LifeCount();
+        Tap("bottle_1");
+        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Host.Run(2.1f);
+        Use("s9_taser_2");
+        Tap("lever_1");
+        Tap("lever_1");
+        Assert.True(Active("shutter_open") && Active("xrayboard_power"));
+        Tap("bottle_1");
+        Tap("s9_tube_1");
+        Got();
+        Tap("s9_hammer_2");
+        Got();
+        Use("s9_hammer_2");
+        Tap("plant_1");
+        Use("s9_knife");
+        Tap("plant_1");
+        Got();
+        Assert.True(Has("s9_plant_1"));
+        Use("s9_taser_2");
+        Tap("secret_plant");
+        Host.Run(0.6f);
+        Tap("secret_plant");
+        Host.Run(0.6f);
+        Use("s9_hammer_2");
+        Tap("secret_glass_1");
+        Tap("c2_hidden_hammer");
+        Got();
+        Assert.True(Common.Shared.m_IsGetSecretItem);
+        Tap("Popup_Xrayboard");
+        var xray = Host.Find<S19_Popup_3>();
+        Use("s9_film");
+        xray.Use_Film();
+        xray.Set_Switch_Off();
+        Assert.True(Active("xray_on") && Active("film_on"));
+        Back();
+        InInventory("s9_tube_1", "s9_plant_1");
+        Assert.True(Has("s9_tube_2"));
+        Tap("Popup_ClearDoorLock");
+        var dna = Host.Find<S19_Popup_7>();
+        dna.Open_DNA_Cover();
+        Use("s9_tube_2");
+        dna.Use_DNA_Bottle();
+        Assert.True(Active("dna_monitor_2"));
+        dna.Touch_NumPad_1(); dna.Touch_NumPad_2(); dna.Touch_NumPad_3(); dna.Touch_NumPad_4();
+        Assert.True(Host.Get<GameObject>(dna, "m_Out").activeSelf);
+        Host.Run(1.7f);
+        Assert.False(Host.Get<List<UI2DSprite>>(dna, "m_NumList")[0].gameObject.activeSelf);
+        dna.Touch_NumPad_6(); dna.Touch_NumPad_5(); dna.Touch_NumPad_1(); dna.Touch_NumPad_9();
+        Back();
+        Tap("Door_Room_Clear");
+
+        Assert.Equal("False", PlayerPrefs.GetString("Chapter_2_StageClearAni_9"));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_2_Stage_9_GetSecretItem"));
+        Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
+        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
+        Assert.Equal(13, hints.Count);
+        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        Assert.Empty(Host.Errors);
+    }
+}
