@@ -7,10 +7,10 @@ public static class Items
 {
     public static readonly string[] Names = (
         "c1_hidden_card c1_hidden_key c1_hidden_lever c1_hidden_pandent c2_hidden_battery " +
-        "c2_hidden_hammer c2_hidden_key c2_hidden_pendant s10_beaker s10_button s10_can_2 " +
+        "c2_hidden_hammer c2_hidden_key c2_hidden_pendant s10_beaker s10_button s10_can_2 s10_chip " +
         "s10_driver s10_fuse s10_gun_1 s10_gun_2 s10_key s10_key1 s10_key2 s10_keycard1_1 " +
         "s10_keycard1_2 s10_knife s10_lens s10_necklace s10_pandent s10_paper_1 s10_paper_2 " +
-        "s10_record s10_solution s10_sprayer_2 s10_tweezers s10_wood_1 s1_coin s1_egg s1_fish_1 " +
+        "s10_record s10_solution s10_sprayer_1 s10_sprayer_2 s10_tweezers s10_wood_1 s1_coin s1_egg s1_fish_1 " +
         "s1_fish_2 s1_fish_3 s1_fish_4 s1_fish_5 s1_fish_6 s1_fork s1_friednet s1_key s1_key1 " +
         "s1_key2 s1_key3 s1_pendant1 s1_pendant2 s1_pendant3 s1_powder s1_razor s1_remocon_2 " +
         "s1_spanner_2 s1_sprinkling_1 s1_sprinkling_2 s1_whisk s1_worm s2_Quill_1 s2_Quill_2 " +

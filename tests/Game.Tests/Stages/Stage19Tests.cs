@@ -10,7 +10,7 @@ public class Stage19Tests : GameTest
     static void Use(string item)
     {
         InGameManager.GetInstance().Show_Inventory();
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
         Inventory.Shared.Click_UseButton();
         Host.Run(0.5f);
     }
@@ -25,14 +25,14 @@ public class Stage19Tests : GameTest
     static void InInventory(params string[] items)
     {
         InGameManager.GetInstance().Show_Inventory();
-        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
+        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
         if (items.Length == 2) Inventory.Shared.Click_CombineButton(); else Inventory.Shared.Click_DismantleButton();
         Host.Run(0.6f);
         Got();
         Back();
     }
 
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => s.Get_ItemName() == item); }
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => !s.Get_IsEmpty() && s.Get_ItemName() == item); }
     static bool Active(string name) { return Host.Object(name).activeSelf; }
 
     [Fact]

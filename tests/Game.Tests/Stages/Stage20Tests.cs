@@ -1,0 +1,219 @@
+using System.Collections.Generic;
+using COMMON;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage20Tests : GameTest
+{
+    // The inventory opened, the item selected and [Use] pressed, as the player does.
+    static void Use(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+    }
+
+    // The item popup tapped away.
+    static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    // Two items combined, or one dismantled, in the inventory.
+    static void InInventory(params string[] items)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
+        if (items.Length == 2) Inventory.Shared.Click_CombineButton(); else Inventory.Shared.Click_DismantleButton();
+        Host.Run(0.6f);
+        Got();
+        Back();
+    }
+
+    // A tap on the item of that name lying in a room (both rooms hold a fuse).
+    static void TapItem(string name, int room)
+    {
+        var item = Host.FindAll<Obj_Item>().Find(i => i.name == name && i.IsExist() && (int)(i.transform.position.x / 35 + 1.5f) == room);
+        Host.TapWorld(item.transform.position);
+        Host.Run(0.1f);
+    }
+
+    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => !s.Get_IsEmpty() && s.Get_ItemName() == item); }
+    static bool Active(string name) { return Host.Object(name).activeSelf; }
+    static T Opened<T>(string opener) where T : UI_Popup_Base { Tap(opener); var popup = Host.Find<T>(); Assert.True(popup.gameObject.activeSelf); return popup; }
+
+    [Fact]
+    public void House_is_escaped_through_campfire_dog_door_lock_typewriter_records_bookshelf_machine_and_fuse_box()
+    {
+        EnterStage(20);
+        var hp = InGame_HpController.GetInstance();
+        int life = hp.Get_LifeCount();
+
+        // Room 1: the dog bites; knife, log, key, necklace, beaker, dog food, chip, card, door lock.
+        Tap("dog_1");
+        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Host.Run(2.1f);
+        Tap("s10_knife");
+        Got();
+        var fire = Opened<S20_Popup_1>("Popup_Desk");
+        fire.Get_Beaker();
+        Assert.False(Has("s10_beaker"));
+        Use("s10_knife");
+        fire.Use_Knife();
+        Got();
+        Assert.False(Active("campfire_wood"));
+        Back();
+        InInventory("s10_wood_1");
+        Use("s10_key1");
+        Tap("drawer_1");
+        Tap("drawer_1");
+        Tap("s10_necklace");
+        Got();
+        Opened<S20_Popup_1>("Popup_Desk");
+        Use("s10_necklace");
+        fire.Use_Necklace();
+        Assert.True(Active("campfire_beaker_warm"));
+        fire.Lever_Off();
+        Assert.True(Active("campfire_beaker_done"));
+        fire.Get_Beaker();
+        Got();
+        Assert.True(Has("s10_beaker") && !Active("campfire_beaker_done"));
+        Back();
+        Tap("s10_can_2");
+        Got();
+        Use("s10_can_2");
+        Tap("ricebowl_1");
+        Assert.Equal("ani_1_3", Find<Spine.Unity.SkeletonAnimation>("dog_1").AnimationName);
+        Tap("drawer_2_1");
+        Tap("s10_chip");
+        Got();
+        TapItem("s10_fuse", 1);
+        Got();
+        var box = Opened<S20_Popup_2>("Popup_Box");
+        Use("s10_knife");
+        box.Use_Knife();
+        box.Get_KetCard();
+        Got();
+        Assert.True(Active("box_empty"));
+        Back();
+        InInventory("s10_keycard1_1", "s10_chip");
+        var doorLock = Opened<S20_Popup_4>("Popup_Door_lock");
+        Use("s10_keycard1_2");
+        doorLock.Use_KeyCard();
+        Assert.True(Active("doorlock_lit"));
+        doorLock.Touch_NumPad_1(); doorLock.Touch_NumPad_2(); doorLock.Touch_NumPad_3(); doorLock.Touch_NumPad_4(); doorLock.Touch_NumPad_5();
+        Assert.True(Host.Get<UI2DSprite>(doorLock, "m_ScreenError").gameObject.activeSelf);
+        Host.Run(1.2f);
+        doorLock.Touch_NumPad_7(); doorLock.Touch_NumPad_9(); doorLock.Touch_NumPad_5(); doorLock.Touch_NumPad_8(); doorLock.Touch_NumPad_1();
+        Back();
+        Tap("Door_Room1");
+        Tap("Door_Room1");
+        Host.Run(0.6f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 2: sprayer, desk paper, typewriter (wrong arrows and keys reset), record player
+        // (the bookshelf stays shut before it), bookshelf, teddy bear, fuse; the passage back.
+        Tap("s10_sprayer_1");
+        Got();
+        InInventory("s10_sprayer_1", "s10_beaker");
+        var paper = Opened<S20_Popup_5>("Popup_Desk_Paper");
+        Use("s10_sprayer_2");
+        paper.Use_Item();
+        Assert.True(Active("desk_paper_2"));
+        Back();
+        var typewriter = Opened<S20_Popup_6>("Popup_Typewriter");
+        for (int i = 0; i < 6; i++) typewriter.Touch_Arrow_Right();
+        Host.Run(1.2f);
+        Assert.False(Host.Get<GameObject>(typewriter, "m_Cover_2").activeSelf);
+        typewriter.Touch_Arrow_Left(); typewriter.Touch_Arrow_Right(); typewriter.Touch_Arrow_Left();
+        typewriter.Touch_Arrow_Right(); typewriter.Touch_Arrow_Right(); typewriter.Touch_Arrow_Left();
+        Assert.True(Active("typewriter_2"));
+        typewriter.Touch_Button_1(); typewriter.Touch_Button_2(); typewriter.Touch_Button_3(); typewriter.Touch_Button_4(); typewriter.Touch_Button_5();
+        Host.Run(0.3f);
+        typewriter.Touch_Button_4(); typewriter.Touch_Button_3(); typewriter.Touch_Button_5(); typewriter.Touch_Button_1(); typewriter.Touch_Button_2();
+        Assert.True(Active("typewriter_record"));
+        typewriter.Get_Item();
+        Back();
+        Tap("s10_record");
+        Got();
+        Tap("Popup_Bookshelf");
+        var shelf = Host.Find<S20_Popup_8>();
+        Assert.False(shelf.gameObject.activeSelf);
+        var audio = Opened<S20_Popup_7>("Popup_Audio");
+        Use("s10_record");
+        audio.Use_Item();
+        Host.Run(2.1f);
+        Assert.True(Active("bookshelf_unlocked"));
+        Back();
+        Opened<S20_Popup_8>("Popup_Bookshelf");
+        shelf.Touch_Button_1(); shelf.Touch_Button_2(); shelf.Touch_Button_3(); shelf.Touch_Button_4(); shelf.Touch_Button_5(); shelf.Touch_Button_6();
+        Host.Run(1.2f);
+        shelf.Touch_Button_4(); shelf.Touch_Button_6(); shelf.Touch_Button_2(); shelf.Touch_Button_1(); shelf.Touch_Button_3(); shelf.Touch_Button_5();
+        Assert.True(Host.Object("Door_Room2").transform.GetChild(0).gameObject.activeSelf);
+        Back();
+        var teddy = Opened<S20_Popup_9>("Popup_Teddybear");
+        Use("s10_sprayer_2");
+        teddy.Use_Item();
+        Assert.True(Active("teddybear_wet"));
+        teddy.SolutionCheck();
+        Assert.False(teddy.Get_IsSuccess());
+        teddy.Touch_NumPad_1();
+        for (int i = 0; i < 9; i++) teddy.Touch_NumPad_2();
+        for (int i = 0; i < 5; i++) teddy.Touch_NumPad_3();
+        for (int i = 0; i < 2; i++) teddy.Touch_NumPad_4();
+        for (int i = 0; i < 8; i++) teddy.Touch_NumPad_5();
+        teddy.SolutionCheck();
+        Back();
+        Tap("s10_key2");
+        Got();
+        TapItem("s10_fuse", 2);
+        Got();
+        Tap("Door_Room2");
+        Host.Run(0.6f);
+        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+
+        // Room 1 again: the machine (key, cover, then its keycard), the fuse box dials, the exit.
+        Use("s10_key2");
+        Tap("Popup_Machine");
+        Assert.False(Has("s10_key2"));
+        Tap("Popup_Machine");
+        Assert.True(Active("machine_open"));
+        var machine = Opened<S20_Popup_10>("Popup_Machine");
+        machine.Set_Button_1();
+        Host.Run(3.2f);
+        Assert.False(Common.Shared.m_isPopupAni);
+        machine.Get_KeyCard();
+        Got();
+        Assert.False(Host.Object("machine_card").activeSelf);
+        Back();
+        var fuses = Opened<S20_Popup_3>("Popup_Fusebox");
+        Use("s10_fuse");
+        fuses.Use_Fuse_1();
+        Use("s10_fuse");
+        fuses.Use_Fuse_2();
+        Assert.True(Host.Get<GameObject>(fuses, "m_ButtonListObj").activeSelf);
+        void Turn(System.Action dial, int clicks) { for (int i = 0; i < clicks; i++) dial(); }
+        Turn(fuses.Use_Buton_2, 2); Turn(fuses.Use_Buton_3, 6); Turn(fuses.Use_Buton_4, 4);
+        Assert.Equal("ani_4_3", Host.Get<Spine.Unity.SkeletonAnimation>(fuses, "m_Spine_Fuse").AnimationName);
+        Turn(fuses.Use_Buton_1, 3); Turn(fuses.Use_Buton_2, 3); Turn(fuses.Use_Buton_3, 1); Turn(fuses.Use_Buton_4, 6);
+        Assert.True(Host.Get<GameObject>(fuses, "m_Drawer").activeSelf);
+        Back();
+        var clearLock = Opened<S20_Popup_11>("Popup_ClearDoor_lock");
+        Use("s10_keycard1_2");
+        clearLock.Use_KeyCard();
+        clearLock.Touch_NumPad_1(); clearLock.Touch_NumPad_7(); clearLock.Touch_NumPad_5(); clearLock.Touch_NumPad_6(); clearLock.Touch_NumPad_3();
+        Back();
+        Tap("Door_Room_Clear");
+        Tap("Door_Room_Clear");
+
+        Assert.Equal("False", PlayerPrefs.GetString("Chapter_2_StageClearAni_10"));
+        Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
+        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
+        Assert.Equal(10, hints.Count);
+        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        Assert.Empty(Host.Errors);
+    }
+}
