@@ -1,0 +1,154 @@
+// Stage 1 (chapter 1, stage 1): a living room and a bathroom. The TV shows the wardrobe's number,
+// the picture frame hides a finger lock with the key to the bathroom, the bathroom holds the
+// pendants for the wardrobe's inner lock and its key opens the exit. The bird guards the secret
+// card and takes the worm that watering the sand brings up.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using static Build;
+using static StagePieces;
+
+public static partial class Stages
+{
+    static void Stage1(Stage s)
+    {
+        // ---------- room 1 ----------
+        var remocon = s.Item("s1_remocon_2", 1, -8, -1.5f);
+        s.Object<Obj_Normal_repeat>("tvdrawer_1", 1, -8, -3, 2, 1.5f).Hides(remocon);
+        s.Object<Obj_Normal_repeat>("Tv_Off", 1, -8, 1.5f, 3, 2);
+        s.Object<Obj_Normal_repeat>("drawer1_1", 1, 2, -3, 2, 1.5f).Hides(s.Item("s1_razor", 1, 2, -1.5f));
+        s.Object<Obj_Normal_repeat>("drawer2_1", 1, 5, -3, 2, 1.5f).Hides(s.Item("s1_powder", 1, 5, -1.5f));
+        s.Object<Obj_Normal_repeat>("mat1_1", 1, 0, -5.5f, 3, 1).Hides(s.Item("s1_pendant1", 1, 0, -4.3f));
+        s.Door("Door_Room1", 1, 9, 0, "Next", 2);
+        s.Door("Door_Clear", 1, -11, 0, "Clear");
+
+        // The wardrobe: a number lock, then an inner lock with three pendant slots and the exit key.
+        var wardrobe = s.Popup<S1_PuzzlePopup_1>("wardrobe_door_1", 1, -3, 0, 3, 6);
+        var keyLock = s.Object<S1_KeyLock>("wardrobe_keylock", 1, -3, 3.5f);
+        Set(keyLock, "m_SpriteRenderer", keyLock.gameObject.Add<SpriteRenderer>());
+        s.Opener().Affects(keyLock.gameObject);
+        wardrobe.m_NumList = List(4, i => Script<UI2DSprite>("Num_" + i, wardrobe.transform));
+        wardrobe.m_NumImageList = Sprites("num", 10);
+        wardrobe.m_KeyLockObj = Obj("KeyLock", wardrobe.transform, false);
+        wardrobe.m_KeyLock_PendantList = List(3, i =>
+        {
+            var pendant = Part<Obj_Normal>("pendant" + (i + 1), wardrobe.m_KeyLockObj.transform);
+            Set(pendant, "m_ObjSpriteOn", Sprite("s1_pendant" + (i + 1)));
+            return pendant.gameObject.Add<UI2DSprite>();
+        });
+        wardrobe.m_KeyLockOpen = Obj("KeyLockOpen", wardrobe.m_KeyLockObj.transform, false);
+        Part<Obj_Item>("s1_key3", wardrobe.m_KeyLockOpen.transform).Off();
+
+        // The picture frame: the razor cuts its picture, the powder shows the fingerprints on the
+        // nine buttons (1, 3, 5, 6, 8), and the opened frame holds the bathroom key.
+        var frame = s.Popup<S1_PuzzlePopup_2>("frame_1", 1, 2, 3, 2, 2);
+        s.Opener().Affects(s.Look("frame_cut", 1, 2, 3), s.Look("frame_open", 1, 2, 3), s.Look("frame_key", 1, 2, 3));
+        var bg = Part<Obj_ActiveChild>("frame_p_bg2", frame.transform).Off();
+        Obj("frame_p_bg2_cut", bg.transform, false);
+        Set(bg, "b_activeChild", true);
+        frame.m_ButtonList = List(9, i => Part<UI2DSprite>("Button_" + (i + 1), frame.transform));
+        frame.m_ButtonFingerList = List(5, i => Obj("Finger_" + i, frame.transform, false));
+        frame.m_PuzzleDoor = Obj("PuzzleDoor", frame.transform);
+        frame.m_OpenDoor = Obj("OpenDoor", frame.transform, false);
+        Part<Obj_Item>("s1_key1", frame.m_OpenDoor.transform).Off();
+
+        // ---------- room 2 ----------
+        s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
+        s.Object<Obj_Normal_repeat>("toilet_1", 2, -6, -2, 2, 2).Hides(s.Item("s1_pendant3", 2, -6, 0));
+        s.Object<Obj_Normal_repeat>("mat2_1", 2, 0, -5.5f, 3, 1).Hides(s.Item("s1_spanner_2", 2, 0, -4.3f));
+        var drawerLock = s.Object("Room2_drawer_lock", 2, 5, -2.5f).Add<SpriteRenderer>();
+        drawerLock.enabled = false;
+        s.Object<Obj_Normal_repeat>("Room2_drawer_1", 2, 5, -3.5f, 2, 1.5f).Affects(drawerLock.gameObject).Hides(s.Item("s1_pendant2", 2, 5, -1.5f));
+        s.Item("s1_sprinkling_1", 2, 3, -5);
+
+        // The faucet: the spanner turns it and frees the key stuck in it; its water fills the can.
+        var faucet = s.Popup<S1_Popup_2>("faucet_1", 2, -2, 2, 2, 2);
+        var key2 = Part<Obj_Item>("s1_key2", faucet.transform).Off();
+        var turn = Part<Obj_ActiveChild>("faucet_p_key2_1", faucet.transform).Off().Hides(key2);
+        Obj("faucet_p_turned", turn.transform, false);
+        Set(turn, "b_activeChild", true);
+        Obj("faucet_key2", faucet.transform);
+        Part<Obj_Item>("s1_sprinkling_2", faucet.transform).Off();
+
+        // The bird: it pecks unless fed the worm that the watered sand brings up, then lets the
+        // secret card be taken.
+        var bird = s.Popup<S1_Popup_1>("bird_1", 2, 8, 2, 2, 2);
+        bird.m_Bird = Skeleton("Bird", bird.transform);
+        bird.m_Bird.loop = true;
+        bird.m_Bird.AnimationName = "ani_2_1";
+        bird.m_BoxCollider2D = Collider(bird.m_Bird.gameObject, 1, 1);
+        var card = Part<Obj_Item>("c1_hidden_card", bird.transform).Off();
+        Set(card, "b_isSecretItem", true);
+        bird.m_CardBox = card.GetComponent<BoxCollider2D>();
+        bird.m_CardBox.enabled = false;
+        var worm = Script<S1_EarthWorm>("EarthWorm", bird.transform, false);
+        worm.m_BoxCollider2D = Part<Obj_Item>("s1_worm", worm.transform).Off().GetComponent<BoxCollider2D>();
+        var sand = Part<Obj_ActiveChild>("Sand", bird.transform).Off().Affects(worm.gameObject);
+        Obj("Sand_wet", sand.transform, false);
+        Set(sand, "b_activeChild", true);
+    }
+}
+
+// What the stage builders of stages 1 to 3 share: scripted objects wired as their scene holds them.
+static class StagePieces
+{
+    // The object's own collider as the one its script switches (EnableCollider, Sprite_OnOff).
+    public static T Off<T>(this T obj) where T : Obj
+    {
+        Set(obj, "m_ObjColliderOffList", new List<Collider2D> { obj.GetComponent<Collider2D>() });
+        return obj;
+    }
+
+    public static T Affects<T>(this T obj, params GameObject[] objs) where T : Obj
+    {
+        Set(obj, "affectedObjs", objs.ToList());
+        return obj;
+    }
+
+    // Items hidden by the object: they start hidden and it shows them.
+    public static T Hides<T>(this T obj, params Obj_Item[] items) where T : Obj_ExistHidedItem
+    {
+        foreach (var item in items) item.gameObject.SetActive(false);
+        Set(obj, "hided_Obj_Items", items);
+        return obj;
+    }
+
+    // An item lying in a room, gone for taps once taken.
+    public static Obj_Item Item(this Stage s, string name, int room, float x, float y)
+    {
+        return s.Object<Obj_Item>(name, room, x, y, 1, 1).Off();
+    }
+
+    // What a room shows without being tapped, hidden until the stage shows it.
+    public static GameObject Look(this Stage s, string name, int room, float x, float y, bool active = false)
+    {
+        var go = s.Object(name, room, x, y);
+        go.SetActive(active);
+        return go;
+    }
+
+    // A part of a popup that a button (its collider) reaches.
+    public static T Part<T>(string name, Transform parent, bool active = true) where T : Component
+    {
+        var go = Obj(name, parent, active);
+        Collider(go, 1, 1);
+        return go.Add<T>();
+    }
+
+    // The opener of the popup made last.
+    public static Obj_Popup Opener(this Stage s) { return (Obj_Popup)s.Root.m_Obj_Popup[s.Root.m_Obj_Popup.Count - 1]; }
+
+    // A door: its open look is child 0; direction Prev, Next, Clear or SecretClear.
+    public static Obj_Door Door(this Stage s, string name, int room, float x, float y, string direction, int moveRoom = 1, bool puzzleLock = false)
+    {
+        var door = s.Object<Obj_Door>(name, room, x, y, 2, 5).Off();
+        Obj("Open", door.transform, false);
+        var field = typeof(Obj_Door).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
+        field.SetValue(door, Enum.Parse(field.FieldType, direction));
+        door.m_MoveRoomNum = moveRoom;
+        Set(door, "m_isPuzzleLock", puzzleLock);
+        return door;
+    }
+}
