@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using COMMON;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage2Tests : GameTest
+{
+    [Fact]
+    public void Stage_2_is_played_from_the_monitor_to_the_exit_and_the_card_opens_the_secret_door()
+    {
+        PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
+        EnterStage(2);
+        UserData.coin = 200;
+
+        // The phone wakes the monitor; its block puzzle shows the board and powers the bell.
+        Tap("cabinet_1");
+        Pick("s2_phone_2");
+        Tap("monitor_1");
+        Assert.False(Host.Object("monitor_2").activeSelf);
+        Use("s2_phone_2");
+        Tap("monitor_1");
+        Tap("monitor_2");
+        var blocks = Host.Find<S2_PuzzlePopup_1>();
+        var turns = Host.Get<List<int>>(blocks, "m_BlockRotationNumList");
+        for (int i = 0; i < 16; i++)
+            for (int n = turns[i]; n > 0 && n < 4; n++) Host.Call(blocks, "Touch_Block_" + (i + 1));
+        Assert.True(blocks.Get_IsSuccess());
+        Assert.True(Host.Object("historyboard").activeSelf && Host.Object("bell_lamp").activeSelf);
+        Assert.False(Find<Collider2D>("monitor_2").enabled);
+        Back();
+
+        // The bell's button opens the door down.
+        Tap("bell_1");
+        Host.Find<S2_Popup_2>().Use_Buttom();
+        Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
+        Back();
+        Tap("Door_Room1");
+        Host.Run(0.6f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+
+        // The press's arrows: a missed stop gasses the player, the god hand solves them.
+        Tap("machinepress_1");
+        var arrows = Host.Find<S2_PuzzlePopup_2>();
+        int lives = InGame_HpController.GetInstance().Get_LifeCount();
+        arrows.Stop_Button_2();
+        Host.Run(2.1f);
+        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        RightTop_Menu.GetInstance().Show_GodHandPopup();
+        Host.Run(0.1f);
+        Host.Find<HintAskPopupController>().Set_BuyHint();
+        Host.Run(0.5f);
+        Assert.Equal(100, UserData.coin);
+        Assert.True(arrows.Get_IsSuccess());
+        Assert.True(Host.Object("machinepress_1_open").activeSelf);
+        Assert.False(Host.Object("machinepress_1_closed").activeSelf);
+        Pick("s2_helmet", true);
+        Back();
+
+        // The plant pot: nothing in hand shocks, then the helmet and the sponge uncover the pincers.
+        Tap("draw_1");
+        Pick("s2_sponge");
+        Tap("flowerpot_1");
+        var plant = Host.Find<S2_Popup_3>();
+        lives = InGame_HpController.GetInstance().Get_LifeCount();
+        plant.Select_Dark();
+        Host.Run(2.1f);
+        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Use("s2_helmet");
+        plant.Select_Dark();
+        Use("s2_sponge");
+        plant.Select_Dark();
+        Assert.False(plant.m_Collider2D.enabled);
+        Pick("s2_pincers", true);
+        Back();
+
+        // The steel plate hides the number; 7739 opens the box with the press key.
+        Use("s2_pincers");
+        Tap("steelplate_1");
+        Assert.True(Host.Object("steelplate_code").activeSelf);
+        Tap("box_1_1");
+        var box = Host.Find<S2_PuzzlePopup_3>();
+        box.SolutionCheck();
+        Assert.False(Host.Object("s2_boskey_1").activeSelf);
+        foreach (var (pad, times) in new (System.Action, int)[] { (box.Touch_NumPad_1, 7), (box.Touch_NumPad_2, 7), (box.Touch_NumPad_3, 3), (box.Touch_NumPad_4, 9) })
+            for (int i = 0; i < times; i++) pad();
+        box.SolutionCheck();
+        Assert.True(Host.Object("CoverOpen").activeSelf);
+        Assert.False(Host.Object("box_1_1").GetComponent<SpriteRenderer>().enabled);
+        Back();
+        Pick("s2_boskey_1");
+
+        // The SIM card under the papers goes into the phone.
+        Tap("papers_1");
+        Tap("papers_1");
+        Host.Run(0.4f);
+        Pick("s2_usim");
+        Inventory.Shared.Show_Popup();
+        Host.Run(0.1f);
+        Inventory.Shared.SelectItem(Slot("s2_phone_2"));
+        Inventory.Shared.SelectItem(Slot("s2_usim"));
+        Inventory.Shared.Click_CombineButton();
+        Host.Run(0.6f);
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+        Back();
+        Assert.True(Slot("s2_phone_3") >= 0 && Slot("s2_phone_2") < 0 && Slot("s2_usim") < 0);
+
+        // The gas machine poisons unless the phone is used; then the press key opens the second
+        // press and its exit key.
+        lives = InGame_HpController.GetInstance().Get_LifeCount();
+        Tap("Machine");
+        Host.Run(2.1f);
+        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Use("s2_phone_3");
+        Tap("Machine");
+        Assert.False(Host.Object("Machine_Gas").activeSelf);
+        Use("s2_boskey_1");
+        Tap("machinepress_2");
+        Tap("machinepress_2");
+        Pick("s2_machin_key");
+
+        // The secret card opens the secret door upstairs.
+        Tap("Door_Room2");
+        Host.Run(0.6f);
+        Tap("cardpos_light_1");
+        UseSecret("c1_hidden_card");
+        Host.Find<S2_Popup_1>().Use_SecretKey();
+        Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
+        Back();
+        Tap("Door_SecretClear");
+        Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
+
+        Tap("Door_Room1");
+        Host.Run(0.6f);
+        Use("s2_machin_key");
+        Tap("Door_Clear");
+        Tap("Door_Clear");
+        Tap("Door_Clear");
+
+        Assert.NotNull(PlayerPrefs.GetString("Chapter_1_StageClearAni_2", null));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_3", null));
+        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
+        Assert.Equal(6, hints.Count);
+        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        Assert.Empty(Host.Errors);
+    }
+
+    static void Pick(string name, bool inPopup = false)
+    {
+        if (inPopup) Assert.True(Host.Click(name, "Find"));
+        else Tap(name);
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    static int Slot(string item) { return Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item); }
+
+    static void Use(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Host.Run(0.1f);
+        Inventory.Shared.SelectItem(Slot(item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+        Assert.True(Inventory.Shared.IsUsingItem(item));
+    }
+
+    static void UseSecret(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Host.Run(0.1f);
+        Inventory.Shared.Select_SecrectItem(Inventory.Shared.m_SecretSlotList.FindIndex(slot => slot.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+        Assert.True(Inventory.Shared.IsUsingItem(item));
+    }
+}
