@@ -17,7 +17,7 @@ public static class Items
         "s2_blueball s2_boskey_1 s2_bucket s2_candle s2_hammer s2_hark s2_helmet s2_machin_key " +
         "s2_nail s2_phone_2 s2_phone_3 s2_pincers s2_puzzle_1hawke s2_puzzle_2snake s2_puzzle_3frog " +
         "s2_puzzle_4worm s2_redball s2_shears s2_sponge s2_usim s2_yellowball s3__key1 s3_battery_2 " +
-        "s3_button_1 s3_button_3 s3_button_5 s3_carkey s3_cask_2 s3_cask_3 s3_chain s3_dart s3_gear " +
+        "s3_bottle s3_button_1 s3_button_3 s3_button_5 s3_carkey s3_cask_2 s3_cask_3 s3_chain s3_dart s3_gear " +
         "s3_hammer s3_ironball_1 s3_ironball_2 s3_key1 s3_key2 s3_key3 s3_lever_2 s3_lever_3 " +
         "s3_mask s3_oilclean s3_spanner s3_sword s3_ticket_blue s3_ticket_red s3_ticket_yellow " +
         "s4_axe s4_bulb s4_diamond s4_driver_1 s4_driver_2 s4_driver_3 s4_extinguisher s4_glove " +

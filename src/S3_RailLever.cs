@@ -66,11 +66,10 @@ public class S3_RailLever : Obj_ExistHidedItem
 
 	private void UseLeverEnd()
 	{
-		// Without the key set, or with neither oil nor gear, the pull only animates and unlocks
-		// input. With the key and gear but no oil, nothing in UseLeverEnd resets m_isPopupAni.
+		// Without the key set, or without the oil, the pull only animates and unlocks input.
 		if (m_Set_Key.activeSelf == true)
 		{
-			if (m_Oil_Full.activeSelf == false && m_Set_Gear.activeSelf == false)
+			if (m_Oil_Full.activeSelf == false)
 			{
 				COMMON.Common.Shared.m_isPopupAni = false;
 			}

@@ -1,0 +1,265 @@
+using System.Collections.Generic;
+using System.Linq;
+using COMMON;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class Stage3Tests : GameTest
+{
+    [Fact]
+    public void Stage_3_is_played_through_the_hidden_room_to_the_cart_lever_clear()
+    {
+        PlayerPrefs.SetString("Chapter_1_Stage_5_GetSecretItem", "True");
+        EnterStage(3);
+        UserData.coin = 100;
+
+        // The store room: the key opens the box with the spanner; the keypad opens the garage.
+        Tap("cabinet1_1");
+        Pick("s3_key1");
+        Tap("box_1");
+        Assert.False(Host.Object("s3_spanner").activeSelf);
+        Use("s3_key1");
+        Tap("box_1");
+        Tap("box_1");
+        Pick("s3_spanner");
+        Tap("door1_lock");
+        var keypad = Host.Find<S3_PuzzlePopup_1>();
+        keypad.Touch_NumPad_1();
+        keypad.Touch_NumPad_2();
+        keypad.Touch_NumPad_Enter();
+        Host.Run(1.8f);
+        Assert.False(Common.Shared.m_isPopupAni);
+        keypad.Touch_NumPad_4();
+        keypad.Touch_NumPad_8();
+        keypad.Touch_NumPad_8();
+        keypad.Touch_NumPad_5();
+        keypad.Touch_NumPad_Enter();
+        Back();
+        Tap("Door_Room1_1");
+        Tap("Door_Room1_1");
+        Host.Run(0.6f);
+        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+
+        // The garage: the spanner takes the cover off the battery, the battery kills the fish.
+        Use("s3_spanner");
+        Tap("car_battery_cover");
+        Assert.False(Find<SpriteRenderer>("car_battery_cover").enabled);
+        Pick("s3_battery_2");
+        Tap("Water");
+        var fish = Host.Find<S3_Popup_4>();
+        Damages(fish.Set_Touch_Fish);
+        Use("s3_battery_2");
+        fish.Set_Touch_Fish();
+        Host.Run(1.7f);
+        Assert.True(Host.Object("Water_fish_dead").activeSelf);
+        Pick("s3_bottle", true);
+        fish.Get_Bottle();
+        Assert.False(Host.Object("Water_tap").activeSelf);
+        Back();
+
+        // The bottle taken apart gives the cleaner; the clean car shows a key.
+        Inventory.Shared.Show_Popup();
+        Host.Run(0.1f);
+        Inventory.Shared.SelectItem(Slot("s3_bottle"));
+        Inventory.Shared.Click_DismantleButton();
+        Host.Run(0.6f);
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+        Back();
+        Use("s3_oilclean");
+        Tap("car_rust");
+        Pick("s3_key2");
+
+        // The saw cuts while it runs; the car key is taken while it rests.
+        Tap("SawToothedWheel");
+        var saw = Host.Find<S3_PuzzlePopup_2>();
+        Host.Run(0.2f);
+        Damages(saw.Select_SawDamage);
+        var carkey = Find<Collider2D>("s3_carkey");
+        for (int i = 0; i < 100 && !carkey.enabled; i++) Host.Run(0.05f);
+        Pick("s3_carkey", true);
+        Assert.False(Host.Object("wheel_carkey").activeSelf);
+        Back();
+
+        // The car: unlocked, opened, the bonnet released from inside, the gear under the bonnet.
+        Use("s3_carkey");
+        Tap("car_door_1");
+        Tap("car_door_1");
+        Tap("car_door_2");
+        Host.Find<S3_Popup_1>().Set_Open_Bonnet();
+        Assert.True(Host.Object("car_bonnet_2").activeSelf);
+        Assert.False(Find<SpriteRenderer>("car_bonnet_1").enabled);
+        Back();
+        Tap("car_bonnet_2");
+        Pick("s3_gear");
+
+        // The gear in the lever's works: the lever opens the door to the track; the gear comes back.
+        Tap("Spine_Gear");
+        var gearBox = Host.Find<S3_Popup_2>();
+        Use("s3_gear");
+        gearBox.Set_Gear();
+        Back();
+        Tap("lever_1");
+        Host.Run(2.1f);
+        Assert.True(Host.Object("Door_Room2").transform.GetChild(0).gameObject.activeSelf);
+        Tap("Spine_Gear");
+        Pick("s3_gear", true);
+        gearBox.Get_Gear();
+        Back();
+        Tap("Door_Room2");
+        Host.Run(0.6f);
+        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+
+        // The track: the second key's cabinet holds the cask, the oil hole fills it.
+        Use("s3_key2");
+        Tap("cabinet2_1");
+        Tap("cabinet2_1");
+        Pick("s3_cask_2");
+        Tap("Oilhole");
+        var oilhole = Host.Find<S3_Popup_3>();
+        Use("s3_cask_2");
+        oilhole.Set_OilCask();
+        Assert.True(Host.Object("oilhole_cask").activeSelf);
+        oilhole.Set_OilCask();
+        Host.Run(3.1f);
+        Assert.True(Host.Object("oilhole_oil").activeSelf);
+        Pick("s3_cask_3", true);
+        oilhole.Get_OilCask();
+        Assert.False(Host.Object("oilhole_oil").activeSelf);
+        Back();
+
+        // The cart's box: a button held for its time lights, a short hold does not; the god hand
+        // lights the rest and the lid opens on the cart key.
+        Use("s3_carkey");
+        Tap("CarkeyOpen");
+        var boxOpener = Host.FindAll<Obj_Popup>().Single(p => p.name == "box_1");
+        Host.TapWorld(boxOpener.transform.position);
+        Host.Run(0.1f);
+        var box = Host.Find<S3_PuzzlePopup_3>();
+        box.Button_3_Press();
+        Host.Run(2.5f);
+        box.Button_3_Release();
+        box.Button_1_Press();
+        Host.Run(1f);
+        box.Button_1_Release();
+        Assert.True(Host.Object("SuccessLight_3").activeSelf);
+        Assert.False(Host.Object("SuccessLight_1").activeSelf);
+        RightTop_Menu.GetInstance().Show_GodHandPopup();
+        Host.Run(0.1f);
+        Host.Find<HintAskPopupController>().Set_BuyHint();
+        Host.Run(1.7f);
+        Assert.Equal(0, UserData.coin);
+        Assert.True(Host.Object("box_1_open").activeSelf && Host.Object("box_1_key").activeSelf);
+        Pick("s3_key3", true);
+        box.Get_Key();
+        Assert.False(Host.Object("box_1_key").activeSelf);
+        Back();
+
+        // The cart: cover, key, oil and the gear.
+        Tap("Spine_Rail");
+        var cart = Host.Find<S3_Popup_5>();
+        Assert.True(Host.Click("rail_p_cover", "Find"));
+        Use("s3_key3");
+        cart.Set_Key();
+        Assert.True(Host.Click("rail_p_keyhole_1", "Find"));
+        Assert.True(Host.Object("Rail_Set_Key").activeSelf);
+        Assert.True(Slot("s3_key3") < 0);
+        Use("s3_cask_3");
+        cart.Set_Oil();
+        Host.Run(2.1f);
+        Assert.True(Host.Object("Rail_Oil_Full").activeSelf);
+        Use("s3_gear");
+        cart.Set_Gear();
+        Assert.True(Host.Object("Rail_Set_Gear").activeSelf);
+        Back();
+
+        // With the gear the cart goes to the hidden room: the secret lever, and the pendant of
+        // stage 5 opens the secret door.
+        Tap("Rail_Lever_1");
+        Host.Run(2.6f);
+        Assert.Equal(4, ChangeRoom.Shared.Get_RoomNum());
+        Assert.False(Host.Object("Rail_Set_Gear").activeSelf);
+        Tap("Secretbox_1");
+        Pick("c1_hidden_lever");
+        Assert.True(Common.Shared.m_IsGetSecretItem);
+        Tap("SecretKey");
+        UseSecret("c1_hidden_pandent");
+        Host.Find<S3_Popup_7>().Use_SecretKey();
+        Assert.True(Host.Object("secret_key").activeSelf);
+        Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
+        Back();
+        Tap("Spine_Rail_2");
+        Back();
+        Tap("Rail_Lever_2");
+        Host.Run(2.6f);
+        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.True(Host.Object("Rail2_Set_Gear").activeSelf);
+
+        // Without the gear the cart's lever ends the stage.
+        Tap("Rail_Lever_1");
+        Host.Run(4f);
+
+        Assert.NotNull(PlayerPrefs.GetString("Chapter_1_StageClearAni_3", null));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_4", null));
+        Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_3_GetSecretItem", null));
+        Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
+        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
+        Assert.Equal(8, hints.Count);
+        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void The_cart_lever_frees_input_when_the_key_and_gear_are_set_without_oil()
+    {
+        EnterStage(3);
+        Host.Object("Rail_Set_Key").SetActive(true);
+        Host.Object("Rail_Set_Gear").SetActive(true);
+
+        Tap("Rail_Lever_1");
+        Host.Run(1f);
+
+        Assert.False(Common.Shared.m_isPopupAni);
+        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+    }
+
+    static void Pick(string name, bool inPopup = false)
+    {
+        if (inPopup) Assert.True(Host.Click(name, "Find"));
+        else Tap(name);
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    // A wrong touch that costs a life, the damage effect run out.
+    static void Damages(System.Action touch)
+    {
+        int lives = InGame_HpController.GetInstance().Get_LifeCount();
+        touch();
+        Host.Run(2.1f);
+        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+    }
+
+    static int Slot(string item) { return Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item); }
+
+    static void Use(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Host.Run(0.1f);
+        Inventory.Shared.SelectItem(Slot(item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+        Assert.True(Inventory.Shared.IsUsingItem(item));
+    }
+
+    static void UseSecret(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Host.Run(0.1f);
+        Inventory.Shared.Select_SecrectItem(Inventory.Shared.m_SecretSlotList.FindIndex(slot => slot.Get_ItemName() == item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(0.5f);
+        Assert.True(Inventory.Shared.IsUsingItem(item));
+    }
+}
