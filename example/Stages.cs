@@ -43,6 +43,40 @@ public class Stage
         return Object(name, room, x, y, w, h, parent).Add<T>();
     }
 
+    // A door going Prev, Next, Clear or SecretClear; child 0 is its open look, and a puzzle lock
+    // keeps it shut until the code unlocks it.
+    public Obj_Door Door(string name, int room, float x, float y, string direction, int moveRoom = 1, bool puzzleLock = false)
+    {
+        var door = Object<Obj_Door>(name, room, x, y, 3, 5).Off();
+        Obj(name + "_Open", door.transform, false);
+        Set(door, "direction", Enum.Parse(typeof(Obj_Door).GetNestedType("Direction", BindingFlags.NonPublic), direction));
+        Set(door, "m_isPuzzleLock", puzzleLock);
+        door.m_MoveRoomNum = moveRoom;
+        return door;
+    }
+
+    // An item lying in a room in front of what holds it, gone for taps once taken; a hidden one
+    // waits for what shows it.
+    public Obj_Item Item(string name, int room, float x, float y, bool hidden = false, Transform parent = null)
+    {
+        var item = Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f, parent).Off();
+        item.transform.position += new Vector3(0, 0, -1);
+        if (hidden) item.gameObject.SetActive(false);
+        return item;
+    }
+
+    // An object hiding items that a tap shows (an Obj_ActiveChild gets child 0, its open look).
+    public T Holder<T>(string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
+    {
+        var holder = Object<T>(name, room, x, y, 3, 3);
+        Set(holder, "hided_Obj_Items", items);
+        if (holder is Obj_ActiveChild) Obj(name + "_Open", holder.transform, false);
+        return holder;
+    }
+
+    // The opener of the popup made last.
+    public Obj_Popup Opener() { return (Obj_Popup)Root.m_Obj_Popup[Root.m_Obj_Popup.Count - 1]; }
+
     // A popup of the stage and the object that opens it (an Obj_Popup named as Obj_Popup.cs
     // switches on it), connected as StageManager connects them.
     public T Popup<T>(string opener, int room, float x, float y, float w = 1, float h = 1) where T : UI_Popup_Base
@@ -55,6 +89,20 @@ public class Stage
 
 public static partial class Stages
 {
+    // The object's own collider as the one its script switches off once it is used.
+    public static T Off<T>(this T obj) where T : Obj
+    {
+        Set(obj, "m_ObjColliderOffList", new List<Collider2D> { obj.GetComponent<Collider2D>() });
+        return obj;
+    }
+
+    // The objects its code shows, hides or calls, in the order it indexes them.
+    public static T Affects<T>(this T obj, params GameObject[] objs) where T : Obj
+    {
+        Set(obj, "affectedObjs", new List<GameObject>(objs));
+        return obj;
+    }
+
     static readonly Dictionary<int, Stage> s_Built = new Dictionary<int, Stage>();
 
     public static void Register()

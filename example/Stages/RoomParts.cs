@@ -18,14 +18,6 @@ public static class RoomParts
         return t;
     }
 
-    // An item lying in a room, in front of the furniture.
-    public static Obj_Item Item(this Stage s, string name, int room, float x, float y, Transform parent = null, bool active = true)
-    {
-        var item = s.Thing<Obj_Item>(name, room, x, y, parent, active);
-        item.transform.position += new Vector3(0, 0, -1);
-        return item;
-    }
-
     // An item the player takes in a popup.
     public static Obj_Item PopupItem(string name, Transform parent, bool active = false)
     {
@@ -41,20 +33,4 @@ public static class RoomParts
         go.SetActive(active);
         return go;
     }
-
-    // A door going Prev, Next, Clear or SecretClear; child 0 is its open state.
-    public static Obj_Door Door(this Stage s, string name, int room, float x, float y, string direction, int moveTo = 1)
-    {
-        var door = s.Object<Obj_Door>(name, room, x, y, 3, 5);
-        Set(door, "direction", Enum.Parse(typeof(Obj_Door).GetNestedType("Direction", BindingFlags.NonPublic), direction));
-        door.m_MoveRoomNum = moveTo;
-        Obj(name + "_Open", door.transform, false);
-        return door;
-    }
-
-    // The opener of the popup made last.
-    public static Obj Opener(this Stage s) { return s.Root.m_Obj_Popup[s.Root.m_Obj_Popup.Count - 1]; }
-
-    // The objects an object's code shows, hides or calls, in the order it indexes them.
-    public static void Affects(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
 }

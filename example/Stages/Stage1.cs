@@ -94,31 +94,12 @@ public static partial class Stages
 // What the stage builders of stages 1 to 3 share: scripted objects wired as their scene holds them.
 static class StagePieces
 {
-    // The object's own collider as the one its script switches (EnableCollider, Sprite_OnOff).
-    public static T Off<T>(this T obj) where T : Obj
-    {
-        Set(obj, "m_ObjColliderOffList", new List<Collider2D> { obj.GetComponent<Collider2D>() });
-        return obj;
-    }
-
-    public static T Affects<T>(this T obj, params GameObject[] objs) where T : Obj
-    {
-        Set(obj, "affectedObjs", objs.ToList());
-        return obj;
-    }
-
     // Items hidden by the object: they start hidden and it shows them.
     public static T Hides<T>(this T obj, params Obj_Item[] items) where T : Obj_ExistHidedItem
     {
         foreach (var item in items) item.gameObject.SetActive(false);
         Set(obj, "hided_Obj_Items", items);
         return obj;
-    }
-
-    // An item lying in a room, gone for taps once taken.
-    public static Obj_Item Item(this Stage s, string name, int room, float x, float y)
-    {
-        return s.Object<Obj_Item>(name, room, x, y, 1, 1).Off();
     }
 
     // What a room shows without being tapped, hidden until the stage shows it.
@@ -135,20 +116,5 @@ static class StagePieces
         var go = Obj(name, parent, active);
         Collider(go, 1, 1);
         return go.Add<T>();
-    }
-
-    // The opener of the popup made last.
-    public static Obj_Popup Opener(this Stage s) { return (Obj_Popup)s.Root.m_Obj_Popup[s.Root.m_Obj_Popup.Count - 1]; }
-
-    // A door: its open look is child 0; direction Prev, Next, Clear or SecretClear.
-    public static Obj_Door Door(this Stage s, string name, int room, float x, float y, string direction, int moveRoom = 1, bool puzzleLock = false)
-    {
-        var door = s.Object<Obj_Door>(name, room, x, y, 2, 5).Off();
-        Obj("Open", door.transform, false);
-        var field = typeof(Obj_Door).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
-        field.SetValue(door, Enum.Parse(field.FieldType, direction));
-        door.m_MoveRoomNum = moveRoom;
-        Set(door, "m_isPuzzleLock", puzzleLock);
-        return door;
     }
 }

@@ -22,50 +22,50 @@ public static partial class Stages
         var opener = s.Root.m_Obj_Popup;
 
         // Room 1.
-        Kit1618.Holder<Obj_ActiveChild>(s, "drawer_1", 1, -12, -3, Kit1618.Item(s, "s6_glass", 1, -12, 2, true));
-        Kit1618.Holder<Obj_Normal_repeat>(s, "box_1", 1, -8, -3, Kit1618.Item(s, "s6_nipper", 1, -8, 2, true));
-        var driver = Kit1618.Item(s, "s6_driver_3", 1, -4, 2, true);
+        s.Holder<Obj_ActiveChild>("drawer_1", 1, -12, -3, s.Item("s6_glass", 1, -12, 2, true));
+        s.Holder<Obj_Normal_repeat>("box_1", 1, -8, -3, s.Item("s6_nipper", 1, -8, 2, true));
+        var driver = s.Item("s6_driver_3", 1, -4, 2, true);
         var gas = Kit1618.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
         Set(gas, "m_SpinePoison", gas.GetComponent<Spine.Unity.SkeletonAnimation>());
         var gear = s.Object<S16_Gear>("gear_1", 1, 4, -3, 2, 2);
         var gearOn = Kit1618.Off(s.Object("gear_2", 1, 4, -3));
         Set(gear, "m_Gear", gearOn);
-        var leverDoor = Kit1618.Door(s, "Door_Room1", 1, 8, 0, Kit1618.Next, 3, true);
-        Kit1618.Door(s, "Door_Room1_1", 1, 12, 0, Kit1618.Next, 2);
+        var leverDoor = s.Door("Door_Room1", 1, 8, 0, "Next", 3, true);
+        s.Door("Door_Room1_1", 1, 12, 0, "Next", 2);
         var wall = s.Object<S16_SecretDoor>("wall_secret", 1, 0, 4, 2, 2);
         Set(wall, "m_SecretDoorSpriteList", Sprites("S16_SecretWall", 3));
-        var secretDoor = Kit1618.Door(s, "Door_SecretClear", 1, 0, 4, Kit1618.SecretClear, 1);
+        var secretDoor = s.Door("Door_SecretClear", 1, 0, 4, "SecretClear", 1);
         secretDoor.gameObject.SetActive(false);
         Set(wall, "m_SecretDoor", secretDoor);
 
         // Room 2.
-        Kit1618.Door(s, "Door_Room2_Back", 2, -10, 0, Kit1618.Prev, 1);
-        var fridge = Kit1618.Holder<Obj_Normal_repeat>(s, "frige_1", 2, -6, -2, Kit1618.Item(s, "s6_tape", 2, -6, 1, true));
+        s.Door("Door_Room2_Back", 2, -10, 0, "Prev", 1);
+        var fridge = s.Holder<Obj_Normal_repeat>("frige_1", 2, -6, -2, s.Item("s6_tape", 2, -6, 1, true));
         fridge.GetComponent<Collider2D>().enabled = false;
         var wire = s.Object<S16_Frige>("frige_wire", 2, -6, 4, 2, 2);
         Set(wire, "m_Wire_1", s.Object("wire_1", 2, -6, 4));
         Set(wire, "m_Wire_2", Kit1618.Off(s.Object("wire_2", 2, -6, 4)));
         Set(wire, "m_Frige_Collider", fridge.GetComponent<Collider2D>());
-        Kit1618.Holder<Obj_Normal_repeat>(s, "box2_1", 2, -2, -2, Kit1618.Item(s, "s6_racket_1", 2, -2, 1, true));
+        s.Holder<Obj_Normal_repeat>("box2_1", 2, -2, -2, s.Item("s6_racket_1", 2, -2, 1, true));
         Obj("Open", s.Object<Obj_ActiveChild>("web_1", 2, -2, 4, 2, 2).transform, false);
-        var cupboard = Kit1618.Holder<Obj_Normal_repeat>(s, "Cupboard_1", 2, 2, -2);
-        Kit1618.Affect(cupboard, Kit1618.InCupboard(opener[1]));
-        var bug = Kit1618.Item(s, "Spine_LightBug", 2, 6, 3, true);
+        var cupboard = s.Holder<Obj_Normal_repeat>("Cupboard_1", 2, 2, -2);
+        cupboard.Affects(Kit1618.InCupboard(opener[1]));
+        var bug = s.Item("Spine_LightBug", 2, 6, 3, true);
 
         // Room 3.
-        Kit1618.Door(s, "Door_Room3_Back", 3, -10, 0, Kit1618.Prev, 1);
-        Kit1618.Holder<Obj_Normal_repeat>(s, "box_3_1", 3, -6, -2, Kit1618.Item(s, "s6_usb", 3, -6, 1, true));
+        s.Door("Door_Room3_Back", 3, -10, 0, "Prev", 1);
+        s.Holder<Obj_Normal_repeat>("box_3_1", 3, -6, -2, s.Item("s6_usb", 3, -6, 1, true));
         var poisonDoor = Kit1618.Spine(s, "Spine_PosionDoor", 3, -2, 4, "ani_1_1").Add<S16_PoisonDoor>();
         Set(poisonDoor, "m_SpinePoison", poisonDoor.GetComponent<Spine.Unity.SkeletonAnimation>());
-        var plughole = Kit1618.Holder<Obj_Normal_repeat>(s, "plughole", 3, 2, 4, Kit1618.Item(s, "s6_bottle_1", 3, 2, 1, true));
+        var plughole = s.Holder<Obj_Normal_repeat>("plughole", 3, 2, 4, s.Item("s6_bottle_1", 3, 2, 1, true));
         plughole.GetComponent<Collider2D>().enabled = false;
         opener[6].gameObject.SetActive(false);
-        var cupboard3 = Kit1618.Holder<Obj_Normal_repeat>(s, "Room3_cupboard_1", 3, 6, -2);
-        Kit1618.Affect(cupboard3, Kit1618.InCupboard(opener[3]));
-        Kit1618.Door(s, "Door_Room_Clear", 3, 10, 0, Kit1618.Clear, 1);
+        var cupboard3 = s.Holder<Obj_Normal_repeat>("Room3_cupboard_1", 3, 6, -2);
+        cupboard3.Affects(Kit1618.InCupboard(opener[3]));
+        s.Door("Door_Room_Clear", 3, 10, 0, "Clear", 1);
 
         // The desk: the glass set on it brings out the driver.
-        Kit1618.Affect(opener[0], driver.gameObject);
+        opener[0].Affects(driver.gameObject);
 
         // The LED box: four rows of five switches, then the gear inside.
         Set(ledBox, "m_Cover", Obj("Cover", ledBox.transform));
@@ -76,11 +76,11 @@ public static partial class Stages
         Set(ledBox, "m_Led_GreenList", List(4, i => Obj("Led_Green_" + i, ledBox.transform, false)));
         Set(ledBox, "m_ButtonSpriteList", Sprites("S16_Switch", 2));
         Set(ledBox, "m_ButtonList", List(5, i => Script<UI2DSprite>("Switch_" + i, ledBox.transform)));
-        Kit1618.Affect(opener[1], s.Object("box_bulb", 2, 2, 2), Kit1618.Off(s.Object("box_open", 2, 2, 2)), s.Object("box_closed", 2, 2, 2));
+        opener[1].Affects(s.Object("box_bulb", 2, 2, 2), Kit1618.Off(s.Object("box_open", 2, 2, 2)), s.Object("box_closed", 2, 2, 2));
 
         // The lever: the placed gear arms the dial, two turns unlock the door to room 3.
         dial.m_Pendant_A = Obj("Pendant_A", dial.transform);
-        Kit1618.Affect(opener[2], gearOn, leverDoor.gameObject);
+        opener[2].Affects(gearOn, leverDoor.gameObject);
 
         // The secret drawer: the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
         Set(secret, "m_Pocket", Obj("Pocket", secret.transform));
@@ -92,7 +92,7 @@ public static partial class Stages
         var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
         Set(secret, "m_ButtonList", buttons);
         Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Kit1618.Disabled(Collider(b.gameObject, 1, 1))));
-        Kit1618.Affect(opener[3], s.Object("drawer_pocket", 3, 6, 3), Kit1618.Off(s.Object("drawer_open", 3, 6, 3)),
+        opener[3].Affects(s.Object("drawer_pocket", 3, 6, 3), Kit1618.Off(s.Object("drawer_open", 3, 6, 3)),
             s.Object("drawer_cover", 3, 6, 3), Kit1618.Off(s.Object("drawer_battery", 3, 6, 3)));
 
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
@@ -103,7 +103,7 @@ public static partial class Stages
         Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
         Set(board, "m_NumSpriteList", Sprites("S16_Num", 4));
-        Kit1618.Affect(opener[4], s.Object("switch_screws_1", 2, 6, -2), s.Object("switch_screws_2", 2, 6, -2),
+        opener[4].Affects(s.Object("switch_screws_1", 2, 6, -2), s.Object("switch_screws_2", 2, 6, -2),
             s.Object("switch_cover_1", 2, 6, -2), s.Object("switch_cover_2", 2, 6, -2), Kit1618.Off(s.Object("switch_lamp", 2, 6, 0)),
             s.Object("wisp", 2, 6, 3), bug.gameObject, gas.gameObject, poisonDoor.gameObject);
 
@@ -116,7 +116,7 @@ public static partial class Stages
         Set(pipes, "m_NumSpriteList", Sprites("S16_Move", 10));
         Set(pipes, "m_Error", Obj("Error", pipes.transform, false));
         Set(pipes, "m_Success", Obj("Success", pipes.transform, false));
-        Kit1618.Affect(opener[5], Kit1618.Off(s.Object("com_text", 3, -2, -2)), Kit1618.Off(s.Object("com_done", 3, -2, -2)),
+        opener[5].Affects(Kit1618.Off(s.Object("com_text", 3, -2, -2)), Kit1618.Off(s.Object("com_done", 3, -2, -2)),
             poisonDoor.gameObject, plughole.gameObject, opener[6].gameObject);
 
         // The trap box: the lantern lights it, four buttons between the traps open the cover on the key.
@@ -128,7 +128,7 @@ public static partial class Stages
         Set(trap, "m_CoverOpen", coverOpen);
         Set(trap, "m_TrapList", List(4, i => Obj("Trap_" + i, trap.transform).transform));
         Set(trap, "m_ButtonList", List(4, i => Obj("PushButton_" + i, trap.transform)));
-        Kit1618.Affect(opener[6], Kit1618.Off(s.Object("trap_light", 3, 2, -2)));
+        opener[6].Affects(Kit1618.Off(s.Object("trap_light", 3, 2, -2)));
     }
 }
 
@@ -136,38 +136,6 @@ public static partial class Stages
 // affected objects.
 static class Kit1618
 {
-    public const int Prev = 0, Next = 1, Clear = 2, SecretClear = 3;
-
-    // A door (child 0 is its open look), going to a room or clearing the stage; a puzzle lock keeps
-    // it shut until the code unlocks it.
-    public static Obj_Door Door(Stage s, string name, int room, float x, float y, int direction, int moveRoom, bool puzzleLock = false)
-    {
-        var door = s.Object<Obj_Door>(name, room, x, y, 3, 5);
-        Obj("Open", door.transform, false);
-        var field = typeof(Obj_Door).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
-        field.SetValue(door, Enum.ToObject(field.FieldType, direction));
-        Set(door, "m_isPuzzleLock", puzzleLock);
-        door.m_MoveRoomNum = moveRoom;
-        return door;
-    }
-
-    // An item the player picks up, named as the item; a hidden one waits for its container.
-    public static Obj_Item Item(Stage s, string name, int room, float x, float y, bool hidden = false)
-    {
-        var item = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f);
-        if (hidden) item.gameObject.SetActive(false);
-        return item;
-    }
-
-    // A container of hidden items (an Obj_ActiveChild gets its child 0, the open look).
-    public static T Holder<T>(Stage s, string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
-    {
-        var holder = s.Object<T>(name, room, x, y, 3, 3);
-        Set(holder, "hided_Obj_Items", items);
-        if (holder is Obj_ActiveChild) Obj("Open", holder.transform, false);
-        return holder;
-    }
-
     // A tappable spine playing its first animation.
     public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)
     {
@@ -189,6 +157,4 @@ static class Kit1618
     public static GameObject Field(Component c, string field, GameObject go) { Set(c, field, go); return go; }
 
     public static Collider2D Disabled(Collider2D c) { c.enabled = false; return c; }
-
-    public static void Affect(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
 }

@@ -18,21 +18,21 @@ public static partial class Stages
         var opener = s.Root.m_Obj_Popup;
 
         // Room 1.
-        Kit1618.Holder<Obj_Normal_repeat>(s, "fridge_1", 1, -12, -3, Kit1618.Item(s, "s7_bread_1", 1, -12, 2, true));
-        Kit1618.Holder<Obj_ActiveChild>(s, "table_1", 1, -4, -3,
-            Kit1618.Item(s, "s7_cupid", 1, -5, 0, true), Kit1618.Item(s, "s7_wire", 1, -3, 0, true));
-        var panelDoor = Kit1618.Door(s, "Door_Room1", 1, 4, 0, Kit1618.Next, 2, true);
+        s.Holder<Obj_Normal_repeat>("fridge_1", 1, -12, -3, s.Item("s7_bread_1", 1, -12, 2, true));
+        s.Holder<Obj_ActiveChild>("table_1", 1, -4, -3,
+            s.Item("s7_cupid", 1, -5, 0, true), s.Item("s7_wire", 1, -3, 0, true));
+        var panelDoor = s.Door("Door_Room1", 1, 4, 0, "Next", 2, true);
         var fire = s.Object<S17_CowBone>("oven_fire", 1, 8, -3, 2, 2);
         var bone = Kit1618.Off(s.Object("oven_bone", 1, 8, -3));
         Set(fire, "m_CowBone", bone);
         Set(fire, "m_Spine_Fire", Skeleton("Spine_Fire", fire.transform, false));
-        Kit1618.Affect(Kit1618.Door(s, "Door_Room_Clear", 1, 12, 0, Kit1618.Clear, 1), bone);
+        s.Door("Door_Room_Clear", 1, 12, 0, "Clear", 1).Affects(bone);
 
         // Room 2.
-        Kit1618.Door(s, "Door_Room2_Back", 2, -10, 0, Kit1618.Prev, 1);
-        Kit1618.Holder<Obj_Normal_repeat>(s, "draw_2", 2, -6, -3, Kit1618.Item(s, "s7_torch_2", 2, -6, 2, true));
-        Kit1618.Holder<Obj_ActiveChild>(s, "cupboard_door_2_1", 2, 2, -3, Kit1618.Item(s, "s7_telescope_1", 2, 2, 1, true));
-        var lens = Kit1618.Item(s, "s7_lens", 2, 6, 0, true);
+        s.Door("Door_Room2_Back", 2, -10, 0, "Prev", 1);
+        s.Holder<Obj_Normal_repeat>("draw_2", 2, -6, -3, s.Item("s7_torch_2", 2, -6, 2, true));
+        s.Holder<Obj_ActiveChild>("cupboard_door_2_1", 2, 2, -3, s.Item("s7_telescope_1", 2, 2, 1, true));
+        var lens = s.Item("s7_lens", 2, 6, 0, true);
         var stand = s.Object<S17_Telescope>("telescope_stand", 2, 10, -3, 2, 2);
         Set(stand, "m_Telescope", Kit1618.Off(s.Object("telescope", 2, 10, -3)));
         var lensOn = Kit1618.Off(s.Object("telescope_lens", 2, 10, -3));
@@ -41,10 +41,10 @@ public static partial class Stages
         var hook = s.Object("frame_hook", 2, 10 - 0.119f, 4 - 2.552f);
         var frame = s.Object<S17_Frame>("frame_1", 2, 10, 4, 2, 2, hook.transform);
         Set(frame, "m_AnimationCurve", new AnimationCurve());
-        var frame2 = Kit1618.Holder<Obj_Normal_repeat>(s, "frame_2", 2, 10, 4, Kit1618.Item(s, "s7_cow_bone", 2, 7, 5, true));
+        var frame2 = s.Holder<Obj_Normal_repeat>("frame_2", 2, 10, 4, s.Item("s7_cow_bone", 2, 7, 5, true));
         frame2.gameObject.SetActive(false);
         Set(frame, "m_Frame2", frame2.gameObject);
-        Kit1618.Affect(frame, lensOn);
+        frame.Affects(lensOn);
 
         // The toaster: bread in, the switch bakes it; the toast shows the signboard's code.
         Collider(toaster.gameObject, 2, 2);
@@ -53,7 +53,7 @@ public static partial class Stages
         Set(toaster, "m_Bread_Bake", Obj("Bread_Bake", toaster.transform, false));
         Set(toaster, "m_SwitchPop", Obj("SwitchPop", toaster.transform));
         Set(toaster, "m_SwitchPush", Obj("SwitchPush", toaster.transform, false));
-        Kit1618.Affect(opener[0], Kit1618.Off(s.Object("toaster_bread", 1, -8, -3)), Kit1618.Off(s.Object("toast_pattern", 1, -8, -1)));
+        opener[0].Affects(Kit1618.Off(s.Object("toaster_bread", 1, -8, -3)), Kit1618.Off(s.Object("toast_pattern", 1, -8, -1)));
 
         // The signboard: 9 1 4 5 opens it on the table key.
         Set(sign, "m_NumImageList", Sprites("S17_Num", 10));
@@ -80,11 +80,11 @@ public static partial class Stages
             Collider(slider, 1, 1).enabled = false;
             return slider.transform;
         }));
-        Kit1618.Affect(opener[2], Kit1618.Off(s.Object("table_cupid", 1, 0, 3)), Kit1618.Off(s.Object("table_heart", 1, 0, 3)),
+        opener[2].Affects(Kit1618.Off(s.Object("table_cupid", 1, 0, 3)), Kit1618.Off(s.Object("table_heart", 1, 0, 3)),
             Kit1618.Off(s.Object("witch_piece", 1, 0, 1)), panelDoor.gameObject);
 
         // The chimney: the torch shows the code in the soot.
-        Kit1618.Affect(opener[3], Kit1618.Off(s.Object("soot_code", 2, -2, 4)));
+        opener[3].Affects(Kit1618.Off(s.Object("soot_code", 2, -2, 4)));
 
         // The fireplace box: 4 2 5 3 opens it on the cupboard key.
         Set(box, "m_NumImageList", Sprites("S17_BoxNum", 10));
@@ -93,10 +93,10 @@ public static partial class Stages
         var boxOpen = Obj("BoxOpen", box.transform, false);
         Obj("s7_3_key", boxOpen.transform).Add<Obj_Item>();
         Set(box, "m_CoverOpen", boxOpen);
-        Kit1618.Affect(opener[4], s.Object("fireplace_box", 2, -2, -3), Kit1618.Off(s.Object("storybook", 2, -2, -1)));
+        opener[4].Affects(s.Object("fireplace_box", 2, -2, -3), Kit1618.Off(s.Object("storybook", 2, -2, -1)));
 
         // The dish cupboard: eight dishes turned as the storybook shows put out the lens.
         Set(dishes, "m_DishList", List(8, i => Obj("Dish_" + i, dishes.transform).transform));
-        Kit1618.Affect(opener[5], s.Object("cupboard_dishes", 2, 6, 3), lens.gameObject);
+        opener[5].Affects(s.Object("cupboard_dishes", 2, 6, 3), lens.gameObject);
     }
 }

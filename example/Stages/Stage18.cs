@@ -23,25 +23,25 @@ public static partial class Stages
         opener[6].gameObject.SetActive(false);
 
         // Room 1.
-        Kit1618.Holder<Obj_ActiveChild>(s, "draw", 1, -12, -3, Kit1618.Item(s, "s8_gun", 1, -12, 2, true));
-        Kit1618.Holder<Obj_ActiveChild>(s, "box_1", 1, -8, -3, Kit1618.Item(s, "s8_stick_1", 1, -8, 2, true));
+        s.Holder<Obj_ActiveChild>("draw", 1, -12, -3, s.Item("s8_gun", 1, -12, 2, true));
+        s.Holder<Obj_ActiveChild>("box_1", 1, -8, -3, s.Item("s8_stick_1", 1, -8, 2, true));
         var robot = s.Object<S18_Robot>("robot", 1, -4, -3, 2, 3);
         Set(robot, "m_Robot", s.Object("robot_whole", 1, -4, -3));
-        var broken = Kit1618.Holder<Obj_ActiveChild>(s, "robot_1", 1, -4, -3,
-            Kit1618.Item(s, "s8_spring", 1, -5, 2, true), Kit1618.Item(s, "s8_driver", 1, -3, 2, true));
+        var broken = s.Holder<Obj_ActiveChild>("robot_1", 1, -4, -3,
+            s.Item("s8_spring", 1, -5, 2, true), s.Item("s8_driver", 1, -3, 2, true));
         broken.gameObject.SetActive(false);
         Set(robot, "m_Robot_Broken", broken.gameObject);
         var knight = Kit1618.Spine(s, "knight", 1, 0, 3, "ani_1").Add<S18_Knight>();
         Set(knight, "m_Spine_Knight", knight.GetComponent<Spine.Unity.SkeletonAnimation>());
-        var roomDoor = Kit1618.Door(s, "Door_Room1", 1, 12, 0, Kit1618.Next, 2, true);
+        var roomDoor = s.Door("Door_Room1", 1, 12, 0, "Next", 2, true);
         roomDoor.GetComponent<Collider2D>().enabled = false;
-        var clearDoor = Kit1618.Door(s, "Door_Room_Clear", 1, 8, -2, Kit1618.Clear, 1);
+        var clearDoor = s.Door("Door_Room_Clear", 1, 8, -2, "Clear", 1);
         clearDoor.gameObject.SetActive(false);
 
         // Room 2.
-        Kit1618.Door(s, "Door_Room2_Back", 2, -12, 0, Kit1618.Prev, 1);
-        Kit1618.Holder<Obj_ActiveChild>(s, "doll_door_1", 2, -8, -3,
-            Kit1618.Item(s, "s8_hoover", 2, -9, 2, true), Kit1618.Item(s, "s8_nipper", 2, -7, 2, true));
+        s.Door("Door_Room2_Back", 2, -12, 0, "Prev", 1);
+        s.Holder<Obj_ActiveChild>("doll_door_1", 2, -8, -3,
+            s.Item("s8_hoover", 2, -9, 2, true), s.Item("s8_nipper", 2, -7, 2, true));
         var blue = s.Object<S18_BlueRobot>("blue_robot", 2, 0, -3, 2, 3);
         Set(blue, "m_bead", Kit1618.Off(s.Object("blue_bead", 2, 0, -3)));
         Set(blue, "m_CoverClose", s.Object("blue_cover", 2, 0, -3));
@@ -51,7 +51,7 @@ public static partial class Stages
         var monster = Kit1618.Spine(s, "monster", 2, 4, 3, "ani_1").Add<S18_Monster>();
         Set(monster, "m_Spine_Monster", monster.GetComponent<Spine.Unity.SkeletonAnimation>());
         var bathOpen = Kit1618.Off(s.Object("bath_door_open", 2, 4, -1));
-        Kit1618.Affect(monster, bathOpen);
+        monster.Affects(bathOpen);
 
         // The bathroom door: four screws, the cover, then the nipper cuts the wire.
         Set(bathDoor, "m_CoverCollider", Kit1618.Disabled(Collider(Obj("Cover", bathDoor.transform), 2, 2)));
@@ -59,7 +59,7 @@ public static partial class Stages
         Set(bathDoor, "m_Wire_1", Obj("Wire_1", bathDoor.transform));
         Set(bathDoor, "m_Wire_2", Obj("Wire_2", bathDoor.transform, false));
         Set(bathDoor, "m_ScrewList", List(4, i => Obj("Screw_" + i, bathDoor.transform)));
-        Kit1618.Affect(opener[0], Kit1618.Off(s.Object("bath_panel_open", 2, 4, -3)), bathOpen, s.Object("bath_door", 2, 4, -1),
+        opener[0].Affects(Kit1618.Off(s.Object("bath_panel_open", 2, 4, -3)), bathOpen, s.Object("bath_door", 2, 4, -1),
             Kit1618.Off(s.Object("bath_light", 2, 8, 3)), opener[4].gameObject);
 
         // The sink: the vacuum cleaner sucks out the coin.
@@ -75,7 +75,7 @@ public static partial class Stages
         Set(gacha, "m_Item_Gacha", capsule);
         Set(gacha, "m_CoverOff", Obj("GachaCoverOff", gacha.transform));
         Set(gacha, "m_CoverOn", Obj("GachaCoverOn", gacha.transform, false));
-        Kit1618.Affect(opener[2], Kit1618.Off(s.Object("gacha_coin", 2, -4, -3)), s.Object("gacha_full", 2, -4, -3),
+        opener[2].Affects(Kit1618.Off(s.Object("gacha_coin", 2, -4, -3)), s.Object("gacha_full", 2, -4, -3),
             Kit1618.Off(s.Object("gacha_out", 2, -4, -3)), s.Object("gacha_closed", 2, -4, -4),
             Kit1618.Off(s.Object("gacha_open", 2, -4, -4)), Kit1618.Off(s.Object("gacha_capsule", 2, -4, -4)));
 
@@ -83,7 +83,7 @@ public static partial class Stages
         // and the door to room 2.
         Collider(knightDoor.gameObject, 2, 2);
         Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false));
-        Kit1618.Affect(opener[3], s.Object("desk_heavy", 1, 0, -3), Kit1618.Off(s.Object("desk_moved", 1, 2, -3)),
+        opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), Kit1618.Off(s.Object("desk_moved", 1, 2, -3)),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 
         // The crocodile: its six teeth pulled in order give the jewel.
@@ -94,12 +94,12 @@ public static partial class Stages
         Set(crocodile, "m_Crocodile", Obj("Crocodile", crocodile.transform));
         Set(crocodile, "m_CrocodileBite", Obj("CrocodileBite", crocodile.transform, false));
         Set(crocodile, "m_ToothList", List(6, i => Obj("Tooth_" + i, crocodile.transform)));
-        Kit1618.Affect(opener[4], Kit1618.Off(s.Object("crocodile_jewel", 2, 8, -3)), s.Object("crocodile_mouth", 2, 8, -3));
+        opener[4].Affects(Kit1618.Off(s.Object("crocodile_jewel", 2, 8, -3)), s.Object("crocodile_mouth", 2, 8, -3));
 
         // The queen's crown: the jewel in it calms the knight.
         var crownJewel = Kit1618.Off(s.Object("crown_jewel", 1, 4, -3));
-        Kit1618.Affect(opener[5], crownJewel, s.Object("crown", 1, 4, -3), Kit1618.Off(s.Object("crown_empty", 1, 4, -3)));
-        Kit1618.Affect(knight, crownJewel);
+        opener[5].Affects(crownJewel, s.Object("crown", 1, 4, -3), Kit1618.Off(s.Object("crown_empty", 1, 4, -3)));
+        knight.Affects(crownJewel);
 
         // The bear safe: 4 7 3 2 opens the bag with the doll's house key.
         var bag = Obj("Blue", safe.transform, false);
@@ -107,7 +107,7 @@ public static partial class Stages
         Set(safe, "m_Blue", bag);
         Set(safe, "m_NumImageList", Sprites("S18_Num", 10));
         Set(safe, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, safe.transform)));
-        Kit1618.Affect(opener[6], s.Object("bear", 1, 4, 3), Kit1618.Off(s.Object("bear_bag", 1, 4, 3)),
+        opener[6].Affects(s.Object("bear", 1, 4, 3), Kit1618.Off(s.Object("bear_bag", 1, 4, 3)),
             s.Object("bear_closed", 1, 4, 3), Kit1618.Off(s.Object("bear_done", 1, 4, 3)));
 
         // The exit lever: the card, the stick, the pull bring out the clear door.
@@ -117,7 +117,7 @@ public static partial class Stages
         Set(lever, "m_LeverCollider", Obj("LeverCollider", lever.transform, false));
         Set(lever, "m_Lever", Obj("Lever", lever.transform, false));
         Set(lever, "m_LeverOn", Obj("LeverOn", lever.transform, false));
-        Kit1618.Affect(opener[7], s.Object("lever_red", 1, 8, 3), Kit1618.Off(s.Object("lever_stick", 1, 8, 3)),
+        opener[7].Affects(s.Object("lever_red", 1, 8, 3), Kit1618.Off(s.Object("lever_stick", 1, 8, 3)),
             Kit1618.Off(s.Object("lever_on", 1, 8, 3)), s.Object("exit_wall", 1, 8, -2), clearDoor.gameObject, opener[7].gameObject);
     }
 }

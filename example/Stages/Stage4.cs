@@ -23,21 +23,21 @@ public static partial class Stages
 
         var frame = s.Thing<Obj_ActiveChild>("s3_1_frame_1", 1, -10, 3);
         Set(frame, "b_activeChild", true);
-        s.Item("s4_glove", 1, -10, 3, frame.transform, false);
+        s.Item("s4_glove", 1, -10, 3, true, frame.transform);
 
         var windowBulb = s.Item("s4_bulb", 1, -6, 3);
         windowBulb.GetComponent<Collider2D>().enabled = false;
         var window = s.Object<Obj_Normal_repeat>("s3_1_window_1", 1, -6, 5, 2, 2);
-        Affects(window, windowBulb.gameObject);
+        window.Affects(windowBulb.gameObject);
 
-        var drawerBulb = s.Item("s4_bulb", 1, -2, -6, null, false);
+        var drawerBulb = s.Item("s4_bulb", 1, -2, -6, true);
         var drawer = s.Object<Obj_Normal_repeat>("s3_1_drawer_1", 1, -2, -4, 2, 2);
         Set(drawer, "hided_Obj_Items", new[] { drawerBulb });
 
         // The panel: screws off with the first screwdriver, the live wire touched with the gloves, the bulb.
         var panel = s.Popup<S4_Popup_1>("s3_1_panel_1", 1, -6, -1, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
-        Affects(s.Opener(), s.Shown("panel_screws", 1, -6, -1, true), s.Shown("panel_lightning", 1, -6, -1, true));
+        s.Opener().Affects(s.Shown("panel_screws", 1, -6, -1, true), s.Shown("panel_lightning", 1, -6, -1, true));
         panel.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), panel.transform));
         var panelCover = Obj("panel_cover", panel.transform);
         panel.m_PanelCollider = Collider(panelCover, 4, 4);
@@ -47,7 +47,7 @@ public static partial class Stages
 
         // The lamp: sockets 2 to 4 take a bulb each; the drawer opens on the right light order.
         var lamp = s.Popup<S4_Popup_3>("table_Popup", 1, 2, 3, 2, 2);
-        Affects(s.Opener(), s.Shown("lamp_bulb_2", 1, 2, 3, false), s.Shown("lamp_bulb_3", 1, 2, 3, false), s.Shown("lamp_bulb_4", 1, 2, 3, false));
+        s.Opener().Affects(s.Shown("lamp_bulb_2", 1, 2, 3, false), s.Shown("lamp_bulb_3", 1, 2, 3, false), s.Shown("lamp_bulb_4", 1, 2, 3, false));
         var on = Obj("Button_On", lamp.transform).Add<UI2DSprite>();
         Collider(on.gameObject, 1, 1).enabled = false;
         Set(lamp, "m_On_Button", on);
@@ -64,7 +64,7 @@ public static partial class Stages
 
         // The shield: pendant A turned twice round frees the sword, pendant B makes the axe.
         var shield = s.Popup<S4_Popup_2>("Shield", 1, 6, 3, 2, 2);
-        Affects(s.Opener(), s.Shown("shield_sword_1", 1, 6, 3, true), s.Shown("shield_sword_2", 1, 6, 3, false), s.Shown("shield_axe_1", 1, 6, 3, true),
+        s.Opener().Affects(s.Shown("shield_sword_1", 1, 6, 3, true), s.Shown("shield_sword_2", 1, 6, 3, false), s.Shown("shield_axe_1", 1, 6, 3, true),
             s.Shown("shield_axe_2", 1, 6, 3, false), s.Shown("shield_pendant_a", 1, 6, 3, false), s.Shown("shield_slot_b", 1, 6, 3, true));
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
@@ -78,7 +78,7 @@ public static partial class Stages
         Set(table, "b_activeChild", true);
         var tableOpen = s.Thing<Obj_ActiveChild>("s3_1_table_3_Open", 1, 6, -4, table.transform, false);
         Set(tableOpen, "b_activeChild", true);
-        s.Item("s4_key", 1, 6, -4, tableOpen.transform, false);
+        s.Item("s4_key", 1, 6, -4, true, tableOpen.transform);
 
         s.Door("Door_Room1", 1, 11, 0, "Next", 2);
 
@@ -86,7 +86,7 @@ public static partial class Stages
         var secretDoor = s.Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1);
         Set(secretDoor, "m_isPuzzleLock", true);
         var secret = s.Popup<S4_Popup_6>("SecretDoor_lock", 1, -12, 4, 1, 1);
-        Affects(s.Opener(), secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
+        s.Opener().Affects(secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
         secret.m_SecretKey = Obj("secret_key", secret.transform, false);
 
         // ---------- room 2 ----------
@@ -94,12 +94,12 @@ public static partial class Stages
 
         var box = s.Thing<Obj_ActiveChild>("s3_2_box_1", 2, -8, -4);
         Set(box, "b_activeChild", true);
-        s.Item("s4_driver_2", 2, -8, -4, box.transform, false);
+        s.Item("s4_driver_2", 2, -8, -4, true, box.transform);
 
         // The board: screws off with the second screwdriver, pendant B behind it.
         var board = s.Popup<S4_Popup_4>("s3_2_board_1", 2, -4, 2, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
-        Affects(s.Opener(), s.Shown("board_screws", 2, -4, 2, true), s.Shown("board_pendant_b", 2, -4, 2, true));
+        s.Opener().Affects(s.Shown("board_screws", 2, -4, 2, true), s.Shown("board_pendant_b", 2, -4, 2, true));
         board.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), board.transform));
         var boardCover = Obj("board_cover", board.transform);
         board.m_PanelCollider = Collider(boardCover, 4, 4);
@@ -110,12 +110,12 @@ public static partial class Stages
         var sawStop = s.Shown("saw_stop", 2, 8, 0, false);
         var saw = s.Door("SawToothedWheel", 2, 8, 0, "Clear", 2);
         saw.gameObject.Add<Spine.Unity.SkeletonAnimation>().AnimationName = "ani_1_1";
-        Affects(saw, sawStop);
+        saw.Affects(sawStop);
 
         // The switch box: the lock broken with the axe, the wire, two screws, the switch for the saw.
         var box5 = s.Popup<S4_Popup_5>("s3_2_switch_1", 2, 3, 3, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
-        Affects(s.Opener(), s.Shown("switch_lock", 2, 3, 3, true), s.Shown("switch_lock_broken", 2, 3, 3, false), s.Shown("switch_cover_2", 2, 3, 3, false),
+        s.Opener().Affects(s.Shown("switch_lock", 2, 3, 3, true), s.Shown("switch_lock_broken", 2, 3, 3, false), s.Shown("switch_cover_2", 2, 3, 3, false),
             s.Shown("switch_cover_3", 2, 3, 3, false), s.Shown("switch_wire", 2, 3, 3, true), s.Shown("switch_screws", 2, 3, 3, true),
             sawStop, saw.gameObject);
         var lockObj = Obj("s3_2_switch_p_lock_1", box5.transform).Add<Obj_ActiveChild>();

@@ -15,13 +15,13 @@ public static partial class Stages
     static void Stage5(Stage s)
     {
         // ---------- room 1 ----------
-        var glasses = s.Item("s5_glasses", 1, -10, -5, null, false);
+        var glasses = s.Item("s5_glasses", 1, -10, -5, true);
         var box = s.Object<Obj_Normal_repeat>("box_1", 1, -10, -3, 2, 2);
         Set(box, "hided_Obj_Items", new[] { glasses });
 
         // The desk: the glasses show the knife.
         var desk = s.Popup<S5_Popup_3>("desk_1", 1, -6, -4, 2, 2);
-        Affects(s.Opener(), s.Shown("desk_knife", 1, -6, -4, true));
+        s.Opener().Affects(s.Shown("desk_knife", 1, -6, -4, true));
         Collider(desk.gameObject, 4, 4);
         var lens = Skeleton("glasses", desk.transform, false);
         Set(desk, "m_Spine_Glasses", lens);
@@ -33,21 +33,21 @@ public static partial class Stages
         Set(floor, "b_activeChild", true);
         var floorOpen = s.Object("floor_1_open", 1, 2, -5, 0, 0, floor.transform);
         floorOpen.SetActive(false);
-        s.Item("s5_umbrella", 1, 2, -5, floorOpen.transform);
+        s.Item("s5_umbrella", 1, 2, -5, false, floorOpen.transform);
         var curtain = s.Thing<Obj_Normal>("curtain_1", 1, -2, 3);
-        Affects(curtain, curtainCut, floorOpen);
-        Affects(floor, curtainCut);
+        curtain.Affects(curtainCut, floorOpen);
+        floor.Affects(curtainCut);
         var shelf = s.Thing<Obj_ActiveChild>("puzzle_2", 1, -2, 3, curtainCut.transform);
         Set(shelf, "b_activeChild", true);
         var shelfOpen = s.Object("puzzle_2_open", 1, -2, 3, 0, 0, shelf.transform);
         shelfOpen.SetActive(false);
-        s.Item("s5_lighter_2", 1, -2, 3, shelfOpen.transform);
+        s.Item("s5_lighter_2", 1, -2, 3, false, shelfOpen.transform);
 
         // The picture: a path through its sixteen tiles, each pointing to the next (the god hand
         // may walk it); the gem behind.
         var grid = s.Popup<S5_Popup_1>("puzzle_frame_2", 1, 4, 3, 2, 2);
         grid.tag = "PuzzlePopup";
-        Affects(s.Opener(), s.Shown("frame_picture", 1, 4, 3, true), s.Shown("frame_gem", 1, 4, 3, false));
+        s.Opener().Affects(s.Shown("frame_picture", 1, 4, 3, true), s.Shown("frame_gem", 1, 4, 3, false));
         var lightning = Skeleton("lightning", grid.transform);
         lightning.AnimationName = "ani_1_1";
         Set(grid, "m_Spine_Lightning", lightning);
@@ -61,14 +61,14 @@ public static partial class Stages
         var door = s.Door("Door_Room1_1", 1, 11, 0, "Next", 2);
         Set(door, "m_isPuzzleLock", true);
         var dragon = s.Popup<S5_Popup_2>("Dragon", 1, 8, 3, 2, 2);
-        Affects(s.Opener(), s.Shown("dragon_hand", 1, 8, 3, false), door.gameObject);
+        s.Opener().Affects(s.Shown("dragon_hand", 1, 8, 3, false), door.gameObject);
         Set(dragon, "m_Spine_DragonHead", Skeleton("dragon_head", dragon.transform));
         Set(dragon, "m_Spine_Dragon", Skeleton("dragon", dragon.transform));
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
 
-        var pen = s.Item("s5_pen_1", 2, -8, -5, null, false);
+        var pen = s.Item("s5_pen_1", 2, -8, -5, true);
         var drawer = s.Object<Obj_Normal_repeat>("drawer_1", 2, -8, -3, 2, 2);
         Set(drawer, "hided_Obj_Items", new[] { pen });
 
@@ -76,7 +76,7 @@ public static partial class Stages
         var wallSkeleton = s.Shown("wall_fire", 2, -4, 3, false).Add<Spine.Unity.SkeletonAnimation>();
         wallSkeleton.AnimationName = "ani_2_1";
         var wall = s.Popup<S5_Popup_4>("Wall", 2, -4, 3, 2, 2);
-        Affects(s.Opener(), wallSkeleton.gameObject);
+        s.Opener().Affects(wallSkeleton.gameObject);
         var lighter = Skeleton("lighter", wall.transform);
         lighter.AnimationName = "ani_3_1";
         Set(wall, "m_Spine_PopupLighter", lighter);
@@ -89,7 +89,7 @@ public static partial class Stages
 
         // The button panel: nine buttons in that order; a wrong one brings the spikes.
         var panel = s.Popup<S5_Popup_5>("puzzle_3", 2, 4, 3, 2, 2);
-        Affects(s.Opener(), s.Shown("puzzle_3_open", 2, 4, 3, false), s.Shown("puzzle_3_key", 2, 4, 3, false));
+        s.Opener().Affects(s.Shown("puzzle_3_open", 2, 4, 3, false), s.Shown("puzzle_3_key", 2, 4, 3, false));
         Set(panel, "m_Spine_Spike", Skeleton("spike", panel.transform, false));
         Set(panel, "m_Cover_1", Obj("cover_1", panel.transform));
         var keyCover = Obj("cover_2", panel.transform, false);
@@ -100,7 +100,7 @@ public static partial class Stages
         // The mirror: written on with the pen taken apart, it shows the hidden pendant.
         var mirror = s.Thing<Obj_ActiveChild>("mirror", 2, 4, -3);
         Set(mirror, "b_activeChild", true);
-        Set(s.Item("c1_hidden_pandent", 2, 4, -3, mirror.transform, false), "b_isSecretItem", true);
+        Set(s.Item("c1_hidden_pandent", 2, 4, -3, true, mirror.transform), "b_isSecretItem", true);
 
         s.Door("Door_Clear", 2, 11, 0, "Clear");
     }

@@ -16,7 +16,7 @@ public static partial class Stages
     static void Stage6(Stage s)
     {
         // ---------- room 1 ----------
-        var mop = s.Item("s6_mop_1", 1, -11, -5, null, false);
+        var mop = s.Item("s6_mop_1", 1, -11, -5, true);
         var box = s.Object<Obj_Normal_repeat>("s1_1_box_1", 1, -11, -3, 2, 2);
         Set(box, "hided_Obj_Items", new[] { mop });
 
@@ -27,7 +27,7 @@ public static partial class Stages
         // The frame: six buttons in order, the cover slides up, the key.
         var frame = s.Popup<S6_Popup_1>("s1_1_frame_1", 1, -7, 3, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
-        Affects(s.Opener(), s.Shown("frame_pencils", 1, -7, 3, false), s.Shown("frame_key", 1, -7, 3, false));
+        s.Opener().Affects(s.Shown("frame_pencils", 1, -7, 3, false), s.Shown("frame_key", 1, -7, 3, false));
         var knife = Skeleton("knife", frame.transform);
         knife.AnimationName = "ani1_1";
         Set(frame, "m_Spine_Knife", knife);
@@ -36,8 +36,8 @@ public static partial class Stages
         Set(frame, "m_KeyCollider", Collider(key1.gameObject, 1, 1));
         key1.GetComponent<Collider2D>().enabled = false;
 
-        var battery = s.Item("s6_battery", 1, -3, -5, null, false);
-        var saw = s.Item("s6_saw", 1, -1, -5, null, false);
+        var battery = s.Item("s6_battery", 1, -3, -5, true);
+        var saw = s.Item("s6_saw", 1, -1, -5, true);
         var drawer = s.Object<Obj_Normal_repeat>("s1_1_drawer_1", 1, -3, -3, 2, 2);
         Set(drawer, "hided_Obj_Items", new[] { battery, saw });
 
@@ -47,20 +47,20 @@ public static partial class Stages
         var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2);
         Set(door, "m_isPuzzleLock", true);
         var switchBox = s.Popup<S6_Popup_2>("BatterySwitch", 1, 8, 3, 2, 2);
-        Affects(s.Opener(), s.Shown("battery_switch_turned", 1, 8, 3, false), door.gameObject);
+        s.Opener().Affects(s.Shown("battery_switch_turned", 1, 8, 3, false), door.gameObject);
         Set(switchBox, "m_Battery", Obj("battery", switchBox.transform, false));
 
         // The tablet: dark until the lever is pulled, then it shows the dial's turns.
         var tabletOn = s.Shown("tablet_on", 1, 1, 3, false);
         var tablet = s.Popup<S6_Popup_4>("s1_1_tablet", 1, 1, 3, 2, 2);
-        Affects(s.Opener(), tabletOn);
+        s.Opener().Affects(tabletOn);
         Set(tablet, "m_Tablet", Obj("tablet_dial", tablet.transform, false));
 
         // The first safe: the pipe as latch, the oil, the pendant turned four times, the stethoscope.
         var safe = s.Popup<S6_Popup_3>("s1_1_safe_1", 1, 4, -4, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
         var safeOpen = s.Shown("safe_1_open", 1, 4, -4, false);
-        Affects(s.Opener(), s.Shown("safe_1_stain", 1, 4, -4, true), s.Shown("safe_1_pendant", 1, 4, -4, false),
+        s.Opener().Affects(s.Shown("safe_1_stain", 1, 4, -4, true), s.Shown("safe_1_pendant", 1, 4, -4, false),
             s.Shown("safe_1_led", 1, 4, -4, false), safeOpen, s.Object("safe_1_stet", 1, 4, -4, 0, 0, safeOpen.transform));
         foreach (var part in new[] { "m_Door", "m_Board", "m_Stain", "m_Latch_1", "m_DoorHandle" })
             Set(safe, part, Obj(part.Substring(2).ToLower(), safe.transform));
@@ -76,7 +76,7 @@ public static partial class Stages
 
         var shelf = s.Thing<Obj_ActiveChild>("s1_2_spanner_1", 2, -8, 5);
         Set(shelf, "b_activeChild", true);
-        s.Item("s6_spanner", 2, -8, 5, shelf.transform, false);
+        s.Item("s6_spanner", 2, -8, 5, true, shelf.transform);
 
         // The lever: its trap bites until the spanner disarms it; pulled, it wakes the tablet.
         var lever = s.Thing<S6_Switch>("s1_2_lever", 2, -4, 2);
@@ -92,7 +92,7 @@ public static partial class Stages
         var safe2 = s.Popup<S6_Popup_5>("s1_2_safe_1", 2, 4, -3, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
         var safe2Open = s.Shown("safe_2_open", 2, 4, -3, false);
-        Affects(s.Opener(), s.Shown("safe_2_stet", 2, 4, -3, false), safe2Open, s.Object("safe_2_key", 2, 4, -3, 0, 0, safe2Open.transform));
+        s.Opener().Affects(s.Shown("safe_2_stet", 2, 4, -3, false), safe2Open, s.Object("safe_2_key", 2, 4, -3, 0, 0, safe2Open.transform));
         Set(safe2, "m_Door1", Obj("door", safe2.transform));
         Set(safe2, "m_Disk", Obj("disk", safe2.transform).transform);
         Set(safe2, "m_GreenLed", Obj("green_led", safe2.transform, false).transform);

@@ -12,19 +12,19 @@ public static partial class Stages
     static void Stage7(Stage s)
     {
         // Room 1: cheeses and the cuckoo in the cupboards, the mouse that guards the storage key.
-        var cheese1 = Kit789.Item(s, "s7_sheese_1", 1, -9, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "cupboard_1", 1, -9, -1, cheese1);
-        var cheese2 = Kit789.Item(s, "s7_sheese_2", 1, -4, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "cupboard_2", 1, -4, -1, cheese2);
-        var cuckoo = Kit789.Item(s, "s7_cuckoo", 1, 1, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "box_1", 1, 1, -1, cuckoo);
+        var cheese1 = s.Item("s7_sheese_1", 1, -9, 3, true);
+        s.Holder<Obj_Normal_repeat>("cupboard_1", 1, -9, -1, cheese1);
+        var cheese2 = s.Item("s7_sheese_2", 1, -4, 3, true);
+        s.Holder<Obj_Normal_repeat>("cupboard_2", 1, -4, -1, cheese2);
+        var cuckoo = s.Item("s7_cuckoo", 1, 1, 3, true);
+        s.Holder<Obj_Normal_repeat>("box_1", 1, 1, -1, cuckoo);
 
         var mouse = s.Popup<S7_Popup_1>("PopupMouse", 1, 5, -4, 2, 2);
         Collider(mouse.gameObject, 4, 4);
         var storageKey = Obj("s7_storge_key", mouse.transform).Add<Obj_Item>();
         Set(mouse, "m_ItemCollider", Collider(storageKey.gameObject, 1, 1));
         storageKey.GetComponent<Collider2D>().enabled = false;
-        Kit789.Door(s, "Door_Room2", 1, 10, 0, Kit789.Next, 2);
+        s.Door("Door_Room2", 1, 10, 0, "Next", 2);
 
         // Room 2: the clock shows the dial lock's code, the dial lock holds the bookcase key.
         var bird = s.Object("clock_bird", 2, -10, 5);
@@ -32,7 +32,7 @@ public static partial class Stages
         Collider(clock.gameObject, 2, 2);
         Set(clock, "m_Bird", Obj("Bird", clock.transform, false));
         Set(clock, "m_BirdOn", Obj("BirdOn", clock.transform, false));
-        Kit789.Affect(s.Root.m_Obj_Popup[1], bird);
+        s.Root.m_Obj_Popup[1].Affects(bird);
         var safe = s.Popup<S7_Popup_5>("PopupSafe", 2, -6, 2, 2, 2);
         var coverOn = Obj("CoverOn", safe.transform, false);
         Obj("s7_bookcase_key", coverOn.transform).Add<Obj_Item>();
@@ -49,27 +49,27 @@ public static partial class Stages
         Set(puzzle, "m_ButtonListObj", buttons);
         Set(puzzle, "m_ButtonSpriteList", List(25, i => Script<UI2DSprite>("Button_" + i / 5 + "_" + i % 5, buttons.transform)));
         var dough = s.Object<S7_Dough>("DoughObj", 4, -6, 3, 3, 2);
-        var gasDoor = Kit789.Door(s, "Door_Room2_2", 2, 10, 0, Kit789.Next, 4, true);
-        Kit789.Affect(gasDoor, dough.gameObject);
-        Kit789.Affect(s.Root.m_Obj_Popup[3], s.Object("bookcase_button", 2, -1, 5), s.Object("bookcase_1", 2, -1, -3),
+        var gasDoor = s.Door("Door_Room2_2", 2, 10, 0, "Next", 4, true);
+        gasDoor.Affects(dough.gameObject);
+        s.Root.m_Obj_Popup[3].Affects(s.Object("bookcase_button", 2, -1, 5), s.Object("bookcase_1", 2, -1, -3),
             Kit789.Off(s.Object("bookcase_2", 2, -1, -3)), gasDoor.gameObject);
 
         // The lever: placed and turned three times round, it brings up the door to room 3.
-        var knife = Kit789.Item(s, "s7_knife_2", 2, 3, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "draw_1", 2, 3, -1, knife);
-        var lever = Kit789.Item(s, "s7_lever", 2, 7, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "box_2_1", 2, 7, -1, lever);
+        var knife = s.Item("s7_knife_2", 2, 3, 3, true);
+        s.Holder<Obj_Normal_repeat>("draw_1", 2, 3, -1, knife);
+        var lever = s.Item("s7_lever", 2, 7, 3, true);
+        s.Holder<Obj_Normal_repeat>("box_2_1", 2, 7, -1, lever);
         var leverPopup = s.Popup<S7_Popup_2>("PopupLever", 2, 5, -5, 2, 2);
         Collider(leverPopup.gameObject, 2, 2);
         Set(leverPopup, "m_Pendant_A", Obj("Pendant_A", leverPopup.transform, false));
-        var room3Door = Kit789.Door(s, "Door_Room3", 2, -6, -4, Kit789.Next, 3);
+        var room3Door = s.Door("Door_Room3", 2, -6, -4, "Next", 3);
         room3Door.gameObject.SetActive(false);
-        Kit789.Affect(s.Root.m_Obj_Popup[4], s.Object("lever_button", 2, 5, -2), s.Object("lever_1", 2, 5, -6),
+        s.Root.m_Obj_Popup[4].Affects(s.Object("lever_button", 2, 5, -2), s.Object("lever_1", 2, 5, -6),
             Kit789.Off(s.Object("lever_2", 2, 5, -6)), s.Object("wall_3", 2, -6, -4), room3Door.gameObject);
 
         // Room 3: the knife cuts the rope, the fallen box holds the dough; the pendant is there too.
-        var doughItem = Kit789.Item(s, "s7_dough", 3, -6, -3, true);
-        var box = Kit789.Holder<Obj_Normal_repeat>(s, "box_3_4", 3, -2, -3, doughItem);
+        var doughItem = s.Item("s7_dough", 3, -6, -3, true);
+        var box = s.Holder<Obj_Normal_repeat>("box_3_4", 3, -2, -3, doughItem);
         box.gameObject.SetActive(false);
         var rope = s.Object<S7_Rope>("Rope", 3, -2, 3, 1, 4);
         Set(rope, "m_RopeCollider", rope.GetComponent<Collider2D>());
@@ -77,50 +77,26 @@ public static partial class Stages
         Set(rope, "m_Box3_1", s.Object("box_3_hanging", 3, -2, 0));
         Set(rope, "m_Rope_1", Kit789.Off(s.Object("rope_1", 3, -2, 5)));
         Set(rope, "m_Box3_2", box.gameObject);
-        var pendant = Kit789.Item(s, "s7_pendant", 3, 5, 3, true);
-        Kit789.Holder<Obj_Normal_repeat>(s, "room3_box_1", 3, 5, -1, pendant);
-        Kit789.Door(s, "Door_Room3_Back", 3, 0, -6, Kit789.Prev, 2);
+        var pendant = s.Item("s7_pendant", 3, 5, 3, true);
+        s.Holder<Obj_Normal_repeat>("room3_box_1", 3, 5, -1, pendant);
+        s.Door("Door_Room3_Back", 3, 0, -6, "Prev", 2);
 
         // Room 4: the gas vent, the way back, and the pendant lock that frees the clear door.
         Set(dough, "m_Collider2D", dough.GetComponent<Collider2D>());
         Set(dough, "m_Gas", Skeleton("Gas", dough.transform, false));
         Set(dough, "m_Dough", Kit789.Off(s.Object("dough_seal", 4, -6, 3)));
-        var back = Kit789.Door(s, "Door_Room4", 4, 0, -6, Kit789.Prev, 2);
-        Kit789.Affect(back, dough.gameObject);
+        var back = s.Door("Door_Room4", 4, 0, -6, "Prev", 2);
+        back.Affects(dough.gameObject);
         var clearLock = s.Popup<S7_Popup_6>("PopupClearDoor", 4, 4, -2, 2, 2);
         clearLock.m_Pendant = Obj("Pendant", clearLock.transform, false);
-        var clear = Kit789.Door(s, "Door_Clear", 4, 9, 0, Kit789.Clear, 1, true);
-        Kit789.Affect(s.Root.m_Obj_Popup[5], Kit789.Off(s.Object("clear_button", 4, 4, 2)), clear.gameObject);
+        var clear = s.Door("Door_Clear", 4, 9, 0, "Clear", 1, true);
+        s.Root.m_Obj_Popup[5].Affects(Kit789.Off(s.Object("clear_button", 4, 4, 2)), clear.gameObject);
     }
 }
 
 // Parts the stage 7 to 9 prefabs share: doors, items, containers of hidden items, affected objects.
 static class Kit789
 {
-    public const int Prev = 0, Next = 1, Clear = 2, SecretClear = 3;
-
-    // A door (child 0 is its open look), going to a room or clearing the stage; a puzzle lock keeps
-    // it shut until the code unlocks it.
-    public static Obj_Door Door(Stage s, string name, int room, float x, float y, int direction, int moveRoom, bool puzzleLock = false)
-    {
-        var door = s.Object<Obj_Door>(name, room, x, y, 3, 5);
-        Obj("Open", door.transform, false);
-        var field = typeof(Obj_Door).GetField("direction", BindingFlags.Instance | BindingFlags.NonPublic);
-        field.SetValue(door, Enum.ToObject(field.FieldType, direction));
-        Set(door, "m_isPuzzleLock", puzzleLock);
-        door.m_MoveRoomNum = moveRoom;
-        return door;
-    }
-
-    // An item the player picks up, named as the item; a hidden one waits for its container.
-    public static Obj_Item Item(Stage s, string name, int room, float x, float y, bool hidden = false, Transform parent = null)
-    {
-        var item = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f, parent);
-        Set(item, "m_ObjColliderOffList", new List<Collider2D> { item.GetComponent<Collider2D>() });
-        if (hidden) item.gameObject.SetActive(false);
-        return item;
-    }
-
     // Opened once (with the item its stage asks for), showing child 0 and its hidden items.
     public static Obj_ActiveChild Active(Stage s, string name, int room, float x, float y, Transform parent = null, bool openChild = true)
     {
@@ -131,14 +107,5 @@ static class Kit789
         return obj;
     }
 
-    public static T Holder<T>(Stage s, string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
-    {
-        var holder = s.Object<T>(name, room, x, y, 3, 3);
-        Set(holder, "hided_Obj_Items", items);
-        return holder;
-    }
-
     public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
-
-    public static void Affect(Obj obj, params GameObject[] objs) { Set(obj, "affectedObjs", new List<GameObject>(objs)); }
 }

@@ -10,16 +10,16 @@ public static partial class Stages
     static void Stage8(Stage s)
     {
         // Room 1.
-        Kit789.Holder<Obj_Normal_repeat>(s, "cabinet_1", 1, -10, -1, Kit789.Item(s, "s8_tape", 1, -10, 3, true));
-        Kit789.Holder<Obj_Normal_repeat>(s, "draw_1", 1, -5, -1, Kit789.Item(s, "s8_key_a", 1, -5, 3, true));
+        s.Holder<Obj_Normal_repeat>("cabinet_1", 1, -10, -1, s.Item("s8_tape", 1, -10, 3, true));
+        s.Holder<Obj_Normal_repeat>("draw_1", 1, -5, -1, s.Item("s8_key_a", 1, -5, 3, true));
 
         // The frames: set straight as 1 2 2 1, the picture gives way to the space holding the brush.
         var frames = s.Popup<S8_Popup_1>("PopupFrame", 1, 0, 3, 2, 2);
         Set(frames, "m_FrameList", List(4, i => Obj("Frame_" + i, frames.transform).transform));
         Set(frames, "m_FrameRotationIndexList", new List<int> { 0, 0, 0, 0 });
         var space = Kit789.Off(s.Object("frame_space", 1, 0, -2));
-        Kit789.Item(s, "s8_brush_1", 1, 0, -2, false, space.transform);
-        Kit789.Affect(s.Root.m_Obj_Popup[0], space, s.Object("frame_picture", 1, 0, 3));
+        s.Item("s8_brush_1", 1, 0, -2, false, space.transform);
+        s.Root.m_Obj_Popup[0].Affects(space, s.Object("frame_picture", 1, 0, 3));
 
         // The glass: the brush shows the fingerprint, the tape lifts it.
         var glass = s.Popup<S8_Popup_2>("PopupTape", 1, 5, 3, 2, 2);
@@ -27,45 +27,45 @@ public static partial class Stages
         var print = Obj("Finger_2", glass.transform, false);
         Set(glass, "m_Finger_2", print);
         Obj("s8_tape_1", print.transform).Add<Obj_Item>();
-        Kit789.Affect(s.Root.m_Obj_Popup[1], s.Object("font_db_8_28_tape_1", 1, 5, 5));
+        s.Root.m_Obj_Popup[1].Affects(s.Object("font_db_8_28_tape_1", 1, 5, 5));
 
         // The fingerprint lock opens the door to room 2.
         s.Popup<S8_Popup_3>("PopupFingerDoor", 1, 9, 3, 2, 2);
-        var door1 = Kit789.Door(s, "Door_Room1", 1, 11, -3, Kit789.Next, 2, true);
-        Kit789.Affect(s.Root.m_Obj_Popup[2], Kit789.Off(s.Object("FingerButton", 1, 9, 5)), s.Object("s22_10_2", 1, 9, 1),
+        var door1 = s.Door("Door_Room1", 1, 11, -3, "Next", 2, true);
+        s.Root.m_Obj_Popup[2].Affects(Kit789.Off(s.Object("FingerButton", 1, 9, 5)), s.Object("s22_10_2", 1, 9, 1),
             Kit789.Off(s.Object("Font_db_8_10", 1, 9, 1)), door1.gameObject);
 
         // Room 2: the lever burns until cooled; pulled, it stops the laser and frees the safes.
-        Kit789.Holder<Obj_Normal_repeat>(s, "wastebasket_1", 2, -11, -3, Kit789.Item(s, "s8_coolant", 2, -11, 1, true));
+        s.Holder<Obj_Normal_repeat>("wastebasket_1", 2, -11, -3, s.Item("s8_coolant", 2, -11, 1, true));
         var laser = s.Object<S8_Laser>("Laser", 2, -6, -1, 1, 5);
         var safeA = Kit789.Active(s, "safe_a_1", 2, -2, -4);
         var safeB = Kit789.Active(s, "safe_b_1", 2, 1, -4);
         var safeAB = Kit789.Active(s, "safe_ab_1", 2, 4, -4);
-        Set(safeA, "hided_Obj_Items", new[] { Kit789.Item(s, "s8_key_b", 2, -2, -1.5f, true) });
-        Set(safeB, "hided_Obj_Items", new[] { Kit789.Item(s, "s8_drill_1", 2, 1, -1.5f, true) });
-        Set(safeAB, "hided_Obj_Items", new[] { Kit789.Item(s, "s8_door_key", 2, 4, -1.5f, true) });
+        Set(safeA, "hided_Obj_Items", new[] { s.Item("s8_key_b", 2, -2, -1.5f, true) });
+        Set(safeB, "hided_Obj_Items", new[] { s.Item("s8_drill_1", 2, 1, -1.5f, true) });
+        Set(safeAB, "hided_Obj_Items", new[] { s.Item("s8_door_key", 2, 4, -1.5f, true) });
         var safe3 = s.Object<S8_Safe_1>("safe_3", 2, 7, -4, 2, 2);
         safe3.gameObject.Add<SpriteRenderer>();
-        Kit789.Affect(safe3, s.Object("safe_3_lock", 2, 7, -4), Kit789.Off(s.Object("safe_3_hole", 2, 7, -4)),
-            Kit789.Item(s, "s8_lever", 2, 7, -1.5f, true).gameObject);
+        safe3.Affects(s.Object("safe_3_lock", 2, 7, -4), Kit789.Off(s.Object("safe_3_hole", 2, 7, -4)),
+            s.Item("s8_lever", 2, 7, -1.5f, true).gameObject);
         foreach (var safe in new Component[] { safeA, safeB, safeAB, safe3 }) safe.GetComponent<Collider2D>().enabled = false;
         var lever = s.Object<S8_Lever>("Lever", 2, -8, 4, 1.5f, 2);
         Set(lever, "m_SpriteRenderer", lever.gameObject.Add<SpriteRenderer>());
         Set(lever, "m_Collider", lever.GetComponent<Collider2D>());
-        Kit789.Affect(lever, Kit789.Off(s.Object("lever_steam", 2, -8, 6)), Kit789.Off(s.Object("lever_up", 2, -8, 4)),
+        lever.Affects(Kit789.Off(s.Object("lever_steam", 2, -8, 6)), Kit789.Off(s.Object("lever_up", 2, -8, 4)),
             Kit789.Off(s.Object("lever_down", 2, -8, 3)), laser.gameObject, safeA.gameObject, safeB.gameObject, safeAB.gameObject, safe3.gameObject);
-        Kit789.Holder<Obj_Normal_repeat>(s, "Room2_draw_1", 2, -2, 4, Kit789.Item(s, "s8_drill_2", 2, 1, 4, true));
+        s.Holder<Obj_Normal_repeat>("Room2_draw_1", 2, -2, 4, s.Item("s8_drill_2", 2, 1, 4, true));
 
         // The block lock opens the door to room 3.
         var blocks = s.Popup<S8_Popup_4>("PopupDoor_2", 2, 5, 4, 2, 2);
         blocks.gameObject.tag = "PuzzlePopup";
         Set(blocks, "m_BlockList", List(5, i => Obj("Block_" + i, blocks.transform).transform));
-        var door2 = Kit789.Door(s, "Door_Room2", 2, 11, -2, Kit789.Next, 3, true);
-        Kit789.Affect(s.Root.m_Obj_Popup[3], door2.gameObject, Kit789.Off(s.Object("door2_led_on", 2, 11, 2)),
+        var door2 = s.Door("Door_Room2", 2, 11, -2, "Next", 3, true);
+        s.Root.m_Obj_Popup[3].Affects(door2.gameObject, Kit789.Off(s.Object("door2_led_on", 2, 11, 2)),
             s.Object("door2_led_off", 2, 11, 2), Kit789.Off(s.Object("door2_panel_open", 2, 9, 2)));
 
         // Room 3: the gear safe (drilled, looked into, its gears set) floats away into the secret door.
-        Kit789.Holder<Obj_Normal_repeat>(s, "safe_1_1", 3, -10, -2, Kit789.Item(s, "s8_endoscdpe", 3, -10, 2, true));
+        s.Holder<Obj_Normal_repeat>("safe_1_1", 3, -10, -2, s.Item("s8_endoscdpe", 3, -10, 2, true));
         var gears = s.Popup<S8_Popup_5>("safedoor_1", 3, -4, 0, 3, 4);
         s.Root.m_Obj_Popup[4].gameObject.Add<SpriteRenderer>();
         Collider(gears.gameObject, 2, 2);
@@ -73,17 +73,17 @@ public static partial class Stages
         Set(gears, "m_EndoscopeBG", Obj("EndoscopeBG", gears.transform, false));
         Set(gears, "m_GearList", List(4, i => Obj("Gear_" + i, gears.transform).transform));
         Set(gears, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0)));
-        var secret = Kit789.Door(s, "Door_SecretClear", 3, -4, 0, Kit789.SecretClear, 1);
+        var secret = s.Door("Door_SecretClear", 3, -4, 0, "SecretClear", 1);
         secret.gameObject.SetActive(false);
-        Kit789.Affect(s.Root.m_Obj_Popup[4], s.Object("safedoor_closed", 3, -4, 0), Kit789.Off(s.Object("safedoor_floating", 3, -4, 2)),
+        s.Root.m_Obj_Popup[4].Affects(s.Object("safedoor_closed", 3, -4, 0), Kit789.Off(s.Object("safedoor_floating", 3, -4, 2)),
             Kit789.Off(s.Object("safedoor_open", 3, -4, 0)), secret.gameObject);
 
         // The lever slot takes the lever; pulled, it lifts the shutter of the clear door.
-        var clear = Kit789.Door(s, "Door_Clear", 3, 9, 0, Kit789.Clear, 1);
+        var clear = s.Door("Door_Clear", 3, 9, 0, "Clear", 1);
         clear.GetComponent<Collider2D>().enabled = false;
         var slot = Kit789.Active(s, "LeverObj", 3, 3, -4, null, false);
         var pull = Kit789.Active(s, "Room3_lever_1", 3, 3, -1, slot.transform);
         pull.gameObject.SetActive(false);
-        Kit789.Affect(pull, s.Object("shutter", 3, 9, 0), clear.gameObject);
+        pull.Affects(s.Object("shutter", 3, 9, 0), clear.gameObject);
     }
 }

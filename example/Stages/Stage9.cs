@@ -10,8 +10,8 @@ public static partial class Stages
     static void Stage9(Stage s)
     {
         // Room 1.
-        Kit789.Holder<Obj_Normal_repeat>(s, "s2_1_drawer_1", 1, -10, -2, Kit789.Item(s, "s9_totem_1", 1, -10, 2, true));
-        Kit789.Holder<Obj_Normal_repeat>(s, "s2_1_box_1", 1, -5, -2, Kit789.Item(s, "s9_bottle_2", 1, -5, 2, true));
+        s.Holder<Obj_Normal_repeat>("s2_1_drawer_1", 1, -10, -2, s.Item("s9_totem_1", 1, -10, 2, true));
+        s.Holder<Obj_Normal_repeat>("s2_1_box_1", 1, -5, -2, s.Item("s9_bottle_2", 1, -5, 2, true));
 
         // The sliding puzzle: solved, its drawer holds the magnet and the world map comes up.
         var slide = s.Popup<S9_Popup_1_Puzzle>("PopupPuzzle", 1, 0, 3, 2, 2);
@@ -27,9 +27,9 @@ public static partial class Stages
         Set(map, "m_Magnet", Obj("Magnet", map.transform, false));
         var mapOpener = s.Root.m_Obj_Popup[1].gameObject;
         mapOpener.SetActive(false);
-        Kit789.Affect(s.Root.m_Obj_Popup[0], s.Object("clock_1", 1, 0, 5), Kit789.Off(s.Object("clock_2", 1, 0, 5)), mapOpener,
+        s.Root.m_Obj_Popup[0].Affects(s.Object("clock_1", 1, 0, 5), Kit789.Off(s.Object("clock_2", 1, 0, 5)), mapOpener,
             s.Object("clock_popup", 1, 0, 6));
-        Kit789.Affect(s.Root.m_Obj_Popup[1], Kit789.Off(s.Object("world_code", 1, 4, 5)));
+        s.Root.m_Obj_Popup[1].Affects(Kit789.Off(s.Object("world_code", 1, 4, 5)));
 
         // The board's number lock (7 9 2 5) holds the key of the first door.
         var lockPopup = s.Popup<S9_Popup_6>("PopupLock", 1, 8, 3, 2, 2);
@@ -40,16 +40,16 @@ public static partial class Stages
         Set(lockPopup, "m_NumList", Sprites("S9_Num", 10));
         Set(lockPopup, "m_NumButtonList", List(4, i => Script<UI2DSprite>("Num_" + i, lockPopup.transform)));
         Set(lockPopup, "m_NumCoverList", List(4, i => Obj("NumCover_" + i, lockPopup.transform, false)));
-        Kit789.Affect(s.Root.m_Obj_Popup[2], s.Object("s2_02_2", 1, 8, 5), Kit789.Off(s.Object("s2_02_3", 1, 8, 5)),
+        s.Root.m_Obj_Popup[2].Affects(s.Object("s2_02_2", 1, 8, 5), Kit789.Off(s.Object("s2_02_3", 1, 8, 5)),
             Kit789.Off(s.Object("s2_02_4", 1, 8, 5)), s.Object("btn1", 1, 8, 1), Kit789.Off(s.Object("btn2", 1, 8, 1)),
             Kit789.Off(s.Object("lock_key", 1, 8, 6)));
-        var door1 = Kit789.Door(s, "Door_Room1", 1, 11, -3, Kit789.Next, 2);
-        Kit789.Affect(door1, s.Object("door1_lock", 1, 11, -3));
+        var door1 = s.Door("Door_Room1", 1, 11, -3, "Next", 2);
+        door1.Affects(s.Object("door1_lock", 1, 11, -3));
 
         // Room 2: the floor pried open shows the gas valve; with the pipe in place it lets the gas on.
-        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_drawer_1", 2, -11, -3, Kit789.Item(s, "s9_clawbar", 2, -11, 1, true));
-        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_closet_1", 2, -7, -3, Kit789.Item(s, "s9_pipe_3", 2, -7, 1, true));
-        Kit789.Holder<Obj_Normal_repeat>(s, "s2_2_fridge_1", 2, -3, -3, Kit789.Item(s, "s9_bamboo_3", 2, -3, 1, true));
+        s.Holder<Obj_Normal_repeat>("s2_2_drawer_1", 2, -11, -3, s.Item("s9_clawbar", 2, -11, 1, true));
+        s.Holder<Obj_Normal_repeat>("s2_2_closet_1", 2, -7, -3, s.Item("s9_pipe_3", 2, -7, 1, true));
+        s.Holder<Obj_Normal_repeat>("s2_2_fridge_1", 2, -3, -3, s.Item("s9_bamboo_3", 2, -3, 1, true));
         var valve = s.Popup<S9_Popup_2>("s2_2_floor_2", 2, 2, -5, 2, 2);
         Set(valve, "m_Pipe", Obj("Pipe", valve.transform, false));
         var floor = Kit789.Active(s, "s2_2_floor_1", 2, 2, -5, null, false);
@@ -57,25 +57,25 @@ public static partial class Stages
         floorOpen.transform.SetParent(floor.transform);
         floorOpen.gameObject.SetActive(false);
         var gasOn = Kit789.Off(s.Object("gas_on", 2, 4, 5));
-        Kit789.Affect(floorOpen, gasOn);
+        floorOpen.Affects(gasOn);
 
         // The stove heats the totem; the sink fills the bottle; steam and heater free the second key.
         var range = s.Object<S9_GasRange>("GasRange", 2, 4, 3, 2, 2);
         Set(range, "m_GasOnCheck", gasOn);
         Set(range, "m_GasRangeFire", Skeleton("GasRangeFire", range.transform));
-        Kit789.Item(s, "s9_bottle_3", 2, 7, -1);
+        s.Item("s9_bottle_3", 2, 7, -1);
         var steam = Skeleton("Steam", s.Root.transform);
         steam.AnimationName = "ani2_1";
         var heaterFire = Skeleton("HeaterFire", s.Root.transform);
         heaterFire.AnimationName = "ani1_1";
-        var key2 = Kit789.Item(s, "s9_key2", 2, 10, -1, true);
+        var key2 = s.Item("s9_key2", 2, 10, -1, true);
         var water = s.Object<S9_Water>("Water", 2, 7, 3, 2, 2);
         var heater = s.Object<S9_Heater>("Heater", 2, 10, 3, 2, 2);
         foreach (var pot in new Obj[] { water, heater })
         {
             Set(pot, "m_Steam", steam);
             Set(pot, "m_Heater", heaterFire);
-            Kit789.Affect(pot, key2.gameObject);
+            pot.Affects(key2.gameObject);
         }
 
         // The wall: the bamboo in its crack, lit by the hot totem, blows open the way to room 3.
@@ -83,7 +83,7 @@ public static partial class Stages
         var wallSpine = Skeleton("WallSpine", wall.transform);
         wallSpine.AnimationName = "ani2_1";
         Set(wall, "m_Wall", wallSpine);
-        var door2 = Kit789.Door(s, "Door_Room2", 2, 0, 3, Kit789.Next, 3);
+        var door2 = s.Door("Door_Room2", 2, 0, 3, "Next", 3);
         door2.gameObject.SetActive(false);
         Set(wall, "m_Door", door2.gameObject);
 
@@ -94,7 +94,7 @@ public static partial class Stages
         fireSpine.AnimationName = "ani3_1";
         Set(fire, "m_WallFire", fireSpine);
         Set(fire, "m_Dust", Skeleton("Dust", fire.transform, false));
-        Kit789.Affect(fire, s.Object("fire_cold", 3, -6, 0), Kit789.Off(s.Object("fire_lit", 3, -6, 0)), Kit789.Off(s.Object("fire_light", 3, -6, 3)));
+        fire.Affects(s.Object("fire_cold", 3, -6, 0), Kit789.Off(s.Object("fire_lit", 3, -6, 0)), Kit789.Off(s.Object("fire_light", 3, -6, 3)));
         var board = s.Popup<S9_Popup_4>("PopupSecretPuzzle", 3, 0, 3, 2, 2);
         Set(board, "m_BlockSpriteList", List(10, i =>
         {
@@ -102,7 +102,7 @@ public static partial class Stages
             Collider(block.gameObject, 1, 1);
             return block;
         }));
-        Kit789.Affect(s.Root.m_Obj_Popup[4], Kit789.Off(s.Object("secret_board", 3, 0, 5)), fireSpine.gameObject);
-        Kit789.Door(s, "Door_Clear", 3, 9, 0, Kit789.Clear, 1);
+        s.Root.m_Obj_Popup[4].Affects(Kit789.Off(s.Object("secret_board", 3, 0, 5)), fireSpine.gameObject);
+        s.Door("Door_Clear", 3, 9, 0, "Clear", 1);
     }
 }

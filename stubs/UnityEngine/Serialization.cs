@@ -84,8 +84,9 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(t))
             {
-                var withName = t.GetConstructor(new[] { typeof(string) });
-                if (withName != null) return withName.Invoke(new object[] { name });
+                var withName = t.GetConstructors().FirstOrDefault(c => c.GetParameters().Length > 0 && c.GetParameters()[0].ParameterType == typeof(string)
+                    && c.GetParameters().Skip(1).All(p => p.IsOptional));
+                if (withName != null) return withName.Invoke(withName.GetParameters().Select((p, i) => i == 0 ? name : p.DefaultValue).ToArray());
                 var plain = t.GetConstructor(Type.EmptyTypes);
                 return plain == null ? null : plain.Invoke(null);
             }

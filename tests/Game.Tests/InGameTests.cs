@@ -74,20 +74,20 @@ public class InGameTests : GameTest
     [Fact]
     public void Items_picked_up_fill_slots_in_order_and_a_saved_secret_item_returns_next_time()
     {
-        EnterStage(1);
-        Item("s1_key1", -4);
-        Item("s1_fork", 4);
+        EnterStage(2);
+        Item("s8_coin", -4);
+        Item("s8_bead", 4);
         Item("c1_hidden_card", 0, secret: true);
 
-        Tap("s1_key1");
-        Assert.Equal("s1_key1", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Tap("s8_coin");
+        Assert.Equal("s8_coin", Inventory.Shared.m_SlotList[0].Get_ItemName());
         Assert.True(Common.Shared.m_isPopupAni);
         Host.Find<UI_GetItem>().Set_Get_ItemEnd();
         Host.Run(0.4f);
-        Tap("s1_fork");
+        Tap("s8_bead");
         Host.Find<UI_GetItem>().Set_Get_ItemEnd();
         Host.Run(0.4f);
-        Assert.Equal("s1_fork", Inventory.Shared.m_SlotList[1].Get_ItemName());
+        Assert.Equal("s8_bead", Inventory.Shared.m_SlotList[1].Get_ItemName());
 
         Tap("c1_hidden_card");
         Assert.Equal("c1_hidden_card", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
@@ -95,7 +95,7 @@ public class InGameTests : GameTest
         Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());
 
         PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
-        EnterStage(2);
+        EnterStage(4);
         Assert.Equal("c1_hidden_card", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
         Assert.True(Inventory.Shared.m_SlotList[0].Get_IsEmpty());
     }
@@ -104,8 +104,7 @@ public class InGameTests : GameTest
     public void An_item_selected_and_used_opens_the_door_that_needs_it_and_is_used_up()
     {
         EnterStage(1);
-        var door = Door("Door_Room1", "Next");
-        door.Set_Close();
+        var door = Find<Obj_Door>("Door_Room1");
         Inventory.Shared.Add_Item("s1_fork");
         Inventory.Shared.Add_Item("s1_key1");
 
