@@ -184,7 +184,7 @@ public static class Scenes
     static void InGame()
     {
         var ui = Obj("UI Root").transform;
-        var uiCamera = Script<Camera>("UI Camera", ui);
+        var uiCamera = Script<Camera>("Camera", ui);
 
         var cam = MainCamera();
         cam.orthographicSize = 7.4f;

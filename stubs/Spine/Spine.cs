@@ -5,6 +5,7 @@ using UnityEngine;
 
 namespace Spine
 {
+    [System.Serializable]
     public class TrackEntry
     {
         internal TrackEntry(string animation, bool loop) { Animation = animation; Loop = loop; }
@@ -12,6 +13,7 @@ namespace Spine
         public bool Loop { get; private set; }
     }
 
+    [System.Serializable]
     public class AnimationState
     {
         readonly Dictionary<int, TrackEntry> m_Tracks = new Dictionary<int, TrackEntry>();
@@ -29,21 +31,20 @@ namespace Spine.Unity
 {
     public class SkeletonAnimation : MonoBehaviour
     {
-        string m_AnimationName;
         AnimationState m_State;
 
         public bool loop { get; set; }
 
         public AnimationState state { get { return m_State ?? (m_State = new AnimationState()); } }
 
-        // Naming an animation plays it on track 0.
+        // Naming an animation plays it on track 0; the name read is what track 0 plays, however it
+        // was set.
         public string AnimationName
         {
-            get { return m_AnimationName; }
+            get { var t = state.GetCurrent(0); return t == null ? null : t.Animation; }
             set
             {
-                if (m_AnimationName == value) return;
-                m_AnimationName = value;
+                if (AnimationName == value) return;
                 state.SetAnimation(0, value, loop);
             }
         }
