@@ -44,13 +44,13 @@ public class Stage13Tests : GameTest
         Host.Find<HintAskPopupController>().Set_BuyHint(); Host.Run(0.5f);
         Assert.True(race.Get_IsSuccess());
         Assert.Equal(0, UserData.coin);
-        Host.Click("s3_ticket_red", "Find"); Got(); Back();
+        Click("s3_ticket_red", "Find"); Got(); Back();
 
         // The ticket machine: the yellow ticket lights the hammer's button.
         Tap("Popup_Ticket");
         var machine = Host.Find<S13_Popup_1>();
         Use("s3_ticket_yellow"); machine.Use_Ticket(); machine.Use_Button_Hammer();
-        Host.Click("s3_hammer", "Find"); Got(); Back();
+        Click("s3_hammer", "Find"); Got(); Back();
 
         // The mole game, played with the hammer: friendly moles are hit as they come up.
         Tap("Popup_Mole");
@@ -66,13 +66,13 @@ public class Stage13Tests : GameTest
             }
         }
         Assert.True(mole.Get_IsSuccess());
-        Host.Click("s3_ticket_blue", "Find"); Got(); Back();
+        Click("s3_ticket_blue", "Find"); Got(); Back();
 
         Tap("Popup_Ticket");
         Use("s3_ticket_red"); machine.Use_Ticket(); machine.Use_Button_Ironball();
-        Host.Click("s3_ironball_1", "Find"); Got();
+        Click("s3_ironball_1", "Find"); Got();
         Use("s3_ticket_blue"); machine.Use_Ticket(); machine.Use_Button_Key();
-        Host.Click("s3_key2", "Find"); Got(); Back();
+        Click("s3_key2", "Find"); Got(); Back();
 
         // The button board: the three buttons placed, a wrong order pops them all back, the right
         // one opens the board on the second iron ball.
@@ -92,7 +92,7 @@ public class Stage13Tests : GameTest
         Assert.True(board.Get_IsSuccess());
         Assert.True(Cleared(1));
         Assert.True(Host.Object("switchboard_open").activeSelf);
-        Host.Click("s3_ironball_2", "Find"); board.Get_Item(); Got(); Back();
+        Click("s3_ironball_2", "Find"); board.Get_Item(); Got(); Back();
         Assert.False(Host.Object("switchboard_ball").activeSelf);
 
         // The clown opens on the second iron ball and the secret pendant, and gives the ball back.
@@ -137,6 +137,9 @@ public class Stage13Tests : GameTest
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_4"));
         Assert.Empty(Host.Errors);
     }
+
+    // An NGUI button's call on a popup's object, which must be shown.
+    static void Click(string obj, string method) { Assert.True(Host.Click(obj, method), obj); }
 
     // The got-item popup closed as the player's tap on it closes it.
     static void Got()
