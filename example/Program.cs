@@ -67,13 +67,14 @@ public static class Program
         }
     }
 
-    // What the player sees change: scene, popups, texts shown, counters, stage, saved keys, errors.
+    // What the player sees change: scene, popups, texts shown, inventory, counters, stage, saved keys,
+// errors.
     class State
     {
         int m_Loads, m_Saved, m_Errors;
         HashSet<string> m_Popups = new HashSet<string>();
         Dictionary<UILabel, string> m_Texts = new Dictionary<UILabel, string>();
-        string m_Counters;
+        string m_Counters, m_Items = "";
 
         public void Report(System.IO.TextWriter o)
         {
@@ -90,6 +91,9 @@ public static class Program
                 m_Texts[label] = label.text;
                 o.WriteLine("  text " + label.name + ": " + label.text);
             }
+            string items = inven ? string.Join(", ", inven.m_SlotList.Concat(inven.m_SecretSlotList).Where(x => !x.Get_IsEmpty()).Select(x => x.Get_ItemName())) : "";
+            if (items != m_Items) o.WriteLine("  inventory: " + items);
+            m_Items = items;
             string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage : "");
             if (counters != m_Counters) o.WriteLine("  " + counters);
             m_Counters = counters;
