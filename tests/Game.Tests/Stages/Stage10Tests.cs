@@ -4,7 +4,7 @@ using StandIn;
 using Spine.Unity;
 using Xunit;
 
-public class Stage10Tests : GameTest
+public class Stage10Tests : StageTest
 {
     [Fact]
     public void Stage_10_from_the_shot_lock_through_the_basement_puzzles_to_the_second_floor_exit()
@@ -14,24 +14,24 @@ public class Stage10Tests : GameTest
 
         // Room 1: the key opens the shotgun case; the empty gun loaded with the screwdriver shoots
         // the door's lock.
-        Tap("box1_1"); Tap("s10_key"); Take();
-        Tap("drawer_1"); Tap("s10_driver"); Take();
+        Pick("box1_1", "s10_key");
+        Pick("drawer_1", "s10_driver");
         Use("s10_key"); Tap("Shotgun");
-        Tap("Shotgun"); Tap("s10_gun_1"); Take();
+        Pick("Shotgun", "s10_gun_1");
         Combine("s10_gun_1", "s10_driver");
         Assert.Equal(new[] { "s10_driver", "s10_gun_2" }, Items());
-        Use("s10_gun_2"); Tap("Door_Room1"); Take();
+        Use("s10_gun_2"); Tap("Door_Room1"); Got();
         Assert.Equal("ani_1_3", Find<SkeletonAnimation>("Door_Room1_Lock").AnimationName);
         Tap("Door_Room1");
-        Assert.False(Host.Object("Door_Room1_Lock").activeSelf);
+        Assert.False(Active("Door_Room1_Lock"));
         Tap("Door_Room1"); Host.Run(0.5f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // Room 2: the elevator goes down to the basement.
         Tap("Button_B1"); Host.Run(3f);
-        Assert.True(Host.Object("Elevator_B1").activeSelf);
+        Assert.True(Active("Elevator_B1"));
         Tap("Door_B1"); Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // The screwed cover hides the lever panel, solved with the god hand: the lamp shows the lens.
         Use("s10_driver"); Tap("LockDoor"); Tap("LockDoor");
@@ -42,31 +42,29 @@ public class Stage10Tests : GameTest
         Host.Click("HintAskPopupController", "Set_BuyHint"); Host.Run(0.5f);
         Assert.Equal(100, UserData.coin);
         Assert.True(levers.Get_IsSuccess());
-        Assert.True(Host.Object("s10_lens").activeSelf && Host.Object("Lamp_Shadow").activeSelf);
-        Host.Click("s10_solution", "Find"); levers.Get_Item(); Take(); Back();
-        Tap("s10_lens"); Take();
+        Assert.True(Active("s10_lens") && Active("Lamp_Shadow"));
+        Host.Click("s10_solution", "Find"); levers.Get_Item(); Got(); Back();
+        Pick("s10_lens");
 
         // The developing tray hurts a bare hand; the tweezers lift the soaked paper.
-        Tap("Room3_drawer_1"); Tap("s10_paper_1"); Take();
-        Tap("box2_1"); Tap("s10_tweezers"); Take();
+        Pick("Room3_drawer_1", "s10_paper_1");
+        Pick("box2_1", "s10_tweezers");
         Tap("Popup_Tray");
         var tray = Find<S10_Popup_3>("S10_Popup_3");
         Use("s10_paper_1"); tray.Set_UseSolution();
         Use("s10_solution"); tray.Set_UseSolution();
-        int life = InGame_HpController.GetInstance().Get_LifeCount();
-        tray.Set_UseSolution(); Host.Run(2.1f);
-        Assert.Equal(life - 1, InGame_HpController.GetInstance().Get_LifeCount());
-        Use("s10_tweezers"); tray.Set_UseSolution(); Take(); Back();
+        Damages(tray.Set_UseSolution);
+        Use("s10_tweezers"); tray.Set_UseSolution(); Got(); Back();
 
         // The lamp desk: lens with the switch off, switch on, soaked paper under it shows the clue.
         Tap("Popup_Desk");
         var desk = Find<S10_Popup_4>("S10_Popup_4");
         Use("s10_lens"); desk.Set_UseLens();
-        Assert.True(Host.Object("Desk_Lens").activeSelf);
+        Assert.True(Active("Desk_Lens"));
         desk.Set_UseSwitch();
-        Assert.True(Host.Object("Desk_LensOn").activeSelf && !Host.Object("Desk_Lens").activeSelf);
+        Assert.True(Active("Desk_LensOn") && !Active("Desk_Lens"));
         Use("s10_paper_2"); desk.Set_UsePaper();
-        Assert.True(Host.Object("Desk_Clue").activeSelf);
+        Assert.True(Active("Desk_Clue"));
         Back();
 
         // The floor buttons: a wrong order resets the hatch, the right one opens it on the pendant.
@@ -77,87 +75,49 @@ public class Stage10Tests : GameTest
         Assert.Equal("ani_2_1", hatch.AnimationName);
         foreach (int i in new[] { 2, 3, 1, 2, 0, 3 }) { Tap("FloorButton_" + i); Host.Run(0.2f); }
         Assert.Equal("ani_2_3", hatch.AnimationName);
-        Tap("s10_pandent"); Take();
+        Pick("s10_pandent");
 
         // The keypad takes the pendant, refuses a wrong code, and opens on 1 5 4 8 3 9 with 5 and
         // 8 yellow; the gun safe then opens on the laser box.
         Tap("PopupGunCasePuzzle");
         var keypad = Find<S10_Popup_5>("S10_Popup_5");
         Use("s10_pandent"); keypad.Use_Pandent();
-        Assert.True(Host.Object("GunCase_Pandent").activeSelf);
+        Assert.True(Active("GunCase_Pandent"));
         foreach (int n in new[] { 1, 5, 4, 8, 3, 9 }) Host.Click("S10_Popup_5", "Touch_NumPad_" + n);
-        Assert.True(Host.Object("ScreenError").activeSelf);
+        Assert.True(Active("ScreenError"));
         Host.Run(2f);
         foreach (string key in new[] { "1", "Y", "5", "G", "4", "Y", "8", "G", "3", "9" })
             Host.Click("S10_Popup_5", key == "Y" ? "Touch_YellowButton" : key == "G" ? "Touch_GreenButton" : "Touch_NumPad_" + key);
-        Assert.True(Host.Object("ScreenOpen").activeSelf && Host.Object("GunCase_Open").activeSelf);
+        Assert.True(Active("ScreenOpen") && Active("GunCase_Open"));
         Back();
         Tap("gunsafe_door_1");
-        Assert.True(Host.Object("gunsafe_door_2").activeSelf);
+        Assert.True(Active("gunsafe_door_2"));
 
         // The reloaded gun fires the laser; the button comes out of the box.
         Combine("s10_gun_1", "s10_driver");
         Tap("Popup_Lazer");
         var laser = Find<S10_Popup_2>("S10_Popup_2");
-        Use("s10_gun_2"); laser.Set_UseGun(); Take();
-        Assert.False(Host.Object("Laser_Plate").activeSelf);
-        Host.Click("s10_button", "Find"); laser.Get_Item(); Take();
-        Assert.False(Host.Object("Laser_Board_Shadow").activeSelf);
+        Use("s10_gun_2"); laser.Set_UseGun(); Got();
+        Assert.False(Active("Laser_Plate"));
+        Host.Click("s10_button", "Find"); laser.Get_Item(); Got();
+        Assert.False(Active("Laser_Board_Shadow"));
         Back();
 
         // Back in the elevator the button is fitted, and the second floor's door is the exit.
         Tap("Door_Back"); Host.Run(0.5f);
         Use("s10_button"); Tap("Button_1_Collider");
         Tap("Button_2F"); Host.Run(4f);
-        Assert.True(Host.Object("Elevator_2F").activeSelf);
+        Assert.True(Active("Elevator_2F"));
         Tap("Door_Room2_2_Clear"); Tap("Door_Room2_2_Clear");
 
         Assert.NotNull(DataManager.Shard.Load_Data("Chapter_1_StageClearAni_10"));
         Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(7, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(7);
         Assert.Empty(Host.Errors);
     }
 
     static List<string> Items()
     {
         return Inventory.Shared.m_SlotList.Select(x => x.Get_ItemName()).Where(n => n != "Empty").OrderBy(n => n).ToList();
-    }
-
-    // The item shown on pick-up is put away.
-    static void Take()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void OpenInventory()
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-    }
-
-    static void Select(string item)
-    {
-        Inventory.Shared.m_SlotList.First(x => x.Get_ItemName() == item).Select_Item();
-    }
-
-    static void Use(string item)
-    {
-        OpenInventory();
-        Select(item);
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-    }
-
-    static void Combine(string a, string b)
-    {
-        OpenInventory();
-        Select(a); Select(b);
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Take();
-        Back();
     }
 }

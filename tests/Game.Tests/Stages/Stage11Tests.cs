@@ -1,11 +1,9 @@
-using System.Collections.Generic;
-using System.Linq;
 using StandIn;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
-public class Stage11Tests : GameTest
+public class Stage11Tests : StageTest
 {
     [Fact]
     public void Stage_11_the_fish_goes_through_the_bowls_to_the_cat_and_the_coin_opens_the_hidden_key_and_the_exit()
@@ -14,29 +12,29 @@ public class Stage11Tests : GameTest
         var cat = Find<SkeletonAnimation>("Spine_Cat");
 
         // The drawer shakes until the fork opens its hole; the frying net is inside.
-        Tap("fridge_1_1"); Tap("s1_fork"); Take();
+        Pick("fridge_1_1", "s1_fork");
         Tap("Popup_Drawer");
         var drawer = Find<S11_Popup_7>("S11_Popup_7");
         drawer.Use_Handle();
-        Assert.False(Host.Object("Drawer_Open").activeSelf);
+        Assert.False(Active("Drawer_Open"));
         Host.Run(0.8f);
         Use("s1_fork"); drawer.Use_Hole(); drawer.Use_Handle();
-        Host.Click("s1_friednet", "Find"); Take(); Back();
-        Tap("oven_1_1"); Tap("s1_whisk"); Take();
+        Pick("s1_friednet", true); Back();
+        Pick("oven_1_1", "s1_whisk");
 
         // The cat refuses the raw fish and leaves it where it was.
-        Tap("s1_fish_1"); Take();
+        Pick("s1_fish_1");
         Assert.Equal("ani_1_1", cat.AnimationName);
         Use("s1_fish_1"); Tap("Cat");
         Assert.Equal("ani_1_2", cat.AnimationName);
-        Tap("s1_fish_1"); Take();
+        Pick("s1_fish_1");
 
         // First bowl: the fish in, the net takes it out.
         Tap("Spine_Bowl_1");
         var bowl1 = Find<S11_Popup_3>("S11_Popup_3");
         Use("s1_fish_1"); bowl1.Use_Bowl();
         Assert.Equal("ani_1_2", Find<SkeletonAnimation>("Spine_Bowl_1").AnimationName);
-        Use("s1_friednet"); bowl1.Use_Bowl(); Take();
+        Use("s1_friednet"); bowl1.Use_Bowl(); Got();
         Assert.Equal("ani_1_1", Find<SkeletonAnimation>("Spine_Bowl_1").AnimationName);
         Back();
 
@@ -45,11 +43,11 @@ public class Stage11Tests : GameTest
         Tap("Popup_Hey");
         var hay = Find<S11_Popup_2>("S11_Popup_2");
         for (int i = 0; i < 3; i++) hay.Touch_Hey();
-        Assert.False(Host.Object("hay_top").activeSelf);
-        Host.Click("s1_egg", "Find"); hay.Get_EggItem(); Take();
-        Assert.False(Host.Object("hay_egg").activeSelf);
+        Assert.False(Active("hay_top"));
+        Host.Click("s1_egg", "Find"); hay.Get_EggItem(); Got();
+        Assert.False(Active("hay_egg"));
         for (int i = 0; i < 3; i++) hay.Touch_Hey();
-        Assert.False(Host.Object("hay_bottom").activeSelf);
+        Assert.False(Active("hay_bottom"));
         Back();
         Tap("Door_Room1"); Host.Run(0.5f);
 
@@ -57,20 +55,20 @@ public class Stage11Tests : GameTest
         Tap("Popup_bowl");
         var mixing = Find<S11_Popup_5>("S11_Popup_5");
         Use("s1_egg"); mixing.Use_Bowl();
-        Assert.True(Host.Object("bowl_1_egg").activeSelf);
+        Assert.True(Active("bowl_1_egg"));
         Use("s1_whisk"); mixing.Use_Bowl();
-        Assert.True(Host.Object("bowl_1_mixed").activeSelf);
+        Assert.True(Active("bowl_1_mixed"));
         Use("s1_fish_2"); mixing.Use_Bowl();
-        Assert.True(Host.Object("bowl_1_fish").activeSelf);
-        mixing.Use_Bowl(); Take();
-        Assert.True(Host.Object("bowl_1_empty").activeSelf);
+        Assert.True(Active("bowl_1_fish"));
+        mixing.Use_Bowl(); Got();
+        Assert.True(Active("bowl_1_empty"));
         Back();
         Tap("Popup_bowl_2_1");
         var small = Find<S11_Popup_6>("S11_Popup_6");
         Use("s1_fish_3"); small.Use_Bowl();
-        Assert.True(Host.Object("bowl_2_fish").activeSelf);
-        small.Use_Bowl(); Take();
-        Assert.False(Host.Object("bowl_2_fish").activeSelf);
+        Assert.True(Active("bowl_2_fish"));
+        small.Use_Bowl(); Got();
+        Assert.False(Active("bowl_2_fish"));
         Back();
 
         // Second bowl: anything but the net hurts.
@@ -78,10 +76,8 @@ public class Stage11Tests : GameTest
         var bowl2 = Find<S11_Popup_4>("S11_Popup_4");
         Use("s1_fish_4"); bowl2.Use_Bowl();
         Assert.Equal("ani_2_2", Find<SkeletonAnimation>("Spine_Bowl_2").AnimationName);
-        int life = InGame_HpController.GetInstance().Get_LifeCount();
-        bowl2.Use_Bowl(); Host.Run(2.1f);
-        Assert.Equal(life - 1, InGame_HpController.GetInstance().Get_LifeCount());
-        Use("s1_friednet"); bowl2.Use_Bowl(); Take();
+        Damages(bowl2.Use_Bowl);
+        Use("s1_friednet"); bowl2.Use_Bowl(); Got();
         Assert.Equal("ani_2_1", Find<SkeletonAnimation>("Spine_Bowl_2").AnimationName);
         Back();
 
@@ -90,7 +86,7 @@ public class Stage11Tests : GameTest
         Use("s1_fish_6"); Tap("Cat");
         Assert.Equal("ani_1_3", cat.AnimationName);
         Host.Run(3.7f);
-        Tap("s1_key"); Take();
+        Pick("s1_key");
         Assert.Equal("ani_1_5", cat.AnimationName);
 
         // The counter safe takes the key and holds the coin; the other safe only opens and shuts.
@@ -98,15 +94,15 @@ public class Stage11Tests : GameTest
         Tap("Popup_Counter");
         var counter = Find<S11_Popup_8>("S11_Popup_8");
         counter.Use_Safe_1_1();
-        Assert.False(Host.Object("Safe_1_2").activeSelf);
+        Assert.False(Active("Safe_1_2"));
         Use("s1_key"); counter.Use_Safe_1_1(); counter.Use_Safe_1_1();
-        Assert.True(Host.Object("counter_safe_1_open").activeSelf);
-        counter.Use_Safe_1_1(); Take(); counter.Use_Safe_1_1();
-        Assert.False(Host.Object("counter_safe_1_open").activeSelf);
+        Assert.True(Active("counter_safe_1_open"));
+        counter.Use_Safe_1_1(); Got(); counter.Use_Safe_1_1();
+        Assert.False(Active("counter_safe_1_open"));
         counter.Use_Safe_2_1();
-        Assert.True(Host.Object("counter_safe_2_open").activeSelf);
+        Assert.True(Active("counter_safe_2_open"));
         counter.Use_Safe_2_1();
-        Assert.False(Host.Object("counter_safe_2_open").activeSelf);
+        Assert.False(Active("counter_safe_2_open"));
         Back();
 
         // The coin undoes the hay board's four screws: the hidden key.
@@ -115,73 +111,35 @@ public class Stage11Tests : GameTest
         for (int i = 1; i <= 4; i++) Host.Click("S11_Popup_2", "UnLock_Screw_" + i);
         Assert.True(Host.Object("Board").GetComponent<Collider2D>().enabled);
         hay.Open_Panel();
-        Assert.False(Host.Object("hay_board").activeSelf);
-        Host.Click("c2_hidden_key", "Find"); hay.Get_SecretItem(); Take();
-        Assert.False(Host.Object("hay_hidden_key").activeSelf);
+        Assert.False(Active("hay_board"));
+        Host.Click("c2_hidden_key", "Find"); hay.Get_SecretItem(); Got();
+        Assert.False(Active("hay_hidden_key"));
         Assert.Equal("c2_hidden_key", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
         Back();
 
         // The exit stays locked until the keypad behind the coin-screwed cover takes 1983.
         Tap("Door_Room2_Clear");
-        Assert.False(Host.Object("Door_Room2_Clear_Open").activeSelf);
+        Assert.False(Active("Door_Room2_Clear_Open"));
         Tap("Popup_Clear");
         var keypad = Find<S11_Popup_9>("S11_Popup_9");
         Use("s1_coin"); keypad.Set_Screw_1(); keypad.Set_Screw_2();
-        Assert.False(Host.Object("clear_screws").activeSelf);
+        Assert.False(Active("clear_screws"));
         keypad.Set_CoverOpen();
-        Assert.False(Host.Object("clear_cover").activeSelf);
+        Assert.False(Active("clear_cover"));
         foreach (var key in "1234") Host.Click("S11_Popup_9", "Touch_NumPad_" + key);
         keypad.Touch_NumPad_Enter();
-        Assert.True(Host.Object("ScreenError").activeSelf);
+        Assert.True(Active("ScreenError"));
         Host.Run(2f);
         foreach (var key in "1983") Host.Click("S11_Popup_9", "Touch_NumPad_" + key);
         keypad.Touch_NumPad_Enter();
-        Assert.True(Host.Object("ScreenOpen").activeSelf);
+        Assert.True(Active("ScreenOpen"));
         Back();
         Tap("Door_Room2_Clear"); Tap("Door_Room2_Clear");
 
         Assert.NotNull(DataManager.Shard.Load_Data("Chapter_2_StageClearAni_1"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_Stage_1_GetSecretItem"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_2"));
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(7, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(7);
         Assert.Empty(Host.Errors);
-    }
-
-    // The item shown on pick-up is put away.
-    static void Take()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void OpenInventory()
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-    }
-
-    static void Select(string item)
-    {
-        Inventory.Shared.m_SlotList.First(x => x.Get_ItemName() == item).Select_Item();
-    }
-
-    static void Use(string item)
-    {
-        OpenInventory();
-        Select(item);
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-    }
-
-    static void Combine(string a, string b)
-    {
-        OpenInventory();
-        Select(a); Select(b);
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Take();
-        Back();
     }
 }

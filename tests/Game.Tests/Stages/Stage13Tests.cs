@@ -1,36 +1,35 @@
 using System.Collections.Generic;
 using System.Linq;
-using COMMON;
 using Spine.Unity;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage13Tests : GameTest
+public class Stage13Tests : StageTest
 {
     [Fact]
     public void The_fairground_is_played_from_the_dart_to_the_exit_with_the_secret_pendant()
     {
         EnterStage(13);
-        int life = InGame_HpController.GetInstance().Get_LifeCount();
+        int life = Life();
 
         // Room 1: the dart bursts the balloon on the first key; the locker holds the mask and a
         // button; the monster hurts until it wears the mask, then gives the yellow ticket.
-        Tap("s3_dart"); Got();
+        Pick("s3_dart");
         Use("s3_dart"); Tap("balloon_1");
         Assert.True(Cleared(0));
-        Tap("s3__key1"); Got();
-        Tap("locker_1"); Tap("s3_mask"); Got(); Tap("s3_button_1"); Got();
+        Pick("s3__key1");
+        Pick("locker_1", "s3_mask"); Pick("s3_button_1");
         Tap("Monster"); Host.Run(2.1f);
-        Assert.Equal(life - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(life - 1, Life());
         Use("s3_mask"); Tap("Monster");
         Assert.True(Cleared(2));
         Tap("Monster"); Got();
         Use("s3__key1"); Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // Room 2: the race is lost once (the runners go back), then won by the god hand.
-        Tap("s3_button_3"); Got(); Tap("s3_button_5"); Got(); Tap("s3_chain"); Got();
+        Pick("s3_button_3"); Pick("s3_button_5"); Pick("s3_chain");
         Tap("Popup_Race");
         var race = Host.Find<S13_Popup_3>();
         race.Start_Button(); Host.Run(29.5f);
@@ -39,18 +38,16 @@ public class Stage13Tests : GameTest
         Assert.True(Host.Get<UI2DSprite>(race, "m_Error").gameObject.activeSelf);
         Host.Run(1.5f);
         Assert.Equal(-249.8f, enemy.localPosition.x);
-        UserData.coin = 100;
-        RightTop_Menu.GetInstance().Show_GodHandPopup(); Host.Run(0.1f);
-        Host.Find<HintAskPopupController>().Set_BuyHint(); Host.Run(0.5f);
+        GodHand();
         Assert.True(race.Get_IsSuccess());
         Assert.Equal(0, UserData.coin);
-        Click("s3_ticket_red", "Find"); Got(); Back();
+        Pick("s3_ticket_red", true); Back();
 
         // The ticket machine: the yellow ticket lights the hammer's button.
         Tap("Popup_Ticket");
         var machine = Host.Find<S13_Popup_1>();
         Use("s3_ticket_yellow"); machine.Use_Ticket(); machine.Use_Button_Hammer();
-        Click("s3_hammer", "Find"); Got(); Back();
+        Pick("s3_hammer", true); Back();
 
         // The mole game, played with the hammer: friendly moles are hit as they come up.
         Tap("Popup_Mole");
@@ -66,13 +63,13 @@ public class Stage13Tests : GameTest
             }
         }
         Assert.True(mole.Get_IsSuccess());
-        Click("s3_ticket_blue", "Find"); Got(); Back();
+        Pick("s3_ticket_blue", true); Back();
 
         Tap("Popup_Ticket");
         Use("s3_ticket_red"); machine.Use_Ticket(); machine.Use_Button_Ironball();
-        Click("s3_ironball_1", "Find"); Got();
+        Pick("s3_ironball_1", true);
         Use("s3_ticket_blue"); machine.Use_Ticket(); machine.Use_Button_Key();
-        Click("s3_key2", "Find"); Got(); Back();
+        Pick("s3_key2", true); Back();
 
         // The button board: the three buttons placed, a wrong order pops them all back, the right
         // one opens the board on the second iron ball.
@@ -81,7 +78,7 @@ public class Stage13Tests : GameTest
         Use("s3_button_1"); board.Use_Empty_A();
         Use("s3_button_3"); board.Use_Empty_K();
         Use("s3_button_5"); board.Use_Empty_R();
-        Assert.True(Host.Object("switchboard_button_5").activeSelf);
+        Assert.True(Active("switchboard_button_5"));
         board.Use_Button_1(); board.Use_Button_2(); board.Use_Button_3();
         board.Use_Button_4(); board.Use_Button_5(); board.Use_Button_6();
         Host.Run(1.2f);
@@ -91,17 +88,17 @@ public class Stage13Tests : GameTest
         board.Use_Button_6(); board.Use_Button_5(); board.Use_Button_1();
         Assert.True(board.Get_IsSuccess());
         Assert.True(Cleared(1));
-        Assert.True(Host.Object("switchboard_open").activeSelf);
+        Assert.True(Active("switchboard_open"));
         Click("s3_ironball_2", "Find"); board.Get_Item(); Got(); Back();
-        Assert.False(Host.Object("switchboard_ball").activeSelf);
+        Assert.False(Active("switchboard_ball"));
 
         // The clown opens on the second iron ball and the secret pendant, and gives the ball back.
         Use("s3_ironball_2"); Tap("Clown");
-        Tap("c2_hidden_pendant"); Got();
+        Pick("c2_hidden_pendant");
         Assert.True(Cleared(6));
         Tap("s3_ironball_2_clown"); Got();
         Use("s3_key2"); Tap("Door_Room2"); Tap("Door_Room2"); Tap("Door_Room2"); Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // Room 3: Dracula bites until the iron ball stuns him, then gives his lever.
         Tap("Dracula"); Host.Run(2.1f);
@@ -113,75 +110,28 @@ public class Stage13Tests : GameTest
         // The crank board: the first tap opens its wall, the next its popup; two turns with the
         // lever open it on the sword.
         Tap("Popup_Handleboard");
-        Assert.True(Host.Object("handleboard_wall_open").activeSelf);
+        Assert.True(Active("handleboard_wall_open"));
         Tap("Popup_Handleboard");
         var crank = Host.Find<S13_Popup_5>();
         Use("s3_lever_3"); crank.Set_Pendant();
-        Assert.True(Host.Object("handleboard_handle").activeSelf);
+        Assert.True(Active("handleboard_handle"));
         Crank(crank, crank.m_Handle.transform);
         Assert.True(Cleared(4));
         Assert.Equal("ani_1_2", Find<SkeletonAnimation>("Spine_Handleboard").AnimationName);
         Back();
-        Tap("s3_sword"); Got();
+        Pick("s3_sword");
 
         // The girl ghost wakes, hurts without the sword, and goes with it; the exit opens.
         Tap("GirlGhost"); Host.Run(1.4f);
         Tap("GirlGhost"); Host.Run(2.1f);
         Use("s3_sword"); Tap("GirlGhost");
         Assert.True(Cleared(5));
-        Assert.Equal(life - 3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(life - 3, Life());
         Tap("Door_Room3_Clear"); Tap("Door_Room3_Clear");
 
         Assert.Equal("False", DataManager.Shard.Load_Data("Chapter_2_StageClearAni_3"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_Stage_3_GetSecretItem"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_4"));
         Assert.Empty(Host.Errors);
-    }
-
-    // An NGUI button's call on a popup's object, which must be shown.
-    static void Click(string obj, string method) { Assert.True(Host.Click(obj, method), obj); }
-
-    // The got-item popup closed as the player's tap on it closes it.
-    static void Got()
-    {
-        UI_GetItem.GetInstance().Set_Get_ItemEnd();
-        Host.Run(0.4f);
-    }
-
-    // An item taken in hand from the inventory.
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory(); Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.1f);
-    }
-
-    static void Combine(string a, string b)
-    {
-        InGameManager.GetInstance().Show_Inventory(); Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == a));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == b));
-        Inventory.Shared.Click_CombineButton(); Host.Run(0.6f);
-        Got(); Back();
-    }
-
-    static bool Cleared(int hint)
-    {
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        return Host.Get<bool>(hints[hint], "m_IsClear");
-    }
-
-    // The handle held and dragged clockwise round its centre, two turns and a bit.
-    static void Crank(Component popup, Transform handle)
-    {
-        var cam = Find<Camera>("Camera");
-        System.Func<float, Vector3> at = deg => cam.WorldToScreenPoint(handle.position
-            + new Vector3((float)System.Math.Sin(deg * System.Math.PI / 180), (float)System.Math.Cos(deg * System.Math.PI / 180), 0));
-        var p = at(0);
-        Host.Press(p.x, p.y);
-        popup.SendMessage("Set_Press_Pendant_A");
-        for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
-        popup.SendMessage("Set_Release_Pendant_A");
-        Host.Release(p.x, p.y);
     }
 }

@@ -1,22 +1,21 @@
 using System.Collections.Generic;
-using COMMON;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage15Tests : GameTest
+public class Stage15Tests : StageTest
 {
     [Fact]
     public void The_power_plant_is_played_from_the_drawer_to_the_exit()
     {
         EnterStage(15);
-        int life = InGame_HpController.GetInstance().Get_LifeCount();
+        int life = Life();
 
         // Room 1: the drawer, toolbox and box; the spanner turns the slabs to the card; the
         // crank brings up the power box, whose card opens it on a live current.
-        Tap("draw"); Tap("s5_battery_1"); Got();
-        Tap("toolbox_1"); Tap("s5_spanner"); Got(); Tap("s5_shovel"); Got();
-        Tap("box_1"); Tap("s5_lever"); Got();
+        Pick("draw", "s5_battery_1");
+        Pick("toolbox_1", "s5_spanner"); Pick("s5_shovel");
+        Pick("box_1", "s5_lever");
         Tap("Popup_Slab");
         var slabs = Host.Find<S15_Popup_5>();
         Use("s5_spanner");
@@ -26,7 +25,7 @@ public class Stage15Tests : GameTest
         Assert.False(slabs.Get_IsSuccess());
         slabs.Use_Slab_3(); Back();
         Assert.True(Cleared(4));
-        Tap("s5_card"); Got();
+        Pick("s5_card");
 
         Tap("Popup_Lever");
         var crank = Host.Find<S15_Popup_1>();
@@ -34,7 +33,7 @@ public class Stage15Tests : GameTest
         Crank(crank, crank.m_Handle.transform);
         Assert.True(Cleared(0));
         crank.Set_Button(); Back();
-        Assert.True(Host.Object("Popup_Power_Box").activeSelf);
+        Assert.True(Active("Popup_Power_Box"));
 
         Tap("Popup_Power_Box");
         var power = Host.Find<S15_Popup_3>();
@@ -46,14 +45,14 @@ public class Stage15Tests : GameTest
 
         // Room 2: the tank burns a bare hand and fills the syringe, which makes the empty
         // battery a battery 2; the charger makes charged ones of both.
-        Tap("c_batterry_box_1"); Tap("s5_c_battery"); Got();
-        Tap("switchbox_1"); Tap("s5_syringe_1"); Got();
+        Pick("c_batterry_box_1", "s5_c_battery");
+        Pick("switchbox_1", "s5_syringe_1");
         Tap("Popup_Liquid");
         var tank = Host.Find<S15_Popup_7>();
         Assert.True(Host.Get<List<GameObject>>(tank, "m_Liquid_List")[2].activeSelf);
         tank.Get_Item(); Host.Run(2.1f);
         Use("s5_syringe_1"); tank.Get_Item(); Got(); Back();
-        Assert.False(Host.Object("liquid_2").activeSelf);
+        Assert.False(Active("liquid_2"));
         Combine("s5_battery_1", "s5_syringe_2");
         Assert.True(Cleared(5));
         Tap("Popup_Battery");
@@ -61,7 +60,7 @@ public class Stage15Tests : GameTest
         Use("s5_c_battery"); charger.Use_C_Battery();
         Charge(charger); Charge(charger); Back();
         Assert.True(Cleared(6));
-        Assert.Equal(life - 2, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(life - 2, Life());
 
         // Room 1: three charged batteries in the power box, switched on, power the plant.
         Tap("Door_Room2_Prev"); Host.Run(0.5f);
@@ -70,7 +69,7 @@ public class Stage15Tests : GameTest
         Use("s5_battery_3"); power.Set_Slot_2();
         power.Use_SwtichOff(); Back();
         Assert.True(Cleared(7));
-        Assert.True(Host.Object("powerbox_on").activeSelf);
+        Assert.True(Active("powerbox_on"));
         Tap("Door_Room1"); Host.Run(0.5f);
 
         // Room 2: the brazier's pins held open together lift its cover, the coal lights it, and
@@ -81,15 +80,15 @@ public class Stage15Tests : GameTest
         brazier.Use_Pin_1(); brazier.Use_Pin_3(); brazier.Use_Pin_4(); brazier.Cover_Open();
         Assert.False(brazier.Get_IsSuccess());
         brazier.Use_Pin_2(); brazier.Cover_Open(); Back();
-        Assert.True(Host.Object("brazier_open").activeSelf);
-        Use("s5_shovel"); Tap("s5_coal"); Got();
+        Assert.True(Active("brazier_open"));
+        Use("s5_shovel"); Pick("s5_coal");
         Tap("Popup_Brazier"); Use("s5_coal"); brazier.Use_Item(); Back();
         Assert.True(Cleared(3));
         Tap("Popup_Machine");
         var machine = Host.Find<S15_Popup_6>();
         Assert.True(Host.Get<GameObject>(machine, "m_Button_On").activeSelf);
         machine.Use_Button(); Back();
-        Tap("s5_battery_2"); Got();
+        Pick("s5_battery_2");
         Tap("Popup_Battery"); Charge(charger); Back();
 
         // The code panel: live while switched on; switched off it takes the battery; switched on
@@ -97,7 +96,7 @@ public class Stage15Tests : GameTest
         Tap("Popup_Input");
         var panel = Host.Find<S15_Popup_4>();
         Use("s5_battery_3"); panel.Use_Battery(); Host.Run(2.1f);
-        Assert.Equal(life - 3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(life - 3, Life());
         panel.Use_SwtichOn(); panel.Use_Battery(); panel.Use_SwtichOff();
         for (int i = 0; i < 5; i++) panel.Set_Button_1();
         Host.Run(1.2f);
@@ -106,12 +105,12 @@ public class Stage15Tests : GameTest
         Back();
         Assert.True(Cleared(2));
         Tap("Door_Room2"); Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         Tap("Door_Room_Clear");
-        Assert.False(Host.Object("exit_bars").activeSelf);
+        Assert.False(Active("exit_bars"));
         Tap("Door_Room_Clear");
-        Assert.True(Host.Object("exit_after").activeSelf);
+        Assert.True(Active("exit_after"));
         Assert.Equal("False", DataManager.Shard.Load_Data("Chapter_2_StageClearAni_5"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_6"));
         Assert.Empty(Host.Errors);
@@ -124,9 +123,7 @@ public class Stage15Tests : GameTest
         EnterStage(15);
 
         Tap("Popup_Secrect");
-        InGameManager.GetInstance().Show_Inventory(); Host.Run(0.1f);
-        Inventory.Shared.Select_SecrectItem(2);
-        Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.1f);
+        Use("c2_hidden_battery", true);
         Host.Find<S15_Popup_10>().Use_SecretKey_Battery(); Back();
         Tap("Door_SecretClear");
 
@@ -141,52 +138,5 @@ public class Stage15Tests : GameTest
         Use("s5_battery_2"); charger.Use_Battery_2();
         charger.Use_Button(); Host.Run(0.8f);
         charger.Use_Battery_2(); Got();
-    }
-
-    // An NGUI button's call on a popup's object, which must be shown.
-    static void Click(string obj, string method) { Assert.True(Host.Click(obj, method), obj); }
-
-    // The got-item popup closed as the player's tap on it closes it.
-    static void Got()
-    {
-        UI_GetItem.GetInstance().Set_Get_ItemEnd();
-        Host.Run(0.4f);
-    }
-
-    // An item taken in hand from the inventory.
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory(); Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.1f);
-    }
-
-    static void Combine(string a, string b)
-    {
-        InGameManager.GetInstance().Show_Inventory(); Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == a));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => s.Get_ItemName() == b));
-        Inventory.Shared.Click_CombineButton(); Host.Run(0.6f);
-        Got(); Back();
-    }
-
-    static bool Cleared(int hint)
-    {
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        return Host.Get<bool>(hints[hint], "m_IsClear");
-    }
-
-    // The handle held and dragged clockwise round its centre, two turns and a bit.
-    static void Crank(Component popup, Transform handle)
-    {
-        var cam = Find<Camera>("Camera");
-        System.Func<float, Vector3> at = deg => cam.WorldToScreenPoint(handle.position
-            + new Vector3((float)System.Math.Sin(deg * System.Math.PI / 180), (float)System.Math.Cos(deg * System.Math.PI / 180), 0));
-        var p = at(0);
-        Host.Press(p.x, p.y);
-        popup.SendMessage("Set_Press_Pendant_A");
-        for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
-        popup.SendMessage("Set_Release_Pendant_A");
-        Host.Release(p.x, p.y);
     }
 }

@@ -3,67 +3,9 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage16Tests : GameTest
+public class Stage16Tests : StageTest
 {
-    // The found item's close-up closed by the player's tap.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void Pick(string holder, string item)
-    {
-        Tap(holder);
-        Tap(item);
-        Got();
-    }
-
-    // An item chosen in the inventory and taken in hand with the use button.
-    static void Use(string item)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
-    }
-
-    // Two items chosen in the inventory and combined, the result's close-up closed.
-    static void Combine(string a, string b)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == a));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == b));
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
-    }
-
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
-
-    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
-
-    static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
-
     static string Spine(string name) { return Find<Spine.Unity.SkeletonAnimation>(name).AnimationName; }
-
-    // A finger held on the dial and moved round its centre (the middle of the screen) in steps of
-    // `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
-    static void Turn(S16_Popup_3 dial, int steps, float degrees)
-    {
-        float a = 0;
-        System.Action<float> at = angle => Host.Press(640 + 100 * (float)System.Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)System.Math.Cos(angle * Mathf.Deg2Rad));
-        at(a);
-        dial.Set_Press_Pendant_A();
-        for (int i = 0; i < steps; i++) at(a += degrees);
-        dial.Set_Release_Pendant_A();
-        Host.Release(640, 360);
-    }
 
     [Fact]
     public void Stage_16_is_played_from_the_drawer_to_the_clear_door()
@@ -81,8 +23,7 @@ public class Stage16Tests : GameTest
         Find<S16_Popup_1>("S16_Popup_1").Set_Item();
         Assert.True(Cleared(0));
         Back();
-        Tap("s6_driver_3");
-        Got();
+        Pick("s6_driver_3");
 
         // The lever door is shut; the nipper cuts the chain of the other door and it opens at once.
         Tap("Door_Room1");
@@ -122,8 +63,7 @@ public class Stage16Tests : GameTest
         }
         Assert.True(box.Get_IsSuccess());
         Assert.True(Active("box_open"));
-        Host.Click("s6_saw_3", "Find");
-        Got();
+        Pick("s6_saw_3", true);
         box.Get_Item();
         Assert.False(Active("box_closed"));
         Back();
@@ -195,10 +135,7 @@ public class Stage16Tests : GameTest
         Assert.Equal(2, Life());
         Host.Run(2.1f);
         Assert.True(Active("Move"));
-        UserData.coin = 100;
-        Host.Click("RightTop_Menu", "Show_GodHandPopup");
-        Host.Click("HintAskPopupController", "Set_BuyHint");
-        Host.Run(0.5f);
+        GodHand();
         Assert.Equal(0, UserData.coin);
         Assert.True(pipes.Get_IsSuccess());
         Assert.True(Cleared(5));
@@ -223,8 +160,7 @@ public class Stage16Tests : GameTest
         Host.Run(2.1f);
         for (int i = 1; i <= 4; i++) trap.SendMessage("Set_PushButton_" + i);
         Assert.True(Cleared(9));
-        Host.Click("s6_key", "Find");
-        Got();
+        Pick("s6_key", true);
         Back();
 
         // The secret drawer in the cupboard: a wrong order resets, 2 5 3 1 4 shows the battery.
@@ -240,8 +176,7 @@ public class Stage16Tests : GameTest
         Host.Run(0.3f);
         Assert.True(Cleared(10));
         Assert.True(Active("drawer_battery"));
-        Host.Click("c2_hidden_battery", "Find");
-        Got();
+        Pick("c2_hidden_battery", true);
         drawer.Get_SecretItem();
         Assert.False(Active("drawer_battery"));
         Back();
@@ -261,10 +196,7 @@ public class Stage16Tests : GameTest
     {
         PlayerPrefs.SetString("Chapter_2_Stage_9_GetSecretItem", "True");
         EnterStage(16);
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.Select_SecrectItem(3);
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
+        Use("c2_hidden_hammer", true);
         for (int i = 0; i < 3; i++) Tap("wall_secret");
         Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
         Tap("Door_SecretClear");

@@ -1,55 +1,9 @@
-using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage17Tests : GameTest
+public class Stage17Tests : StageTest
 {
-    // The found item's close-up closed by the player's tap.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void Pick(string holder, string item)
-    {
-        Tap(holder);
-        Tap(item);
-        Got();
-    }
-
-    // An item chosen in the inventory and taken in hand with the use button.
-    static void Use(string item)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
-    }
-
-    // Two items chosen in the inventory and combined, the result's close-up closed.
-    static void Combine(string a, string b)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == a));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == b));
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
-    }
-
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
-
-    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
-
-    static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
-
     [Fact]
     public void Stage_17_is_played_from_the_toaster_to_the_clear_door()
     {
@@ -93,8 +47,7 @@ public class Stage17Tests : GameTest
         Press(sign, "Touch_NumPad_", 9, 1, 4, 5);
         sign.SolutionCheck();
         Assert.True(Active("SignOpen"));
-        Host.Click("s7_1_key", "Find");
-        Got();
+        Pick("s7_1_key", true);
         Assert.True(Cleared(1));
         Back();
 
@@ -103,10 +56,8 @@ public class Stage17Tests : GameTest
         Tap("table_1");
         Assert.False(Has("s7_1_key"));
         Tap("table_1");
-        Tap("s7_cupid");
-        Got();
-        Tap("s7_wire");
-        Got();
+        Pick("s7_cupid");
+        Pick("s7_wire");
 
         // The panel: the wire under the sparks shocks; switches off, wire, cupid, switches on, sliders.
         Tap("Popup_Table");
@@ -152,14 +103,12 @@ public class Stage17Tests : GameTest
         box.SolutionCheck();
         Assert.True(Cleared(5));
         Assert.True(Active("storybook"));
-        Host.Click("s7_3_key", "Find");
-        Got();
+        Pick("s7_3_key", true);
         Back();
         Use("s7_3_key");
         Tap("cupboard_door_2_1");
         Tap("cupboard_door_2_1");
-        Tap("s7_telescope_1");
-        Got();
+        Pick("s7_telescope_1");
 
         // The dish cupboard: each dish turned to its place puts out the lens.
         Tap("Popup_Cupboard");
@@ -168,8 +117,7 @@ public class Stage17Tests : GameTest
         Assert.True(dishes.Get_IsSuccess());
         Assert.False(Active("cupboard_dishes"));
         Back();
-        Tap("s7_lens");
-        Got();
+        Pick("s7_lens");
 
         // The frame only shakes until the telescope, taken back once and given its lens, stands.
         Tap("frame_1");
@@ -203,12 +151,5 @@ public class Stage17Tests : GameTest
         Assert.False(PlayerPrefs.HasKey("Chapter_2_UnlockStage_8"));
         Assert.Equal(3, Life());
         Assert.Empty(Host.Errors);
-    }
-
-    // Each button of a popup pressed as often as given, in order (button 1 first).
-    static void Press(Component popup, string method, params int[] times)
-    {
-        for (int b = 0; b < times.Length; b++)
-            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
     }
 }

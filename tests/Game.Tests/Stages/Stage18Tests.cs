@@ -1,63 +1,9 @@
-using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage18Tests : GameTest
+public class Stage18Tests : StageTest
 {
-    // The found item's close-up closed by the player's tap.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void Pick(string holder, string item)
-    {
-        Tap(holder);
-        Tap(item);
-        Got();
-    }
-
-    // An item chosen in the inventory and taken in hand with the use button.
-    static void Use(string item)
-    {
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
-    }
-
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(slot => slot.Get_ItemName() == item); }
-
-    static bool Cleared(int hint) { return Host.Get<bool>(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList")[hint], "m_IsClear"); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
-
-    static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
-
-    // A finger held on a dial or handle and moved round its centre (the middle of the screen) in steps of
-    // `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
-    static void Turn(UI_Popup_Base dial, int steps, float degrees)
-    {
-        float a = 0;
-        System.Action<float> at = angle => Host.Press(640 + 100 * (float)System.Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)System.Math.Cos(angle * Mathf.Deg2Rad));
-        at(a);
-        dial.SendMessage("Set_Press_Pendant_A");
-        for (int i = 0; i < steps; i++) at(a += degrees);
-        dial.SendMessage("Set_Release_Pendant_A");
-        Host.Release(640, 360);
-    }
-
-    // Each button of a popup pressed as often as given, in order (button 1 first).
-    static void Press(Component popup, string method, params int[] times)
-    {
-        for (int b = 0; b < times.Length; b++)
-            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
-    }
-
     [Fact]
     public void Stage_18_is_played_from_the_robot_to_the_clear_door()
     {
@@ -73,10 +19,8 @@ public class Stage18Tests : GameTest
         Assert.True(Cleared(0));
         Assert.True(Has("s8_gun"));
         Tap("robot_1");
-        Tap("s8_spring");
-        Got();
-        Tap("s8_driver");
-        Got();
+        Pick("s8_spring");
+        Pick("s8_driver");
         Pick("box_1", "s8_stick_1");
 
         // The knight's door: the spring, then the pendant turned the wrong way stays, turned on
@@ -103,8 +47,7 @@ public class Stage18Tests : GameTest
         safe.SolutionCheck();
         Assert.True(Cleared(8));
         Assert.True(Active("bear_bag"));
-        Host.Click("s8_key", "Find");
-        Got();
+        Pick("s8_key", true);
         Back();
         Tap("Door_Room1");
         Tap("Door_Room1");
@@ -119,10 +62,8 @@ public class Stage18Tests : GameTest
         Tap("doll_door_1");
         Assert.True(Cleared(1));
         Tap("doll_door_1");
-        Tap("s8_hoover");
-        Got();
-        Tap("s8_nipper");
-        Got();
+        Pick("s8_hoover");
+        Pick("s8_nipper");
         Tap("Popup_Sink");
         Use("s8_hoover");
         Find<S18_Popup_2>("S18_Popup_2").Use_Hoover();
@@ -142,8 +83,7 @@ public class Stage18Tests : GameTest
         Assert.True(Active("gacha_out"));
         gacha.Set_CoverOff();
         Assert.True(Active("gacha_capsule"));
-        Host.Click("s8_bead", "Find");
-        Got();
+        Pick("s8_bead", true);
         gacha.Get_Item();
         Assert.False(Active("gacha_capsule"));
         gacha.Set_CoverOn();
@@ -152,8 +92,7 @@ public class Stage18Tests : GameTest
         Use("s8_bead");
         Tap("blue_robot");
         Assert.True(Cleared(9));
-        Tap("s8_idcard");
-        Got();
+        Pick("s8_idcard");
 
         // The bathroom door: four screws, the cover, the wire; the monster calms, the crocodile shows.
         Tap("Popup_Crocodile_door");
@@ -179,8 +118,7 @@ public class Stage18Tests : GameTest
         Assert.True(Active("Tooth_0"));
         foreach (var t in new[] { 4, 1, 6, 2, 3, 5 }) crocodile.SendMessage("Set_Tooth_" + t);
         Assert.True(Active("crocodile_jewel"));
-        Host.Click("s8_jewel", "Find");
-        Got();
+        Pick("s8_jewel", true);
         crocodile.Get_Item();
         Assert.True(Cleared(6));
         Back();

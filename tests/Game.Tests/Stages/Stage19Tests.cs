@@ -4,51 +4,20 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage19Tests : GameTest
+public class Stage19Tests : StageTest
 {
-    // The inventory opened, the item selected and [Use] pressed, as the player does.
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-    }
-
-    // The item popup tapped away.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static void InInventory(params string[] items)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
-        if (items.Length == 2) Inventory.Shared.Click_CombineButton(); else Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
-    }
-
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => !s.Get_IsEmpty() && s.Get_ItemName() == item); }
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
     [Fact]
     public void Cellar_is_escaped_through_keybox_sensor_power_keypad_lever_plant_and_DNA_lock_with_the_secret_hammer()
     {
         EnterStage(19);
-        var hp = InGame_HpController.GetInstance();
-        int life = hp.Get_LifeCount();
+        int life = Life();
 
         // Room 1: the locked door shocks; magnet, keybox, key, cabinet, bow, sensor.
         Tap("Door_Room1");
-        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Assert.Equal(life - 1, Life());
         Host.Run(2.1f);
         Tap("drawer_1");
-        Tap("s9_magnet");
-        Got();
+        Pick("s9_magnet");
         Tap("Popup_Keybox");
         var keybox = Host.Find<S19_Popup_1>();
         Assert.True(keybox.gameObject.activeSelf);
@@ -65,34 +34,29 @@ public class Stage19Tests : GameTest
         keybox.Magnet_Release();
         Host.Release(end.x, end.y);
         Back();
-        InInventory("s9_magnet_2");
+        Dismantle("s9_magnet_2");
         Assert.True(Has("s9_key"));
-        Tap("s9_knife");
-        Got();
+        Pick("s9_knife");
         Use("s9_knife");
         Tap("speaker_1");
-        Tap("s9_wire");
-        Got();
+        Pick("s9_wire");
         Use("s9_key");
         Tap("cabinet");
         Assert.False(Has("s9_key"));
-        Tap("s9_bow_2");
-        Got();
+        Pick("s9_bow_2");
         Use("s9_bow_2");
         Tap("sensor_1");
         Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
         Tap("Door_Room1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // Room 2: taser and film; switchboard (the lever does nothing before the wire), generator
         // (a wrong button loses a light), keypad (a wrong code resets).
         Tap("cabinet_1");
         Assert.False(Active("cabinet_1_web"));
-        Tap("s9_taser_2");
-        Got();
-        Tap("s9_film");
-        Got();
+        Pick("s9_taser_2");
+        Pick("s9_film");
         Tap("Popup_Switchboard");
         var board = Host.Find<S19_Popup_2>();
         Use("s9_knife");
@@ -130,23 +94,21 @@ public class Stage19Tests : GameTest
         Back();
         Tap("Door_Room2");
         Host.Run(0.6f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // Room 3: the bottle shocks bare hands; taser on lever and bottle, hammer and knife on the
         // plant, the secret plant and glass case, the x-ray film, then the DNA lock.
-        life = hp.Get_LifeCount();
+        life = Life();
         Tap("bottle_1");
-        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Assert.Equal(life - 1, Life());
         Host.Run(2.1f);
         Use("s9_taser_2");
         Tap("lever_1");
         Tap("lever_1");
         Assert.True(Active("shutter_open") && Active("xrayboard_power"));
         Tap("bottle_1");
-        Tap("s9_tube_1");
-        Got();
-        Tap("s9_hammer_2");
-        Got();
+        Pick("s9_tube_1");
+        Pick("s9_hammer_2");
         Use("s9_hammer_2");
         Tap("plant_1");
         Use("s9_knife");
@@ -160,8 +122,7 @@ public class Stage19Tests : GameTest
         Host.Run(0.6f);
         Use("s9_hammer_2");
         Tap("secret_glass_1");
-        Tap("c2_hidden_hammer");
-        Got();
+        Pick("c2_hidden_hammer");
         Assert.True(Common.Shared.m_IsGetSecretItem);
         Tap("Popup_Xrayboard");
         var xray = Host.Find<S19_Popup_3>();
@@ -170,7 +131,7 @@ public class Stage19Tests : GameTest
         xray.Set_Switch_Off();
         Assert.True(Active("xray_on") && Active("film_on"));
         Back();
-        InInventory("s9_tube_1", "s9_plant_1");
+        Combine("s9_tube_1", "s9_plant_1");
         Assert.True(Has("s9_tube_2"));
         Tap("Popup_ClearDoorLock");
         var dna = Host.Find<S19_Popup_7>();
@@ -189,9 +150,7 @@ public class Stage19Tests : GameTest
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_2_StageClearAni_9"));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_2_Stage_9_GetSecretItem"));
         Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(13, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(13);
         Assert.Empty(Host.Errors);
     }
 }

@@ -1,11 +1,10 @@
-using System.Collections.Generic;
 using System.Linq;
 using COMMON;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage1Tests : GameTest
+public class Stage1Tests : StageTest
 {
     [Fact]
     public void Stage_1_is_played_from_the_tv_to_the_exit_with_the_secret_card()
@@ -26,10 +25,10 @@ public class Stage1Tests : GameTest
         Host.Run(0.6f);
         Assert.Equal("Fail", wardrobe.m_LockAni.lastTrigger);
         Assert.False(wardrobe.m_KeyLockObj.activeSelf);
-        Dial(wardrobe.Touch_NumPad_1, 2);
-        Dial(wardrobe.Touch_NumPad_2, 4);
-        Dial(wardrobe.Touch_NumPad_3, 7);
-        Dial(wardrobe.Touch_NumPad_4, 5);
+        Repeat(wardrobe.Touch_NumPad_1, 2);
+        Repeat(wardrobe.Touch_NumPad_2, 4);
+        Repeat(wardrobe.Touch_NumPad_3, 7);
+        Repeat(wardrobe.Touch_NumPad_4, 5);
         wardrobe.Use_Lock();
         Host.Run(1.6f);
         Assert.True(wardrobe.m_KeyLockObj.activeSelf);
@@ -48,7 +47,7 @@ public class Stage1Tests : GameTest
         Use("s1_razor");
         frame.Use_Lazor();
         Click("frame_p_bg2");
-        Assert.True(Host.Object("frame_cut").activeSelf);
+        Assert.True(Active("frame_cut"));
         Use("s1_powder");
         frame.Set_TouchButton_1();
         Assert.True(frame.m_ButtonFingerList.All(f => f.activeSelf));
@@ -60,10 +59,10 @@ public class Stage1Tests : GameTest
         frame.Set_TouchButton_6();
         frame.Set_TouchButton_8();
         frame.Open_Door();
-        Assert.True(Host.Object("frame_open").activeSelf && Host.Object("frame_key").activeSelf);
+        Assert.True(Active("frame_open") && Active("frame_key"));
         Pick("s1_key1", true);
         frame.Get_Key();
-        Assert.False(Host.Object("frame_key").activeSelf);
+        Assert.False(Active("frame_key"));
         Back();
 
         // The key opens the bathroom door: unlock, open, go through.
@@ -72,7 +71,7 @@ public class Stage1Tests : GameTest
         Tap("Door_Room1");
         Tap("Door_Room1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // The faucet: the spanner frees its key, its water fills the can.
         Tap("mat2_1");
@@ -89,7 +88,7 @@ public class Stage1Tests : GameTest
 
         // The bathroom drawer is locked until its key is used.
         Tap("Room2_drawer_1");
-        Assert.False(Host.Object("s1_pendant2").activeSelf);
+        Assert.False(Active("s1_pendant2"));
         Use("s1_key2");
         Tap("Room2_drawer_1");
         Tap("Room2_drawer_1");
@@ -100,15 +99,12 @@ public class Stage1Tests : GameTest
         // The bird pecks, eats the worm from the watered sand and leaves the secret card.
         Tap("bird_1");
         var bird = Host.Find<S1_Popup_1>();
-        int lives = InGame_HpController.GetInstance().Get_LifeCount();
-        bird.Select_Bird();
-        Host.Run(2.1f);
-        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Damages(bird.Select_Bird);
         Use("s1_sprinkling_2");
         Click("Sand");
         Host.Run(3.1f);
         Pick("s1_worm", true);
-        Assert.False(Host.Object("EarthWorm").activeSelf);
+        Assert.False(Active("EarthWorm"));
         Use("s1_worm");
         bird.Select_Bird();
         Assert.True(bird.m_CardBox.enabled);
@@ -117,7 +113,7 @@ public class Stage1Tests : GameTest
         Back();
         Tap("Door_Room2");
         Host.Run(0.6f);
-        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(1, Room());
 
         // The wardrobe's inner lock takes the three pendants and gives the exit key.
         Tap("wardrobe_door_1");
@@ -132,7 +128,7 @@ public class Stage1Tests : GameTest
         }
         wardrobe.Use_KeyLock();
         Assert.True(wardrobe.m_KeyLockOpen.activeSelf);
-        Assert.False(Host.Object("wardrobe_keylock").activeSelf);
+        Assert.False(Active("wardrobe_keylock"));
         Pick("s1_key3", true);
         Back();
 
@@ -144,41 +140,7 @@ public class Stage1Tests : GameTest
         Assert.NotNull(PlayerPrefs.GetString("Chapter_1_StageClearAni_1", null));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_1_GetSecretItem", null));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_2", null));
-        Assert.All(Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList"), h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
-        Assert.Equal(8, Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList").Count);
+        AllCleared(8);
         Assert.Empty(Host.Errors);
-    }
-
-    // An item taken: tapped in the room or clicked in a popup, then its get popup closed.
-    static void Pick(string name, bool inPopup = false)
-    {
-        if (inPopup) Click(name);
-        else Tap(name);
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    // What a popup part's button calls.
-    static void Click(string name)
-    {
-        Assert.True(Host.Click(name, "Find"));
-        Host.Run(0.1f);
-    }
-
-    // An inventory item taken in hand with the Use button.
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        var slots = Inventory.Shared.m_SlotList;
-        Inventory.Shared.SelectItem(slots.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-        Assert.True(Inventory.Shared.IsUsingItem(item));
-    }
-
-    static void Dial(System.Action pad, int times)
-    {
-        for (int i = 0; i < times; i++) pad();
     }
 }

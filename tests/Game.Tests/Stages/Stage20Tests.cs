@@ -1,38 +1,10 @@
-using System.Collections.Generic;
 using COMMON;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage20Tests : GameTest
+public class Stage20Tests : StageTest
 {
-    // The inventory opened, the item selected and [Use] pressed, as the player does.
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-    }
-
-    // The item popup tapped away.
-    static void Got()
-    {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    // Two items combined, or one dismantled, in the inventory.
-    static void InInventory(params string[] items)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        foreach (var item in items) Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(s => !s.Get_IsEmpty() && s.Get_ItemName() == item));
-        if (items.Length == 2) Inventory.Shared.Click_CombineButton(); else Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
-    }
-
     // A tap on the item of that name lying in a room (both rooms hold a fuse).
     static void TapItem(string name, int room)
     {
@@ -41,23 +13,19 @@ public class Stage20Tests : GameTest
         Host.Run(0.1f);
     }
 
-    static bool Has(string item) { return Inventory.Shared.m_SlotList.Exists(s => !s.Get_IsEmpty() && s.Get_ItemName() == item); }
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
     static T Opened<T>(string opener) where T : UI_Popup_Base { Tap(opener); var popup = Host.Find<T>(); Assert.True(popup.gameObject.activeSelf); return popup; }
 
     [Fact]
     public void House_is_escaped_through_campfire_dog_door_lock_typewriter_records_bookshelf_machine_and_fuse_box()
     {
         EnterStage(20);
-        var hp = InGame_HpController.GetInstance();
-        int life = hp.Get_LifeCount();
+        int life = Life();
 
         // Room 1: the dog bites; knife, log, key, necklace, beaker, dog food, chip, card, door lock.
         Tap("dog_1");
-        Assert.Equal(life - 1, hp.Get_LifeCount());
+        Assert.Equal(life - 1, Life());
         Host.Run(2.1f);
-        Tap("s10_knife");
-        Got();
+        Pick("s10_knife");
         var fire = Opened<S20_Popup_1>("Popup_Desk");
         fire.Get_Beaker();
         Assert.False(Has("s10_beaker"));
@@ -66,12 +34,11 @@ public class Stage20Tests : GameTest
         Got();
         Assert.False(Active("campfire_wood"));
         Back();
-        InInventory("s10_wood_1");
+        Dismantle("s10_wood_1");
         Use("s10_key1");
         Tap("drawer_1");
         Tap("drawer_1");
-        Tap("s10_necklace");
-        Got();
+        Pick("s10_necklace");
         Opened<S20_Popup_1>("Popup_Desk");
         Use("s10_necklace");
         fire.Use_Necklace();
@@ -82,14 +49,12 @@ public class Stage20Tests : GameTest
         Got();
         Assert.True(Has("s10_beaker") && !Active("campfire_beaker_done"));
         Back();
-        Tap("s10_can_2");
-        Got();
+        Pick("s10_can_2");
         Use("s10_can_2");
         Tap("ricebowl_1");
         Assert.Equal("ani_1_3", Find<Spine.Unity.SkeletonAnimation>("dog_1").AnimationName);
         Tap("drawer_2_1");
-        Tap("s10_chip");
-        Got();
+        Pick("s10_chip");
         TapItem("s10_fuse", 1);
         Got();
         var box = Opened<S20_Popup_2>("Popup_Box");
@@ -99,7 +64,7 @@ public class Stage20Tests : GameTest
         Got();
         Assert.True(Active("box_empty"));
         Back();
-        InInventory("s10_keycard1_1", "s10_chip");
+        Combine("s10_keycard1_1", "s10_chip");
         var doorLock = Opened<S20_Popup_4>("Popup_Door_lock");
         Use("s10_keycard1_2");
         doorLock.Use_KeyCard();
@@ -112,13 +77,12 @@ public class Stage20Tests : GameTest
         Tap("Door_Room1");
         Tap("Door_Room1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // Room 2: sprayer, desk paper, typewriter (wrong arrows and keys reset), record player
         // (the bookshelf stays shut before it), bookshelf, teddy bear, fuse; the passage back.
-        Tap("s10_sprayer_1");
-        Got();
-        InInventory("s10_sprayer_1", "s10_beaker");
+        Pick("s10_sprayer_1");
+        Combine("s10_sprayer_1", "s10_beaker");
         var paper = Opened<S20_Popup_5>("Popup_Desk_Paper");
         Use("s10_sprayer_2");
         paper.Use_Item();
@@ -137,8 +101,7 @@ public class Stage20Tests : GameTest
         Assert.True(Active("typewriter_record"));
         typewriter.Get_Item();
         Back();
-        Tap("s10_record");
-        Got();
+        Pick("s10_record");
         Tap("Popup_Bookshelf");
         var shelf = Host.Find<S20_Popup_8>();
         Assert.False(shelf.gameObject.activeSelf);
@@ -167,13 +130,12 @@ public class Stage20Tests : GameTest
         for (int i = 0; i < 8; i++) teddy.Touch_NumPad_5();
         teddy.SolutionCheck();
         Back();
-        Tap("s10_key2");
-        Got();
+        Pick("s10_key2");
         TapItem("s10_fuse", 2);
         Got();
         Tap("Door_Room2");
         Host.Run(0.6f);
-        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(1, Room());
 
         // Room 1 again: the machine (key, cover, then its keycard), the fuse box dials, the exit.
         Use("s10_key2");
@@ -187,7 +149,7 @@ public class Stage20Tests : GameTest
         Assert.False(Common.Shared.m_isPopupAni);
         machine.Get_KeyCard();
         Got();
-        Assert.False(Host.Object("machine_card").activeSelf);
+        Assert.False(Active("machine_card"));
         Back();
         var fuses = Opened<S20_Popup_3>("Popup_Fusebox");
         Use("s10_fuse");
@@ -195,10 +157,9 @@ public class Stage20Tests : GameTest
         Use("s10_fuse");
         fuses.Use_Fuse_2();
         Assert.True(Host.Get<GameObject>(fuses, "m_ButtonListObj").activeSelf);
-        void Turn(System.Action dial, int clicks) { for (int i = 0; i < clicks; i++) dial(); }
-        Turn(fuses.Use_Buton_2, 2); Turn(fuses.Use_Buton_3, 6); Turn(fuses.Use_Buton_4, 4);
+        Repeat(fuses.Use_Buton_2, 2); Repeat(fuses.Use_Buton_3, 6); Repeat(fuses.Use_Buton_4, 4);
         Assert.Equal("ani_4_3", Host.Get<Spine.Unity.SkeletonAnimation>(fuses, "m_Spine_Fuse").AnimationName);
-        Turn(fuses.Use_Buton_1, 3); Turn(fuses.Use_Buton_2, 3); Turn(fuses.Use_Buton_3, 1); Turn(fuses.Use_Buton_4, 6);
+        Repeat(fuses.Use_Buton_1, 3); Repeat(fuses.Use_Buton_2, 3); Repeat(fuses.Use_Buton_3, 1); Repeat(fuses.Use_Buton_4, 6);
         Assert.True(Host.Get<GameObject>(fuses, "m_Drawer").activeSelf);
         Back();
         var clearLock = Opened<S20_Popup_11>("Popup_ClearDoor_lock");
@@ -211,9 +172,7 @@ public class Stage20Tests : GameTest
 
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_2_StageClearAni_10"));
         Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(10, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(10);
         Assert.Empty(Host.Errors);
     }
 }

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using COMMON;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage2Tests : GameTest
+public class Stage2Tests : StageTest
 {
     [Fact]
     public void Stage_2_is_played_from_the_monitor_to_the_exit_and_the_card_opens_the_secret_door()
@@ -17,7 +16,7 @@ public class Stage2Tests : GameTest
         Tap("cabinet_1");
         Pick("s2_phone_2");
         Tap("monitor_1");
-        Assert.False(Host.Object("monitor_2").activeSelf);
+        Assert.False(Active("monitor_2"));
         Use("s2_phone_2");
         Tap("monitor_1");
         Tap("monitor_2");
@@ -26,7 +25,7 @@ public class Stage2Tests : GameTest
         for (int i = 0; i < 16; i++)
             for (int n = turns[i]; n > 0 && n < 4; n++) Host.Call(blocks, "Touch_Block_" + (i + 1));
         Assert.True(blocks.Get_IsSuccess());
-        Assert.True(Host.Object("historyboard").activeSelf && Host.Object("bell_lamp").activeSelf);
+        Assert.True(Active("historyboard") && Active("bell_lamp"));
         Assert.False(Find<Collider2D>("monitor_2").enabled);
         Back();
 
@@ -37,23 +36,20 @@ public class Stage2Tests : GameTest
         Back();
         Tap("Door_Room1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // The press's arrows: a missed stop gasses the player, the god hand solves them.
         Tap("machinepress_1");
         var arrows = Host.Find<S2_PuzzlePopup_2>();
-        int lives = InGame_HpController.GetInstance().Get_LifeCount();
-        arrows.Stop_Button_2();
-        Host.Run(2.1f);
-        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Damages(arrows.Stop_Button_2);
         RightTop_Menu.GetInstance().Show_GodHandPopup();
         Host.Run(0.1f);
         Host.Find<HintAskPopupController>().Set_BuyHint();
         Host.Run(0.5f);
         Assert.Equal(100, UserData.coin);
         Assert.True(arrows.Get_IsSuccess());
-        Assert.True(Host.Object("machinepress_1_open").activeSelf);
-        Assert.False(Host.Object("machinepress_1_closed").activeSelf);
+        Assert.True(Active("machinepress_1_open"));
+        Assert.False(Active("machinepress_1_closed"));
         Pick("s2_helmet", true);
         Back();
 
@@ -62,10 +58,7 @@ public class Stage2Tests : GameTest
         Pick("s2_sponge");
         Tap("flowerpot_1");
         var plant = Host.Find<S2_Popup_3>();
-        lives = InGame_HpController.GetInstance().Get_LifeCount();
-        plant.Select_Dark();
-        Host.Run(2.1f);
-        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Damages(plant.Select_Dark);
         Use("s2_helmet");
         plant.Select_Dark();
         Use("s2_sponge");
@@ -77,15 +70,17 @@ public class Stage2Tests : GameTest
         // The steel plate hides the number; 7739 opens the box with the press key.
         Use("s2_pincers");
         Tap("steelplate_1");
-        Assert.True(Host.Object("steelplate_code").activeSelf);
+        Assert.True(Active("steelplate_code"));
         Tap("box_1_1");
         var box = Host.Find<S2_PuzzlePopup_3>();
         box.SolutionCheck();
-        Assert.False(Host.Object("s2_boskey_1").activeSelf);
-        foreach (var (pad, times) in new (System.Action, int)[] { (box.Touch_NumPad_1, 7), (box.Touch_NumPad_2, 7), (box.Touch_NumPad_3, 3), (box.Touch_NumPad_4, 9) })
-            for (int i = 0; i < times; i++) pad();
+        Assert.False(Active("s2_boskey_1"));
+        Repeat(box.Touch_NumPad_1, 7);
+        Repeat(box.Touch_NumPad_2, 7);
+        Repeat(box.Touch_NumPad_3, 3);
+        Repeat(box.Touch_NumPad_4, 9);
         box.SolutionCheck();
-        Assert.True(Host.Object("CoverOpen").activeSelf);
+        Assert.True(Active("CoverOpen"));
         Assert.False(Host.Object("box_1_1").GetComponent<SpriteRenderer>().enabled);
         Back();
         Pick("s2_boskey_1");
@@ -95,26 +90,15 @@ public class Stage2Tests : GameTest
         Tap("papers_1");
         Host.Run(0.4f);
         Pick("s2_usim");
-        Inventory.Shared.Show_Popup();
-        Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Slot("s2_phone_2"));
-        Inventory.Shared.SelectItem(Slot("s2_usim"));
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-        Back();
-        Assert.True(Slot("s2_phone_3") >= 0 && Slot("s2_phone_2") < 0 && Slot("s2_usim") < 0);
+        Combine("s2_phone_2", "s2_usim");
+        Assert.True(Has("s2_phone_3") && !Has("s2_phone_2") && !Has("s2_usim"));
 
         // The gas machine poisons unless the phone is used; then the press key opens the second
         // press and its exit key.
-        lives = InGame_HpController.GetInstance().Get_LifeCount();
-        Tap("Machine");
-        Host.Run(2.1f);
-        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
+        Damages(() => Tap("Machine"));
         Use("s2_phone_3");
         Tap("Machine");
-        Assert.False(Host.Object("Machine_Gas").activeSelf);
+        Assert.False(Active("Machine_Gas"));
         Use("s2_boskey_1");
         Tap("machinepress_2");
         Tap("machinepress_2");
@@ -124,7 +108,7 @@ public class Stage2Tests : GameTest
         Tap("Door_Room2");
         Host.Run(0.6f);
         Tap("cardpos_light_1");
-        UseSecret("c1_hidden_card");
+        Use("c1_hidden_card", true);
         Host.Find<S2_Popup_1>().Use_SecretKey();
         Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
         Back();
@@ -140,39 +124,7 @@ public class Stage2Tests : GameTest
 
         Assert.NotNull(PlayerPrefs.GetString("Chapter_1_StageClearAni_2", null));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_3", null));
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(6, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(6);
         Assert.Empty(Host.Errors);
-    }
-
-    static void Pick(string name, bool inPopup = false)
-    {
-        if (inPopup) Assert.True(Host.Click(name, "Find"));
-        else Tap(name);
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    static int Slot(string item) { return Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item); }
-
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Slot(item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-        Assert.True(Inventory.Shared.IsUsingItem(item));
-    }
-
-    static void UseSecret(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.Select_SecrectItem(Inventory.Shared.m_SecretSlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-        Assert.True(Inventory.Shared.IsUsingItem(item));
     }
 }

@@ -1,11 +1,10 @@
-using System.Collections.Generic;
 using System.Linq;
 using COMMON;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage3Tests : GameTest
+public class Stage3Tests : StageTest
 {
     [Fact]
     public void Stage_3_is_played_through_the_hidden_room_to_the_cart_lever_clear()
@@ -18,7 +17,7 @@ public class Stage3Tests : GameTest
         Tap("cabinet1_1");
         Pick("s3_key1");
         Tap("box_1");
-        Assert.False(Host.Object("s3_spanner").activeSelf);
+        Assert.False(Active("s3_spanner"));
         Use("s3_key1");
         Tap("box_1");
         Tap("box_1");
@@ -39,7 +38,7 @@ public class Stage3Tests : GameTest
         Tap("Door_Room1_1");
         Tap("Door_Room1_1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // The garage: the spanner takes the cover off the battery, the battery kills the fish.
         Use("s3_spanner");
@@ -52,21 +51,14 @@ public class Stage3Tests : GameTest
         Use("s3_battery_2");
         fish.Set_Touch_Fish();
         Host.Run(1.7f);
-        Assert.True(Host.Object("Water_fish_dead").activeSelf);
+        Assert.True(Active("Water_fish_dead"));
         Pick("s3_bottle", true);
         fish.Get_Bottle();
-        Assert.False(Host.Object("Water_tap").activeSelf);
+        Assert.False(Active("Water_tap"));
         Back();
 
         // The bottle taken apart gives the cleaner; the clean car shows a key.
-        Inventory.Shared.Show_Popup();
-        Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Slot("s3_bottle"));
-        Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-        Back();
+        Dismantle("s3_bottle");
         Use("s3_oilclean");
         Tap("car_rust");
         Pick("s3_key2");
@@ -79,7 +71,7 @@ public class Stage3Tests : GameTest
         var carkey = Find<Collider2D>("s3_carkey");
         for (int i = 0; i < 100 && !carkey.enabled; i++) Host.Run(0.05f);
         Pick("s3_carkey", true);
-        Assert.False(Host.Object("wheel_carkey").activeSelf);
+        Assert.False(Active("wheel_carkey"));
         Back();
 
         // The car: unlocked, opened, the bonnet released from inside, the gear under the bonnet.
@@ -88,7 +80,7 @@ public class Stage3Tests : GameTest
         Tap("car_door_1");
         Tap("car_door_2");
         Host.Find<S3_Popup_1>().Set_Open_Bonnet();
-        Assert.True(Host.Object("car_bonnet_2").activeSelf);
+        Assert.True(Active("car_bonnet_2"));
         Assert.False(Find<SpriteRenderer>("car_bonnet_1").enabled);
         Back();
         Tap("car_bonnet_2");
@@ -109,7 +101,7 @@ public class Stage3Tests : GameTest
         Back();
         Tap("Door_Room2");
         Host.Run(0.6f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // The track: the second key's cabinet holds the cask, the oil hole fills it.
         Use("s3_key2");
@@ -120,13 +112,13 @@ public class Stage3Tests : GameTest
         var oilhole = Host.Find<S3_Popup_3>();
         Use("s3_cask_2");
         oilhole.Set_OilCask();
-        Assert.True(Host.Object("oilhole_cask").activeSelf);
+        Assert.True(Active("oilhole_cask"));
         oilhole.Set_OilCask();
         Host.Run(3.1f);
-        Assert.True(Host.Object("oilhole_oil").activeSelf);
+        Assert.True(Active("oilhole_oil"));
         Pick("s3_cask_3", true);
         oilhole.Get_OilCask();
-        Assert.False(Host.Object("oilhole_oil").activeSelf);
+        Assert.False(Active("oilhole_oil"));
         Back();
 
         // The cart's box: a button held for its time lights, a short hold does not; the god hand
@@ -143,58 +135,58 @@ public class Stage3Tests : GameTest
         box.Button_1_Press();
         Host.Run(1f);
         box.Button_1_Release();
-        Assert.True(Host.Object("SuccessLight_3").activeSelf);
-        Assert.False(Host.Object("SuccessLight_1").activeSelf);
+        Assert.True(Active("SuccessLight_3"));
+        Assert.False(Active("SuccessLight_1"));
         RightTop_Menu.GetInstance().Show_GodHandPopup();
         Host.Run(0.1f);
         Host.Find<HintAskPopupController>().Set_BuyHint();
         Host.Run(1.7f);
         Assert.Equal(0, UserData.coin);
-        Assert.True(Host.Object("box_1_open").activeSelf && Host.Object("box_1_key").activeSelf);
+        Assert.True(Active("box_1_open") && Active("box_1_key"));
         Pick("s3_key3", true);
         box.Get_Key();
-        Assert.False(Host.Object("box_1_key").activeSelf);
+        Assert.False(Active("box_1_key"));
         Back();
 
         // The cart: cover, key, oil and the gear.
         Tap("Spine_Rail");
         var cart = Host.Find<S3_Popup_5>();
-        Assert.True(Host.Click("rail_p_cover", "Find"));
+        Click("rail_p_cover");
         Use("s3_key3");
         cart.Set_Key();
-        Assert.True(Host.Click("rail_p_keyhole_1", "Find"));
-        Assert.True(Host.Object("Rail_Set_Key").activeSelf);
-        Assert.True(Slot("s3_key3") < 0);
+        Click("rail_p_keyhole_1");
+        Assert.True(Active("Rail_Set_Key"));
+        Assert.False(Has("s3_key3"));
         Use("s3_cask_3");
         cart.Set_Oil();
         Host.Run(2.1f);
-        Assert.True(Host.Object("Rail_Oil_Full").activeSelf);
+        Assert.True(Active("Rail_Oil_Full"));
         Use("s3_gear");
         cart.Set_Gear();
-        Assert.True(Host.Object("Rail_Set_Gear").activeSelf);
+        Assert.True(Active("Rail_Set_Gear"));
         Back();
 
         // With the gear the cart goes to the hidden room: the secret lever, and the pendant of
         // stage 5 opens the secret door.
         Tap("Rail_Lever_1");
         Host.Run(2.6f);
-        Assert.Equal(4, ChangeRoom.Shared.Get_RoomNum());
-        Assert.False(Host.Object("Rail_Set_Gear").activeSelf);
+        Assert.Equal(4, Room());
+        Assert.False(Active("Rail_Set_Gear"));
         Tap("Secretbox_1");
         Pick("c1_hidden_lever");
         Assert.True(Common.Shared.m_IsGetSecretItem);
         Tap("SecretKey");
-        UseSecret("c1_hidden_pandent");
+        Use("c1_hidden_pandent", true);
         Host.Find<S3_Popup_7>().Use_SecretKey();
-        Assert.True(Host.Object("secret_key").activeSelf);
+        Assert.True(Active("secret_key"));
         Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
         Back();
         Tap("Spine_Rail_2");
         Back();
         Tap("Rail_Lever_2");
         Host.Run(2.6f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
-        Assert.True(Host.Object("Rail2_Set_Gear").activeSelf);
+        Assert.Equal(3, Room());
+        Assert.True(Active("Rail2_Set_Gear"));
 
         // Without the gear the cart's lever ends the stage.
         Tap("Rail_Lever_1");
@@ -204,9 +196,7 @@ public class Stage3Tests : GameTest
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_4", null));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_3_GetSecretItem", null));
         Assert.Equal("stage_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);
-        var hints = Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList");
-        Assert.Equal(8, hints.Count);
-        Assert.All(hints, h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+        AllCleared(8);
         Assert.Empty(Host.Errors);
     }
 
@@ -221,45 +211,6 @@ public class Stage3Tests : GameTest
         Host.Run(1f);
 
         Assert.False(Common.Shared.m_isPopupAni);
-        Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
-    }
-
-    static void Pick(string name, bool inPopup = false)
-    {
-        if (inPopup) Assert.True(Host.Click(name, "Find"));
-        else Tap(name);
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
-        Host.Run(0.5f);
-    }
-
-    // A wrong touch that costs a life, the damage effect run out.
-    static void Damages(System.Action touch)
-    {
-        int lives = InGame_HpController.GetInstance().Get_LifeCount();
-        touch();
-        Host.Run(2.1f);
-        Assert.Equal(lives - 1, InGame_HpController.GetInstance().Get_LifeCount());
-    }
-
-    static int Slot(string item) { return Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == item); }
-
-    static void Use(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.SelectItem(Slot(item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-        Assert.True(Inventory.Shared.IsUsingItem(item));
-    }
-
-    static void UseSecret(string item)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.Select_SecrectItem(Inventory.Shared.m_SecretSlotList.FindIndex(slot => slot.Get_ItemName() == item));
-        Inventory.Shared.Click_UseButton();
-        Host.Run(0.5f);
-        Assert.True(Inventory.Shared.IsUsingItem(item));
+        Assert.Equal(1, Room());
     }
 }

@@ -1,38 +1,10 @@
-using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage4Tests : GameTest
+public class Stage4Tests : StageTest
 {
-    // The item shown by the get-item popup, taken as the player's tap on it takes it.
-    static void TakeItem() { Host.Click("UI_GetItem", "Set_Get_ItemEnd"); Host.Run(0.5f); }
-
-    static void Pick(string name) { Tap(name); TakeItem(); }
-
-    // An item chosen in the inventory and used (secret slots where asked).
-    static void Use(string item, bool secret = false)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        var inven = Inventory.Shared;
-        (secret ? inven.m_SecretSlotList : inven.m_SlotList).First(s => s.Get_ItemName() == item).Select_Item();
-        inven.Click_UseButton();
-        Host.Run(Build.HideClip + 0.2f);
-    }
-
-    // A drag round the popup's centre (the screen's), by steps of 30 degrees: clockwise or not.
-    static void Turn(Action press, bool clockwise)
-    {
-        Func<int, Vector3> at = k => new Vector3(640 + 100 * (float)Math.Sin(k * Math.PI / 6), 360 + 100 * (float)Math.Cos(k * Math.PI / 6), 0);
-        Host.Press(640, 460);
-        press();
-        for (int k = 1; k <= 26; k++) { var p = at(clockwise ? k : -k); Host.Press(p.x, p.y); }
-    }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
     [Fact]
     public void Stage_4_is_played_from_the_pillow_to_the_stopped_saw()
     {
@@ -55,22 +27,21 @@ public class Stage4Tests : GameTest
         panel.Open_Panel();
         Assert.False(Host.Object("s3_1_panel_1").GetComponent<SpriteRenderer>().enabled);
         panel.Damage();                                           // the live wire, bare-handed
-        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
         Use("s4_glove");
         panel.Damage();
         Assert.False(Active("panel_lightning"));
-        Host.Click("s4_bulb_Popup", "Find");
-        TakeItem();
+        Pick("s4_bulb_Popup", true);
         Back();
 
         // Two more bulbs: behind the window, in the drawer.
         Tap("s3_1_window_1");
         Host.TapWorld(bulbs[0].transform.position); Host.Run(0.1f);
-        TakeItem();
+        Got();
         Tap("s3_1_drawer_1");
         Host.TapWorld(bulbs[1].transform.position); Host.Run(0.1f);
-        TakeItem();
+        Got();
 
         // The lamp: three bulbs, then the lights answered in their asked order.
         Tap("table_Popup");
@@ -83,15 +54,14 @@ public class Stage4Tests : GameTest
         Host.Run(6.5f);
         lamp.Click_PuzzleButton_1();                              // wrong: poison, and the order starts again
         Host.Run(4f);
-        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(3, Life());
         Assert.Equal(0, Host.Get<int>(lamp, "m_PuzzleSiccessIndex"));
         lamp.Push_On_Button();
         Host.Run(6.5f);
         lamp.Click_PuzzleButton_2(); lamp.Click_PuzzleButton_4(); lamp.Click_PuzzleButton_3();
         lamp.Click_PuzzleButton_4(); lamp.Click_PuzzleButton_1(); lamp.Click_PuzzleButton_3();
         Host.Run(2f);
-        Host.Click("s4_pendant_a_3", "Find");
-        TakeItem();
+        Pick("s4_pendant_a_3", true);
         Back();
 
         // The shield: pendant A turned twice round frees the sword.
@@ -100,11 +70,9 @@ public class Stage4Tests : GameTest
         Use("s4_pendant_a_3");
         shield.Set_Pendant();
         Assert.True(Active("shield_pendant_a"));
-        Turn(shield.Set_Press_Pendant_A, false);
-        shield.Set_Release_Pendant_A();
+        Turn(shield, 26, -30);
         Assert.True(Active("shield_sword_2"));
-        Host.Click("s4_sword", "Find");
-        TakeItem();
+        Pick("s4_sword", true);
         shield.Get_Sword();
         Assert.False(Active("shield_sword_2"));
         Back();
@@ -117,7 +85,7 @@ public class Stage4Tests : GameTest
         Use("s4_key");
         Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // The board: the second screwdriver, pendant B.
         Tap("s3_2_box_1");
@@ -127,8 +95,7 @@ public class Stage4Tests : GameTest
         var board = Host.Find<S4_Popup_4>();
         board.UnLock_Screw_1(); board.UnLock_Screw_2(); board.UnLock_Screw_3(); board.UnLock_Screw_4();
         board.Open_Panel();
-        Host.Click("s4_pendant_b", "Find");
-        TakeItem();
+        Pick("s4_pendant_b", true);
         board.Get_Pendant();
         Assert.False(Active("board_pendant_b"));
         Back();
@@ -136,7 +103,7 @@ public class Stage4Tests : GameTest
         // The turning saw cuts and does not let the player through.
         var saw = Find<Obj_Door>("SawToothedWheel");
         Tap("SawToothedWheel");
-        Assert.Equal(2, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(2, Life());
         Host.Run(2.1f);
         Tap("SawToothedWheel"); Tap("SawToothedWheel");
         Host.Run(2.1f);
@@ -150,8 +117,7 @@ public class Stage4Tests : GameTest
         Use("s4_pendant_b");
         shield.Set_Pendant();
         Assert.True(Active("shield_axe_2"));
-        Host.Click("s4_axe", "Find");
-        TakeItem();
+        Pick("s4_axe", true);
         shield.Get_Axe();
         Assert.False(Active("shield_axe_2"));
         Back();
@@ -166,8 +132,7 @@ public class Stage4Tests : GameTest
         box.Broken_Lock();
         Assert.True(Active("switch_lock_broken"));
         box.Open_Cover_1();
-        Host.Click("s4_wire_3", "Find");
-        TakeItem();
+        Pick("s4_wire_3", true);
         box.Get_Wire();
         Assert.False(Active("switch_wire"));
         Back();
@@ -175,12 +140,7 @@ public class Stage4Tests : GameTest
         // The wire fishes up the third screwdriver from the hole; taken apart, it is free.
         Use("s4_wire_3");
         Pick("s4_wire_4");
-        InGameManager.GetInstance().Show_Inventory();
-        Inventory.Shared.m_SlotList.First(s => s.Get_ItemName() == "s4_wire_4").Select_Item();
-        Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        TakeItem();
-        Back();
+        Dismantle("s4_wire_4");
 
         // The switch cover, then the switch off: the saw stops and lets the player out.
         Use("s4_driver_3");
@@ -212,8 +172,7 @@ public class Stage4Tests : GameTest
         secret.Set_Pendant();
         Assert.True(Active("secret_key"));
         Assert.True(Active("secret_door_big"));
-        Turn(secret.Set_Press_Pendant_A, true);
-        secret.Set_Release_Pendant_A();
+        Turn(secret, 26, 30);
         Assert.True(Active("Door_SecretClear_Open"));
         Back();
         Tap("Door_SecretClear");

@@ -3,31 +3,10 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage5Tests : GameTest
+public class Stage5Tests : StageTest
 {
-    // The item shown by the get-item popup, taken as the player's tap on it takes it.
-    static void TakeItem() { Host.Click("UI_GetItem", "Set_Get_ItemEnd"); Host.Run(0.5f); }
-
-    static void Pick(string name) { Tap(name); TakeItem(); }
-
-    // An item chosen in the inventory and used, or taken apart.
-    static void Use(string item, bool dismantle = false)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.m_SlotList.First(s => s.Get_ItemName() == item).Select_Item();
-        if (!dismantle) { Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.2f); return; }
-        Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        TakeItem();
-        Back();
-    }
-
-    static void Press(Component popup, params int[] buttons) { foreach (int b in buttons) popup.SendMessage("Button_" + b); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    static int Life { get { return InGame_HpController.GetInstance().Get_LifeCount(); } }
+    // Buttons of a popup pressed in order.
+    static void Buttons(Component popup, params int[] buttons) { foreach (int b in buttons) popup.SendMessage("Button_" + b); }
 
     [Fact]
     public void Stage_5_is_played_from_the_glasses_to_the_exit_with_the_hidden_pendant()
@@ -41,8 +20,7 @@ public class Stage5Tests : GameTest
         var desk = Host.Find<S5_Popup_3>();
         Use("s5_glasses");
         desk.Use_Glasses();
-        Host.Click("s5_knife", "Find");
-        TakeItem();
+        Pick("s5_knife", true);
         desk.Get_Knife();
         Assert.False(Active("desk_knife"));
         Back();
@@ -57,14 +35,13 @@ public class Stage5Tests : GameTest
         // The picture's path: a wrong walk shocks and starts again; the right one shows the gem.
         Tap("puzzle_frame_2");
         var grid = Host.Find<S5_Popup_1>();
-        Press(grid, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16, 12, 4);
-        Assert.Equal(4, Life);
+        Buttons(grid, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16, 12, 4);
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
         Assert.True(Active("Button_1"));
-        Press(grid, 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
+        Buttons(grid, 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
         Assert.True(Active("frame_gem"));
-        Host.Click("s5_gem", "Find");
-        TakeItem();
+        Pick("s5_gem", true);
         grid.Get_Gem();
         Assert.False(Active("frame_gem"));
         Back();
@@ -73,7 +50,7 @@ public class Stage5Tests : GameTest
         Tap("Dragon");
         var dragon = Host.Find<S5_Popup_2>();
         dragon.Set_Handle();
-        Assert.Equal(3, Life);
+        Assert.Equal(3, Life());
         Host.Run(2.1f);
         Use("s5_gem");
         dragon.Set_Gem();
@@ -84,7 +61,7 @@ public class Stage5Tests : GameTest
         Back();
         Tap("Door_Room1_1");
         Host.Run(0.6f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // The wall: the lighter, the pen, the fire, the key.
         Tap("drawer_1");
@@ -97,12 +74,11 @@ public class Stage5Tests : GameTest
         Use("s5_pen_1");
         wall.Set_Lighter();
         Host.Run(3.1f);
-        Assert.Equal(2, Life);
+        Assert.Equal(2, Life());
         Assert.Equal("ani_2_3", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
         Host.Run(2.1f);
         Assert.Equal("ani_2_4", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
-        Host.Click("s5_key1", "Find");
-        TakeItem();
+        Pick("s5_key1", true);
         wall.Get_Key();
         Back();
 
@@ -113,19 +89,18 @@ public class Stage5Tests : GameTest
         Assert.True(Active("puzzle_frame_1_order"));
         Tap("puzzle_3");
         var panel = Host.Find<S5_Popup_5>();
-        Press(panel, 1);
-        Assert.Equal(1, Life);
+        Buttons(panel, 1);
+        Assert.Equal(1, Life());
         Host.Run(2.1f);
-        Press(panel, 4, 3, 7, 6, 1, 9, 5, 8, 2);
+        Buttons(panel, 4, 3, 7, 6, 1, 9, 5, 8, 2);
         Assert.True(Active("puzzle_3_key"));
-        Host.Click("s5_key2", "Find");
-        TakeItem();
+        Pick("s5_key2", true);
         panel.Get_Key();
         Assert.False(Active("puzzle_3_key"));
         Back();
 
         // The pen taken apart writes on the mirror: the hidden pendant.
-        Use("s5_pen_1", true);
+        Dismantle("s5_pen_1");
         Use("s5_pen_2");
         Tap("mirror");
         Pick("c1_hidden_pandent");

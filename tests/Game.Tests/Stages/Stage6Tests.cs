@@ -1,36 +1,12 @@
-using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-public class Stage6Tests : GameTest
+public class Stage6Tests : StageTest
 {
-    // The item shown by the get-item popup, taken as the player's tap on it takes it.
-    static void TakeItem() { Host.Click("UI_GetItem", "Set_Get_ItemEnd"); Host.Run(0.5f); }
-
-    static void Pick(string name) { Tap(name); TakeItem(); }
-
-    // An item chosen in the inventory and used, or taken apart.
-    static void Use(string item, bool dismantle = false)
-    {
-        InGameManager.GetInstance().Show_Inventory();
-        Host.Run(0.1f);
-        Inventory.Shared.m_SlotList.First(s => s.Get_ItemName() == item).Select_Item();
-        if (!dismantle) { Inventory.Shared.Click_UseButton(); Host.Run(Build.HideClip + 0.2f); return; }
-        Inventory.Shared.Click_DismantleButton();
-        Host.Run(0.6f);
-        TakeItem();
-        Back();
-    }
-
-    static void Press(Component popup, params string[] buttons) { foreach (var b in buttons) popup.SendMessage(b); }
-
-    static string[] Times(int n, string button) { return Enumerable.Repeat(button, n).ToArray(); }
-
-    static bool Active(string name) { return Host.Object(name).activeSelf; }
-
-    static int Life { get { return InGame_HpController.GetInstance().Get_LifeCount(); } }
+    // Buttons of a popup pressed in order.
+    static void Buttons(Component popup, params string[] buttons) { foreach (var b in buttons) popup.SendMessage(b); }
 
     [Fact]
     public void Stage_6_is_played_from_the_mop_to_the_exit()
@@ -40,21 +16,20 @@ public class Stage6Tests : GameTest
         // The mop taken apart wipes the stain; the frame's buttons in the order under it.
         Tap("s1_1_box_1");
         Pick("s6_mop_1");
-        Use("s6_mop_1", true);
+        Dismantle("s6_mop_1");
         Use("s6_mop_2");
         Tap("s1_1_stain");
         Assert.False(Find<Collider2D>("s1_1_stain").enabled);
         Tap("s1_1_frame_1");
         var frame = Host.Find<S6_Popup_1>();
-        Press(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_1", "Button_1");
-        Assert.Equal(4, Life);
+        Buttons(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_1", "Button_1");
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
-        Press(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_3", "Button_1");
+        Buttons(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_3", "Button_1");
         Host.Run(1.1f);
         Assert.True(Active("frame_key"));
         Assert.False(Find<SpriteRenderer>("s1_1_frame_1").enabled);
-        Host.Click("s6_key1", "Find");
-        TakeItem();
+        Pick("s6_key1", true);
         frame.Get_Key();
         Assert.False(Active("frame_key"));
         Back();
@@ -80,7 +55,7 @@ public class Stage6Tests : GameTest
 
         // The lever's trap bites; the mop reaches the spanner, which disarms it.
         Tap("s1_2_lever");
-        Assert.Equal(3, Life);
+        Assert.Equal(3, Life());
         Host.Run(2.1f);
         Use("s6_mop_2");
         Tap("s1_2_spanner_1");
@@ -105,14 +80,10 @@ public class Stage6Tests : GameTest
         Use("s6_oil");
         safe.Set_Pendant();
         Assert.False(Active("safe_1_stain"));
-        Host.Press(640, 460);
-        safe.Set_Press_Pendant_A();
-        for (int k = 1; k <= 49; k++) Host.Press(640 - 100 * (float)Math.Sin(k * Math.PI / 6), 360 + 100 * (float)Math.Cos(k * Math.PI / 6));
-        safe.Set_Release_Pendant_A();
+        Turn(safe, 49, -30);
         Assert.True(Active("safe_1_led"));
         safe.Set_Open_Door();
-        Host.Click("s6_stet", "Find");
-        TakeItem();
+        Pick("s6_stet", true);
         safe.Get_Item();
         Assert.False(Active("safe_1_stet"));
         Back();
@@ -125,19 +96,18 @@ public class Stage6Tests : GameTest
         Use("s6_stet");
         safe2.Set_Stat();
         Assert.True(Active("safe_2_stet"));
-        Press(safe2, "Button_Right_Arrow", "Button_Center");
+        Buttons(safe2, "Button_Right_Arrow", "Button_Center");
         Assert.True(Active("red_led"));
         Host.Run(1.7f);
         Assert.False(Active("red_led"));
-        Press(safe2, Times(3, "Button_Left_Arrow")); Press(safe2, "Button_Center");
-        Press(safe2, Times(2, "Button_Left_Arrow")); Press(safe2, "Button_Center");
-        Press(safe2, Times(5, "Button_Right_Arrow")); Press(safe2, "Button_Center");
-        Press(safe2, Times(7, "Button_Left_Arrow")); Press(safe2, "Button_Center");
-        Press(safe2, Times(4, "Button_Right_Arrow")); Press(safe2, "Button_Center");
+        Repeat(safe2.Button_Left_Arrow, 3); safe2.Button_Center();
+        Repeat(safe2.Button_Left_Arrow, 2); safe2.Button_Center();
+        Repeat(safe2.Button_Right_Arrow, 5); safe2.Button_Center();
+        Repeat(safe2.Button_Left_Arrow, 7); safe2.Button_Center();
+        Repeat(safe2.Button_Right_Arrow, 4); safe2.Button_Center();
         safe2.Set_Open();
         Assert.True(Active("safe_2_open"));
-        Host.Click("s6_key2", "Find");
-        TakeItem();
+        Pick("s6_key2", true);
         safe2.Get_Item();
         Assert.False(Active("safe_2_key"));
         Back();

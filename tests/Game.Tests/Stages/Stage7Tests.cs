@@ -1,24 +1,22 @@
-using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using Xunit;
-using static Play789;
 
-public class Stage7Tests : GameTest
+public class Stage7Tests : StageTest
 {
     [Fact]
     public void Stage_7_is_played_from_the_mouse_to_the_clear_door()
     {
         EnterStage(7);
-        Take("cupboard_1", "s7_sheese_1");
-        Take("cupboard_2", "s7_sheese_2");
-        Take("box_1", "s7_cuckoo");
+        Pick("cupboard_1", "s7_sheese_1");
+        Pick("cupboard_2", "s7_sheese_2");
+        Pick("box_1", "s7_cuckoo");
 
         // The mouse: nothing in hand bites, the plain cheese is eaten back, the second one puts it to sleep.
         Tap("PopupMouse");
         var mouse = Find<S7_Popup_1>("S7_Popup_1");
         mouse.Set_Cheese();
-        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
         Use("s7_sheese_1");
         mouse.Set_Cheese();
@@ -30,14 +28,13 @@ public class Stage7Tests : GameTest
         Host.Run(1.1f);
         Assert.True(Host.Object("s7_storge_key").GetComponent<Collider2D>().enabled);
         Assert.True(Cleared(0));
-        Host.Click("s7_storge_key", "Find");
-        Got();
+        Pick("s7_storge_key", true);
         Back();
 
         Use("s7_storge_key");
         for (int i = 0; i < 3; i++) Tap("Door_Room2");
         Host.Run(0.5f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
         Assert.False(Has("s7_storge_key"));
 
         // The clock: the cuckoo goes on, each button sweeps the second hand to a number of the code.
@@ -65,8 +62,7 @@ public class Stage7Tests : GameTest
         safe.SolutionCheck();
         Assert.True(Active("CoverOn"));
         Assert.True(Cleared(4));
-        Host.Click("s7_bookcase_key", "Find");
-        Got();
+        Pick("s7_bookcase_key", true);
         Back();
 
         // The bookcase: its key shows the lights, the god hand lights them all and opens the door.
@@ -86,8 +82,8 @@ public class Stage7Tests : GameTest
         Back();
 
         // The lever: turned back it stays at the start, three turns bring up the door to room 3.
-        Take("draw_1", "s7_knife_2");
-        Take("box_2_1", "s7_lever");
+        Pick("draw_1", "s7_knife_2");
+        Pick("box_2_1", "s7_lever");
         Tap("PopupLever");
         var lever = Find<S7_Popup_2>("S7_Popup_2");
         Use("s7_lever");
@@ -103,27 +99,27 @@ public class Stage7Tests : GameTest
 
         for (int i = 0; i < 3; i++) Tap("Door_Room3");
         Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
         Use("s7_knife_2");
         Tap("Rope");
         Assert.True(Cleared(1));
-        Take("box_3_4", "s7_dough");
-        Take("room3_box_1", "s7_pendant");
+        Pick("box_3_4", "s7_dough");
+        Pick("room3_box_1", "s7_pendant");
         Tap("Door_Room3_Back");
         Host.Run(0.5f);
         Tap("Door_Room2_2");
         Host.Run(0.5f);
-        Assert.Equal(4, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(4, Room());
 
         // Room 4: the gas bursts after 15 s and hurts until the dough seals the vent.
         Host.Run(19f);
-        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(3, Life());
         Use("s7_dough");
         Tap("DoughObj");
         Assert.True(Cleared(3));
         Assert.True(Active("dough_seal"));
         Host.Run(20f);
-        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(3, Life());
 
         // The pendant lock: two turns clockwise free the clear door.
         Tap("PopupClearDoor");

@@ -1,17 +1,16 @@
 using StandIn;
 using UnityEngine;
 using Xunit;
-using static Play789;
 
-public class Stage8Tests : GameTest
+public class Stage8Tests : StageTest
 {
     [Fact]
     public void Stage_8_is_played_to_its_doors_and_left_by_the_secret_one()
     {
         PlayerPrefs.SetString("Chapter_1_Stage_9_GetSecretItem", "True");
         EnterStage(8);
-        Take("cabinet_1", "s8_tape");
-        Take("draw_1", "s8_key_a");
+        Pick("cabinet_1", "s8_tape");
+        Pick("draw_1", "s8_key_a");
 
         // The frames set as 1 2 2 1 show the brush behind the picture.
         Tap("PopupFrame");
@@ -26,8 +25,7 @@ public class Stage8Tests : GameTest
         Assert.True(frames.Get_IsSuccess());
         Assert.False(Active("frame_picture"));
         Back();
-        Tap("s8_brush_1");
-        Got();
+        Pick("s8_brush_1");
 
         // The glass: the brush shows the print, the tape lifts it; the print opens the first door.
         Tap("PopupTape");
@@ -51,15 +49,15 @@ public class Stage8Tests : GameTest
         Tap("Door_Room1");
         Tap("Door_Room1");
         Host.Run(0.5f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
 
         // Room 2: the laser and the hot lever burn; cooled and pulled, the lever frees the safes.
-        Take("wastebasket_1", "s8_coolant");
+        Pick("wastebasket_1", "s8_coolant");
         Tap("Laser");
-        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
         Tap("Lever");
-        Assert.Equal(3, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(3, Life());
         Host.Run(2.1f);
         Use("s8_coolant");
         Tap("Lever");
@@ -70,31 +68,25 @@ public class Stage8Tests : GameTest
 
         Use("s8_key_a");
         Tap("safe_a_1");
-        Take("safe_a_1", "s8_key_b");
+        Pick("safe_a_1", "s8_key_b");
         Use("s8_key_b");
         Tap("safe_b_1");
-        Take("safe_b_1", "s8_drill_1");
+        Pick("safe_b_1", "s8_drill_1");
 
         // The two keys combined open the double safe.
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == "s8_key_a"));
-        Inventory.Shared.SelectItem(Inventory.Shared.m_SlotList.FindIndex(slot => slot.Get_ItemName() == "s8_key_b"));
-        Inventory.Shared.Click_CombineButton();
-        Host.Run(0.6f);
-        Got();
-        Back();
+        Combine("s8_key_a", "s8_key_b");
         Assert.True(Has("s8_key_ab"));
         Assert.False(Has("s8_key_a") || Has("s8_key_b"));
         Use("s8_key_ab");
         Tap("safe_ab_1");
         Assert.True(Cleared(3));
-        Take("safe_ab_1", "s8_door_key");
+        Pick("safe_ab_1", "s8_door_key");
 
-        Take("Room2_draw_1", "s8_drill_2");
+        Pick("Room2_draw_1", "s8_drill_2");
         Use("s8_drill_2");
         Tap("safe_3");
         Assert.True(Cleared(2));
-        Take("safe_3", "s8_lever");
+        Pick("safe_3", "s8_lever");
 
         // The block lock, solved by the god hand, opens the door to room 3.
         Tap("PopupDoor_2");
@@ -104,10 +96,10 @@ public class Stage8Tests : GameTest
         Tap("Door_Room2");
         Tap("Door_Room2");
         Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // Room 3: the gear safe takes the drill before the endoscope, a wrong setting shakes it.
-        Take("safe_1_1", "s8_endoscdpe");
+        Pick("safe_1_1", "s8_endoscdpe");
         Tap("safedoor_1");
         var gears = Find<S8_Popup_5>("S8_Popup_5");
         Use("s8_endoscdpe");
@@ -142,10 +134,7 @@ public class Stage8Tests : GameTest
         Assert.True(Host.Object("Door_Clear").transform.GetChild(0).gameObject.activeSelf);
 
         // The hidden key of stage 9 opens the secret door: a secret clear opens stage 10.
-        Host.Click("InGameManager", "Show_Inventory");
-        Inventory.Shared.Select_SecrectItem(3);
-        Inventory.Shared.Click_UseButton();
-        Host.Run(Build.HideClip + 0.5f);
+        Use("c1_hidden_key", true);
         for (int i = 0; i < 3; i++) Tap("Door_SecretClear");
 
         Assert.True(PlayerPrefs.HasKey("Chapter_1_StageClearAni_8"));

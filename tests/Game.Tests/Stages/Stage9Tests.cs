@@ -1,16 +1,15 @@
 using StandIn;
 using UnityEngine;
 using Xunit;
-using static Play789;
 
-public class Stage9Tests : GameTest
+public class Stage9Tests : StageTest
 {
     [Fact]
     public void Stage_9_is_played_to_its_clear_door_with_the_hidden_key()
     {
         EnterStage(9);
-        Take("s2_1_drawer_1", "s9_totem_1");
-        Take("s2_1_box_1", "s9_bottle_2");
+        Pick("s2_1_drawer_1", "s9_totem_1");
+        Pick("s2_1_box_1", "s9_bottle_2");
 
         // The sliding puzzle by the god hand: its drawer holds the magnet, the world map comes up.
         Tap("PopupPuzzle");
@@ -58,13 +57,13 @@ public class Stage9Tests : GameTest
         Use("s9_key1");
         for (int i = 0; i < 3; i++) Tap("Door_Room1");
         Host.Run(0.5f);
-        Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(2, Room());
         Assert.False(Active("door1_lock"));
 
         // Room 2: the floor, the gas valve, the stove heating the totem.
-        Take("s2_2_drawer_1", "s9_clawbar");
-        Take("s2_2_closet_1", "s9_pipe_3");
-        Take("s2_2_fridge_1", "s9_bamboo_3");
+        Pick("s2_2_drawer_1", "s9_clawbar");
+        Pick("s2_2_closet_1", "s9_pipe_3");
+        Pick("s2_2_fridge_1", "s9_bamboo_3");
         Use("s9_clawbar");
         Tap("s2_2_floor_1");
         Assert.True(Cleared(0));
@@ -85,16 +84,14 @@ public class Stage9Tests : GameTest
 
         // The sink fills the bottle; water in the pot and the heater bring up the second key.
         Use("s9_bottle_2");
-        Tap("s9_bottle_3");
-        Got();
+        Pick("s9_bottle_3");
         Use("s9_bottle_3");
         Tap("Water");
         Got();
         Use("s9_totem_2");
         Tap("Heater");
         Host.Run(2.5f);
-        Tap("s9_key2");
-        Got();
+        Pick("s9_key2");
 
         // The wall: bamboo, then the hot totem blow it open.
         Use("s9_bamboo_3");
@@ -105,7 +102,7 @@ public class Stage9Tests : GameTest
         Host.Run(3.3f);
         for (int i = 0; i < 3; i++) Tap("Door_Room2");
         Host.Run(0.5f);
-        Assert.Equal(3, ChangeRoom.Shared.Get_RoomNum());
+        Assert.Equal(3, Room());
 
         // Room 3: the secret board sets the hidden key in the fireplace; the lit fire burns.
         Tap("PopupSecretPuzzle");
@@ -129,7 +126,7 @@ public class Stage9Tests : GameTest
         Assert.True(Active("fire_lit"));
         Use("s9_bottle_2");
         Tap("WallFire");
-        Assert.Equal(4, InGame_HpController.GetInstance().Get_LifeCount());
+        Assert.Equal(4, Life());
         Host.Run(2.1f);
 
         Use("s9_key2");

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// What the stage tests do as the player (take found items, use, combine and take apart items, turn
+// dials and cranks, buy the god hand) and what they look at.
+public abstract class StageTest : GameTest
+{
+    // The found item's close-up closed by the player's tap.
+    protected static void Got()
+    {
+        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.5f);
+    }
+
+    // An item taken: tapped in the room, or its button clicked in the open popup.
+    protected static void Pick(string item, bool inPopup = false)
+    {
+        if (inPopup) Click(item);
+        else Tap(item);
+        Got();
+    }
+
+    // A container opened and the item found in it taken.
+    protected static void Pick(string holder, string item)
+    {
+        Tap(holder);
+        Pick(item);
+    }
+
+    // An NGUI button's call on a popup's object, which must be shown.
+    protected static void Click(string obj, string method = "Find") { Assert.True(Host.Click(obj, method), obj); }
+
+    // The slot holding the item (Get_IsEmpty first: a slot not started yet reads its icon there).
+    static int Slot(List<Inven_Slot> slots, string item) { return slots.FindIndex(slot => !slot.Get_IsEmpty() && slot.Get_ItemName() == item); }
+
+    static int Slot(string item) { return Slot(Inventory.Shared.m_SlotList, item); }
+
+    // An item chosen in the inventory (a secret slot's where asked) and taken in hand with the use
+    // button.
+    protected static void Use(string item, bool secret = false)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        if (secret) Inventory.Shared.Select_SecrectItem(Slot(Inventory.Shared.m_SecretSlotList, item));
+        else Inventory.Shared.SelectItem(Slot(item));
+        Inventory.Shared.Click_UseButton();
+        Host.Run(Build.HideClip + 0.2f);
+        Assert.True(Inventory.Shared.IsUsingItem(item));
+    }
+
+    // Two items chosen in the inventory and combined, the result's close-up closed.
+    protected static void Combine(string a, string b)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Inventory.Shared.SelectItem(Slot(a));
+        Inventory.Shared.SelectItem(Slot(b));
+        Inventory.Shared.Click_CombineButton();
+        Taken();
+    }
+
+    // An item chosen in the inventory and taken apart, the parts' close-ups closed.
+    protected static void Dismantle(string item)
+    {
+        InGameManager.GetInstance().Show_Inventory();
+        Inventory.Shared.SelectItem(Slot(item));
+        Inventory.Shared.Click_DismantleButton();
+        Taken();
+    }
+
+    static void Taken()
+    {
+        Host.Run(0.6f);
+        Got();
+        Back();
+    }
+
+    protected static bool Has(string item) { return Slot(item) >= 0; }
+
+    protected static List<Hint> Hints() { return Host.Get<List<Hint>>(Hint_Controller.GetInstance(), "m_HintList"); }
+
+    protected static bool Cleared(int hint) { return Host.Get<bool>(Hints()[hint], "m_IsClear"); }
+
+    // The stage's hints, as many as given, all marked cleared.
+    protected static void AllCleared(int hints)
+    {
+        Assert.Equal(hints, Hints().Count);
+        Assert.All(Hints(), h => Assert.True(Host.Get<bool>(h, "m_IsClear")));
+    }
+
+    protected static bool Active(string name) { return Host.Object(name).activeSelf; }
+
+    protected static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
+
+    // A wrong touch that costs a life, the damage effect run out.
+    protected static void Damages(Action touch)
+    {
+        int lives = Life();
+        touch();
+        Host.Run(2.1f);
+        Assert.Equal(lives - 1, Life());
+    }
+
+    protected static int Room() { return ChangeRoom.Shared.Get_RoomNum(); }
+
+    // A popup button pressed so many times.
+    protected static void Repeat(Action button, int times)
+    {
+        for (int i = 0; i < times; i++) button();
+    }
+
+    // Each button of a popup pressed as often as given, in order (button 1 first).
+    protected static void Press(Component popup, string method, params int[] times)
+    {
+        for (int b = 0; b < times.Length; b++)
+            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
+    }
+
+    // The god hand bought for 100 coins over the open puzzle popup.
+    protected static void GodHand()
+    {
+        UserData.coin = 100;
+        Host.Click("RightTop_Menu", "Show_GodHandPopup");
+        Host.Click("HintAskPopupController", "Set_BuyHint");
+        Host.Run(0.5f);
+    }
+
+    // A finger held on a dial or handle and moved round its centre (the middle of the screen) in
+    // steps of `degrees` (clockwise positive), as NGUI passes the press and release to the popup.
+    protected static void Turn(UI_Popup_Base dial, int steps, float degrees)
+    {
+        float a = 0;
+        Action<float> at = angle => Host.Press(640 + 100 * (float)Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)Math.Cos(angle * Mathf.Deg2Rad));
+        at(a);
+        dial.SendMessage("Set_Press_Pendant_A");
+        for (int i = 0; i < steps; i++) at(a += degrees);
+        dial.SendMessage("Set_Release_Pendant_A");
+        Host.Release(640, 360);
+    }
+
+    // The handle held and dragged clockwise round its centre, two turns and a bit.
+    protected static void Crank(Component popup, Transform handle)
+    {
+        var cam = Find<Camera>("Camera");
+        Func<float, Vector3> at = deg => cam.WorldToScreenPoint(handle.position
+            + new Vector3((float)Math.Sin(deg * Math.PI / 180), (float)Math.Cos(deg * Math.PI / 180), 0));
+        var p = at(0);
+        Host.Press(p.x, p.y);
+        popup.SendMessage("Set_Press_Pendant_A");
+        for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
+        popup.SendMessage("Set_Release_Pendant_A");
+        Host.Release(p.x, p.y);
+    }
+}
