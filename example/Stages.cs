@@ -68,11 +68,31 @@ public class Stage
     // An object hiding items that a tap shows (an Obj_ActiveChild gets child 0, its open look).
     public T Holder<T>(string name, int room, float x, float y, params Obj_Item[] items) where T : Obj_ExistHidedItem
     {
-        var holder = Object<T>(name, room, x, y, 3, 3);
-        Set(holder, "hided_Obj_Items", items);
+        var holder = Object<T>(name, room, x, y, 3, 3).Hides(items);
         if (holder is Obj_ActiveChild) Obj(name + "_Open", holder.transform, false);
         return holder;
     }
+
+    // An object opened once (with what its stage asks for): b_activeChild shows child 0, its open
+    // look (or, with no look, the child the caller gives it), and its collider goes off.
+    public Obj_ActiveChild Opens(string name, int room, float x, float y, float w = 2, float h = 2, Transform parent = null, bool look = true)
+    {
+        var obj = Object<Obj_ActiveChild>(name, room, x, y, w, h, parent).Off();
+        if (look) Obj(name + "_Open", obj.transform, false);
+        Set(obj, "b_activeChild", true);
+        return obj;
+    }
+
+    // What a room shows without being tapped, shown or hidden as the stage starts.
+    public GameObject Shown(string name, int room, float x, float y, bool active)
+    {
+        var go = Object(name, room, x, y);
+        go.SetActive(active);
+        return go;
+    }
+
+    // A look that the code shows or hides and that has no place of its own.
+    public GameObject Shown(string name, bool active) { return Obj(name, Root.transform, active); }
 
     // The opener of the popup made last.
     public Obj_Popup Opener() { return (Obj_Popup)Root.m_Obj_Popup[Root.m_Obj_Popup.Count - 1]; }
@@ -101,6 +121,61 @@ public static partial class Stages
     {
         Set(obj, "affectedObjs", new List<GameObject>(objs));
         return obj;
+    }
+
+    // Items the object hides: they start hidden and it shows them.
+    public static T Hides<T>(this T obj, params Obj_Item[] items) where T : Obj_ExistHidedItem
+    {
+        foreach (var item in items) item.gameObject.SetActive(false);
+        Set(obj, "hided_Obj_Items", items);
+        return obj;
+    }
+
+    // A part of a popup that a button (its collider) reaches.
+    public static T Part<T>(string name, Transform parent, bool active = true) where T : Component
+    {
+        var go = Obj(name, parent, active);
+        Collider(go, 1, 1);
+        return go.Add<T>();
+    }
+
+    // An item in a popup, shown or hidden until its puzzle hands it out; its button calls its
+    // Find, and its collider goes off once it is taken.
+    public static Obj_Item PopupItem(string name, Transform popup, bool shown)
+    {
+        return Part<Obj_Item>(name, popup, shown).Off();
+    }
+
+    // A collider off until the code turns it on.
+    public static Collider2D Disabled(this Collider2D collider)
+    {
+        collider.enabled = false;
+        return collider;
+    }
+
+    // A spine playing its first animation.
+    public static Spine.Unity.SkeletonAnimation Playing(this Spine.Unity.SkeletonAnimation spine, string animation)
+    {
+        spine.AnimationName = animation;
+        return spine;
+    }
+
+    // The curves popups animate by: a plain rise, and a shake out and back.
+    public static AnimationCurve Rise() { return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)); }
+
+    public static AnimationCurve Shake() { return new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0)); }
+
+    // The number screen of a keypad as stages 19 and 20 hold it: its digits, its number, error and
+    // open screens, and (where the pad has them) its buttons.
+    public static void Keypad(UI_Popup_Base pad, int digits, bool buttons = true)
+    {
+        if (buttons) Set(pad, "m_ButtonObj", Obj("buttons", pad.transform, false));
+        Set(pad, "m_NumList", List(digits, i => Script<UI2DSprite>("num_" + i, pad.transform, false)));
+        Set(pad, "m_NumImageList", Sprites("num", 10));
+        Set(pad, "m_ScreenNum", Obj("screen_num", pad.transform));
+        Set(pad, "m_ScreenError", Script<UI2DSprite>("screen_error", pad.transform, false));
+        Set(pad, "m_ScreenOpen", Obj("screen_open", pad.transform, false));
+        Set(pad, "m_AnimationCurve", Rise());
     }
 
     static readonly Dictionary<int, Stage> s_Built = new Dictionary<int, Stage>();

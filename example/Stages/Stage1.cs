@@ -8,7 +8,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using static Build;
-using static StagePieces;
 
 public static partial class Stages
 {
@@ -39,12 +38,12 @@ public static partial class Stages
             return pendant.gameObject.Add<UI2DSprite>();
         });
         wardrobe.m_KeyLockOpen = Obj("KeyLockOpen", wardrobe.m_KeyLockObj.transform, false);
-        Part<Obj_Item>("s1_key3", wardrobe.m_KeyLockOpen.transform).Off();
+        PopupItem("s1_key3", wardrobe.m_KeyLockOpen.transform, true);
 
         // The picture frame: the razor cuts its picture, the powder shows the fingerprints on the
         // nine buttons (1, 3, 5, 6, 8), and the opened frame holds the bathroom key.
         var frame = s.Popup<S1_PuzzlePopup_2>("frame_1", 1, 2, 3, 2, 2);
-        s.Opener().Affects(s.Look("frame_cut", 1, 2, 3), s.Look("frame_open", 1, 2, 3), s.Look("frame_key", 1, 2, 3));
+        s.Opener().Affects(s.Shown("frame_cut", 1, 2, 3, false), s.Shown("frame_open", 1, 2, 3, false), s.Shown("frame_key", 1, 2, 3, false));
         var bg = Part<Obj_ActiveChild>("frame_p_bg2", frame.transform).Off();
         Obj("frame_p_bg2_cut", bg.transform, false);
         Set(bg, "b_activeChild", true);
@@ -52,7 +51,7 @@ public static partial class Stages
         frame.m_ButtonFingerList = List(5, i => Obj("Finger_" + i, frame.transform, false));
         frame.m_PuzzleDoor = Obj("PuzzleDoor", frame.transform);
         frame.m_OpenDoor = Obj("OpenDoor", frame.transform, false);
-        Part<Obj_Item>("s1_key1", frame.m_OpenDoor.transform).Off();
+        PopupItem("s1_key1", frame.m_OpenDoor.transform, true);
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
@@ -65,12 +64,12 @@ public static partial class Stages
 
         // The faucet: the spanner turns it and frees the key stuck in it; its water fills the can.
         var faucet = s.Popup<S1_Popup_2>("faucet_1", 2, -2, 2, 2, 2);
-        var key2 = Part<Obj_Item>("s1_key2", faucet.transform).Off();
+        var key2 = PopupItem("s1_key2", faucet.transform, true);
         var turn = Part<Obj_ActiveChild>("faucet_p_key2_1", faucet.transform).Off().Hides(key2);
         Obj("faucet_p_turned", turn.transform, false);
         Set(turn, "b_activeChild", true);
         Obj("faucet_key2", faucet.transform);
-        Part<Obj_Item>("s1_sprinkling_2", faucet.transform).Off();
+        PopupItem("s1_sprinkling_2", faucet.transform, true);
 
         // The bird: it pecks unless fed the worm that the watered sand brings up, then lets the
         // secret card be taken.
@@ -79,42 +78,14 @@ public static partial class Stages
         bird.m_Bird.loop = true;
         bird.m_Bird.AnimationName = "ani_2_1";
         bird.m_BoxCollider2D = Collider(bird.m_Bird.gameObject, 1, 1);
-        var card = Part<Obj_Item>("c1_hidden_card", bird.transform).Off();
+        var card = PopupItem("c1_hidden_card", bird.transform, true);
         Set(card, "b_isSecretItem", true);
         bird.m_CardBox = card.GetComponent<BoxCollider2D>();
         bird.m_CardBox.enabled = false;
         var worm = Script<S1_EarthWorm>("EarthWorm", bird.transform, false);
-        worm.m_BoxCollider2D = Part<Obj_Item>("s1_worm", worm.transform).Off().GetComponent<BoxCollider2D>();
+        worm.m_BoxCollider2D = PopupItem("s1_worm", worm.transform, true).GetComponent<BoxCollider2D>();
         var sand = Part<Obj_ActiveChild>("Sand", bird.transform).Off().Affects(worm.gameObject);
         Obj("Sand_wet", sand.transform, false);
         Set(sand, "b_activeChild", true);
-    }
-}
-
-// What the stage builders of stages 1 to 3 share: scripted objects wired as their scene holds them.
-static class StagePieces
-{
-    // Items hidden by the object: they start hidden and it shows them.
-    public static T Hides<T>(this T obj, params Obj_Item[] items) where T : Obj_ExistHidedItem
-    {
-        foreach (var item in items) item.gameObject.SetActive(false);
-        Set(obj, "hided_Obj_Items", items);
-        return obj;
-    }
-
-    // What a room shows without being tapped, hidden until the stage shows it.
-    public static GameObject Look(this Stage s, string name, int room, float x, float y, bool active = false)
-    {
-        var go = s.Object(name, room, x, y);
-        go.SetActive(active);
-        return go;
-    }
-
-    // A part of a popup that a button (its collider) reaches.
-    public static T Part<T>(string name, Transform parent, bool active = true) where T : Component
-    {
-        var go = Obj(name, parent, active);
-        Collider(go, 1, 1);
-        return go.Add<T>();
     }
 }

@@ -51,8 +51,7 @@ public static partial class Stages
         Set(shotgun, "m_Lock_2", Shown("Shotgun_Lock_2", false));
         Set(shotgun, "m_GunCollider", Item("s10_gun_1", 1, 3, 0, touchable: false).GetComponent<Collider2D>());
 
-        var lockSpine = Skeleton("Door_Room1_Lock", s.Root.transform);
-        lockSpine.AnimationName = "ani_1_1";
+        var lockSpine = Skeleton("Door_Room1_Lock", s.Root.transform).Playing("ani_1_1");
         Set(Door("Door_Room1", 1, 12, 0, 1, 2), "affectedObjs", new List<GameObject> { lockSpine.gameObject });
 
         // ---------- room 2: the elevator, standing at the first floor ----------
@@ -106,8 +105,7 @@ public static partial class Stages
 
         // The floor buttons, numbered 0 to 3 from the left, and the hatch under the pendant.
         var floorLock = Obj("FloorPuzzle", s.Root.transform).Add<S10_FloorPuzzle>();
-        var hatch = Skeleton("Spine_SubDoor", s.Root.transform);
-        hatch.AnimationName = "ani_2_1";
+        var hatch = Skeleton("Spine_SubDoor", s.Root.transform).Playing("ani_2_1");
         Set(floorLock, "m_SubDoor", hatch);
         Set(floorLock, "m_Pandent", Item("s10_pandent", 3, 0, 5, touchable: false).GetComponent<Collider2D>());
         var floorButtons = new List<Collider2D>();
@@ -161,6 +159,6 @@ public static partial class Stages
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
         Set(keypad, "m_ScreenNum", Obj("ScreenNum", keypad.transform));
         Set(keypad, "m_ScreenOpen", Obj("ScreenOpen", keypad.transform, false));
-        Set(keypad, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(keypad, "m_AnimationCurve", Rise());
     }
 }

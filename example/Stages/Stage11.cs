@@ -106,7 +106,7 @@ public static partial class Stages
         Set(drawer, "m_Drawer_Close", Part("Drawer_Close", drawer.transform).transform);
         Set(drawer, "m_Drawer_Open", Part("Drawer_Open", drawer.transform, false));
         Set(drawer, "m_Item", Item("s1_friednet", 0, 0, 0, drawer.transform, shown: false).gameObject);
-        Set(drawer, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0)));
+        Set(drawer, "m_AnimationCurve", Shake());
 
         Set(counter, "m_Safe_1_1", Part("Safe_1_1", counter.transform));
         Set(counter, "m_Safe_1_2", Part("Safe_1_2", counter.transform, false));
@@ -125,6 +125,6 @@ public static partial class Stages
         Set(keypad, "m_ScreenNum", Part("ScreenNum", keypad.transform, false));
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
         Set(keypad, "m_ScreenOpen", Part("ScreenOpen", keypad.transform, false));
-        Set(keypad, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(keypad, "m_AnimationCurve", Rise());
     }
 }

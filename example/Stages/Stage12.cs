@@ -139,7 +139,7 @@ public static partial class Stages
         Collider(tail, 40, 40);
         Set(bones, "m_Tail", tail.transform);
         Set(bones, "m_BoneList", List(5, i => Obj("Bone_" + (i + 1), bones.transform, -120 + 60 * i, 14f).transform));
-        Set(bones, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0)));
+        Set(bones, "m_AnimationCurve", Shake());
 
         Set(spike, "m_SpineSpike", Spine("Spine_Spike", spike.transform, "trapani1"));
     }

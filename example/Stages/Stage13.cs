@@ -31,8 +31,7 @@ public static partial class Stages
         Set(locker, "hided_Obj_Items", new[] { mask, button1 });
 
         var monster = s.Object<S13_Monster>("Monster", 1, 5, 0, 2, 3);
-        var monsterSpine = Skeleton("Spine_Monster", monster.transform);
-        monsterSpine.AnimationName = "ani_3_1";
+        var monsterSpine = Skeleton("Spine_Monster", monster.transform).Playing("ani_3_1");
         Set(monster, "m_Spine_Monster", monsterSpine);
 
         S13_15.Door(s, "Door_Room1", 1, 10, 0, "Next", 2);
@@ -61,7 +60,7 @@ public static partial class Stages
         Set(race, "m_Error", Script<UI2DSprite>("Error", race.transform, false));
         Set(race, "m_Success", Obj("Success", race.transform, false));
         Set(race, "m_Ticket", S13_15.PopupItem<Obj_Item>("s3_ticket_red", race.transform));
-        Set(race, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(race, "m_AnimationCurve", Rise());
 
         var mole = s.Popup<S13_Popup_4>("Popup_Mole", 2, -2, 0, 2, 2);
         var digits = Sprites("Num", 10);
@@ -107,7 +106,7 @@ public static partial class Stages
         Set(board, "m_Success", S13_15.PopupItem<S13_Weapon>("s3_ironball_2", board.transform));
         Set(board, "m_CoverClose", Obj("CoverClose", board.transform, true));
         Set(board, "m_CoverOpen", Obj("CoverOpen", board.transform, false));
-        Set(board, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(board, "m_AnimationCurve", Rise());
 
         // The clown takes one thing at a time: the chain or the first iron ball can be taken back,
         // the second iron ball opens it on the secret pendant.
@@ -138,8 +137,7 @@ public static partial class Stages
         S13_15.Door(s, "Door_Room3_Prev", 3, -11, -5, "Prev", 2);
 
         var dracula = s.Object<S13_Dracula>("Dracula", 3, -7, 0, 2, 3);
-        var draculaSpine = Skeleton("Spine_Dracula", dracula.transform);
-        draculaSpine.AnimationName = "ani_2_1";
+        var draculaSpine = Skeleton("Spine_Dracula", dracula.transform).Playing("ani_2_1");
         Set(dracula, "m_Spine_Dracula", draculaSpine);
         Set(dracula, "m_Spine_Ironball", Obj("Spine_Ironball", dracula.transform, false));
 
@@ -165,8 +163,7 @@ public static partial class Stages
         Set(crankOpener, "affectedObjs", crankRoom);
 
         var ghost = s.Object<S13_GirlGhost>("GirlGhost", 3, 3, 0, 2, 3);
-        var ghostSpine = Skeleton("Spine_GirlGhost", ghost.transform);
-        ghostSpine.AnimationName = "ani_4_1";
+        var ghostSpine = Skeleton("Spine_GirlGhost", ghost.transform).Playing("ani_4_1");
         Set(ghost, "m_Spine_GirlGhost", ghostSpine);
 
         var exit = S13_15.Door(s, "Door_Room3_Clear", 3, 9, 0, "Clear", 1);

@@ -182,7 +182,7 @@ public static partial class Stages
         Set(pyramid, "m_Led_Red", Script<UI2DSprite>("Led_Red", pyramid.transform));
         Set(pyramid, "m_Led_Blue", Obj("Led_Blue", pyramid.transform, false));
         Set(pyramid, "m_PasswordStarList", List(10, i => Obj("Star_" + i, pyramid.transform, false)));
-        Set(pyramid, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(pyramid, "m_AnimationCurve", Rise());
         Set(pyramidOpener, "affectedObjs", new List<GameObject>
         {
             mark("pyramid_closed", pyramidOpener, 0, 0, true), item("s4_key_2", 3, 3, 4, false).gameObject,

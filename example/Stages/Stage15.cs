@@ -29,7 +29,7 @@ public static partial class Stages
             Set(b, "hided_Obj_Items", inside);
             return b;
         };
-        var curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        var curve = Rise();
 
         // ---------- room 1 ----------
         box("draw", 1, -11, -4, new[] { item("s5_battery_1", 1, -11, -1.5f, false) });

@@ -28,7 +28,7 @@ public static partial class Stages
         var gas = Kit1618.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
         Set(gas, "m_SpinePoison", gas.GetComponent<Spine.Unity.SkeletonAnimation>());
         var gear = s.Object<S16_Gear>("gear_1", 1, 4, -3, 2, 2);
-        var gearOn = Kit1618.Off(s.Object("gear_2", 1, 4, -3));
+        var gearOn = s.Shown("gear_2", 1, 4, -3, false);
         Set(gear, "m_Gear", gearOn);
         var leverDoor = s.Door("Door_Room1", 1, 8, 0, "Next", 3, true);
         s.Door("Door_Room1_1", 1, 12, 0, "Next", 2);
@@ -44,7 +44,7 @@ public static partial class Stages
         fridge.GetComponent<Collider2D>().enabled = false;
         var wire = s.Object<S16_Frige>("frige_wire", 2, -6, 4, 2, 2);
         Set(wire, "m_Wire_1", s.Object("wire_1", 2, -6, 4));
-        Set(wire, "m_Wire_2", Kit1618.Off(s.Object("wire_2", 2, -6, 4)));
+        Set(wire, "m_Wire_2", s.Shown("wire_2", 2, -6, 4, false));
         Set(wire, "m_Frige_Collider", fridge.GetComponent<Collider2D>());
         s.Holder<Obj_Normal_repeat>("box2_1", 2, -2, -2, s.Item("s6_racket_1", 2, -2, 1, true));
         Obj("Open", s.Object<Obj_ActiveChild>("web_1", 2, -2, 4, 2, 2).transform, false);
@@ -69,14 +69,14 @@ public static partial class Stages
 
         // The LED box: four rows of five switches, then the gear inside.
         Set(ledBox, "m_Cover", Obj("Cover", ledBox.transform));
-        Set(ledBox, "m_Item", Kit1618.Off(Obj("s6_saw_3", ledBox.transform).Add<Obj_Item>().gameObject));
+        Set(ledBox, "m_Item", PopupItem("s6_saw_3", ledBox.transform, false).gameObject);
         Set(ledBox, "m_AnimationCurve", new AnimationCurve());
         Set(ledBox, "m_Led_YellowList", List(4, i => Obj("Led_Yellow_" + i, ledBox.transform, i == 0)));
         Set(ledBox, "m_Led_RedList", List(4, i => Script<UI2DSprite>("Led_Red_" + i, ledBox.transform, false)));
         Set(ledBox, "m_Led_GreenList", List(4, i => Obj("Led_Green_" + i, ledBox.transform, false)));
         Set(ledBox, "m_ButtonSpriteList", Sprites("S16_Switch", 2));
         Set(ledBox, "m_ButtonList", List(5, i => Script<UI2DSprite>("Switch_" + i, ledBox.transform)));
-        opener[1].Affects(s.Object("box_bulb", 2, 2, 2), Kit1618.Off(s.Object("box_open", 2, 2, 2)), s.Object("box_closed", 2, 2, 2));
+        opener[1].Affects(s.Object("box_bulb", 2, 2, 2), s.Shown("box_open", 2, 2, 2, false), s.Object("box_closed", 2, 2, 2));
 
         // The lever: the placed gear arms the dial, two turns unlock the door to room 3.
         dial.m_Pendant_A = Obj("Pendant_A", dial.transform);
@@ -85,26 +85,26 @@ public static partial class Stages
         // The secret drawer: the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
         Set(secret, "m_Pocket", Obj("Pocket", secret.transform));
         Set(secret, "m_Cover", Obj("Cover", secret.transform));
-        var battery = Obj("c2_hidden_battery", secret.transform, false).Add<Obj_Item>();
+        var battery = PopupItem("c2_hidden_battery", secret.transform, false);
         Set(battery, "b_isSecretItem", true);
         Set(secret, "m_Item", battery.gameObject);
         Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));
         var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
         Set(secret, "m_ButtonList", buttons);
-        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Kit1618.Disabled(Collider(b.gameObject, 1, 1))));
-        opener[3].Affects(s.Object("drawer_pocket", 3, 6, 3), Kit1618.Off(s.Object("drawer_open", 3, 6, 3)),
-            s.Object("drawer_cover", 3, 6, 3), Kit1618.Off(s.Object("drawer_battery", 3, 6, 3)));
+        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Disabled(Collider(b.gameObject, 1, 1))));
+        opener[3].Affects(s.Object("drawer_pocket", 3, 6, 3), s.Shown("drawer_open", 3, 6, 3, false),
+            s.Object("drawer_cover", 3, 6, 3), s.Shown("drawer_battery", 3, 6, 3, false));
 
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
         Set(board, "m_AnimationCurve", new AnimationCurve());
         Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
-        Set(board, "m_CoverList", List(2, i => Kit1618.Disabled(Collider(Obj("Cover_" + i, board.transform), 2, 2))));
+        Set(board, "m_CoverList", List(2, i => Disabled(Collider(Obj("Cover_" + i, board.transform), 2, 2))));
         Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
         Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
         Set(board, "m_NumSpriteList", Sprites("S16_Num", 4));
         opener[4].Affects(s.Object("switch_screws_1", 2, 6, -2), s.Object("switch_screws_2", 2, 6, -2),
-            s.Object("switch_cover_1", 2, 6, -2), s.Object("switch_cover_2", 2, 6, -2), Kit1618.Off(s.Object("switch_lamp", 2, 6, 0)),
+            s.Object("switch_cover_1", 2, 6, -2), s.Object("switch_cover_2", 2, 6, -2), s.Shown("switch_lamp", 2, 6, 0, false),
             s.Object("wisp", 2, 6, 3), bug.gameObject, gas.gameObject, poisonDoor.gameObject);
 
         // The computer: the USB brings up sixteen pipes and ten moves.
@@ -116,7 +116,7 @@ public static partial class Stages
         Set(pipes, "m_NumSpriteList", Sprites("S16_Move", 10));
         Set(pipes, "m_Error", Obj("Error", pipes.transform, false));
         Set(pipes, "m_Success", Obj("Success", pipes.transform, false));
-        opener[5].Affects(Kit1618.Off(s.Object("com_text", 3, -2, -2)), Kit1618.Off(s.Object("com_done", 3, -2, -2)),
+        opener[5].Affects(s.Shown("com_text", 3, -2, -2, false), s.Shown("com_done", 3, -2, -2, false),
             poisonDoor.gameObject, plughole.gameObject, opener[6].gameObject);
 
         // The trap box: the lantern lights it, four buttons between the traps open the cover on the key.
@@ -124,23 +124,22 @@ public static partial class Stages
         Set(trap, "m_LightOn", Obj("LightOn", trap.transform, false));
         Set(trap, "m_CoverClose", Obj("CoverClose", trap.transform));
         var coverOpen = Obj("CoverOpen", trap.transform, false);
-        Obj("s6_key", coverOpen.transform).Add<Obj_Item>();
+        PopupItem("s6_key", coverOpen.transform, true);
         Set(trap, "m_CoverOpen", coverOpen);
         Set(trap, "m_TrapList", List(4, i => Obj("Trap_" + i, trap.transform).transform));
         Set(trap, "m_ButtonList", List(4, i => Obj("PushButton_" + i, trap.transform)));
-        opener[6].Affects(Kit1618.Off(s.Object("trap_light", 3, 2, -2)));
+        opener[6].Affects(s.Shown("trap_light", 3, 2, -2, false));
     }
 }
 
-// Parts the stage 16 to 18 prefabs share: doors, items, containers of hidden items, spines,
-// affected objects.
+// Parts the stage 16 to 18 prefabs share: tappable spines and openers behind cupboard doors.
 static class Kit1618
 {
     // A tappable spine playing its first animation.
     public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)
     {
         var go = s.Object(name, room, x, y, 2, 2);
-        go.Add<Spine.Unity.SkeletonAnimation>().AnimationName = animation;
+        go.Add<Spine.Unity.SkeletonAnimation>().Playing(animation);
         return go;
     }
 
@@ -152,9 +151,4 @@ static class Kit1618
         return opener.gameObject;
     }
 
-    public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
-
-    public static GameObject Field(Component c, string field, GameObject go) { Set(c, field, go); return go; }
-
-    public static Collider2D Disabled(Collider2D c) { c.enabled = false; return c; }
 }

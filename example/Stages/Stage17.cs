@@ -23,7 +23,7 @@ public static partial class Stages
             s.Item("s7_cupid", 1, -5, 0, true), s.Item("s7_wire", 1, -3, 0, true));
         var panelDoor = s.Door("Door_Room1", 1, 4, 0, "Next", 2, true);
         var fire = s.Object<S17_CowBone>("oven_fire", 1, 8, -3, 2, 2);
-        var bone = Kit1618.Off(s.Object("oven_bone", 1, 8, -3));
+        var bone = s.Shown("oven_bone", 1, 8, -3, false);
         Set(fire, "m_CowBone", bone);
         Set(fire, "m_Spine_Fire", Skeleton("Spine_Fire", fire.transform, false));
         s.Door("Door_Room_Clear", 1, 12, 0, "Clear", 1).Affects(bone);
@@ -34,8 +34,8 @@ public static partial class Stages
         s.Holder<Obj_ActiveChild>("cupboard_door_2_1", 2, 2, -3, s.Item("s7_telescope_1", 2, 2, 1, true));
         var lens = s.Item("s7_lens", 2, 6, 0, true);
         var stand = s.Object<S17_Telescope>("telescope_stand", 2, 10, -3, 2, 2);
-        Set(stand, "m_Telescope", Kit1618.Off(s.Object("telescope", 2, 10, -3)));
-        var lensOn = Kit1618.Off(s.Object("telescope_lens", 2, 10, -3));
+        Set(stand, "m_Telescope", s.Shown("telescope", 2, 10, -3, false));
+        var lensOn = s.Shown("telescope_lens", 2, 10, -3, false);
         Set(stand, "m_Lens", lensOn);
         // The frame shakes on its hook, which holds it at the local place its shake starts from.
         var hook = s.Object("frame_hook", 2, 10 - 0.119f, 4 - 2.552f);
@@ -53,14 +53,14 @@ public static partial class Stages
         Set(toaster, "m_Bread_Bake", Obj("Bread_Bake", toaster.transform, false));
         Set(toaster, "m_SwitchPop", Obj("SwitchPop", toaster.transform));
         Set(toaster, "m_SwitchPush", Obj("SwitchPush", toaster.transform, false));
-        opener[0].Affects(Kit1618.Off(s.Object("toaster_bread", 1, -8, -3)), Kit1618.Off(s.Object("toast_pattern", 1, -8, -1)));
+        opener[0].Affects(s.Shown("toaster_bread", 1, -8, -3, false), s.Shown("toast_pattern", 1, -8, -1, false));
 
         // The signboard: 9 1 4 5 opens it on the table key.
         Set(sign, "m_NumImageList", Sprites("S17_Num", 10));
         Set(sign, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, sign.transform)));
         Set(sign, "m_CoverClose", Obj("SignClose", sign.transform));
         var signOpen = Obj("SignOpen", sign.transform, false);
-        Obj("s7_1_key", signOpen.transform).Add<Obj_Item>();
+        PopupItem("s7_1_key", signOpen.transform, true);
         Set(sign, "m_CoverOpen", signOpen);
 
         // The panel: switches off stop the sparks, the wire, both switches on and the cupid free the
@@ -71,8 +71,10 @@ public static partial class Stages
         Set(panel, "m_Spine_Lightning", Obj("Spine_Lightning", panel.transform));
         for (int i = 1; i <= 2; i++)
         {
-            Collider(Kit1618.Field(panel, "m_Switch_" + i + "_On", Obj("Switch_" + i + "_On", panel.transform)), 1, 1);
-            Kit1618.Field(panel, "m_Switch_" + i + "_Off", Obj("Switch_" + i + "_Off", panel.transform, false));
+            var on = Obj("Switch_" + i + "_On", panel.transform);
+            Collider(on, 1, 1);
+            Set(panel, "m_Switch_" + i + "_On", on);
+            Set(panel, "m_Switch_" + i + "_Off", Obj("Switch_" + i + "_Off", panel.transform, false));
         }
         Set(panel, "m_ButtonList", List(5, i =>
         {
@@ -80,20 +82,20 @@ public static partial class Stages
             Collider(slider, 1, 1).enabled = false;
             return slider.transform;
         }));
-        opener[2].Affects(Kit1618.Off(s.Object("table_cupid", 1, 0, 3)), Kit1618.Off(s.Object("table_heart", 1, 0, 3)),
-            Kit1618.Off(s.Object("witch_piece", 1, 0, 1)), panelDoor.gameObject);
+        opener[2].Affects(s.Shown("table_cupid", 1, 0, 3, false), s.Shown("table_heart", 1, 0, 3, false),
+            s.Shown("witch_piece", 1, 0, 1, false), panelDoor.gameObject);
 
         // The chimney: the torch shows the code in the soot.
-        opener[3].Affects(Kit1618.Off(s.Object("soot_code", 2, -2, 4)));
+        opener[3].Affects(s.Shown("soot_code", 2, -2, 4, false));
 
         // The fireplace box: 4 2 5 3 opens it on the cupboard key.
         Set(box, "m_NumImageList", Sprites("S17_BoxNum", 10));
         Set(box, "m_NumList", List(4, i => Script<UI2DSprite>("BoxNum_" + i, box.transform)));
         Set(box, "m_CoverClose", Obj("BoxClose", box.transform));
         var boxOpen = Obj("BoxOpen", box.transform, false);
-        Obj("s7_3_key", boxOpen.transform).Add<Obj_Item>();
+        PopupItem("s7_3_key", boxOpen.transform, true);
         Set(box, "m_CoverOpen", boxOpen);
-        opener[4].Affects(s.Object("fireplace_box", 2, -2, -3), Kit1618.Off(s.Object("storybook", 2, -2, -1)));
+        opener[4].Affects(s.Object("fireplace_box", 2, -2, -3), s.Shown("storybook", 2, -2, -1, false));
 
         // The dish cupboard: eight dishes turned as the storybook shows put out the lens.
         Set(dishes, "m_DishList", List(8, i => Obj("Dish_" + i, dishes.transform).transform));

@@ -43,24 +43,24 @@ public static partial class Stages
         s.Holder<Obj_ActiveChild>("doll_door_1", 2, -8, -3,
             s.Item("s8_hoover", 2, -9, 2, true), s.Item("s8_nipper", 2, -7, 2, true));
         var blue = s.Object<S18_BlueRobot>("blue_robot", 2, 0, -3, 2, 3);
-        Set(blue, "m_bead", Kit1618.Off(s.Object("blue_bead", 2, 0, -3)));
+        Set(blue, "m_bead", s.Shown("blue_bead", 2, 0, -3, false));
         Set(blue, "m_CoverClose", s.Object("blue_cover", 2, 0, -3));
-        var blueOpen = Kit1618.Off(s.Object("blue_open", 2, 0, -3));
+        var blueOpen = s.Shown("blue_open", 2, 0, -3, false);
         s.Object<Obj_Item>("s8_idcard", 2, 0, 2, 1.5f, 1.5f, blueOpen.transform);
         Set(blue, "m_CoverOpen", blueOpen);
         var monster = Kit1618.Spine(s, "monster", 2, 4, 3, "ani_1").Add<S18_Monster>();
         Set(monster, "m_Spine_Monster", monster.GetComponent<Spine.Unity.SkeletonAnimation>());
-        var bathOpen = Kit1618.Off(s.Object("bath_door_open", 2, 4, -1));
+        var bathOpen = s.Shown("bath_door_open", 2, 4, -1, false);
         monster.Affects(bathOpen);
 
         // The bathroom door: four screws, the cover, then the nipper cuts the wire.
-        Set(bathDoor, "m_CoverCollider", Kit1618.Disabled(Collider(Obj("Cover", bathDoor.transform), 2, 2)));
+        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Obj("Cover", bathDoor.transform), 2, 2)));
         Set(bathDoor, "m_CoverOpen", Obj("CoverOpen", bathDoor.transform, false));
         Set(bathDoor, "m_Wire_1", Obj("Wire_1", bathDoor.transform));
         Set(bathDoor, "m_Wire_2", Obj("Wire_2", bathDoor.transform, false));
         Set(bathDoor, "m_ScrewList", List(4, i => Obj("Screw_" + i, bathDoor.transform)));
-        opener[0].Affects(Kit1618.Off(s.Object("bath_panel_open", 2, 4, -3)), bathOpen, s.Object("bath_door", 2, 4, -1),
-            Kit1618.Off(s.Object("bath_light", 2, 8, 3)), opener[4].gameObject);
+        opener[0].Affects(s.Shown("bath_panel_open", 2, 4, -3, false), bathOpen, s.Object("bath_door", 2, 4, -1),
+            s.Shown("bath_light", 2, 8, 3, false), opener[4].gameObject);
 
         // The sink: the vacuum cleaner sucks out the coin.
         Set(sink, "m_Spin_Hoover", Skeleton("Spine_Hoover", sink.transform));
@@ -70,45 +70,44 @@ public static partial class Stages
         Set(gacha, "m_CoinSlot_1", Obj("CoinSlot_1", gacha.transform));
         Set(gacha, "m_Coin", Obj("Coin", gacha.transform, false));
         Set(gacha, "m_CoinSlot_2", Obj("CoinSlot_2", gacha.transform, false));
-        var capsule = Obj("s8_bead", gacha.transform, false);
-        capsule.Add<Obj_Item>();
+        var capsule = PopupItem("s8_bead", gacha.transform, false).gameObject;
         Set(gacha, "m_Item_Gacha", capsule);
         Set(gacha, "m_CoverOff", Obj("GachaCoverOff", gacha.transform));
         Set(gacha, "m_CoverOn", Obj("GachaCoverOn", gacha.transform, false));
-        opener[2].Affects(Kit1618.Off(s.Object("gacha_coin", 2, -4, -3)), s.Object("gacha_full", 2, -4, -3),
-            Kit1618.Off(s.Object("gacha_out", 2, -4, -3)), s.Object("gacha_closed", 2, -4, -4),
-            Kit1618.Off(s.Object("gacha_open", 2, -4, -4)), Kit1618.Off(s.Object("gacha_capsule", 2, -4, -4)));
+        opener[2].Affects(s.Shown("gacha_coin", 2, -4, -3, false), s.Object("gacha_full", 2, -4, -3),
+            s.Shown("gacha_out", 2, -4, -3, false), s.Object("gacha_closed", 2, -4, -4),
+            s.Shown("gacha_open", 2, -4, -4, false), s.Shown("gacha_capsule", 2, -4, -4, false));
 
         // The knight's door: the spring brings out the pendant; turned, the desk moves off the safe
         // and the door to room 2.
         Collider(knightDoor.gameObject, 2, 2);
         Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false));
-        opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), Kit1618.Off(s.Object("desk_moved", 1, 2, -3)),
+        opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 
         // The crocodile: its six teeth pulled in order give the jewel.
         Set(crocodile, "m_Cover", Obj("Cover", crocodile.transform));
         var jewel = Obj("Jewel", crocodile.transform, false);
-        Obj("s8_jewel", jewel.transform).Add<Obj_Item>();
+        PopupItem("s8_jewel", jewel.transform, true);
         Set(crocodile, "m_Jewel", jewel);
         Set(crocodile, "m_Crocodile", Obj("Crocodile", crocodile.transform));
         Set(crocodile, "m_CrocodileBite", Obj("CrocodileBite", crocodile.transform, false));
         Set(crocodile, "m_ToothList", List(6, i => Obj("Tooth_" + i, crocodile.transform)));
-        opener[4].Affects(Kit1618.Off(s.Object("crocodile_jewel", 2, 8, -3)), s.Object("crocodile_mouth", 2, 8, -3));
+        opener[4].Affects(s.Shown("crocodile_jewel", 2, 8, -3, false), s.Object("crocodile_mouth", 2, 8, -3));
 
         // The queen's crown: the jewel in it calms the knight.
-        var crownJewel = Kit1618.Off(s.Object("crown_jewel", 1, 4, -3));
-        opener[5].Affects(crownJewel, s.Object("crown", 1, 4, -3), Kit1618.Off(s.Object("crown_empty", 1, 4, -3)));
+        var crownJewel = s.Shown("crown_jewel", 1, 4, -3, false);
+        opener[5].Affects(crownJewel, s.Object("crown", 1, 4, -3), s.Shown("crown_empty", 1, 4, -3, false));
         knight.Affects(crownJewel);
 
         // The bear safe: 4 7 3 2 opens the bag with the doll's house key.
         var bag = Obj("Blue", safe.transform, false);
-        Obj("s8_key", bag.transform).Add<Obj_Item>();
+        PopupItem("s8_key", bag.transform, true);
         Set(safe, "m_Blue", bag);
         Set(safe, "m_NumImageList", Sprites("S18_Num", 10));
         Set(safe, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, safe.transform)));
-        opener[6].Affects(s.Object("bear", 1, 4, 3), Kit1618.Off(s.Object("bear_bag", 1, 4, 3)),
-            s.Object("bear_closed", 1, 4, 3), Kit1618.Off(s.Object("bear_done", 1, 4, 3)));
+        opener[6].Affects(s.Object("bear", 1, 4, 3), s.Shown("bear_bag", 1, 4, 3, false),
+            s.Object("bear_closed", 1, 4, 3), s.Shown("bear_done", 1, 4, 3, false));
 
         // The exit lever: the card, the stick, the pull bring out the clear door.
         Set(lever, "m_Red", Obj("Red", lever.transform));
@@ -117,7 +116,7 @@ public static partial class Stages
         Set(lever, "m_LeverCollider", Obj("LeverCollider", lever.transform, false));
         Set(lever, "m_Lever", Obj("Lever", lever.transform, false));
         Set(lever, "m_LeverOn", Obj("LeverOn", lever.transform, false));
-        opener[7].Affects(s.Object("lever_red", 1, 8, 3), Kit1618.Off(s.Object("lever_stick", 1, 8, 3)),
-            Kit1618.Off(s.Object("lever_on", 1, 8, 3)), s.Object("exit_wall", 1, 8, -2), clearDoor.gameObject, opener[7].gameObject);
+        opener[7].Affects(s.Object("lever_red", 1, 8, 3), s.Shown("lever_stick", 1, 8, 3, false),
+            s.Shown("lever_on", 1, 8, 3, false), s.Object("exit_wall", 1, 8, -2), clearDoor.gameObject, opener[7].gameObject);
     }
 }

@@ -46,12 +46,11 @@ public static partial class Stages
         GameObject Shown(string name, int room, float x, float y, bool active) { var go = s.Object(name, room, x, y); go.SetActive(active); return go; }
         Spine.Unity.SkeletonAnimation Idle(string name, Transform parent)
         {
-            var spine = Skeleton(name, parent);
-            spine.AnimationName = "ani_1_1";
+            var spine = Skeleton(name, parent).Playing("ani_1_1");
             return spine;
         }
         List<UI2DSprite> Digits(Transform parent, int count) { return List(count, i => Script<UI2DSprite>("num_" + i, parent, false)); }
-        var fade = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        var fade = Rise();
 
         // ---------- room 1: drawer (magnet), keybox, knife, speaker (wire), cabinet (bow), sensor, door
         var drawer = s.Object<Obj_Normal_repeat>("drawer_1", 1, -8, -3, 3, 2);

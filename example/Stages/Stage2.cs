@@ -4,7 +4,6 @@
 // exit. The secret card from stage 1 opens the secret door.
 using UnityEngine;
 using static Build;
-using static StagePieces;
 
 public static partial class Stages
 {
@@ -14,16 +13,15 @@ public static partial class Stages
         s.Object<Obj_Normal_repeat>("cabinet_1", 1, -9, -3, 2, 2).Hides(s.Item("s2_phone_2", 1, -9, -1));
         s.Object<Obj_Normal_repeat>("cabinet_2", 1, -5, -3, 2, 2);
         s.Object<Obj_Normal_repeat>("distributingboard_1", 1, 9, 3, 2, 2);
-        var historyboard = s.Look("historyboard", 1, 0, 4);
-        var bellLamp = s.Look("bell_lamp", 1, 5, 4);
+        var historyboard = s.Shown("historyboard", 1, 0, 4, false);
+        var bellLamp = s.Shown("bell_lamp", 1, 5, 4, false);
         var doorRoom1 = s.Door("Door_Room1", 1, 10, -1, "Next", 2, true).Affects(historyboard);
         doorRoom1.GetComponent<Collider2D>().enabled = false;
         var secretDoor = s.Door("Door_SecretClear", 1, -11, -1, "SecretClear", 1, true);
 
         // The monitor: the phone wakes it, and its block puzzle shows the history board and
         // powers the bell.
-        var monitor = s.Object<Obj_ActiveChild>("monitor_1", 1, 0, 1, 3, 2).Off();
-        Set(monitor, "b_activeChild", true);
+        var monitor = s.Opens("monitor_1", 1, 0, 1, 3, 2, look: false);
         var blocks = s.Popup<S2_PuzzlePopup_1>("monitor_2", 1, 0, 1, 3, 2);
         blocks.tag = "PuzzlePopup";
         s.Opener().Off().Affects(historyboard, bellLamp).transform.SetParent(monitor.transform, true);
@@ -53,22 +51,21 @@ public static partial class Stages
         // The press: the arrow puzzle opens it and gives the helmet.
         var arrows = s.Popup<S2_PuzzlePopup_2>("machinepress_1", 2, 4, 2, 2, 2);
         arrows.tag = "PuzzlePopup";
-        var pressOpen = s.Look("machinepress_1_open", 2, 4, 2);
-        s.Opener().Affects(s.Look("machinepress_1_closed", 2, 4, 2, true), pressOpen);
+        var pressOpen = s.Shown("machinepress_1_open", 2, 4, 2, false);
+        s.Opener().Affects(s.Shown("machinepress_1_closed", 2, 4, 2, true), pressOpen);
         Set(arrows, "m_ArrowList", List(4, i => Obj("Arrow_" + (i + 1), arrows.transform).transform));
-        var helmet = Part<Obj_Item>("s2_helmet", arrows.transform, false).Off();
+        var helmet = PopupItem("s2_helmet", arrows.transform, false);
         Set(arrows, "m_SuccessObj", helmet.gameObject);
 
         // The plant pot in the dark: the helmet's lamp, then the sponge, uncover the pincers.
         var plant = s.Popup<S2_Popup_3>("flowerpot_1", 2, -4, 2, 2, 2);
         plant.m_Collider2D = Collider(Obj("Plant", plant.transform), 2, 2);
         plant.m_GameObjectList = List(5, i => Obj(new[] { "LightUp", "Pleer", "Dark", "Success", "LightOn" }[i], plant.transform, i == 0));
-        Part<Obj_Item>("s2_pincers", plant.m_GameObjectList[3].transform).Off();
+        PopupItem("s2_pincers", plant.m_GameObjectList[3].transform, true);
 
         // The steel plate hides the number of the box's lock, 7739; the box holds the press key.
-        var plate = s.Object<Obj_ActiveChild>("steelplate_1", 2, 0, 4, 2, 2).Off();
+        var plate = s.Opens("steelplate_1", 2, 0, 4, look: false);
         Obj("steelplate_code", plate.transform, false);
-        Set(plate, "b_activeChild", true);
         var boskey = s.Item("s2_boskey_1", 2, 0, -3);
         boskey.gameObject.SetActive(false);
         var box = s.Popup<S2_PuzzlePopup_3>("box_1_1", 2, 0, -4.5f, 2, 1);
@@ -90,11 +87,9 @@ public static partial class Stages
         // the second press, which the press key opens to give the exit key.
         var gas = s.Object("Machine_Gas", 2, 8, -3, 4, 4);
         gas.transform.position += new Vector3(0, 0, -1);
-        var machine = s.Object<Obj_ActiveChild>("Machine", 2, 8, 2, 2, 2).Off().Affects(pressOpen, gas);
+        var machine = s.Opens("Machine", 2, 8, 2, look: false).Affects(pressOpen, gas);
         Obj("Machine_Off", machine.transform, false);
-        Set(machine, "b_activeChild", true);
-        var press2 = s.Object<Obj_ActiveChild>("machinepress_2", 2, 8, -3, 2, 2).Off().Hides(s.Item("s2_machin_key", 2, 8, 0));
+        var press2 = s.Opens("machinepress_2", 2, 8, -3, look: false).Hides(s.Item("s2_machin_key", 2, 8, 0));
         Obj("machinepress_2_open", press2.transform, false);
-        Set(press2, "b_activeChild", true);
     }
 }

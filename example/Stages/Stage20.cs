@@ -38,7 +38,7 @@ public static partial class Stages
         GameObject Shown(string name, int room, float x, float y, bool active) { var go = s.Object(name, room, x, y); go.SetActive(active); return go; }
         List<UI2DSprite> Sprites2D(string name, Transform parent, int count, bool active = false) { return List(count, i => Script<UI2DSprite>(name + "_" + i, parent, active)); }
         List<GameObject> Parts(string name, Transform parent, int count, bool active) { return List(count, i => Part(name + "_" + i, parent, active)); }
-        var fade = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        var fade = Rise();
         void Keypad(UI_Popup_Base pad)
         {
             Set(pad, "m_ButtonObj", Part("buttons", pad.transform, false));
@@ -59,8 +59,7 @@ public static partial class Stages
         Set(campfire, "m_LeverOff", Part("lever_off", campfire.transform, true));
         Set(campfire, "m_LeverOn", Part("lever_on", campfire.transform, false));
         Set(campfire, "m_Wood", Part("wood", campfire.transform, true));
-        var beaker = Skeleton("beaker", campfire.transform);
-        beaker.AnimationName = "ani_3_1";
+        var beaker = Skeleton("beaker", campfire.transform).Playing("ani_3_1");
         Set(campfire, "m_Spine_Beaker", beaker);
         Set(campfire, "m_Spine_Fire", Part("fire", campfire.transform, false));
 
@@ -110,8 +109,7 @@ public static partial class Stages
         var dials = Part("dials", fuses.transform, false);
         Set(fuses, "m_ButtonListObj", dials);
         Set(fuses, "m_Button_List", List(4, i => Part("dial_" + i, dials.transform, true).transform));
-        var fuseSpine = Skeleton("fuse_spine", fuses.transform);
-        fuseSpine.AnimationName = "ani_4_1";
+        var fuseSpine = Skeleton("fuse_spine", fuses.transform).Playing("ani_4_1");
         Set(fuses, "m_Spine_Fuse", fuseSpine);
         Set(fuses, "m_Drawer", Part("drawer", fuses.transform, false));
 
@@ -146,8 +144,7 @@ public static partial class Stages
         var audio = s.Popup<S20_Popup_7>("Popup_Audio", 2, 1, -2, 2, 2);
         Affects(Opener(), Shown("audio_off", 2, 1, -2, true), Shown("audio_on", 2, 1, -2, false),
             Shown("bookshelf_locked", 2, 5, 2, true), shelfOpen);
-        var record = Skeleton("audio_spine", audio.transform);
-        record.AnimationName = "ani_1_1";
+        var record = Skeleton("audio_spine", audio.transform).Playing("ani_1_1");
         Set(audio, "m_Spine_Audio", record);
 
         var shelf = s.Popup<S20_Popup_8>("Popup_Bookshelf", 2, 5, 2, 3, 4);

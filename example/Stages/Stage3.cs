@@ -5,7 +5,6 @@
 // the hidden room instead, where the secret lever lies and stage 5's pendant opens the secret door.
 using UnityEngine;
 using static Build;
-using static StagePieces;
 
 public static partial class Stages
 {
@@ -21,7 +20,7 @@ public static partial class Stages
         Set(keypad, "m_NumImageList", Sprites("num", 10));
         Set(keypad, "m_ScreenOpen", Obj("ScreenOpen", keypad.transform, false));
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
-        Set(keypad, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(keypad, "m_AnimationCurve", Rise());
 
         // ---------- room 2 ----------
         s.Door("Door_Room2_1", 2, -11, 0, "Prev", 1);
@@ -38,12 +37,11 @@ public static partial class Stages
 
         // The fish in the water: the battery kills it and frees the bottle of cleaner.
         var fish = s.Popup<S3_Popup_4>("Water", 2, -2, 4, 3, 2);
-        s.Opener().Affects(s.Look("Water_tap", 2, -2, 4, true), s.Look("Water_fish_dead", 2, -2, 4));
-        var fishSkeleton = Skeleton("Fish", fish.transform);
-        fishSkeleton.AnimationName = "ani_4_1";
+        s.Opener().Affects(s.Shown("Water_tap", 2, -2, 4, true), s.Shown("Water_fish_dead", 2, -2, 4, false));
+        var fishSkeleton = Skeleton("Fish", fish.transform).Playing("ani_4_1");
         Set(fish, "m_Fish", fishSkeleton);
         Set(fish, "m_Collider", Collider(fishSkeleton.gameObject, 2, 1));
-        var bottle = Part<Obj_Item>("s3_bottle", fish.transform).Off();
+        var bottle = PopupItem("s3_bottle", fish.transform, true);
         bottle.GetComponent<Collider2D>().enabled = false;
         Set(fish, "m_ItemCollider", bottle.GetComponent<Collider2D>());
 
@@ -51,29 +49,29 @@ public static partial class Stages
 
         // The saw wheel: the car key can be taken only while the saw rests.
         var saw = s.Popup<S3_PuzzlePopup_2>("SawToothedWheel", 2, 6, -3, 2, 2);
-        s.Opener().Affects(s.Look("wheel_carkey", 2, 6, -3, true));
+        s.Opener().Affects(s.Shown("wheel_carkey", 2, 6, -3, true));
         Set(saw, "m_DamageCollider", Collider(Obj("Saw", saw.transform), 2, 2));
-        var carkey = Part<Obj_Item>("s3_carkey", saw.transform).Off().Affects(saw.gameObject);
+        var carkey = PopupItem("s3_carkey", saw.transform, true).Affects(saw.gameObject);
         Set(saw, "m_ItemCollider", carkey.GetComponent<Collider2D>());
 
         // The car: its key unlocks and opens the door; inside, the bonnet release and the glove box.
         var carInside = s.Popup<S3_Popup_1>("car_door_2", 2, 0, 1, 3, 2);
         var bonnet = s.Object<Obj_Normal_repeat>("car_bonnet_2", 2, 4, 1, 2, 1.5f).Hides(s.Item("s3_gear", 2, 4, 3));
         bonnet.gameObject.SetActive(false);
-        var bonnetShut = s.Look("car_bonnet_1", 2, 4, 1, true);
+        var bonnetShut = s.Shown("car_bonnet_1", 2, 4, 1, true);
         bonnetShut.Add<SpriteRenderer>();
         s.Opener().Affects(bonnetShut, bonnet.gameObject).gameObject.SetActive(false);
         Set(carInside, "m_Bonnet_1", Obj("Bonnet_1", carInside.transform, false));
         Set(carInside, "m_Bonnet_2", Obj("Bonnet_2", carInside.transform, false));
         Part<Obj_Normal_repeat>("car_p_box_1", carInside.transform);
         s.Object<Obj_Normal>("car_door_1", 2, 0, 1, 3, 2).Off()
-            .Affects(s.Look("car_unlocked", 2, 0, 1), s.Look("car_light_on", 2, 0, 3), s.Look("car_light_off", 2, 0, 3, true), s.Opener().gameObject);
+            .Affects(s.Shown("car_unlocked", 2, 0, 1, false), s.Shown("car_light_on", 2, 0, 3, false), s.Shown("car_light_off", 2, 0, 3, true), s.Opener().gameObject);
 
         // With the gear set in its works, the lever opens the door to the track.
         var gearBox = s.Popup<S3_Popup_2>("Spine_Gear", 2, -9, 3, 2, 2);
         var lever = s.Object<S3_Lever>("lever_1", 2, -9, 0, 1, 2).Affects(doorRoom2.gameObject);
         s.Opener().Affects(lever.gameObject);
-        Set(gearBox, "m_ItemGear", Part<Obj_Item>("s3_gear", gearBox.transform, false).Off().gameObject);
+        Set(gearBox, "m_ItemGear", PopupItem("s3_gear", gearBox.transform, false).gameObject);
 
         // ---------- room 3 ----------
         s.Door("Door_Room3", 3, -11, 0, "Prev", 2);
@@ -81,33 +79,33 @@ public static partial class Stages
 
         // The oil hole fills the empty cask.
         var oilhole = s.Popup<S3_Popup_3>("Oilhole", 3, -3, 2, 2, 2);
-        s.Opener().Affects(s.Look("oilhole_cask", 3, -3, 2), s.Look("oilhole_oil", 3, -3, 2));
+        s.Opener().Affects(s.Shown("oilhole_cask", 3, -3, 2, false), s.Shown("oilhole_oil", 3, -3, 2, false));
         Set(oilhole, "m_ItemOilCask", Skeleton("Cask", oilhole.transform, false));
         Set(oilhole, "m_Collider", Collider(Obj("Slot", oilhole.transform), 2, 2));
-        var cask = Part<Obj_Item>("s3_cask_3", oilhole.transform).Off();
+        var cask = PopupItem("s3_cask_3", oilhole.transform, true);
         cask.GetComponent<Collider2D>().enabled = false;
         Set(oilhole, "m_ItemCollider", cask.GetComponent<Collider2D>());
 
         // The cart's box: the car key opens it, four buttons held for their times open its lid.
         var box = s.Popup<S3_PuzzlePopup_3>("box_1", 3, 3, -3, 2, 1.5f);
         box.tag = "PuzzlePopup";
-        s.Opener().Affects(s.Look("box_1_open", 3, 3, -3), s.Look("box_1_key", 3, 3, -3)).gameObject.SetActive(false);
-        s.Object<Obj_Normal>("CarkeyOpen", 3, 3, -3, 2, 1.5f).Affects(s.Look("cart_open", 3, 3, -1), s.Opener().gameObject);
+        s.Opener().Affects(s.Shown("box_1_open", 3, 3, -3, false), s.Shown("box_1_key", 3, 3, -3, false)).gameObject.SetActive(false);
+        s.Object<Obj_Normal>("CarkeyOpen", 3, 3, -3, 2, 1.5f).Affects(s.Shown("cart_open", 3, 3, -1, false), s.Opener().gameObject);
         var lid = Obj("CoverOpen", box.transform, false);
         Set(box, "m_Cover_Open", lid);
-        Part<Obj_Item>("s3_key3", lid.transform).Off();
+        PopupItem("s3_key3", lid.transform, true);
         Set(box, "m_PushLight", List(4, i => Obj("PushLight_" + (i + 1), box.transform, false)));
         Set(box, "m_SuccessLight", List(4, i => Script<UI2DSprite>("SuccessLight_" + (i + 1), box.transform, false)));
-        Set(box, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(box, "m_AnimationCurve", Rise());
 
         // The cart: its cover takes the car key, its keyhole the key, its tank the oil, its works
         // the gear; its lever ends the stage, or with the gear goes to the hidden room.
         var cart = s.Popup<S3_Popup_5>("Spine_Rail", 3, 7, 0, 3, 2);
-        var oilFull = s.Look("Rail_Oil_Full", 3, 7, 0);
-        var gearSet = s.Look("Rail_Set_Gear", 3, 7, 0);
-        var keySet = s.Look("Rail_Set_Key", 3, 7, 0);
+        var oilFull = s.Shown("Rail_Oil_Full", 3, 7, 0, false);
+        var gearSet = s.Shown("Rail_Set_Gear", 3, 7, 0, false);
+        var keySet = s.Shown("Rail_Set_Key", 3, 7, 0, false);
         var railSkeleton = s.Opener().Affects(oilFull, gearSet, keySet).gameObject.Add<Spine.Unity.SkeletonAnimation>();
-        Set(cart, "m_ItemGear", Part<Obj_Item>("s3_gear", cart.transform, false).Off().gameObject);
+        Set(cart, "m_ItemGear", PopupItem("s3_gear", cart.transform, false).gameObject);
         var cover = Part<Obj_ActiveChild>("rail_p_cover", cart.transform).Off();
         Obj("rail_p_cover_shut", cover.transform);
         var keyhole = Part<Obj_ActiveChild>("rail_p_keyhole_1", cart.transform).Off();
@@ -121,13 +119,13 @@ public static partial class Stages
         Set(hiddenLever, "b_isSecretItem", true);
         s.Object<Obj_Normal_repeat>("Secretbox_1", 4, -5, -2, 2, 1.5f).Hides(hiddenLever);
         var secret = s.Popup<S3_Popup_7>("SecretKey", 4, -1, 2, 2, 2);
-        s.Opener().Affects(s.Look("secret_key", 4, -1, 2), secretDoor.gameObject);
+        s.Opener().Affects(s.Shown("secret_key", 4, -1, 2, false), secretDoor.gameObject);
         Set(secret, "m_Key", Obj("Key", secret.transform, false));
 
         var cart2 = s.Popup<S3_Popup_6>("Spine_Rail_2", 4, 2, -2, 3, 2);
-        var gearSet2 = s.Look("Rail2_Set_Gear", 4, 2, -2);
+        var gearSet2 = s.Shown("Rail2_Set_Gear", 4, 2, -2, false);
         var railSkeleton2 = s.Opener().Affects(oilFull, gearSet2).gameObject.Add<Spine.Unity.SkeletonAnimation>();
-        Set(cart2, "m_ItemGear", Part<Obj_Item>("s3_gear", cart2.transform, false).Off().gameObject);
+        Set(cart2, "m_ItemGear", PopupItem("s3_gear", cart2.transform, false).gameObject);
         RailLever(s.Object<S3_RailLever>("Rail_Lever_2", 4, 5, -3, 1, 2), railSkeleton2, oilFull, gearSet2, keySet);
 
         void RailLever(S3_RailLever railLever, Spine.Unity.SkeletonAnimation rail, GameObject oil, GameObject gear, GameObject key)

@@ -9,7 +9,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using static Build;
-using static RoomParts;
 
 public static partial class Stages
 {
@@ -18,11 +17,10 @@ public static partial class Stages
         // ---------- room 1 ----------
         var driver1 = s.Item("s4_driver_1", 1, -10, -5);
         driver1.GetComponent<Collider2D>().enabled = false;
-        var pillow = s.Thing<S4_Pillow>("pillow", 1, -10, -5);
+        var pillow = s.Object<S4_Pillow>("pillow", 1, -10, -5, 2, 2).Off();
         Set(pillow, "m_Driver", driver1.GetComponent<Collider2D>());
 
-        var frame = s.Thing<Obj_ActiveChild>("s3_1_frame_1", 1, -10, 3);
-        Set(frame, "b_activeChild", true);
+        var frame = s.Opens("s3_1_frame_1", 1, -10, 3, look: false);
         s.Item("s4_glove", 1, -10, 3, true, frame.transform);
 
         var windowBulb = s.Item("s4_bulb", 1, -6, 3);
@@ -32,7 +30,7 @@ public static partial class Stages
 
         var drawerBulb = s.Item("s4_bulb", 1, -2, -6, true);
         var drawer = s.Object<Obj_Normal_repeat>("s3_1_drawer_1", 1, -2, -4, 2, 2);
-        Set(drawer, "hided_Obj_Items", new[] { drawerBulb });
+        drawer.Hides(drawerBulb);
 
         // The panel: screws off with the first screwdriver, the live wire touched with the gloves, the bulb.
         var panel = s.Popup<S4_Popup_1>("s3_1_panel_1", 1, -6, -1, 2, 2);
@@ -42,7 +40,8 @@ public static partial class Stages
         var panelCover = Obj("panel_cover", panel.transform);
         panel.m_PanelCollider = Collider(panelCover, 4, 4);
         panel.m_PanelCollider.enabled = false;
-        panel.m_Bulb = PopupItem("s4_bulb_Popup", panel.transform).gameObject;
+        panel.m_Bulb = PopupItem("s4_bulb_Popup", panel.transform, false).gameObject;
+        panel.m_Bulb.Add<UI2DSprite>();
         panel.m_SpineLightning = Obj("lightning", panel.transform, false);
 
         // The lamp: sockets 2 to 4 take a bulb each; the drawer opens on the right light order.
@@ -57,7 +56,7 @@ public static partial class Stages
         Set(lamp, "m_BulbList", List(4, i => Obj("bulb_" + (i + 1), lamp.transform, i == 0).Add<UI2DSprite>()));
         Set(lamp, "m_LightList", List(6, i => Obj("light_" + (i + 1), lamp.transform, false).Add<UI2DSprite>()));
         Set(lamp, "m_ButtonColliderList", List(4, i => (Collider2D)Collider(Obj("PuzzleButton_" + (i + 1), lamp.transform), 1, 1)));
-        Set(lamp, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(lamp, "m_AnimationCurve", Rise());
         var lampDrawer = Obj("lamp_drawer", lamp.transform, false);
         PopupItem("s4_pendant_a_3", lampDrawer.transform, true);
         Set(lamp, "m_Successs_Drawer", lampDrawer);
@@ -69,15 +68,14 @@ public static partial class Stages
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
         shield.m_Sword_1 = Obj("sword_1", shield.transform);
-        shield.m_Sword_2 = PopupItem("s4_sword", shield.transform).gameObject;
+        shield.m_Sword_2 = PopupItem("s4_sword", shield.transform, false).gameObject;
         shield.m_Axe_1 = Obj("axe_1", shield.transform);
-        shield.m_Axe_2 = PopupItem("s4_axe", shield.transform).gameObject;
+        shield.m_Axe_2 = PopupItem("s4_axe", shield.transform, false).gameObject;
 
         // The table: its lock cut with the sword, then its drawer with the key.
-        var table = s.Thing<Obj_ActiveChild>("s3_1_table_1", 1, 6, -4);
-        Set(table, "b_activeChild", true);
-        var tableOpen = s.Thing<Obj_ActiveChild>("s3_1_table_3_Open", 1, 6, -4, table.transform, false);
-        Set(tableOpen, "b_activeChild", true);
+        var table = s.Opens("s3_1_table_1", 1, 6, -4, look: false);
+        var tableOpen = s.Opens("s3_1_table_3_Open", 1, 6, -4, parent: table.transform, look: false);
+        tableOpen.gameObject.SetActive(false);
         s.Item("s4_key", 1, 6, -4, true, tableOpen.transform);
 
         s.Door("Door_Room1", 1, 11, 0, "Next", 2);
@@ -92,8 +90,7 @@ public static partial class Stages
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
 
-        var box = s.Thing<Obj_ActiveChild>("s3_2_box_1", 2, -8, -4);
-        Set(box, "b_activeChild", true);
+        var box = s.Opens("s3_2_box_1", 2, -8, -4, look: false);
         s.Item("s4_driver_2", 2, -8, -4, true, box.transform);
 
         // The board: screws off with the second screwdriver, pendant B behind it.
@@ -104,7 +101,7 @@ public static partial class Stages
         var boardCover = Obj("board_cover", board.transform);
         board.m_PanelCollider = Collider(boardCover, 4, 4);
         board.m_PanelCollider.enabled = false;
-        board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform).gameObject;
+        board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform, false).gameObject;
 
         // The saw: turning, it cuts; stopped (the switch off), it is the way out.
         var sawStop = s.Shown("saw_stop", 2, 8, 0, false);
@@ -118,9 +115,8 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("switch_lock", 2, 3, 3, true), s.Shown("switch_lock_broken", 2, 3, 3, false), s.Shown("switch_cover_2", 2, 3, 3, false),
             s.Shown("switch_cover_3", 2, 3, 3, false), s.Shown("switch_wire", 2, 3, 3, true), s.Shown("switch_screws", 2, 3, 3, true),
             sawStop, saw.gameObject);
-        var lockObj = Obj("s3_2_switch_p_lock_1", box5.transform).Add<Obj_ActiveChild>();
+        var lockObj = Part<Obj_ActiveChild>("s3_2_switch_p_lock_1", box5.transform).Off();
         Set(lockObj, "b_activeChild", true);
-        Set(lockObj, "m_ObjColliderOffList", new List<Collider2D> { Collider(lockObj.gameObject, 1, 1) });
         Set(box5, "m_LockBrokenObj", Obj("lock_broken", lockObj.transform, false));
         var cover1 = Obj("cover_1", box5.transform).Add<UI2DSprite>();
         Collider(cover1.gameObject, 2, 2);

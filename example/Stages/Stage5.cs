@@ -8,7 +8,6 @@
 // hidden pendant) and the exit (the second key).
 using UnityEngine;
 using static Build;
-using static RoomParts;
 
 public static partial class Stages
 {
@@ -17,7 +16,7 @@ public static partial class Stages
         // ---------- room 1 ----------
         var glasses = s.Item("s5_glasses", 1, -10, -5, true);
         var box = s.Object<Obj_Normal_repeat>("box_1", 1, -10, -3, 2, 2);
-        Set(box, "hided_Obj_Items", new[] { glasses });
+        box.Hides(glasses);
 
         // The desk: the glasses show the knife.
         var desk = s.Popup<S5_Popup_3>("desk_1", 1, -6, -4, 2, 2);
@@ -29,16 +28,14 @@ public static partial class Stages
 
         // The curtain and the floor, both cut with the knife.
         var curtainCut = s.Shown("curtain_cut", 1, -2, 3, false);
-        var floor = s.Thing<Obj_ActiveChild>("floor_1", 1, 2, -5);
-        Set(floor, "b_activeChild", true);
+        var floor = s.Opens("floor_1", 1, 2, -5, look: false);
         var floorOpen = s.Object("floor_1_open", 1, 2, -5, 0, 0, floor.transform);
         floorOpen.SetActive(false);
         s.Item("s5_umbrella", 1, 2, -5, false, floorOpen.transform);
-        var curtain = s.Thing<Obj_Normal>("curtain_1", 1, -2, 3);
+        var curtain = s.Object<Obj_Normal>("curtain_1", 1, -2, 3, 2, 2).Off();
         curtain.Affects(curtainCut, floorOpen);
         floor.Affects(curtainCut);
-        var shelf = s.Thing<Obj_ActiveChild>("puzzle_2", 1, -2, 3, curtainCut.transform);
-        Set(shelf, "b_activeChild", true);
+        var shelf = s.Opens("puzzle_2", 1, -2, 3, parent: curtainCut.transform, look: false);
         var shelfOpen = s.Object("puzzle_2_open", 1, -2, 3, 0, 0, shelf.transform);
         shelfOpen.SetActive(false);
         s.Item("s5_lighter_2", 1, -2, 3, false, shelfOpen.transform);
@@ -48,8 +45,7 @@ public static partial class Stages
         var grid = s.Popup<S5_Popup_1>("puzzle_frame_2", 1, 4, 3, 2, 2);
         grid.tag = "PuzzlePopup";
         s.Opener().Affects(s.Shown("frame_picture", 1, 4, 3, true), s.Shown("frame_gem", 1, 4, 3, false));
-        var lightning = Skeleton("lightning", grid.transform);
-        lightning.AnimationName = "ani_1_1";
+        var lightning = Skeleton("lightning", grid.transform).Playing("ani_1_1");
         Set(grid, "m_Spine_Lightning", lightning);
         Set(grid, "m_Cover_1", Obj("cover_1", grid.transform).Add<UI2DSprite>());
         var gemCover = Obj("cover_2", grid.transform, false);
@@ -70,21 +66,19 @@ public static partial class Stages
 
         var pen = s.Item("s5_pen_1", 2, -8, -5, true);
         var drawer = s.Object<Obj_Normal_repeat>("drawer_1", 2, -8, -3, 2, 2);
-        Set(drawer, "hided_Obj_Items", new[] { pen });
+        drawer.Hides(pen);
 
         // The wall: the lighter, then the pen; three seconds on the fire drops the key.
         var wallSkeleton = s.Shown("wall_fire", 2, -4, 3, false).Add<Spine.Unity.SkeletonAnimation>();
         wallSkeleton.AnimationName = "ani_2_1";
         var wall = s.Popup<S5_Popup_4>("Wall", 2, -4, 3, 2, 2);
         s.Opener().Affects(wallSkeleton.gameObject);
-        var lighter = Skeleton("lighter", wall.transform);
-        lighter.AnimationName = "ani_3_1";
+        var lighter = Skeleton("lighter", wall.transform).Playing("ani_3_1");
         Set(wall, "m_Spine_PopupLighter", lighter);
-        Set(wall, "m_Key", PopupItem("s5_key1", wall.transform).gameObject);
+        Set(wall, "m_Key", PopupItem("s5_key1", wall.transform, false).gameObject);
 
         // The locked picture: the first key, then a tap shows the order of the buttons.
-        var frame = s.Thing<Obj_ActiveChild>("puzzle_frame_1", 2, 0, 3);
-        Set(frame, "b_activeChild", true);
+        var frame = s.Opens("puzzle_frame_1", 2, 0, 3, look: false);
         s.Object("puzzle_frame_1_order", 2, 0, 3, 0, 0, frame.transform).SetActive(false);
 
         // The button panel: nine buttons in that order; a wrong one brings the spikes.
@@ -98,8 +92,7 @@ public static partial class Stages
         Set(panel, "m_ButtonList", List(9, i => Obj("Button_" + (i + 1), panel.transform)));
 
         // The mirror: written on with the pen taken apart, it shows the hidden pendant.
-        var mirror = s.Thing<Obj_ActiveChild>("mirror", 2, 4, -3);
-        Set(mirror, "b_activeChild", true);
+        var mirror = s.Opens("mirror", 2, 4, -3, look: false);
         Set(s.Item("c1_hidden_pandent", 2, 4, -3, true, mirror.transform), "b_isSecretItem", true);
 
         s.Door("Door_Clear", 2, 11, 0, "Clear");

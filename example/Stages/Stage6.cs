@@ -9,7 +9,6 @@
 using StandIn;
 using UnityEngine;
 using static Build;
-using static RoomParts;
 
 public static partial class Stages
 {
@@ -18,30 +17,27 @@ public static partial class Stages
         // ---------- room 1 ----------
         var mop = s.Item("s6_mop_1", 1, -11, -5, true);
         var box = s.Object<Obj_Normal_repeat>("s1_1_box_1", 1, -11, -3, 2, 2);
-        Set(box, "hided_Obj_Items", new[] { mop });
+        box.Hides(mop);
 
         // The stain over the frame's order.
         s.Object("s1_1_stain_order", 1, -7, -5);
-        s.Thing<Obj_Normal>("s1_1_stain", 1, -7, -5);
+        s.Object<Obj_Normal>("s1_1_stain", 1, -7, -5, 2, 2).Off();
 
         // The frame: six buttons in order, the cover slides up, the key.
         var frame = s.Popup<S6_Popup_1>("s1_1_frame_1", 1, -7, 3, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
         s.Opener().Affects(s.Shown("frame_pencils", 1, -7, 3, false), s.Shown("frame_key", 1, -7, 3, false));
-        var knife = Skeleton("knife", frame.transform);
-        knife.AnimationName = "ani1_1";
+        var knife = Skeleton("knife", frame.transform).Playing("ani1_1");
         Set(frame, "m_Spine_Knife", knife);
         Set(frame, "m_Cover_1", Obj("cover_1", frame.transform).transform);
-        var key1 = PopupItem("s6_key1", frame.transform, true);
-        Set(frame, "m_KeyCollider", Collider(key1.gameObject, 1, 1));
-        key1.GetComponent<Collider2D>().enabled = false;
+        Set(frame, "m_KeyCollider", PopupItem("s6_key1", frame.transform, true).GetComponent<Collider2D>().Disabled());
 
         var battery = s.Item("s6_battery", 1, -3, -5, true);
         var saw = s.Item("s6_saw", 1, -1, -5, true);
         var drawer = s.Object<Obj_Normal_repeat>("s1_1_drawer_1", 1, -3, -3, 2, 2);
-        Set(drawer, "hided_Obj_Items", new[] { battery, saw });
+        drawer.Hides(battery, saw);
 
-        s.Thing<Obj_Item>("s6_pipe", 1, -3, 4);
+        s.Object<Obj_Item>("s6_pipe", 1, -3, 4, 2, 2).Off();
 
         // The battery switch: the battery, then its button opens the door.
         var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2);
@@ -74,12 +70,11 @@ public static partial class Stages
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
 
-        var shelf = s.Thing<Obj_ActiveChild>("s1_2_spanner_1", 2, -8, 5);
-        Set(shelf, "b_activeChild", true);
+        var shelf = s.Opens("s1_2_spanner_1", 2, -8, 5, look: false);
         s.Item("s6_spanner", 2, -8, 5, true, shelf.transform);
 
         // The lever: its trap bites until the spanner disarms it; pulled, it wakes the tablet.
-        var lever = s.Thing<S6_Switch>("s1_2_lever", 2, -4, 2);
+        var lever = s.Object<S6_Switch>("s1_2_lever", 2, -4, 2, 2, 2).Off();
         Set(lever, "m_Trap", Skeleton("lever_trap", lever.transform));
         Set(lever, "m_Wifi", Skeleton("lever_wifi", lever.transform));
         Set(lever, "m_Lever_Off", Obj("lever_off", lever.transform));
@@ -104,7 +99,7 @@ public static partial class Stages
         var safe2DoorOpen = Obj("open_door", safe2.transform, false);
         PopupItem("s6_key2", safe2DoorOpen.transform, true);
         Set(safe2, "m_OpenDoor", safe2DoorOpen);
-        Set(safe2, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Set(safe2, "m_AnimationCurve", Rise());
 
         s.Door("Door_Clear", 2, 11, 0, "Clear");
     }

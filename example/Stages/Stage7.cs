@@ -21,9 +21,7 @@ public static partial class Stages
 
         var mouse = s.Popup<S7_Popup_1>("PopupMouse", 1, 5, -4, 2, 2);
         Collider(mouse.gameObject, 4, 4);
-        var storageKey = Obj("s7_storge_key", mouse.transform).Add<Obj_Item>();
-        Set(mouse, "m_ItemCollider", Collider(storageKey.gameObject, 1, 1));
-        storageKey.GetComponent<Collider2D>().enabled = false;
+        Set(mouse, "m_ItemCollider", PopupItem("s7_storge_key", mouse.transform, true).GetComponent<Collider2D>().Disabled());
         s.Door("Door_Room2", 1, 10, 0, "Next", 2);
 
         // Room 2: the clock shows the dial lock's code, the dial lock holds the bookcase key.
@@ -35,7 +33,7 @@ public static partial class Stages
         s.Root.m_Obj_Popup[1].Affects(bird);
         var safe = s.Popup<S7_Popup_5>("PopupSafe", 2, -6, 2, 2, 2);
         var coverOn = Obj("CoverOn", safe.transform, false);
-        Obj("s7_bookcase_key", coverOn.transform).Add<Obj_Item>();
+        PopupItem("s7_bookcase_key", coverOn.transform, true);
         Set(safe, "m_CoverOn", coverOn);
         Set(safe, "m_NumSpriteList", Sprites("S7_Num", 12));
         Set(safe, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, safe.transform)));
@@ -52,7 +50,7 @@ public static partial class Stages
         var gasDoor = s.Door("Door_Room2_2", 2, 10, 0, "Next", 4, true);
         gasDoor.Affects(dough.gameObject);
         s.Root.m_Obj_Popup[3].Affects(s.Object("bookcase_button", 2, -1, 5), s.Object("bookcase_1", 2, -1, -3),
-            Kit789.Off(s.Object("bookcase_2", 2, -1, -3)), gasDoor.gameObject);
+            s.Shown("bookcase_2", 2, -1, -3, false), gasDoor.gameObject);
 
         // The lever: placed and turned three times round, it brings up the door to room 3.
         var knife = s.Item("s7_knife_2", 2, 3, 3, true);
@@ -65,7 +63,7 @@ public static partial class Stages
         var room3Door = s.Door("Door_Room3", 2, -6, -4, "Next", 3);
         room3Door.gameObject.SetActive(false);
         s.Root.m_Obj_Popup[4].Affects(s.Object("lever_button", 2, 5, -2), s.Object("lever_1", 2, 5, -6),
-            Kit789.Off(s.Object("lever_2", 2, 5, -6)), s.Object("wall_3", 2, -6, -4), room3Door.gameObject);
+            s.Shown("lever_2", 2, 5, -6, false), s.Object("wall_3", 2, -6, -4), room3Door.gameObject);
 
         // Room 3: the knife cuts the rope, the fallen box holds the dough; the pendant is there too.
         var doughItem = s.Item("s7_dough", 3, -6, -3, true);
@@ -75,7 +73,7 @@ public static partial class Stages
         Set(rope, "m_RopeCollider", rope.GetComponent<Collider2D>());
         Set(rope, "m_Rope_2", s.Object("rope_2", 3, -2, 3));
         Set(rope, "m_Box3_1", s.Object("box_3_hanging", 3, -2, 0));
-        Set(rope, "m_Rope_1", Kit789.Off(s.Object("rope_1", 3, -2, 5)));
+        Set(rope, "m_Rope_1", s.Shown("rope_1", 3, -2, 5, false));
         Set(rope, "m_Box3_2", box.gameObject);
         var pendant = s.Item("s7_pendant", 3, 5, 3, true);
         s.Holder<Obj_Normal_repeat>("room3_box_1", 3, 5, -1, pendant);
@@ -84,28 +82,12 @@ public static partial class Stages
         // Room 4: the gas vent, the way back, and the pendant lock that frees the clear door.
         Set(dough, "m_Collider2D", dough.GetComponent<Collider2D>());
         Set(dough, "m_Gas", Skeleton("Gas", dough.transform, false));
-        Set(dough, "m_Dough", Kit789.Off(s.Object("dough_seal", 4, -6, 3)));
+        Set(dough, "m_Dough", s.Shown("dough_seal", 4, -6, 3, false));
         var back = s.Door("Door_Room4", 4, 0, -6, "Prev", 2);
         back.Affects(dough.gameObject);
         var clearLock = s.Popup<S7_Popup_6>("PopupClearDoor", 4, 4, -2, 2, 2);
         clearLock.m_Pendant = Obj("Pendant", clearLock.transform, false);
         var clear = s.Door("Door_Clear", 4, 9, 0, "Clear", 1, true);
-        s.Root.m_Obj_Popup[5].Affects(Kit789.Off(s.Object("clear_button", 4, 4, 2)), clear.gameObject);
+        s.Root.m_Obj_Popup[5].Affects(s.Shown("clear_button", 4, 4, 2, false), clear.gameObject);
     }
-}
-
-// Parts the stage 7 to 9 prefabs share: doors, items, containers of hidden items, affected objects.
-static class Kit789
-{
-    // Opened once (with the item its stage asks for), showing child 0 and its hidden items.
-    public static Obj_ActiveChild Active(Stage s, string name, int room, float x, float y, Transform parent = null, bool openChild = true)
-    {
-        var obj = s.Object<Obj_ActiveChild>(name, room, x, y, 2, 2, parent);
-        if (openChild) Obj("Open", obj.transform, false);
-        Set(obj, "b_activeChild", true);
-        Set(obj, "m_ObjColliderOffList", new List<Collider2D> { obj.GetComponent<Collider2D>() });
-        return obj;
-    }
-
-    public static GameObject Off(GameObject go) { go.SetActive(false); return go; }
 }

@@ -17,7 +17,7 @@ public static partial class Stages
         var frames = s.Popup<S8_Popup_1>("PopupFrame", 1, 0, 3, 2, 2);
         Set(frames, "m_FrameList", List(4, i => Obj("Frame_" + i, frames.transform).transform));
         Set(frames, "m_FrameRotationIndexList", new List<int> { 0, 0, 0, 0 });
-        var space = Kit789.Off(s.Object("frame_space", 1, 0, -2));
+        var space = s.Shown("frame_space", 1, 0, -2, false);
         s.Item("s8_brush_1", 1, 0, -2, false, space.transform);
         s.Root.m_Obj_Popup[0].Affects(space, s.Object("frame_picture", 1, 0, 3));
 
@@ -26,34 +26,34 @@ public static partial class Stages
         Set(glass, "m_FingerCollider", Collider(glass.gameObject, 2, 2));
         var print = Obj("Finger_2", glass.transform, false);
         Set(glass, "m_Finger_2", print);
-        Obj("s8_tape_1", print.transform).Add<Obj_Item>();
+        PopupItem("s8_tape_1", print.transform, true);
         s.Root.m_Obj_Popup[1].Affects(s.Object("font_db_8_28_tape_1", 1, 5, 5));
 
         // The fingerprint lock opens the door to room 2.
         s.Popup<S8_Popup_3>("PopupFingerDoor", 1, 9, 3, 2, 2);
         var door1 = s.Door("Door_Room1", 1, 11, -3, "Next", 2, true);
-        s.Root.m_Obj_Popup[2].Affects(Kit789.Off(s.Object("FingerButton", 1, 9, 5)), s.Object("s22_10_2", 1, 9, 1),
-            Kit789.Off(s.Object("Font_db_8_10", 1, 9, 1)), door1.gameObject);
+        s.Root.m_Obj_Popup[2].Affects(s.Shown("FingerButton", 1, 9, 5, false), s.Object("s22_10_2", 1, 9, 1),
+            s.Shown("Font_db_8_10", 1, 9, 1, false), door1.gameObject);
 
         // Room 2: the lever burns until cooled; pulled, it stops the laser and frees the safes.
         s.Holder<Obj_Normal_repeat>("wastebasket_1", 2, -11, -3, s.Item("s8_coolant", 2, -11, 1, true));
         var laser = s.Object<S8_Laser>("Laser", 2, -6, -1, 1, 5);
-        var safeA = Kit789.Active(s, "safe_a_1", 2, -2, -4);
-        var safeB = Kit789.Active(s, "safe_b_1", 2, 1, -4);
-        var safeAB = Kit789.Active(s, "safe_ab_1", 2, 4, -4);
-        Set(safeA, "hided_Obj_Items", new[] { s.Item("s8_key_b", 2, -2, -1.5f, true) });
-        Set(safeB, "hided_Obj_Items", new[] { s.Item("s8_drill_1", 2, 1, -1.5f, true) });
-        Set(safeAB, "hided_Obj_Items", new[] { s.Item("s8_door_key", 2, 4, -1.5f, true) });
+        var safeA = s.Opens("safe_a_1", 2, -2, -4);
+        var safeB = s.Opens("safe_b_1", 2, 1, -4);
+        var safeAB = s.Opens("safe_ab_1", 2, 4, -4);
+        safeA.Hides(s.Item("s8_key_b", 2, -2, -1.5f, true));
+        safeB.Hides(s.Item("s8_drill_1", 2, 1, -1.5f, true));
+        safeAB.Hides(s.Item("s8_door_key", 2, 4, -1.5f, true));
         var safe3 = s.Object<S8_Safe_1>("safe_3", 2, 7, -4, 2, 2);
         safe3.gameObject.Add<SpriteRenderer>();
-        safe3.Affects(s.Object("safe_3_lock", 2, 7, -4), Kit789.Off(s.Object("safe_3_hole", 2, 7, -4)),
+        safe3.Affects(s.Object("safe_3_lock", 2, 7, -4), s.Shown("safe_3_hole", 2, 7, -4, false),
             s.Item("s8_lever", 2, 7, -1.5f, true).gameObject);
         foreach (var safe in new Component[] { safeA, safeB, safeAB, safe3 }) safe.GetComponent<Collider2D>().enabled = false;
         var lever = s.Object<S8_Lever>("Lever", 2, -8, 4, 1.5f, 2);
         Set(lever, "m_SpriteRenderer", lever.gameObject.Add<SpriteRenderer>());
         Set(lever, "m_Collider", lever.GetComponent<Collider2D>());
-        lever.Affects(Kit789.Off(s.Object("lever_steam", 2, -8, 6)), Kit789.Off(s.Object("lever_up", 2, -8, 4)),
-            Kit789.Off(s.Object("lever_down", 2, -8, 3)), laser.gameObject, safeA.gameObject, safeB.gameObject, safeAB.gameObject, safe3.gameObject);
+        lever.Affects(s.Shown("lever_steam", 2, -8, 6, false), s.Shown("lever_up", 2, -8, 4, false),
+            s.Shown("lever_down", 2, -8, 3, false), laser.gameObject, safeA.gameObject, safeB.gameObject, safeAB.gameObject, safe3.gameObject);
         s.Holder<Obj_Normal_repeat>("Room2_draw_1", 2, -2, 4, s.Item("s8_drill_2", 2, 1, 4, true));
 
         // The block lock opens the door to room 3.
@@ -61,8 +61,8 @@ public static partial class Stages
         blocks.gameObject.tag = "PuzzlePopup";
         Set(blocks, "m_BlockList", List(5, i => Obj("Block_" + i, blocks.transform).transform));
         var door2 = s.Door("Door_Room2", 2, 11, -2, "Next", 3, true);
-        s.Root.m_Obj_Popup[3].Affects(door2.gameObject, Kit789.Off(s.Object("door2_led_on", 2, 11, 2)),
-            s.Object("door2_led_off", 2, 11, 2), Kit789.Off(s.Object("door2_panel_open", 2, 9, 2)));
+        s.Root.m_Obj_Popup[3].Affects(door2.gameObject, s.Shown("door2_led_on", 2, 11, 2, false),
+            s.Object("door2_led_off", 2, 11, 2), s.Shown("door2_panel_open", 2, 9, 2, false));
 
         // Room 3: the gear safe (drilled, looked into, its gears set) floats away into the secret door.
         s.Holder<Obj_Normal_repeat>("safe_1_1", 3, -10, -2, s.Item("s8_endoscdpe", 3, -10, 2, true));
@@ -72,17 +72,17 @@ public static partial class Stages
         Set(gears, "m_Hole", Obj("Hole", gears.transform, false));
         Set(gears, "m_EndoscopeBG", Obj("EndoscopeBG", gears.transform, false));
         Set(gears, "m_GearList", List(4, i => Obj("Gear_" + i, gears.transform).transform));
-        Set(gears, "m_AnimationCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0)));
+        Set(gears, "m_AnimationCurve", Shake());
         var secret = s.Door("Door_SecretClear", 3, -4, 0, "SecretClear", 1);
         secret.gameObject.SetActive(false);
-        s.Root.m_Obj_Popup[4].Affects(s.Object("safedoor_closed", 3, -4, 0), Kit789.Off(s.Object("safedoor_floating", 3, -4, 2)),
-            Kit789.Off(s.Object("safedoor_open", 3, -4, 0)), secret.gameObject);
+        s.Root.m_Obj_Popup[4].Affects(s.Object("safedoor_closed", 3, -4, 0), s.Shown("safedoor_floating", 3, -4, 2, false),
+            s.Shown("safedoor_open", 3, -4, 0, false), secret.gameObject);
 
         // The lever slot takes the lever; pulled, it lifts the shutter of the clear door.
         var clear = s.Door("Door_Clear", 3, 9, 0, "Clear", 1);
         clear.GetComponent<Collider2D>().enabled = false;
-        var slot = Kit789.Active(s, "LeverObj", 3, 3, -4, null, false);
-        var pull = Kit789.Active(s, "Room3_lever_1", 3, 3, -1, slot.transform);
+        var slot = s.Opens("LeverObj", 3, 3, -4, look: false);
+        var pull = s.Opens("Room3_lever_1", 3, 3, -1, parent: slot.transform);
         pull.gameObject.SetActive(false);
         pull.Affects(s.Object("shutter", 3, 9, 0), clear.gameObject);
     }
