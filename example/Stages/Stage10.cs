@@ -13,60 +13,31 @@ public static partial class Stages
 {
     static void Stage10(Stage s)
     {
-        // An item lying in a room or a popup; picking it up turns its collider off.
-        Obj_Item Item(string name, int room, float x, float y, Transform parent = null, bool shown = true, bool touchable = true)
-        {
-            var item = parent == null ? s.Object<Obj_Item>(name, room, x, y, 1, 1) : Obj(name, parent).Add<Obj_Item>();
-            var box = item.GetComponent<BoxCollider2D>() ?? Collider(item.gameObject, 1, 1);
-            box.enabled = touchable;
-            Set(item, "m_ObjColliderOffList", new List<Collider2D> { box });
-            item.gameObject.SetActive(shown);
-            return item;
-        }
-        // A container that shows its hidden item when opened.
-        Obj_Normal_repeat Box(string name, int room, float x, float y, Obj_Item hidden)
-        {
-            var box = s.Object<Obj_Normal_repeat>(name, room, x, y, 3, 2);
-            Set(box, "hided_Obj_Items", new[] { hidden });
-            return box;
-        }
-        // A door (0 Prev, 1 Next, 2 Clear) with its open state as child 0.
-        Obj_Door Door(string name, int room, float x, float y, int direction, int moveTo = 1, bool shown = true)
-        {
-            var door = s.Object<Obj_Door>(name, room, x, y, 3, 6);
-            Obj(name + "_Open", door.transform, false);
-            Set(door, "direction", Enum.ToObject(typeof(Obj_Door).GetNestedType("Direction", BindingFlags.NonPublic), direction));
-            door.m_MoveRoomNum = moveTo;
-            door.gameObject.SetActive(shown);
-            return door;
-        }
-        GameObject Shown(string name, bool active, Transform parent = null) { return Obj(name, parent ?? s.Root.transform, active); }
-
         // ---------- room 1 ----------
-        Box("box1_1", 1, -10, -3, Item("s10_key", 1, -10, 0, shown: false));
-        Box("drawer_1", 1, -4, -3, Item("s10_driver", 1, -4, 0, shown: false));
+        s.Holder<Obj_Normal_repeat>("box1_1", 1, -10, -3, s.Item("s10_key", 1, -10, 0, true));
+        s.Holder<Obj_Normal_repeat>("drawer_1", 1, -4, -3, s.Item("s10_driver", 1, -4, 0, true));
 
         var shotgun = s.Object<S10_Shotgun>("Shotgun", 1, 3, 2, 4, 2);
-        Set(shotgun, "m_Lock_1", Shown("Shotgun_Lock_1", true));
-        Set(shotgun, "m_Lock_2", Shown("Shotgun_Lock_2", false));
-        Set(shotgun, "m_GunCollider", Item("s10_gun_1", 1, 3, 0, touchable: false).GetComponent<Collider2D>());
+        Set(shotgun, "m_Lock_1", s.Shown("Shotgun_Lock_1", true));
+        Set(shotgun, "m_Lock_2", s.Shown("Shotgun_Lock_2", false));
+        Set(shotgun, "m_GunCollider", s.Item("s10_gun_1", 1, 3, 0).GetComponent<Collider2D>().Disabled());
 
         var lockSpine = Skeleton("Door_Room1_Lock", s.Root.transform).Playing("ani_1_1");
-        Set(Door("Door_Room1", 1, 12, 0, 1, 2), "affectedObjs", new List<GameObject> { lockSpine.gameObject });
+        s.Door("Door_Room1", 1, 12, 0, "Next", 2).Affects(lockSpine.gameObject);
 
         // ---------- room 2: the elevator, standing at the first floor ----------
-        var floorBGs = new List<GameObject> { Shown("Elevator_B1", false), Shown("Elevator_1F", true), Shown("Elevator_2F", false) };
+        var floorBGs = new List<GameObject> { s.Shown("Elevator_B1", false), s.Shown("Elevator_1F", true), s.Shown("Elevator_2F", false) };
         var floorDoors = new List<GameObject>
         {
-            Door("Door_B1", 2, 0, 0, 0, 3, false).gameObject,
-            Door("Door_1F", 2, 0, 0, 0, 1).gameObject,
-            Door("Door_Room2_2_Clear", 2, 0, 0, 2, 1, false).gameObject,
+            s.Door("Door_B1", 2, 0, 0, "Prev", 3).gameObject,
+            s.Door("Door_1F", 2, 0, 0, "Prev").gameObject,
+            s.Door("Door_Room2_2_Clear", 2, 0, 0, "Clear").gameObject,
         };
+        floorDoors[0].SetActive(false);
+        floorDoors[2].SetActive(false);
         var elevatorDoor = Skeleton("Spine_ElevatorDoor", s.Root.transform);
-        var buttonOn = Shown("Elevator_ButtonOn", false);
-        var slot = s.Object<Obj_ActiveChild>("Button_1_Collider", 2, -12, -2, 1.5f, 1.5f);
-        Set(slot, "b_activeChild", true);
-        Set(slot, "m_ObjColliderOffList", new List<Collider2D> { slot.GetComponent<Collider2D>() });
+        var buttonOn = s.Shown("Elevator_ButtonOn", false);
+        var slot = s.Opens("Button_1_Collider", 2, -12, -2, 1.5f, 1.5f, look: false);
         for (int floor = 0; floor < 3; floor++)
         {
             var button = floor == 2
@@ -81,7 +52,7 @@ public static partial class Stages
         slot.transform.GetChild(0).gameObject.SetActive(false);
 
         // ---------- room 3: the basement ----------
-        Door("Door_Back", 3, 14.5f, 3, 0, 2);
+        s.Door("Door_Back", 3, 14.5f, 3, "Prev", 2);
 
         var levers = s.Popup<S10_Popup_1_Puzzle>("TrickCoverPuzzle", 3, -12, 2, 3, 3);
         var laser = s.Popup<S10_Popup_2>("Popup_Lazer", 3, 8, 3, 2, 2);
@@ -92,22 +63,22 @@ public static partial class Stages
 
         // The cover over the lever panel, screwed shut.
         var cover = s.Object<S10_LockDoor>("LockDoor", 3, -12, 2, 3, 3);
-        Set(cover, "m_Screw", Shown("LockDoor_Screw", true));
-        Set(cover, "m_Cover_1", Shown("LockDoor_Cover_1", true));
-        Set(cover, "m_Cover_2", Shown("LockDoor_Cover_2", false));
+        Set(cover, "m_Screw", s.Shown("LockDoor_Screw", true));
+        Set(cover, "m_Cover_1", s.Shown("LockDoor_Cover_1", true));
+        Set(cover, "m_Cover_2", s.Shown("LockDoor_Cover_2", false));
         Set(cover, "m_Popup", openers[0].gameObject);
         openers[0].gameObject.SetActive(false);
         // Solving the levers lights the lamp: the lens on it and its shadow show.
-        Set(openers[0], "affectedObjs", new List<GameObject> { Item("s10_lens", 3, -8, 4, shown: false).gameObject, Shown("Lamp_Shadow", false) });
+        openers[0].Affects(s.Item("s10_lens", 3, -8, 4, true).gameObject, s.Shown("Lamp_Shadow", false));
 
-        Box("Room3_drawer_1", 3, -12, -4, Item("s10_paper_1", 3, -12, -1, shown: false));
-        Box("box2_1", 3, 12, -4, Item("s10_tweezers", 3, 12, -1, shown: false));
+        s.Holder<Obj_Normal_repeat>("Room3_drawer_1", 3, -12, -4, s.Item("s10_paper_1", 3, -12, -1, true));
+        s.Holder<Obj_Normal_repeat>("box2_1", 3, 12, -4, s.Item("s10_tweezers", 3, 12, -1, true));
 
         // The floor buttons, numbered 0 to 3 from the left, and the hatch under the pendant.
         var floorLock = Obj("FloorPuzzle", s.Root.transform).Add<S10_FloorPuzzle>();
         var hatch = Skeleton("Spine_SubDoor", s.Root.transform).Playing("ani_2_1");
         Set(floorLock, "m_SubDoor", hatch);
-        Set(floorLock, "m_Pandent", Item("s10_pandent", 3, 0, 5, touchable: false).GetComponent<Collider2D>());
+        Set(floorLock, "m_Pandent", s.Item("s10_pandent", 3, 0, 5).GetComponent<Collider2D>().Disabled());
         var floorButtons = new List<Collider2D>();
         for (int i = 0; i < 4; i++)
         {
@@ -119,27 +90,25 @@ public static partial class Stages
         Set(floorLock, "m_ButtonColliderList", floorButtons);
 
         // The gun safe opens once the keypad is solved; the laser box inside becomes touchable.
-        var safe = s.Object<Obj_ActiveChild>("gunsafe_door_1", 3, 8, 3, 4, 4);
+        var safe = s.Opens("gunsafe_door_1", 3, 8, 3, 4, 4, look: false);
         Obj("gunsafe_door_2", safe.transform, false);
-        Set(safe, "b_activeChild", true);
-        Set(safe, "m_ObjColliderOffList", new List<Collider2D> { safe.GetComponent<Collider2D>() });
         openers[1].GetComponent<Collider2D>().enabled = false;
-        var keypadOpen = Shown("GunCase_Open", false);
-        Set(safe, "affectedObjs", new List<GameObject> { openers[1].gameObject, keypadOpen });
-        Set(openers[1], "affectedObjs", new List<GameObject> { Shown("Laser_Plate", true), Shown("Laser_Board_Shadow", true) });
-        Set(openers[3], "affectedObjs", new List<GameObject> { Shown("Desk_Lens", false), Shown("Desk_LensOn", false), Shown("Desk_Paper", false), Shown("Desk_SolutionPaper", false), Shown("Desk_Clue", false) });
-        Set(openers[4], "affectedObjs", new List<GameObject> { Shown("GunCase_Pandent", false), keypadOpen });
+        var keypadOpen = s.Shown("GunCase_Open", false);
+        safe.Affects(openers[1].gameObject, keypadOpen);
+        openers[1].Affects(s.Shown("Laser_Plate", true), s.Shown("Laser_Board_Shadow", true));
+        openers[3].Affects(s.Shown("Desk_Lens", false), s.Shown("Desk_LensOn", false), s.Shown("Desk_Paper", false), s.Shown("Desk_SolutionPaper", false), s.Shown("Desk_Clue", false));
+        openers[4].Affects(s.Shown("GunCase_Pandent", false), keypadOpen);
 
         // ---------- the popups ----------
         var leverEnd = Obj("LeverEndY", levers.transform, 0, 100);
         Set(levers, "m_LeverEndY", leverEnd.transform);
         Set(levers, "m_Lever_List", List(4, i => { var lever = Obj("Lever_" + (i + 1), levers.transform, -240 + 160 * i, -155); Collider(lever, 40, 60); return lever.transform; }));
         Set(levers, "m_Led_List", List(4, i => Obj("Led_" + (i + 1), levers.transform, false)));
-        Item("s10_solution", 0, 0, 0, levers.transform);
+        PopupItem("s10_solution", levers.transform, true);
 
         Collider(laser.gameObject, 400, 300);
         Set(laser, "m_SpineLazer", Skeleton("Spine_Lazer", laser.transform));
-        Set(laser, "m_KeyCollider", Item("s10_button", 0, 0, 0, laser.transform, touchable: false).GetComponent<Collider2D>());
+        Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).GetComponent<Collider2D>().Disabled());
 
         Set(tray, "m_Solution", Obj("Solution", tray.transform, false));
         Set(tray, "m_Paper", Obj("Paper", tray.transform, false));

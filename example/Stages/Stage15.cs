@@ -53,8 +53,7 @@ public static partial class Stages
         Set(power, "m_SpineLightning", Skeleton("Spine_Lightning", power.transform, false).gameObject);
         Set(power, "m_SwitchOn", Obj("SwitchOn", power.transform));
         Set(power, "m_SwitchOff", Obj("SwitchOff", power.transform, false));
-        var danger = Collider(Obj("Damage", power.transform), 1, 1);
-        danger.enabled = false;
+        var danger = Collider(Obj("Damage", power.transform), 1, 1).Disabled();
         Set(power, "m_Damage_Collider", danger);
         Set(power, "m_Battery_Sprite_List", Sprites("Battery", 3));
         var slots = List(3, i => Obj("Slot_" + (i + 1), power.transform));
@@ -123,8 +122,7 @@ public static partial class Stages
         var brazierOpener = S13_15.Opener(s);
         Set(brazier, "m_Cover_Close", Obj("Cover_Close", brazier.transform));
         Set(brazier, "m_Cover_Open", Obj("Cover_Open", brazier.transform, false));
-        var area = Collider(Obj("ItemArea", brazier.transform), 1, 1);
-        area.enabled = false;
+        var area = Collider(Obj("ItemArea", brazier.transform), 1, 1).Disabled();
         Set(brazier, "m_Use_ItemAreaCollider", area);
         Set(brazier, "m_Spine_Fire", Skeleton("Spine_Fire", brazier.transform, false));
         Set(brazier, "m_Coal", Obj("Coal", brazier.transform, false));

@@ -124,8 +124,7 @@ public static partial class Stages
         var cover2 = Obj("cover_2", box5.transform, false);
         PopupItem("s4_wire_3", cover2.transform, true);
         Set(box5, "m_Cover_2", cover2);
-        var cover3 = Collider(Obj("cover_3", box5.transform, false), 2, 2);
-        cover3.enabled = false;
+        var cover3 = Collider(Obj("cover_3", box5.transform, false), 2, 2).Disabled();
         Set(box5, "m_Cover_3", cover3);
         Set(box5, "m_Switch_On", Obj("switch_on", box5.transform, false));
         Set(box5, "m_Switch_Off", Obj("switch_off", box5.transform, false));
