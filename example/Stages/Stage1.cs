@@ -2,10 +2,6 @@
 // the picture frame hides a finger lock with the key to the bathroom, the bathroom holds the
 // pendants for the wardrobe's inner lock and its key opens the exit. The bird guards the secret
 // card and takes the worm that watering the sand brings up.
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using static Build;
 

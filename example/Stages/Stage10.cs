@@ -3,9 +3,7 @@
 // is fitted; the second-floor door is the exit). Room 3, the basement: a screwed cover over a lever
 // panel, a developing tray, a lamp desk, a floor-button lock, a keypad and the gun safe holding a
 // laser box.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using static Build;
 

@@ -1,9 +1,6 @@
 // Stage 11 (chapter 2, stage 1). Room 1, the kitchen: a cat guarding a key, four bowls a fish goes
 // through, an oven, a fridge and a drawer. Room 2: the hay with the egg and the hidden panel, the
 // counter safes holding the coin, and the keypad that unlocks the exit.
-using System;
-using System.Collections.Generic;
-using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using static Build;

@@ -2,10 +2,6 @@
 // cabinet, the pendant mirror and the exit, which opens once the red, blue and yellow balls are set
 // in it. Room 2: the ivy-grown terrace (where the hidden key of stage 11 opens a secret door), an
 // ink pot, a picture, the bucket, the fish skeleton lock and the hay over a spike trap.
-using System;
-using System.Collections.Generic;
-using System.Reflection;
-using Spine.Unity;
 using UnityEngine;
 using static Build;
 

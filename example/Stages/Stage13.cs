@@ -10,42 +10,34 @@ public static partial class Stages
 {
     static void Stage13(Stage s)
     {
-        Func<string, int, float, float, bool, Obj_Item> item = (name, room, x, y, shown) =>
-        {
-            var it = s.Object<Obj_Item>(name, room, x, y, 1.5f, 1.5f);
-            if (!shown) it.gameObject.SetActive(false);
-            return it;
-        };
 
         // ---------- room 1 ----------
-        item("s3_dart", 1, -9, -4, true);
-        var key1 = item("s3__key1", 1, -6, 3, false);
-        var balloon = s.Object<Obj_ActiveChild>("balloon_1", 1, -6, 0, 2, 2);
-        Set(balloon, "b_activeChild", true);
+        s.Item("s3_dart", 1, -9, -4);
+        var key1 = s.Item("s3__key1", 1, -6, 3, true);
+        var balloon = s.Opens("balloon_1", 1, -6, 0, look: false).Hides(key1);
         Obj("balloon_pop", balloon.transform, false);
-        Set(balloon, "hided_Obj_Items", new[] { key1 });
 
-        var mask = item("s3_mask", 1, -1, 3, false);
-        var button1 = item("s3_button_1", 1, 1, 3, false);
+        var mask = s.Item("s3_mask", 1, -1, 3, true);
+        var button1 = s.Item("s3_button_1", 1, 1, 3, true);
         var locker = s.Object<Obj_Normal_repeat>("locker_1", 1, 0, 0, 2, 3);
-        Set(locker, "hided_Obj_Items", new[] { mask, button1 });
+        locker.Hides(mask, button1);
 
         var monster = s.Object<S13_Monster>("Monster", 1, 5, 0, 2, 3);
         var monsterSpine = Skeleton("Spine_Monster", monster.transform).Playing("ani_3_1");
         Set(monster, "m_Spine_Monster", monsterSpine);
 
-        S13_15.Door(s, "Door_Room1", 1, 10, 0, "Next", 2);
+        s.Door("Door_Room1", 1, 10, 0, "Next", 2);
 
         // ---------- room 2 ----------
-        S13_15.Door(s, "Door_Room2_Prev", 2, -11, -5, "Prev", 1);
-        item("s3_button_3", 2, -11, 4, true);
-        item("s3_button_5", 2, -8, 4, true);
-        item("s3_chain", 2, -5, 4, true);
+        s.Door("Door_Room2_Prev", 2, -11, -5, "Prev");
+        s.Item("s3_button_3", 2, -11, 4);
+        s.Item("s3_button_5", 2, -8, 4);
+        s.Item("s3_chain", 2, -5, 4);
 
         var ticket = s.Popup<S13_Popup_1>("Popup_Ticket", 2, -8, 0, 2, 2);
-        Set(ticket, "m_Item_Hammer", S13_15.PopupItem<Obj_Item>("s3_hammer", ticket.transform));
-        Set(ticket, "m_Item_Key", S13_15.PopupItem<Obj_Item>("s3_key2", ticket.transform));
-        Set(ticket, "m_Item_Ironball", S13_15.PopupItem<Obj_Item>("s3_ironball_1", ticket.transform));
+        Set(ticket, "m_Item_Hammer", PopupItem("s3_hammer", ticket.transform, false).gameObject);
+        Set(ticket, "m_Item_Key", PopupItem("s3_key2", ticket.transform, false).gameObject);
+        Set(ticket, "m_Item_Ironball", PopupItem("s3_ironball_1", ticket.transform, false).gameObject);
         Set(ticket, "m_Button_Off_List", List(3, i => Obj("Button_Off_" + i, ticket.transform, false)));
         Set(ticket, "m_Button_On_List", List(3, i => Obj("Button_On_" + i, ticket.transform, false)));
 
@@ -59,7 +51,7 @@ public static partial class Stages
         Set(race, "m_Spine_Player", player);
         Set(race, "m_Error", Script<UI2DSprite>("Error", race.transform, false));
         Set(race, "m_Success", Obj("Success", race.transform, false));
-        Set(race, "m_Ticket", S13_15.PopupItem<Obj_Item>("s3_ticket_red", race.transform));
+        Set(race, "m_Ticket", PopupItem("s3_ticket_red", race.transform, false).gameObject);
         Set(race, "m_AnimationCurve", Rise());
 
         var mole = s.Popup<S13_Popup_4>("Popup_Mole", 2, -2, 0, 2, 2);
@@ -69,7 +61,7 @@ public static partial class Stages
             Set(mole, d, Script<UI2DSprite>(d.Substring(2), mole.transform));
         Set(mole, "m_Error", Obj("Error", mole.transform, false));
         Set(mole, "m_Success", Obj("Success", mole.transform, false));
-        Set(mole, "m_Ticket", S13_15.PopupItem<Obj_Item>("s3_ticket_blue", mole.transform));
+        Set(mole, "m_Ticket", PopupItem("s3_ticket_blue", mole.transform, false).gameObject);
         var holes = List(6, i =>
         {
             var hole = Script<S13_Mole>("Mole_" + i, mole.transform);
@@ -83,7 +75,7 @@ public static partial class Stages
         // The button board: its popup's steps show the placed buttons (0-2), open the board (3)
         // and take the iron ball out of it (4).
         var board = s.Popup<S13_Popup_2>("Popup_Switchboard", 2, 1, 0, 2, 2);
-        var boardOpener = S13_15.Opener(s);
+        var boardOpener = s.Opener();
         var boardOpen = s.Object("switchboard_open", 2, 1, -2.5f, 0, 0, boardOpener.transform);
         boardOpen.SetActive(false);
         var boardRoom = new List<GameObject>
@@ -96,14 +88,14 @@ public static partial class Stages
             s.Object("switchboard_ball", 2, 1, -2.5f, 0, 0, boardOpen.transform),
         };
         for (int i = 0; i < 3; i++) boardRoom[i].SetActive(false);
-        Set(boardOpener, "affectedObjs", boardRoom);
+        boardOpener.Affects(boardRoom.ToArray());
         Set(board, "m_Pop_ButtonList", List(6, i => Obj("Pop_" + (i + 1), board.transform, i % 2 == 1)));
         Set(board, "m_Push_ButtonList", List(6, i => Obj("Push_" + (i + 1), board.transform, false)));
         Set(board, "m_Empty_A", Obj("Empty_A", board.transform, true));
         Set(board, "m_Empty_K", Obj("Empty_K", board.transform, true));
         Set(board, "m_Empty_R", Obj("Empty_R", board.transform, true));
         Set(board, "m_Error", Script<UI2DSprite>("Error", board.transform));
-        Set(board, "m_Success", S13_15.PopupItem<S13_Weapon>("s3_ironball_2", board.transform));
+        Set(board, "m_Success", Part<S13_Weapon>("s3_ironball_2", board.transform, false).gameObject);
         Set(board, "m_CoverClose", Obj("CoverClose", board.transform, true));
         Set(board, "m_CoverOpen", Obj("CoverOpen", board.transform, false));
         Set(board, "m_AnimationCurve", Rise());
@@ -120,21 +112,21 @@ public static partial class Stages
         {
             var it = name.StartsWith("s3_ironball_2") ? (MonoBehaviour)s.Object<S13_Weapon>(name, 2, 6, y, 1.5f, 1.5f)
                 : s.Object<Obj_Item>(name, 2, 6, y, 1.5f, 1.5f);
-            if (it is Obj_Item) Set(it, "affectedObjs", new List<GameObject> { clown.gameObject });
+            if (it is Obj_Item found) found.Affects(clown.gameObject);
             it.gameObject.SetActive(false);
             return it;
         };
         Set(clown, "m_Item_Chain", clownItem("s3_chain_clown", 2.5f).gameObject);
         Set(clown, "m_Item_Ironball_1", clownItem("s3_ironball_1_clown", 2.5f).gameObject);
         Set(clown, "m_Item_Ironball_2", clownItem("s3_ironball_2_clown", 2.5f).gameObject);
-        var pendant = item("c2_hidden_pendant", 2, 6, -3, false);
+        var pendant = s.Item("c2_hidden_pendant", 2, 6, -3, true);
         Set(pendant, "b_isSecretItem", true);
         Set(clown, "m_Item_Secret", pendant.gameObject);
 
-        S13_15.Door(s, "Door_Room2", 2, 10, 0, "Next", 3);
+        s.Door("Door_Room2", 2, 10, 0, "Next", 3);
 
         // ---------- room 3 ----------
-        S13_15.Door(s, "Door_Room3_Prev", 3, -11, -5, "Prev", 2);
+        s.Door("Door_Room3_Prev", 3, -11, -5, "Prev", 2);
 
         var dracula = s.Object<S13_Dracula>("Dracula", 3, -7, 0, 2, 3);
         var draculaSpine = Skeleton("Spine_Dracula", dracula.transform).Playing("ani_2_1");
@@ -144,12 +136,12 @@ public static partial class Stages
         // The crank board: the first tap opens its wall (0 -> 1); the handle shows (2), and two
         // turns open it (3) on the sword (5).
         var crank = s.Popup<S13_Popup_5>("Popup_Handleboard", 3, -2, 0, 2, 2);
-        var crankOpener = S13_15.Opener(s);
+        var crankOpener = s.Opener();
         Collider(crank.gameObject, 2, 2);
         crank.m_Handle = Obj("Handle", crank.transform, false);
         crank.m_Error = Obj("Done", crank.transform, false);
         crank.m_Cur = Obj("Cur", crank.transform, true);
-        var sword = item("s3_sword", 3, -2, 4, false);
+        var sword = s.Item("s3_sword", 3, -2, 4, true);
         var crankRoom = new List<GameObject>
         {
             s.Object("handleboard_wall", 3, -2, 0, 0, 0, crankOpener.transform),
@@ -160,40 +152,14 @@ public static partial class Stages
             sword.gameObject,
         };
         for (int i = 1; i < 4; i++) crankRoom[i].SetActive(false);
-        Set(crankOpener, "affectedObjs", crankRoom);
+        crankOpener.Affects(crankRoom.ToArray());
 
         var ghost = s.Object<S13_GirlGhost>("GirlGhost", 3, 3, 0, 2, 3);
         var ghostSpine = Skeleton("Spine_GirlGhost", ghost.transform).Playing("ani_4_1");
         Set(ghost, "m_Spine_GirlGhost", ghostSpine);
 
-        var exit = S13_15.Door(s, "Door_Room3_Clear", 3, 9, 0, "Clear", 1);
+        var exit = s.Door("Door_Room3_Clear", 3, 9, 0, "Clear");
         exit.GetComponent<Collider2D>().enabled = false;
         Set(ghost, "m_ClearDoorCollider", exit.GetComponent<Collider2D>());
     }
-}
-
-// Small builders the stage 13 to 15 prefabs share.
-static class S13_15
-{
-    // A door of a stage: child 0 is its open look; Prev and Next doors move to m_MoveRoomNum,
-    // Clear and SecretClear doors end the stage.
-    public static Obj_Door Door(Stage s, string name, int room, float x, float y, string direction, int toRoom)
-    {
-        var door = s.Object<Obj_Door>(name, room, x, y, 2, 3);
-        Obj(name + "_open", door.transform, false);
-        var kind = typeof(Obj_Door).GetNestedType("Direction", System.Reflection.BindingFlags.NonPublic);
-        Set(door, "direction", Enum.Parse(kind, direction));
-        door.m_MoveRoomNum = toRoom;
-        return door;
-    }
-
-    // An item or object shown inside a popup, hidden until the puzzle hands it out; its button
-    // calls its Find.
-    public static GameObject PopupItem<T>(string name, Transform popup) where T : Component
-    {
-        return Script<T>(name, popup, false).gameObject;
-    }
-
-    // The opener of the popup made last.
-    public static Obj Opener(Stage s) { return s.Root.m_Obj_Popup[s.Root.m_Obj_Popup.Count - 1]; }
 }

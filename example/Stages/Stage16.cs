@@ -1,9 +1,6 @@
 // Stage 16: room 1 (drawer, desk, gear and lever dial, the gas, the secret wall), room 2 behind the
 // chained door (fridge wire, web, LED box in the cupboard, switchboard, the light bug), room 3
 // behind the lever door (computer pipes, poison door, plughole, trap box, secret drawer, clear door).
-using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using static Build;
 

@@ -6,7 +6,6 @@
 // box with the second screwdriver, the board (screws, pendant B), the switch box (lock broken with
 // the axe, the wire, the cover with two screws, the switch), the hole where the wire fishes up the
 // third screwdriver, and the saw that stops when the switch is off (the clear door).
-using System.Collections.Generic;
 using UnityEngine;
 using static Build;
 
@@ -81,8 +80,7 @@ public static partial class Stages
         s.Door("Door_Room1", 1, 11, 0, "Next", 2);
 
         // The secret lock: the hidden lever turned twice round opens the secret door.
-        var secretDoor = s.Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1);
-        Set(secretDoor, "m_isPuzzleLock", true);
+        var secretDoor = s.Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1, true);
         var secret = s.Popup<S4_Popup_6>("SecretDoor_lock", 1, -12, 4, 1, 1);
         s.Opener().Affects(secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
         secret.m_SecretKey = Obj("secret_key", secret.transform, false);
@@ -106,7 +104,7 @@ public static partial class Stages
         // The saw: turning, it cuts; stopped (the switch off), it is the way out.
         var sawStop = s.Shown("saw_stop", 2, 8, 0, false);
         var saw = s.Door("SawToothedWheel", 2, 8, 0, "Clear", 2);
-        saw.gameObject.Add<Spine.Unity.SkeletonAnimation>().AnimationName = "ani_1_1";
+        saw.gameObject.Add<Spine.Unity.SkeletonAnimation>().Playing("ani_1_1");
         saw.Affects(sawStop);
 
         // The switch box: the lock broken with the axe, the wire, two screws, the switch for the saw.

@@ -6,7 +6,6 @@
 // drops the first key), the locked picture (the first key; behind it the order of the buttons),
 // the button panel (the order; the second key), the mirror (the pen taken apart writes on it: the
 // hidden pendant) and the exit (the second key).
-using UnityEngine;
 using static Build;
 
 public static partial class Stages
@@ -54,8 +53,7 @@ public static partial class Stages
         Set(grid, "m_ButtonList", List(16, i => Obj("Button_" + (i + 1), grid.transform)));
 
         // The dragon: the gem in its head, then its handle; without the gem the handle bites.
-        var door = s.Door("Door_Room1_1", 1, 11, 0, "Next", 2);
-        Set(door, "m_isPuzzleLock", true);
+        var door = s.Door("Door_Room1_1", 1, 11, 0, "Next", 2, true);
         var dragon = s.Popup<S5_Popup_2>("Dragon", 1, 8, 3, 2, 2);
         s.Opener().Affects(s.Shown("dragon_hand", 1, 8, 3, false), door.gameObject);
         Set(dragon, "m_Spine_DragonHead", Skeleton("dragon_head", dragon.transform));
@@ -69,8 +67,7 @@ public static partial class Stages
         drawer.Hides(pen);
 
         // The wall: the lighter, then the pen; three seconds on the fire drops the key.
-        var wallSkeleton = s.Shown("wall_fire", 2, -4, 3, false).Add<Spine.Unity.SkeletonAnimation>();
-        wallSkeleton.AnimationName = "ani_2_1";
+        var wallSkeleton = s.Shown("wall_fire", 2, -4, 3, false).Add<Spine.Unity.SkeletonAnimation>().Playing("ani_2_1");
         var wall = s.Popup<S5_Popup_4>("Wall", 2, -4, 3, 2, 2);
         s.Opener().Affects(wallSkeleton.gameObject);
         var lighter = Skeleton("lighter", wall.transform).Playing("ani_3_1");

@@ -40,8 +40,7 @@ public static partial class Stages
         s.Object<Obj_Item>("s6_pipe", 1, -3, 4, 2, 2).Off();
 
         // The battery switch: the battery, then its button opens the door.
-        var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2);
-        Set(door, "m_isPuzzleLock", true);
+        var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2, true);
         var switchBox = s.Popup<S6_Popup_2>("BatterySwitch", 1, 8, 3, 2, 2);
         s.Opener().Affects(s.Shown("battery_switch_turned", 1, 8, 3, false), door.gameObject);
         Set(switchBox, "m_Battery", Obj("battery", switchBox.transform, false));

@@ -1,9 +1,7 @@
 // Stage 7: room 1 (the mouse and the storage door), room 2 (clock, dial lock, bookcase lights,
 // lever dial), room 3 (the rope and its box), room 4 behind the bookcase door (the gas vent and the
 // pendant lock of the clear door).
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using static Build;
 

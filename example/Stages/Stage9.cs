@@ -1,8 +1,6 @@
 // Stage 9: room 1 (the sliding puzzle, the world map, the board's number lock), room 2 (the floor
 // and its gas valve, the stove, the sink, the heater, the wall), room 3 behind the wall (the
 // fireplace, the secret block board, the clear door).
-using System.Collections.Generic;
-using UnityEngine;
 using static Build;
 
 public static partial class Stages
