@@ -85,9 +85,9 @@ public class Stage14Tests : StageTest
         Use("s4_slab_3"); wall.Set_Slab_2_5();
         var slabs = Host.Get<List<GameObject>>(wall, "m_Slab_On_List");
         Assert.True(slabs.All(b => b.activeSelf));
-        foreach (var n in Enumerable.Range(1, 9)) wall.SendMessage("Set_SlabButton_" + n);
+        Buttons(wall, "Set_SlabButton_", 1, 2, 3, 4, 5, 6, 7, 8, 9);
         Assert.True(slabs.All(b => b.activeSelf));
-        foreach (var n in new[] { 9, 1, 7, 3, 8, 2, 6, 5, 4 }) wall.SendMessage("Set_SlabButton_" + n);
+        Buttons(wall, "Set_SlabButton_", 9, 1, 7, 3, 8, 2, 6, 5, 4);
         Assert.True(Cleared(7));
         Click("s4_pillar_2", "Find"); wall.Get_Item(); Got(); Back();
         Assert.False(Active("slab_wall_9"));
@@ -100,7 +100,7 @@ public class Stage14Tests : StageTest
         var pad = Host.Find<S14_Popup_9>();
         pad.Set_SlabButton_1(); pad.SolutionCheck(); Host.Run(1.2f);
         Assert.False(pad.Get_IsSuccess());
-        foreach (var n in new[] { 1, 2, 1, 3, 4, 3, 1, 5, 2, 4 }) pad.SendMessage("Set_SlabButton_" + n);
+        Buttons(pad, "Set_SlabButton_", 1, 2, 1, 3, 4, 3, 1, 5, 2, 4);
         pad.SolutionCheck(); Back();
         Assert.True(Cleared(8));
         Pick("s4_key_2");

@@ -116,7 +116,7 @@ public class Stage18Tests : StageTest
         Assert.Equal(2, Life());
         Host.Run(2.1f);
         Assert.True(Active("Tooth_0"));
-        foreach (var t in new[] { 4, 1, 6, 2, 3, 5 }) crocodile.SendMessage("Set_Tooth_" + t);
+        Buttons(crocodile, "Set_Tooth_", 4, 1, 6, 2, 3, 5);
         Assert.True(Active("crocodile_jewel"));
         Pick("s8_jewel", true);
         crocodile.Get_Item();

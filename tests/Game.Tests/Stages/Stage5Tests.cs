@@ -5,9 +5,6 @@ using Xunit;
 
 public class Stage5Tests : StageTest
 {
-    // Buttons of a popup pressed in order.
-    static void Buttons(Component popup, params int[] buttons) { foreach (int b in buttons) popup.SendMessage("Button_" + b); }
-
     [Fact]
     public void Stage_5_is_played_from_the_glasses_to_the_exit_with_the_hidden_pendant()
     {
@@ -35,11 +32,11 @@ public class Stage5Tests : StageTest
         // The picture's path: a wrong walk shocks and starts again; the right one shows the gem.
         Tap("puzzle_frame_2");
         var grid = Host.Find<S5_Popup_1>();
-        Buttons(grid, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16, 12, 4);
+        Buttons(grid, "Button_", 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16, 12, 4);
         Assert.Equal(4, Life());
         Host.Run(2.1f);
         Assert.True(Active("Button_1"));
-        Buttons(grid, 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
+        Buttons(grid, "Button_", 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
         Assert.True(Active("frame_gem"));
         Pick("s5_gem", true);
         grid.Get_Gem();
@@ -89,10 +86,10 @@ public class Stage5Tests : StageTest
         Assert.True(Active("puzzle_frame_1_order"));
         Tap("puzzle_3");
         var panel = Host.Find<S5_Popup_5>();
-        Buttons(panel, 1);
+        Buttons(panel, "Button_", 1);
         Assert.Equal(1, Life());
         Host.Run(2.1f);
-        Buttons(panel, 4, 3, 7, 6, 1, 9, 5, 8, 2);
+        Buttons(panel, "Button_", 4, 3, 7, 6, 1, 9, 5, 8, 2);
         Assert.True(Active("puzzle_3_key"));
         Pick("s5_key2", true);
         panel.Get_Key();

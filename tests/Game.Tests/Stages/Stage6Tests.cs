@@ -5,9 +5,6 @@ using Xunit;
 
 public class Stage6Tests : StageTest
 {
-    // Buttons of a popup pressed in order.
-    static void Buttons(Component popup, params string[] buttons) { foreach (var b in buttons) popup.SendMessage(b); }
-
     [Fact]
     public void Stage_6_is_played_from_the_mop_to_the_exit()
     {
@@ -22,10 +19,10 @@ public class Stage6Tests : StageTest
         Assert.False(Find<Collider2D>("s1_1_stain").enabled);
         Tap("s1_1_frame_1");
         var frame = Host.Find<S6_Popup_1>();
-        Buttons(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_1", "Button_1");
+        Buttons(frame, "Button_", 3, 4, 2, 1, 1, 1);
         Assert.Equal(4, Life());
         Host.Run(2.1f);
-        Buttons(frame, "Button_3", "Button_4", "Button_2", "Button_1", "Button_3", "Button_1");
+        Buttons(frame, "Button_", 3, 4, 2, 1, 3, 1);
         Host.Run(1.1f);
         Assert.True(Active("frame_key"));
         Assert.False(Find<SpriteRenderer>("s1_1_frame_1").enabled);
@@ -96,7 +93,7 @@ public class Stage6Tests : StageTest
         Use("s6_stet");
         safe2.Set_Stat();
         Assert.True(Active("safe_2_stet"));
-        Buttons(safe2, "Button_Right_Arrow", "Button_Center");
+        safe2.Button_Right_Arrow(); safe2.Button_Center();
         Assert.True(Active("red_led"));
         Host.Run(1.7f);
         Assert.False(Active("red_led"));

@@ -110,6 +110,12 @@ public abstract class StageTest : GameTest
         for (int i = 0; i < times; i++) button();
     }
 
+    // Buttons of a popup pressed in the order given.
+    protected static void Buttons(Component popup, string method, params int[] order)
+    {
+        foreach (int b in order) popup.SendMessage(method + b);
+    }
+
     // Each button of a popup pressed as often as given, in order (button 1 first).
     protected static void Press(Component popup, string method, params int[] times)
     {
