@@ -39,7 +39,7 @@ public class Stage12Tests : StageTest
         Assert.True(Active("terrace_cut"));
         Host.Click("s2_Quill_1", "Find"); terrace.Get_Item(); Got();
         Assert.True(Active("terrace_taken"));
-        Use("c2_hidden_key", true); terrace.Use_Ivy();
+        Use("c2_hidden_key", 0); terrace.Use_Ivy();
         Assert.True(Active("Key") && Active("terrace_key"));
         Back();
         Tap("Door_SecretClear");

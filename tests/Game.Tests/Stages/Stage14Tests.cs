@@ -119,7 +119,7 @@ public class Stage14Tests : StageTest
         DataManager.Shard.Save_Data("Chapter_2_Stage_3_GetSecretItem", "True");
         EnterStage(14);
 
-        Use("c2_hidden_pendant", true);
+        Use("c2_hidden_pendant", 1);
         Tap("Secret_Frame"); Tap("Door_SecretClear");
 
         Assert.Equal("False", DataManager.Shard.Load_Data("Chapter_2_StageClearAni_4"));

@@ -123,7 +123,7 @@ public class Stage15Tests : StageTest
         EnterStage(15);
 
         Tap("Popup_Secrect");
-        Use("c2_hidden_battery", true);
+        Use("c2_hidden_battery", 2);
         Host.Find<S15_Popup_10>().Use_SecretKey_Battery(); Back();
         Tap("Door_SecretClear");
 

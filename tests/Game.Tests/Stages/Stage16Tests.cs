@@ -196,7 +196,7 @@ public class Stage16Tests : StageTest
     {
         PlayerPrefs.SetString("Chapter_2_Stage_9_GetSecretItem", "True");
         EnterStage(16);
-        Use("c2_hidden_hammer", true);
+        Use("c2_hidden_hammer", 3);
         for (int i = 0; i < 3; i++) Tap("wall_secret");
         Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
         Tap("Door_SecretClear");

@@ -108,7 +108,7 @@ public class Stage2Tests : StageTest
         Tap("Door_Room2");
         Host.Run(0.6f);
         Tap("cardpos_light_1");
-        Use("c1_hidden_card", true);
+        Use("c1_hidden_card", 0);
         Host.Find<S2_Popup_1>().Use_SecretKey();
         Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
         Back();

@@ -176,7 +176,7 @@ public class Stage3Tests : StageTest
         Pick("c1_hidden_lever");
         Assert.True(Common.Shared.m_IsGetSecretItem);
         Tap("SecretKey");
-        Use("c1_hidden_pandent", true);
+        Use("c1_hidden_pandent", 2);
         Host.Find<S3_Popup_7>().Use_SecretKey();
         Assert.True(Active("secret_key"));
         Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);

@@ -168,7 +168,7 @@ public class Stage4Tests : StageTest
 
         Tap("SecretDoor_lock");
         var secret = Host.Find<S4_Popup_6>();
-        Use("c1_hidden_lever", true);
+        Use("c1_hidden_lever", 1);
         secret.Set_Pendant();
         Assert.True(Active("secret_key"));
         Assert.True(Active("secret_door_big"));

@@ -134,7 +134,7 @@ public class Stage8Tests : StageTest
         Assert.True(Host.Object("Door_Clear").transform.GetChild(0).gameObject.activeSelf);
 
         // The hidden key of stage 9 opens the secret door: a secret clear opens stage 10.
-        Use("c1_hidden_key", true);
+        Use("c1_hidden_key", 3);
         for (int i = 0; i < 3; i++) Tap("Door_SecretClear");
 
         Assert.True(PlayerPrefs.HasKey("Chapter_1_StageClearAni_8"));

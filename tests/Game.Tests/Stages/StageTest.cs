@@ -34,16 +34,14 @@ public abstract class StageTest : GameTest
     protected static void Click(string obj, string method = "Find") { Assert.True(Host.Click(obj, method), obj); }
 
     // The slot holding the item (Get_IsEmpty first: a slot not started yet reads its icon there).
-    static int Slot(List<Inven_Slot> slots, string item) { return slots.FindIndex(slot => !slot.Get_IsEmpty() && slot.Get_ItemName() == item); }
+    static int Slot(string item) { return Inventory.Shared.m_SlotList.FindIndex(slot => !slot.Get_IsEmpty() && slot.Get_ItemName() == item); }
 
-    static int Slot(string item) { return Slot(Inventory.Shared.m_SlotList, item); }
-
-    // An item chosen in the inventory (a secret slot's where asked) and taken in hand with the use
-    // button.
-    protected static void Use(string item, bool secret = false)
+    // An item chosen in the inventory (or the secret item in that secret slot) and taken in hand
+    // with the use button.
+    protected static void Use(string item, int secretSlot = -1)
     {
         InGameManager.GetInstance().Show_Inventory();
-        if (secret) Inventory.Shared.Select_SecrectItem(Slot(Inventory.Shared.m_SecretSlotList, item));
+        if (secretSlot >= 0) Inventory.Shared.Select_SecrectItem(secretSlot);
         else Inventory.Shared.SelectItem(Slot(item));
         Inventory.Shared.Click_UseButton();
         Host.Run(Build.HideClip + 0.2f);
