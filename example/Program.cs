@@ -19,6 +19,7 @@ public static class Program
     {
         Host.Reset(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH"), true, typeof(Title).Assembly);
         Host.CatchErrors = true;
+        if (Environment.GetEnvironmentVariable("EXAMPLE_TRACE") != null) Host.Log = Console.Error.WriteLine;
         Scenes.Register();
         var state = new State();
         Host.LoadScene(Scenes.First);

@@ -43,7 +43,6 @@ namespace StandIn
             ((Action)method.CreateDelegate(typeof(Action)))();
         }
 
-        public static string DataPath { get { return Engine.s_DataPath; } }
         public static bool CatchErrors { get { return Engine.s_CatchErrors; } set { Engine.s_CatchErrors = value; } }
         public static Action<string> Log { set { Engine.s_LogHandler = value; } }
         public static IReadOnlyList<string> Errors { get { return Engine.s_Errors; } }
@@ -67,13 +66,10 @@ namespace StandIn
             for (int i = 0; i < frames && !Application.isQuitting; i++) Engine.Step(FrameTime);
         }
 
-        public static void Screen(float width, float height) { Engine.s_ScreenWidth = width; Engine.s_ScreenHeight = height; }
-
         public static void Press(float x, float y)
         {
             Input.s_MousePosition = new Vector3(x, y, 0);
             Input.s_MouseDown = true;
-            Input.s_MouseHeld = true;
             Engine.Step(FrameTime);
         }
 
@@ -81,7 +77,6 @@ namespace StandIn
         {
             Input.s_MousePosition = new Vector3(x, y, 0);
             Input.s_MouseUp = true;
-            Input.s_MouseHeld = false;
             Engine.Step(FrameTime);
         }
 
@@ -100,12 +95,14 @@ namespace StandIn
             Engine.Step(FrameTime);
         }
 
-        // What an NGUI button on that object calls: the method on its scripts.
+        // What an NGUI button calls: the method on the scripts of the object it names (the active
+        // one of that name first; a hidden popup is reached through its button too).
         public static bool Click(string objectName, string method)
         {
-            var go = GameObject.Find(objectName);
+            var go = GameObject.Find(objectName) ?? Object(objectName);
             if (go == null) return false;
-            go.SendMessage(method);
+            foreach (var c in go.m_Components.ToArray())
+                if (!c.m_Destroyed && Engine.Method(c.GetType(), method) != null) Engine.Call(c, method);
             return true;
         }
 
@@ -136,20 +133,5 @@ namespace StandIn
         // A scene's serialized values: the host part sets what a scene file would hold.
         public static void Set(object target, string field, object value) { Field(target.GetType(), field).SetValue(target, value); }
         public static T Get<T>(object target, string field) { return (T)Field(target.GetType(), field).GetValue(target); }
-        public static void SetStatic(Type type, string field, object value) { Field(type, field).SetValue(null, value); }
-        public static T GetStatic<T>(Type type, string field) { return (T)Field(type, field).GetValue(null); }
-
-        // Runs a method the way the engine calls a script's message (an animation event, say).
-        public static void Call(Component target, string method) { target.gameObject.SendMessage(method); }
-
-        // A tree of objects made as a scene or prefab holds them: children under the parent,
-        // each with its scripts, references filled in afterwards.
-        public static GameObject Make(string name, Transform parent = null, params Type[] components)
-        {
-            var go = new GameObject(name);
-            if (parent != null) go.transform.SetParent(parent, false);
-            foreach (var t in components) go.AddComponent(t);
-            return go;
-        }
     }
 }

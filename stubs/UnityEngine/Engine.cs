@@ -240,7 +240,9 @@ namespace UnityEngine
             Log(e.ToString(), true);
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options)
+        // To every script of an active object: a method of that name taking nothing, or one
+        // argument (given null), public or not.
+        internal static void SendMessage(GameObject go, string name, SendMessageOptions options)
         {
             bool received = false;
             if (go.activeInHierarchy)
@@ -248,11 +250,11 @@ namespace UnityEngine
                 foreach (var c in go.m_Components.ToArray())
                 {
                     if (c.m_Destroyed || !(c is MonoBehaviour)) continue;
-                    var m = value == null ? Method(c.GetType(), name) : null;
+                    var m = Method(c.GetType(), name);
                     var m1 = m == null ? Method(c.GetType(), name, true) : null;
                     if (m == null && m1 == null) continue;
                     received = true;
-                    Run(c, m ?? m1, m != null ? new object[0] : new[] { value });
+                    Run(c, m ?? m1, m != null ? new object[0] : new object[] { null });
                 }
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
@@ -283,10 +285,6 @@ namespace UnityEngine
             s_Timers.RemoveAll(t => t.Owner == (object)mb && t.Name != null && (name == null || t.Name == name));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return s_Timers.Any(t => t.Owner == (object)mb && t.Name == name);
-        }
 
         internal static Coroutine StartCoroutine(MonoBehaviour mb, string name)
         {
@@ -468,7 +466,7 @@ namespace UnityEngine
             Time.deltaTime = dt;
             s_Time += dt;
             Time.time = (float)s_Time;
-            Time.frameCount = ++s_Frame;
+            ++s_Frame;
 
             foreach (var mb in Behaviours())
                 if (mb.m_OnEnabled && !mb.m_Started && !mb.m_Destroyed)
@@ -550,8 +548,7 @@ namespace UnityEngine
             s_Frame = 0;
             Time.time = 0;
             Time.deltaTime = 0;
-            Time.frameCount = 0;
-            Input.s_MouseDown = Input.s_MouseUp = Input.s_MouseHeld = false;
+            Input.s_MouseDown = Input.s_MouseUp = false;
             Input.s_KeysDown.Clear();
             Application.isQuitting = false;
             Random.s_Random = new System.Random(1);

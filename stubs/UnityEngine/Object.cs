@@ -111,8 +111,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, options); }
 
         public static GameObject Find(string name) { return Engine.Find(g => g.name == name); }
         public static GameObject FindWithTag(string tag) { return Engine.Find(g => g.tag == tag); }
@@ -129,7 +128,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
         public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
     }
 
     public class Transform : Component
@@ -217,7 +215,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return m_Enabled && !m_Destroyed && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -228,8 +225,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
         public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, methodName); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }

@@ -8,26 +8,15 @@ using UnityEngine.Playables;
 
 namespace UnityEngine
 {
-    public interface IExposedPropertyTable
-    {
-        Object GetReferenceValue(string id, out bool idValid);
-    }
+    public interface IExposedPropertyTable { }
 
     [Serializable]
     public struct ExposedReference<T> where T : Object
     {
-        public string exposedName;
         public Object defaultValue;
 
-        public T Resolve(IExposedPropertyTable resolver)
-        {
-            if (resolver != null && exposedName != null)
-            {
-                var v = resolver.GetReferenceValue(exposedName, out bool valid);
-                if (valid) return v as T;
-            }
-            return defaultValue as T;
-        }
+        // The stand-in's graphs hold no table of scene references: the clip's own value serves.
+        public T Resolve(IExposedPropertyTable resolver) { return defaultValue as T; }
     }
 }
 
@@ -36,7 +25,6 @@ namespace UnityEngine.Playables
     public struct FrameData
     {
         public float deltaTime;
-        public float weight;
     }
 
     public class PlayableBehaviour
@@ -55,7 +43,6 @@ namespace UnityEngine.Playables
         public Graph Graph;
         public PlayableBehaviour Behaviour;
         public readonly List<Node> Inputs = new List<Node>();
-        public readonly List<float> Weights = new List<float>();
         public Node Output;
         public double Time;
     }
@@ -68,7 +55,7 @@ namespace UnityEngine.Playables
         public Node Add(PlayableBehaviour behaviour, int inputCount)
         {
             var n = new Node { Graph = this, Behaviour = behaviour };
-            for (int i = 0; i < inputCount; i++) { n.Inputs.Add(null); n.Weights.Add(0f); }
+            for (int i = 0; i < inputCount; i++) n.Inputs.Add(null);
             Nodes.Add(n);
             return n;
         }
@@ -87,7 +74,7 @@ namespace UnityEngine.Playables
         public void Connect(Playable source, int sourceOutputPort, Playable destination, int destinationInputPort)
         {
             var d = destination.m_Node;
-            while (d.Inputs.Count <= destinationInputPort) { d.Inputs.Add(null); d.Weights.Add(0f); }
+            while (d.Inputs.Count <= destinationInputPort) d.Inputs.Add(null);
             d.Inputs[destinationInputPort] = source.m_Node;
             source.m_Node.Output = d;
         }
@@ -102,10 +89,7 @@ namespace UnityEngine.Playables
         {
             foreach (var n in m_Graph.Nodes) if (n.Output == null) Advance(n, deltaTime);
             foreach (var n in m_Graph.Nodes.ToList())
-            {
-                float w = n.Output == null ? 1f : n.Output.Weights[n.Output.Inputs.IndexOf(n)];
-                n.Behaviour?.ProcessFrame(new Playable(n), new FrameData { deltaTime = deltaTime, weight = w }, null);
-            }
+                n.Behaviour?.ProcessFrame(new Playable(n), new FrameData { deltaTime = deltaTime }, null);
         }
 
         static void Advance(Node n, double dt)
@@ -124,10 +108,7 @@ namespace UnityEngine.Playables
         public PlayableGraph GetGraph() { return new PlayableGraph { m_Graph = m_Node.Graph }; }
         public int GetInputCount() { return m_Node.Inputs.Count; }
         public Playable GetInput(int inputPort) { return new Playable(m_Node.Inputs[inputPort]); }
-        public float GetInputWeight(int inputPort) { return m_Node.Weights[inputPort]; }
-        public void SetInputWeight(int inputPort, float weight) { m_Node.Weights[inputPort] = weight; }
         public double GetTime() { return m_Node.Time; }
-        public void SetTime(double time) { m_Node.Time = time; }
     }
 
     public struct ScriptPlayable<T> where T : PlayableBehaviour, new()
@@ -172,7 +153,6 @@ namespace UnityEngine.Timeline
         public Object asset { get; set; }
         public string displayName { get; set; }
         public double start { get; set; }
-        public double duration { get; set; } = 1;
     }
 
     public abstract class TrackAsset : PlayableAsset
@@ -206,14 +186,12 @@ namespace UnityEngine.Timeline
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class TrackClipTypeAttribute : Attribute
     {
-        public readonly Type inspectedType;
-        public TrackClipTypeAttribute(Type clipClass) { inspectedType = clipClass; }
+        public TrackClipTypeAttribute(Type clipClass) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class TrackColorAttribute : Attribute
     {
-        public TrackColorAttribute(float r, float g, float b) { color = new Color(r, g, b); }
-        public Color color { get; private set; }
+        public TrackColorAttribute(float r, float g, float b) { }
     }
 }

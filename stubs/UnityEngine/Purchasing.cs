@@ -68,7 +68,6 @@ namespace UnityEngine.Purchasing
         internal readonly List<Product> m_Products;
         internal ProductCollection(IEnumerable<Product> products) { m_Products = products.ToList(); }
         public Product WithID(string id) { return m_Products.FirstOrDefault(p => p.definition.id == id); }
-        public Product[] all { get { return m_Products.ToArray(); } }
     }
 
     public class PurchaseEventArgs

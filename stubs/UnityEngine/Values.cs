@@ -120,7 +120,6 @@ namespace UnityEngine
         public const float Deg2Rad = 0.01745329f;
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
         public static float Repeat(float t, float length)
         {
@@ -176,17 +175,13 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString(), false); }
-        public static void LogWarning(object message) { Engine.Log(message == null ? "Null" : message.ToString(), false); }
         public static void LogError(object message) { Engine.Log(message == null ? "Null" : message.ToString(), true); }
-        public static void LogException(Exception e) { Engine.Log(e.ToString(), true); }
     }
 
     public static class Time
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get { return time; } }
-        public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode { None = 0, Escape = 27 }
@@ -194,13 +189,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static Vector3 s_MousePosition;
-        internal static bool s_MouseDown, s_MouseUp, s_MouseHeld;
+        internal static bool s_MouseDown, s_MouseUp;
         internal static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_MouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_MouseHeld; }
         public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
     }
 
@@ -215,9 +209,8 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath { get { return Engine.s_DataPath; } }
-        public static string lastOpenedURL { get; private set; }
         public static bool isQuitting { get; internal set; }
-        public static void OpenURL(string url) { lastOpenedURL = url; Engine.Log("OpenURL " + url, false); }
+        public static void OpenURL(string url) { Engine.Log("OpenURL " + url, false); }
         public static void Quit() { isQuitting = true; }
     }
 

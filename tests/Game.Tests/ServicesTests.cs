@@ -17,8 +17,8 @@ public class ServicesTests : GameTest
         Host.LoadScene("Scene_InGame");
         Host.Run(3f);
         // An open clear door, as a stage holds one; each touch of it clears the stage again.
-        var door = Host.Make("Door_Test", null, typeof(Obj_Door)).GetComponent<Obj_Door>();
-        Host.Make("Open", door.transform);
+        var door = Build.Script<Obj_Door>("Door_Test");
+        Build.Obj("Open", door.transform);
         Host.Set(door, "direction", Enum.Parse(typeof(Obj_Door).GetNestedType("Direction", BindingFlags.NonPublic), "Clear"));
         door.Set_Open();
         door.Find();

@@ -23,7 +23,7 @@ public class Stage2Tests : StageTest
         var blocks = Host.Find<S2_PuzzlePopup_1>();
         var turns = Host.Get<List<int>>(blocks, "m_BlockRotationNumList");
         for (int i = 0; i < 16; i++)
-            for (int n = turns[i]; n > 0 && n < 4; n++) Host.Call(blocks, "Touch_Block_" + (i + 1));
+            for (int n = turns[i]; n > 0 && n < 4; n++) blocks.SendMessage("Touch_Block_" + (i + 1));
         Assert.True(blocks.Get_IsSuccess());
         Assert.True(Active("historyboard") && Active("bell_lamp"));
         Assert.False(Find<Collider2D>("monitor_2").enabled);
