@@ -232,7 +232,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()

@@ -407,7 +407,7 @@ namespace UnityEngine
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var sourceRoot = original as GameObject ?? (original as Component)?.gameObject;
-            if (sourceRoot == null) return Placeholders.CloneObject(original);
+            if (sourceRoot == null) throw new ArgumentException("Only objects of a scene or prefab are instantiated here.");
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject root = null;
             var made = new List<GameObject>();

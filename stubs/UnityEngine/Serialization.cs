@@ -150,15 +150,5 @@ namespace UnityEngine
                     f.SetValue(clone, Clone(f.GetValue(v), map));
             return clone;
         }
-
-        // Instantiate of an asset that is not a GameObject.
-        internal static Object CloneObject(Object original)
-        {
-            var copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
-            for (var bt = original.GetType(); bt != null && bt != typeof(object); bt = bt.BaseType)
-                foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    f.SetValue(copy, Clone(f.GetValue(original), new Dictionary<Object, Object>()));
-            return copy;
-        }
     }
 }
