@@ -72,6 +72,7 @@ public class Chapter_Detail_Controller : MonoBehaviour
         st_StageData _stageData = Common.Shared.m_StageDataList[m_StageIndex];
         m_Mark_Clear.SetActive(_stageData.m_IsClear);
         m_Mark_Secret.SetActive(_stageData.m_IsGetSecret);
+        m_StaminaCount.text = _stageData.m_Stamina.ToString();
         StartCoroutine("ShowLoop");
     }
     IEnumerator ShowLoop()

@@ -62,9 +62,7 @@ public class Setting_Popup : UI_Popup_Base {
         // Throws if the saved language's enum value is past the end of the sprite list.
         m_Language.sprite2D = m_Language_SpriteList [ ( int ) UserData.language ];
 
-        // The title is read from index 21 here but from index 11 after a language change, so the
-        // two paths can show different titles.
-        m_Text_Title.text = XmlManager.instance.LoadAskPopupDataByIndex ( 21 );
+        m_Text_Title.text = XmlManager.instance.LoadAskPopupDataByIndex ( 11 );
         m_Text_BGM.text = XmlManager.instance.LoadAskPopupDataByIndex ( 12 );
         m_Text_SE.text = XmlManager.instance.LoadAskPopupDataByIndex ( 13 );
         m_Text_LanguageTitle.text = XmlManager.instance.LoadAskPopupDataByIndex ( 14 );

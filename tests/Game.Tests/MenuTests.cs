@@ -47,6 +47,7 @@ public class MenuTests : GameTest
         var setting = Host.Find<Setting_Popup>();
         setting.Show_Popup();
         Host.Step();
+        Assert.Equal("Settings", Host.Get<UILabel>(setting, "m_Text_Title").text);
         Assert.Equal("Music", Host.Get<UILabel>(setting, "m_Text_BGM").text);
 
         setting.Set_BGM();

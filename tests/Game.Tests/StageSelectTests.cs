@@ -45,6 +45,15 @@ public class StageSelectTests : GameTest
         Host.Run(6f);
         Assert.Equal("Scene_InGame", Host.ActiveScene);
         Assert.Equal(2, InGameManager.CurStage);
+
+        // Stage 6 (15 stamina) played last: its page turned to stage 1 shows stage 1's cost.
+        EnterStage(6);
+        EnterStageSelect(1);
+        var cost = Host.Get<UILabel>(Host.Find<Chapter_Detail_Controller>(), "m_StaminaCount");
+        Assert.Equal("15", cost.text);
+        Host.Click("Stage_1_1", "Select_Stage");
+        Host.Run(3f);
+        Assert.Equal("10", cost.text);
     }
 
     // Stage 1's clear door, opened: the next tap on it clears the stage.
