@@ -68,14 +68,14 @@ public static class Program
         }
     }
 
-    // What the player sees change: scene, popups, texts shown, inventory, counters, stage, saved keys,
-// errors.
+    // What the player sees change: scene, popups, texts shown, inventory, camera targets, counters,
+// stage, saved keys, errors.
     class State
     {
         int m_Loads, m_Saved, m_Errors;
         HashSet<string> m_Popups = new HashSet<string>();
         Dictionary<UILabel, string> m_Texts = new Dictionary<UILabel, string>();
-        string m_Counters, m_Items = "";
+        string m_Counters, m_Items = "", m_Targets = "";
 
         public void Report(System.IO.TextWriter o)
         {
@@ -95,6 +95,10 @@ public static class Program
             string items = inven ? string.Join(", ", inven.m_SlotList.Concat(inven.m_SecretSlotList).Where(x => !x.Get_IsEmpty()).Select(x => x.Get_ItemName())) : "";
             if (items != m_Items) o.WriteLine("  inventory: " + items);
             m_Items = items;
+            var camera = Com.LuisPedroFonseca.ProCamera2D.ProCamera2D.Instance;
+            string targets = camera ? string.Join(", ", camera.CameraTargets.Select(t => t.name)) : "";
+            if (targets != m_Targets) o.WriteLine("  camera targets: " + targets);
+            m_Targets = targets;
             string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage : "");
             if (counters != m_Counters) o.WriteLine("  " + counters);
             m_Counters = counters;

@@ -8,6 +8,8 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.Playables;
+using UnityEngine.Timeline;
 using static Build;
 
 public static class Scenes
@@ -263,6 +265,30 @@ public static class Scenes
         Script<Menu_Coin>("Menu_Coin", ui);
         Script<Menu_Hp>("Menu_Hp", ui);
         Shop(ui);
+        Timeline(pro, target.transform);
+    }
+
+    // The in-game timeline: a track bound to the camera, whose clips add a target that stays with
+    // the camera's own target (so the view does not move) at 6 s and remove it at 8 s.
+    static void Timeline(ProCamera2D pro, Transform cameraTarget)
+    {
+        var target = Obj("TimelineTarget", cameraTarget).transform;
+        var timeline = new TimelineAsset();
+        var track = timeline.CreateTrack<PC2DAddOrRemoveCameraTargetTrack>();
+        void Clip(double start, PC2DAddOrRemoveCameraTarget action)
+        {
+            var clip = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
+            clip.start = start;
+            clip.duration = 1;
+            var asset = (PC2DAddOrRemoveCameraTargetClip)clip.asset;
+            asset.cameraTarget.defaultValue = target;
+            asset.template.action = action;
+        }
+        Clip(6, PC2DAddOrRemoveCameraTarget.AddCameraTarget);
+        Clip(8, PC2DAddOrRemoveCameraTarget.RemoveCameraTarget);
+        var director = Script<PlayableDirector>("Timeline");
+        director.playableAsset = timeline;
+        director.SetGenericBinding(track, pro);
     }
 
     // The inventory: its panel (child 0, hidden until shown) with the normal and secret slots,

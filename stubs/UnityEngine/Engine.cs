@@ -468,14 +468,16 @@ namespace UnityEngine
             Time.time = (float)s_Time;
             ++s_Frame;
 
-            foreach (var mb in Behaviours())
+            foreach (var mb in Behaviours<MonoBehaviour>())
                 if (mb.m_OnEnabled && !mb.m_Started && !mb.m_Destroyed)
                 {
                     mb.m_Started = true;
                     Call(mb, "Start");
                 }
-            foreach (var mb in Behaviours())
+            foreach (var mb in Behaviours<MonoBehaviour>())
                 if (mb.m_OnEnabled && mb.m_Started && !mb.m_Destroyed) Call(mb, "Update");
+            foreach (var director in Behaviours<Playables.PlayableDirector>())
+                if (director.m_Enabled && !director.m_Destroyed) director.Frame(dt);
 
             var due = s_Timers.Where(t => t.Due <= s_Time + 1e-6).OrderBy(t => t.Due).ThenBy(t => t.Seq).ToList();
             foreach (var t in due)
@@ -510,13 +512,13 @@ namespace UnityEngine
             Input.s_KeysDown.Clear();
         }
 
-        static List<MonoBehaviour> Behaviours()
+        static List<T> Behaviours<T>() where T : Behaviour
         {
-            var list = new List<MonoBehaviour>();
+            var list = new List<T>();
             foreach (var go in s_Live)
                 if (Runs(go) && go.activeInHierarchy)
                     foreach (var c in go.m_Components)
-                        if (c is MonoBehaviour mb) list.Add(mb);
+                        if (c is T b) list.Add(b);
             return list;
         }
 

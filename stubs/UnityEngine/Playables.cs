@@ -1,10 +1,12 @@
 // Stand-in for UnityEngine.Playables and UnityEngine.Timeline: a graph of playables with inputs,
-// weights and time, that the host plays and evaluates frame by frame, and the timeline track and
-// clip assets that make such a graph.
+// weights and time; the PlayableDirector component that builds a timeline's graph, plays it on
+// awake and evaluates it frame by frame; and the timeline, track and clip assets that make such a
+// graph.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Playables;
+using UnityEngine.Timeline;
 
 namespace UnityEngine
 {
@@ -45,6 +47,11 @@ namespace UnityEngine.Playables
         public readonly List<Node> Inputs = new List<Node>();
         public Node Output;
         public double Time;
+        // The clip this playable plays, the weight of its input (a clip's is 1 inside its start..end,
+        // 0 outside) and the object bound to its track's output.
+        public TimelineClip Clip;
+        public float Weight = 1f;
+        public Object PlayerData;
     }
 
     internal class Graph
@@ -65,13 +72,13 @@ namespace UnityEngine.Playables
     {
         internal Graph m_Graph;
 
-        public static PlayableGraph Create(IExposedPropertyTable resolver = null) { return new PlayableGraph { m_Graph = new Graph { Resolver = resolver } }; }
+        internal static PlayableGraph Create(IExposedPropertyTable resolver = null) { return new PlayableGraph { m_Graph = new Graph { Resolver = resolver } }; }
         public IExposedPropertyTable GetResolver() { return m_Graph.Resolver; }
 
         // Playables that feed no other playable, in the order they were made.
         public Playable GetRootPlayable(int index) { return new Playable(m_Graph.Nodes.Where(n => n.Output == null).ElementAt(index)); }
 
-        public void Connect(Playable source, int sourceOutputPort, Playable destination, int destinationInputPort)
+        internal void Connect(Playable source, int sourceOutputPort, Playable destination, int destinationInputPort)
         {
             var d = destination.m_Node;
             while (d.Inputs.Count <= destinationInputPort) d.Inputs.Add(null);
@@ -79,17 +86,24 @@ namespace UnityEngine.Playables
             source.m_Node.Output = d;
         }
 
-        public void Play()
+        internal void Play()
         {
             foreach (var n in m_Graph.Nodes.ToList()) n.Behaviour?.OnGraphStart(new Playable(n));
         }
 
-        // Advances the roots' time and lets every playable process the frame.
-        public void Evaluate(float deltaTime)
+        // Advances the roots' time and lets every playable process the frame, given the object bound
+        // to its output. A playable of weight 0 (a clip outside its time, paused) processes none.
+        internal void Evaluate(float deltaTime)
         {
             foreach (var n in m_Graph.Nodes) if (n.Output == null) Advance(n, deltaTime);
             foreach (var n in m_Graph.Nodes.ToList())
-                n.Behaviour?.ProcessFrame(new Playable(n), new FrameData { deltaTime = deltaTime }, null);
+                if (n.Weight > 0) n.Behaviour?.ProcessFrame(new Playable(n), new FrameData { deltaTime = deltaTime }, Bound(n));
+        }
+
+        static Object Bound(Node n)
+        {
+            for (; n != null; n = n.Output) if (n.PlayerData != null) return n.PlayerData;
+            return null;
         }
 
         static void Advance(Node n, double dt)
@@ -104,7 +118,7 @@ namespace UnityEngine.Playables
         internal Node m_Node;
         internal Playable(Node node) { m_Node = node; }
 
-        public static Playable Create(PlayableGraph graph, int inputCount = 0) { return new Playable(graph.m_Graph.Add(null, inputCount)); }
+        internal static Playable Create(PlayableGraph graph, int inputCount = 0) { return new Playable(graph.m_Graph.Add(null, inputCount)); }
         public PlayableGraph GetGraph() { return new PlayableGraph { m_Graph = m_Node.Graph }; }
         public int GetInputCount() { return m_Node.Inputs.Count; }
         public Playable GetInput(int inputPort) { return new Playable(m_Node.Inputs[inputPort]); }
@@ -137,6 +151,33 @@ namespace UnityEngine.Playables
             return new ScriptPlayable<T> { m_Node = playable.m_Node };
         }
     }
+
+    // Plays on awake, as Unity's default: the first frame its object is active it builds its
+    // asset's graph and starts it; each frame then advances the time by the frame time, gives each
+    // clip its weight at that time and processes the frame.
+    public class PlayableDirector : Behaviour, IExposedPropertyTable
+    {
+        internal readonly Dictionary<Object, Object> m_Bindings = new Dictionary<Object, Object>();
+        PlayableGraph m_Graph;
+
+        public PlayableAsset playableAsset { get; set; }
+
+        public void SetGenericBinding(Object key, Object value) { m_Bindings[key] = value; }
+
+        internal void Frame(float deltaTime)
+        {
+            if (m_Graph.m_Graph == null)
+            {
+                m_Graph = PlayableGraph.Create(this);
+                playableAsset.CreatePlayable(m_Graph, gameObject);
+                m_Graph.Play();
+            }
+            double time = m_Graph.GetRootPlayable(0).GetTime() + deltaTime;
+            foreach (var n in m_Graph.m_Graph.Nodes)
+                if (n.Clip != null) n.Weight = time >= n.Clip.start && time < n.Clip.start + n.Clip.duration ? 1f : 0f;
+            m_Graph.Evaluate(deltaTime);
+        }
+    }
 }
 
 namespace UnityEngine.Timeline
@@ -153,6 +194,7 @@ namespace UnityEngine.Timeline
         public Object asset { get; set; }
         public string displayName { get; set; }
         public double start { get; set; }
+        public double duration { get; set; }
     }
 
     public abstract class TrackAsset : PlayableAsset
@@ -178,8 +220,39 @@ namespace UnityEngine.Timeline
         {
             var mixer = CreateTrackMixer(graph, owner, m_Clips.Count);
             for (int i = 0; i < m_Clips.Count; i++)
-                graph.Connect(((PlayableAsset)m_Clips[i].asset).CreatePlayable(graph, owner), 0, mixer, i);
+            {
+                var clip = ((PlayableAsset)m_Clips[i].asset).CreatePlayable(graph, owner);
+                clip.m_Node.Clip = m_Clips[i];
+                graph.Connect(clip, 0, mixer, i);
+            }
             return mixer;
+        }
+    }
+
+    public class TimelineAsset : PlayableAsset
+    {
+        readonly List<TrackAsset> m_Tracks = new List<TrackAsset>();
+
+        public T CreateTrack<T>() where T : TrackAsset, new()
+        {
+            var track = new T();
+            m_Tracks.Add(track);
+            return track;
+        }
+
+        // The timeline's playable, with each track's mixer on an input, fed the object that the
+        // owner's director binds to that track.
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner)
+        {
+            var root = Playable.Create(graph, m_Tracks.Count);
+            var bindings = owner.GetComponent<PlayableDirector>().m_Bindings;
+            for (int i = 0; i < m_Tracks.Count; i++)
+            {
+                var mixer = m_Tracks[i].CreatePlayable(graph, owner);
+                bindings.TryGetValue(m_Tracks[i], out mixer.m_Node.PlayerData);
+                graph.Connect(mixer, 0, root, i);
+            }
+            return root;
         }
     }
 

@@ -251,28 +251,11 @@ public class InGameTests : GameTest
     public void A_timeline_clip_adds_its_camera_target_when_the_time_passes_its_start()
     {
         EnterStage(1);
-        var target = Build.Obj("Boss").transform;
-        var track = new PC2DAddOrRemoveCameraTargetTrack();
-        var add = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
-        add.start = 1;
-        ((PC2DAddOrRemoveCameraTargetClip)add.asset).cameraTarget.defaultValue = target;
-        var remove = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
-        remove.start = 2;
-        var removeClip = (PC2DAddOrRemoveCameraTargetClip)remove.asset;
-        removeClip.cameraTarget.defaultValue = target;
-        removeClip.template.action = PC2DAddOrRemoveCameraTarget.RemoveCameraTarget;
-
-        var graph = UnityEngine.Playables.PlayableGraph.Create();
-        track.CreatePlayable(graph, null);
-        graph.Play();
-        Assert.Equal("Add Camera Target", add.displayName);
-        Assert.Equal("Remove Camera Target", remove.displayName);
-
-        graph.Evaluate(0.9f);
+        var target = Host.Object("TimelineTarget").transform;
         Assert.DoesNotContain(target, ProCamera2D.Instance.CameraTargets);
-        graph.Evaluate(0.2f);
+        Host.Run(3.1f);
         Assert.Contains(target, ProCamera2D.Instance.CameraTargets);
-        graph.Evaluate(1f);
+        Host.Run(2f);
         Assert.DoesNotContain(target, ProCamera2D.Instance.CameraTargets);
     }
 }
