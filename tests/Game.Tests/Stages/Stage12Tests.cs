@@ -43,7 +43,7 @@ public class Stage12Tests : StageTest
         Assert.True(Active("Key") && Active("terrace_key"));
         Back();
         Tap("Door_SecretClear");
-        Assert.True(Active("Door_SecretClear_Open"));
+        Assert.True(DoorOpen("Door_SecretClear"));
 
         // The quill dipped in the ink draws on the picture, which gives up the frog pendant.
         Use("s2_Quill_1"); Pick("s2_Quill_2");

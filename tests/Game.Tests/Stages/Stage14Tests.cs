@@ -73,7 +73,7 @@ public class Stage14Tests : StageTest
         Use("s4_hammer"); glassCase.Use_Item();
         Assert.True(Cleared(6));
         glassCase.Use_Item(); Got(); Back();
-        Assert.False(Host.Object("Door_Room2_1").transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(DoorOpen("Door_Room2_1"));
         Tap("Door_Room2_2"); Tap("Door_Room2_2"); Host.Run(0.5f);
         Assert.Equal(3, Room());
 

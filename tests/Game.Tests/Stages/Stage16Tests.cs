@@ -114,7 +114,7 @@ public class Stage16Tests : StageTest
         Assert.Equal(0f, Host.Get<float>(dial, "m_AddRotateAngle"));
         Turn(dial, 40, -20);
         Assert.True(Cleared(1));
-        Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room1"));
         Back();
         Tap("Door_Room1");
         Host.Run(0.5f);
@@ -198,7 +198,7 @@ public class Stage16Tests : StageTest
         EnterStage(16);
         Use("c2_hidden_hammer", 3);
         for (int i = 0; i < 3; i++) Tap("wall_secret");
-        Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_SecretClear"));
         Tap("Door_SecretClear");
 
         Assert.Equal("secret_clear_1", InGameManager.GetInstance().m_InGameClear.AnimationName);

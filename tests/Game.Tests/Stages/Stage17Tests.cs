@@ -13,7 +13,7 @@ public class Stage17Tests : StageTest
         Assert.Equal(4, Life());
         Host.Run(2.1f);
         Tap("Door_Room_Clear");
-        Assert.False(Host.Object("Door_Room_Clear").transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(DoorOpen("Door_Room_Clear"));
 
         // The toaster: empty it bakes nothing; the bread put in and taken back, then toasted.
         Tap("Popup_Toster");

@@ -46,7 +46,7 @@ public class Stage19Tests : StageTest
         Pick("s9_bow_2");
         Use("s9_bow_2");
         Tap("sensor_1");
-        Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room1"));
         Tap("Door_Room1");
         Host.Run(0.6f);
         Assert.Equal(2, Room());

@@ -115,7 +115,7 @@ public class Stage20Tests : StageTest
         shelf.Touch_Button_1(); shelf.Touch_Button_2(); shelf.Touch_Button_3(); shelf.Touch_Button_4(); shelf.Touch_Button_5(); shelf.Touch_Button_6();
         Host.Run(1.2f);
         shelf.Touch_Button_4(); shelf.Touch_Button_6(); shelf.Touch_Button_2(); shelf.Touch_Button_1(); shelf.Touch_Button_3(); shelf.Touch_Button_5();
-        Assert.True(Host.Object("Door_Room2").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room2"));
         Back();
         var teddy = Opened<S20_Popup_9>("Popup_Teddybear");
         Use("s10_sprayer_2");

@@ -32,7 +32,7 @@ public class Stage2Tests : StageTest
         // The bell's button opens the door down.
         Tap("bell_1");
         Host.Find<S2_Popup_2>().Use_Buttom();
-        Assert.True(Host.Object("Door_Room1").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room1"));
         Back();
         Tap("Door_Room1");
         Host.Run(0.6f);
@@ -113,7 +113,7 @@ public class Stage2Tests : StageTest
         Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
         Back();
         Tap("Door_SecretClear");
-        Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_SecretClear"));
 
         Tap("Door_Room1");
         Host.Run(0.6f);

@@ -94,7 +94,7 @@ public class Stage3Tests : StageTest
         Back();
         Tap("lever_1");
         Host.Run(2.1f);
-        Assert.True(Host.Object("Door_Room2").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room2"));
         Tap("Spine_Gear");
         Pick("s3_gear", true);
         gearBox.Get_Gear();
@@ -179,7 +179,7 @@ public class Stage3Tests : StageTest
         Use("c1_hidden_pandent", 2);
         Host.Find<S3_Popup_7>().Use_SecretKey();
         Assert.True(Active("secret_key"));
-        Assert.True(Host.Object("Door_SecretClear").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_SecretClear"));
         Back();
         Tap("Spine_Rail_2");
         Back();

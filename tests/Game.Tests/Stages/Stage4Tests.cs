@@ -107,7 +107,7 @@ public class Stage4Tests : StageTest
         Host.Run(2.1f);
         Tap("SawToothedWheel"); Tap("SawToothedWheel");
         Host.Run(2.1f);
-        Assert.False(Active("SawToothedWheel_Open"));
+        Assert.False(DoorOpen("SawToothedWheel"));
         Assert.False(Host.Get<bool>(saw, "m_isOpen"));
 
         // Back to the shield: pendant B makes the axe.
@@ -173,7 +173,7 @@ public class Stage4Tests : StageTest
         Assert.True(Active("secret_key"));
         Assert.True(Active("secret_door_big"));
         Turn(secret, 26, 30);
-        Assert.True(Active("Door_SecretClear_Open"));
+        Assert.True(DoorOpen("Door_SecretClear"));
         Back();
         Tap("Door_SecretClear");
 

@@ -78,7 +78,7 @@ public class Stage7Tests : StageTest
         Assert.True(puzzle.Get_IsSuccess());
         Assert.True(Cleared(2));
         Assert.True(Active("bookcase_2"));
-        Assert.True(Host.Object("Door_Room2_2").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Room2_2"));
         Back();
 
         // The lever: turned back it stays at the start, three turns bring up the door to room 3.

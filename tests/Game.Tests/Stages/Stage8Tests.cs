@@ -131,7 +131,7 @@ public class Stage8Tests : StageTest
         Use("s8_door_key");
         Tap("Door_Clear");
         Tap("Door_Clear");
-        Assert.True(Host.Object("Door_Clear").transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(DoorOpen("Door_Clear"));
 
         // The hidden key of stage 9 opens the secret door: a secret clear opens stage 10.
         Use("c1_hidden_key", 3);

@@ -89,6 +89,9 @@ public abstract class StageTest : GameTest
 
     protected static bool Active(string name) { return Host.Object(name).activeSelf; }
 
+    // A door shows its open look (its child 0).
+    protected static bool DoorOpen(string door) { return Host.Object(door).transform.GetChild(0).gameObject.activeSelf; }
+
     protected static int Life() { return InGame_HpController.GetInstance().Get_LifeCount(); }
 
     // A wrong touch that costs a life, the damage effect run out.
