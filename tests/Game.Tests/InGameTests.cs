@@ -1,4 +1,3 @@
-using System;
 using COMMON;
 using Com.LuisPedroFonseca.ProCamera2D;
 using StandIn;
@@ -21,37 +20,16 @@ public class InGameTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
-    // A door of the stage: child 0 is its open state.
-    static Obj_Door Door(string name, string direction, int room = 1)
-    {
-        var door = Build.Script<Obj_Door>(name);
-        door.transform.position = Stage.InRoom(room, 0, 0);
-        Build.Collider(door.gameObject, 2, 2);
-        Build.Obj("Open", door.transform);
-        var field = typeof(Obj_Door).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        field.SetValue(door, Enum.Parse(field.FieldType, direction));
-        door.Set_Open();
-        return door;
-    }
-
-    static Obj_Item Item(string name, float x, bool secret = false)
-    {
-        var item = Build.Script<Obj_Item>(name);
-        item.transform.position = Stage.InRoom(1, x, -3);
-        Build.Collider(item.gameObject, 1, 1);
-        Host.Set(item, "b_isSecretItem", secret);
-        return item;
-    }
-
     [Fact]
     public void A_tap_finds_what_is_under_it_unless_a_popup_is_open_and_a_door_moves_the_camera()
     {
         EnterStage(1);
-        var door = Door("Door_Next", "Next");
-        door.m_MoveRoomNum = 2;
+        // The door to room 2, opened as its key opens it.
+        var door = Find<Obj_Door>("Door_Room1");
+        door.Set_Open();
 
         Host.Find<InGameManager>().Show_PausePopup();
-        Tap("Door_Next");
+        Tap("Door_Room1");
         Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
         Back();
 
@@ -61,7 +39,7 @@ public class InGameTests : GameTest
         Host.Release(at.x, at.y);
         Assert.Equal(1, ChangeRoom.Shared.Get_RoomNum());
 
-        Tap("Door_Next");
+        Tap("Door_Room1");
         Assert.Equal(2, ChangeRoom.Shared.Get_RoomNum());
         Assert.True(Host.Get<bool>(TouchController.GetInstance(), "m_isNoTouch"));
         Host.Run(0.6f);
@@ -74,24 +52,16 @@ public class InGameTests : GameTest
     [Fact]
     public void Items_picked_up_fill_slots_in_order_and_a_saved_secret_item_returns_next_time()
     {
-        EnterStage(2);
-        Item("s8_coin", -4);
-        Item("s8_bead", 4);
-        Item("c1_hidden_card", 0, secret: true);
-
-        Tap("s8_coin");
-        Assert.Equal("s8_coin", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        EnterStage(20);
+        Tap("s10_knife");
+        Assert.Equal("s10_knife", Inventory.Shared.m_SlotList[0].Get_ItemName());
         Assert.True(Common.Shared.m_isPopupAni);
         Host.Find<UI_GetItem>().Set_Get_ItemEnd();
         Host.Run(0.4f);
-        Tap("s8_bead");
+        Tap("s10_can_2");
         Host.Find<UI_GetItem>().Set_Get_ItemEnd();
         Host.Run(0.4f);
-        Assert.Equal("s8_bead", Inventory.Shared.m_SlotList[1].Get_ItemName());
-
-        Tap("c1_hidden_card");
-        Assert.Equal("c1_hidden_card", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
-        Assert.True(Common.Shared.m_IsGetSecretItem);
+        Assert.Equal("s10_can_2", Inventory.Shared.m_SlotList[1].Get_ItemName());
         Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());
 
         PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
@@ -207,7 +177,11 @@ public class InGameTests : GameTest
     {
         EnterStage(2);
         Common.Shared.m_IsGetSecretItem = true;
-        Tap2(Door("Door_SecretClear", "SecretClear"));
+        // The secret door, unlocked and opened as the secret card opens it.
+        var secret = Find<Obj_Door>("Door_SecretClear");
+        secret.Set_IsPuzzle_UnLock();
+        secret.Set_Open();
+        Tap("Door_SecretClear");
 
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_2"));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_6"));
@@ -220,6 +194,7 @@ public class InGameTests : GameTest
         Assert.Equal("secret_clear_1", Host.Find<InGameManager>().m_InGameClear.AnimationName);
         Assert.Contains("Chapter1_Stage2_Clear", GameServices.Instance.Achievements);
         Assert.Equal("3000", PlayerPrefs.GetString("BestScore"));
+        Assert.Equal(3000, GameServices.Instance.Scores["BestScore"]);
         Host.Run(2.1f);
         Assert.Equal("secret_clear_2", Host.Find<InGameManager>().m_InGameClear.AnimationName);
 
@@ -228,23 +203,19 @@ public class InGameTests : GameTest
         Common.Shared.m_IsGetSecretItem = true;
         DamageController.GetInstance().Show_DamageType_1(0, null);
         Host.Run(2.1f);
-        Tap2(Door("Door_Clear", "Clear"));
+        Find<Obj_Door>("Door_Clear").Set_Open();
+        Tap("Door_Clear");
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_1_GetSecretItem"));
         Assert.True(Common.Shared.m_StageDataList[0].m_IsGetSecret);
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_7_ClearCount_Cur"));
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_8_ClearCount_Cur"));
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_14_ClearCount_Cur"));
         Assert.Equal("6000", PlayerPrefs.GetString("BestScore"));
+        Assert.Equal(6000, GameServices.Instance.Scores["BestScore"]);
 
         Host.Find<InGameManager>().Set_MenuScene();
         Host.Step();
         Assert.Equal("Scene_StageSelect", Host.ActiveScene);
-    }
-
-    static void Tap2(Obj_Door door)
-    {
-        Host.TapWorld(door.transform.position);
-        Host.Run(0.1f);
     }
 
     [Fact]

@@ -59,7 +59,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Stamina_and_hp_are_bought_with_coins_after_yes_and_too_few_coins_opens_the_coin_tab()
+    public void Stamina_and_hp_are_bought_with_coins_after_yes_and_too_few_coins_opens_the_coin_tab_and_what_is_bought_survives_a_restart()
     {
         EnterStageSelect(1);
         var shop = Shop_Controller.GetInstance();
@@ -81,6 +81,8 @@ public class ShopTests : GameTest
         Host.Run(1f);
         Assert.Equal(550, UserData.coin);
         Assert.Equal(200, UserData.stamina);
+        Assert.Equal("550", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
+        Assert.Equal("200", Host.Get<UILabel>(Host.Find<Menu_Stamina>(), "m_Text_Count").text);
 
         Assert.Equal("300", Host.Get<UILabel>(shop, "m_Hp_Price").text);
         shop.Buy_Hp();
@@ -91,5 +93,11 @@ public class ShopTests : GameTest
         Assert.Equal("390", Host.Get<UILabel>(shop, "m_Hp_Price").text);
         Assert.Equal("1", DataManager.Shard.Load_Data("Achivement_13_ClearCount_Cur"));
         Assert.Empty(Host.Errors);
+
+        Restart();
+        UserData.LoadData();
+        Assert.Equal(250, UserData.coin);
+        Assert.Equal(200, UserData.stamina);
+        Assert.Equal(7, UserData.hp);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using COMMON;
 using StandIn;
 using UnityEngine;
@@ -21,7 +20,8 @@ public class StageSelectTests : GameTest
         Assert.Equal(1, Common.Shared.m_SelectStage);
 
         EnterStage(1);
-        ClearDoor().Find();
+        Find<Obj_Door>("Door_Clear").Set_Open();
+        Tap("Door_Clear");
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_1"));
         Assert.True(list[1].m_IsOpen);
 
@@ -45,16 +45,5 @@ public class StageSelectTests : GameTest
         Host.Run(6f);
         Assert.Equal("Scene_InGame", Host.ActiveScene);
         Assert.Equal(2, InGameManager.CurStage);
-    }
-
-    // Stage 1's clear door, opened: the next tap on it clears the stage.
-    static Obj_Door ClearDoor()
-    {
-        var door = Build.Script<Obj_Door>("Door_Clear");
-        Build.Obj("Open", door.transform);
-        var field = typeof(Obj_Door).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        field.SetValue(door, Enum.Parse(field.FieldType, "Clear"));
-        door.Set_Open();
-        return door;
     }
 }

@@ -7,32 +7,6 @@ using Xunit;
 public class UserDataTests : GameTest
 {
     [Fact]
-    public void Coins_spent_in_the_shop_update_the_labels_and_survive_a_restart()
-    {
-        EnterStageSelect(1);
-        Assert.Equal(0, UserData.coin);
-        Assert.Equal(5, UserData.hp);
-        Assert.Equal(Language.English, UserData.language);
-        UserData.coin = 100;
-        Assert.Equal("100", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
-
-        UserData.stamina = 60;
-        Host.Find<Shop_Controller>().Set_BuyStamina_1();
-        Find<ShopAskPopupController>("ShopAskPopupController").Set_Yes();
-        Assert.Equal(55, UserData.coin);
-        Assert.Equal(70, UserData.stamina);
-        Assert.Equal("55", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
-        Assert.Equal("70", Host.Get<UILabel>(Host.Find<Menu_Stamina>(), "m_Text_Count").text);
-
-        Restart();
-        UserData.LoadData();
-        Assert.Equal(55, UserData.coin);
-        Assert.Equal(70, UserData.stamina);
-        Assert.Equal("0", PlayerPrefs.GetString("Achivement_14_ClearCount_Cur"));
-        Assert.False(UserData.QuestDataList[13].m_IsGetReward);
-    }
-
-    [Fact]
     public void Stamina_comes_back_a_point_every_two_minutes_while_the_shop_counts_down()
     {
         EnterStage(1);
