@@ -70,6 +70,15 @@ public abstract class GameTest
         Host.Run(0.1f);
     }
 
+    // A clear door of the stage unlocked and opened, as its key or puzzle opens it, then tapped:
+    // the stage is cleared.
+    protected static void Clear(string door)
+    {
+        Find<Obj_Door>(door).Set_IsPuzzle_UnLock();
+        Find<Obj_Door>(door).Set_Open();
+        Tap(door);
+    }
+
     // A popup closed as the back key closes it, its Hide clip run to the end.
     protected static void Back()
     {

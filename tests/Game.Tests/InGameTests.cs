@@ -177,11 +177,7 @@ public class InGameTests : GameTest
     {
         EnterStage(2);
         Common.Shared.m_IsGetSecretItem = true;
-        // The secret door, unlocked and opened as the secret card opens it.
-        var secret = Find<Obj_Door>("Door_SecretClear");
-        secret.Set_IsPuzzle_UnLock();
-        secret.Set_Open();
-        Tap("Door_SecretClear");
+        Clear("Door_SecretClear");
 
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_2"));
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_UnlockStage_6"));
@@ -203,8 +199,7 @@ public class InGameTests : GameTest
         Common.Shared.m_IsGetSecretItem = true;
         DamageController.GetInstance().Show_DamageType_1(0, null);
         Host.Run(2.1f);
-        Find<Obj_Door>("Door_Clear").Set_Open();
-        Tap("Door_Clear");
+        Clear("Door_Clear");
         Assert.Equal("True", PlayerPrefs.GetString("Chapter_1_Stage_1_GetSecretItem"));
         Assert.True(Common.Shared.m_StageDataList[0].m_IsGetSecret);
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_7_ClearCount_Cur"));
@@ -216,6 +211,11 @@ public class InGameTests : GameTest
         Host.Find<InGameManager>().Set_MenuScene();
         Host.Step();
         Assert.Equal("Scene_StageSelect", Host.ActiveScene);
+
+        // A stage cleared again sends no more score.
+        EnterStage(1);
+        Clear("Door_Clear");
+        Assert.Equal(6000, GameServices.Instance.Scores["BestScore"]);
     }
 
     [Fact]

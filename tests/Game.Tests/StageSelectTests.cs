@@ -20,8 +20,7 @@ public class StageSelectTests : GameTest
         Assert.Equal(1, Common.Shared.m_SelectStage);
 
         EnterStage(1);
-        Find<Obj_Door>("Door_Clear").Set_Open();
-        Tap("Door_Clear");
+        Clear("Door_Clear");
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_1"));
         Assert.True(list[1].m_IsOpen);
 
