@@ -1,4 +1,3 @@
-using System;
 using COMMON;
 using StandIn;
 using UnityEngine;
@@ -21,7 +20,7 @@ public class StageSelectTests : GameTest
         Assert.Equal(1, Common.Shared.m_SelectStage);
 
         EnterStage(1);
-        ClearDoor().Find();
+        Clear("Door_Clear");
         Assert.Equal("False", PlayerPrefs.GetString("Chapter_1_StageClearAni_1"));
         Assert.True(list[1].m_IsOpen);
 
@@ -54,16 +53,5 @@ public class StageSelectTests : GameTest
         Host.Click("Stage_1_1", "Select_Stage");
         Host.Run(3f);
         Assert.Equal("10", cost.text);
-    }
-
-    // Stage 1's clear door, opened: the next tap on it clears the stage.
-    static Obj_Door ClearDoor()
-    {
-        var door = Build.Script<Obj_Door>("Door_Clear");
-        Build.Obj("Open", door.transform);
-        var field = typeof(Obj_Door).GetField("direction", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        field.SetValue(door, Enum.Parse(field.FieldType, "Clear"));
-        door.Set_Open();
-        return door;
     }
 }
