@@ -184,8 +184,12 @@ public static class Scenes
 
     static void InGame()
     {
+        // NGUI's UI Root scales its children by 2 / screen height and its camera sees 1 unit up and
+        // down, so a popup's local pixel is a pixel of the 1280 x 720 screen.
         var ui = Obj("UI Root").transform;
+        ui.localScale = Vector3.one * (2f / 720);
         var uiCamera = Script<Camera>("Camera", ui); // popups find the UI camera by this name
+        uiCamera.orthographicSize = 1;
 
         var cam = MainCamera();
         cam.orthographicSize = 7.4f;

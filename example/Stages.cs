@@ -131,11 +131,11 @@ public static partial class Stages
         return obj;
     }
 
-    // A part of a popup that a button (its collider) reaches.
+    // A part of a popup that a button (its collider, 100 pixels square) reaches.
     public static T Part<T>(string name, Transform parent, bool active = true) where T : Component
     {
         var go = Obj(name, parent, active);
-        Collider(go, 1, 1);
+        Collider(go, 100, 100);
         return go.Add<T>();
     }
 

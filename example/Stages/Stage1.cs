@@ -73,7 +73,7 @@ public static partial class Stages
         bird.m_Bird = Skeleton("Bird", bird.transform);
         bird.m_Bird.loop = true;
         bird.m_Bird.AnimationName = "ani_2_1";
-        bird.m_BoxCollider2D = Collider(bird.m_Bird.gameObject, 1, 1);
+        bird.m_BoxCollider2D = Collider(bird.m_Bird.gameObject, 100, 100);
         var card = PopupItem("c1_hidden_card", bird.transform, true);
         Set(card, "b_isSecretItem", true);
         bird.m_CardBox = card.GetComponent<BoxCollider2D>();

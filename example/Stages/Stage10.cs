@@ -50,7 +50,7 @@ public static partial class Stages
         slot.transform.GetChild(0).gameObject.SetActive(false);
 
         // ---------- room 3: the basement ----------
-        s.Door("Door_Back", 3, 14.5f, 3, "Prev", 2);
+        s.Door("Door_Back", 3, 12.5f, 3, "Prev", 2);
 
         var levers = s.Popup<S10_Popup_1_Puzzle>("TrickCoverPuzzle", 3, -12, 2, 3, 3);
         var laser = s.Popup<S10_Popup_2>("Popup_Lazer", 3, 8, 3, 2, 2);

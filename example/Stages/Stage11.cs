@@ -40,10 +40,10 @@ public static partial class Stages
         whisk.gameObject.Add<SpriteRenderer>();
         s.Object<Obj_Normal_repeat>("oven_1_1", 1, 2, -3, 3, 2).Affects(whisk.gameObject);
         s.Object<Obj_Normal_repeat>("fridge_1_1", 1, 8, -3, 3, 2).Hides(s.Item("s1_fork", 1, 8, -5.5f));
-        s.Door("Door_Room2", 1, 14.5f, 3, "Prev", 2);
+        s.Door("Door_Room2", 1, 12.5f, 3, "Prev", 2);
 
         // ---------- room 2 ----------
-        s.Door("Door_Room1", 2, -14.5f, 3, "Prev");
+        s.Door("Door_Room1", 2, -12.5f, 3, "Prev");
         var exit = s.Door("Door_Room2_Clear", 2, 10, 0, "Clear", 1, true);
         openers[0].Affects(s.Shown("hay_top", true), s.Shown("hay_egg", true), s.Shown("hay_bottom", true), s.Shown("hay_board", true), s.Shown("hay_hidden_key", true));
         openers[6].Affects(s.Shown("counter_safe_1_open", false), s.Shown("counter_safe_2_open", false));

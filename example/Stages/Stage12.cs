@@ -27,11 +27,11 @@ public static partial class Stages
         openers[0].Affects(s.Shown("cabinet_closed", true), s.Shown("cabinet_open", false), s.Shown("cabinet_item_1", false), s.Shown("cabinet_item_2", false));
         openers[2].Affects(s.Shown("mirror_broken", false), s.Item("s2_yellowball", 1, -6, 1.5f, true).gameObject, s.Shown("mirror_open", false));
         s.Door("Door_Room1_Clear", 1, 10, 2, "Clear").Affects(s.Shown("Ball_Red", false), s.Shown("Ball_Blue", false), s.Shown("Ball_Yellow", false));
-        s.Door("Door_Room2", 1, 14.5f, -4, "Prev", 2);
+        s.Door("Door_Room2", 1, 12.5f, -4, "Prev", 2);
 
         // ---------- room 2 ----------
-        s.Door("Door_Room1", 2, -14.5f, -5, "Prev");
-        s.Object<Obj_Normal_repeat>("shears_1", 2, -10, 7, 2, 2).Hides(s.Item("s2_shears", 2, -10, 9));
+        s.Door("Door_Room1", 2, -12.5f, -5, "Prev");
+        s.Object<Obj_Normal_repeat>("shears_1", 2, -10, 7, 2, 2).Hides(s.Item("s2_shears", 2, -10, 4.5f));
         s.Item("s2_candle", 2, -6, -7);
         s.Item("s2_Quill_2", 2, 0, -7);
         var secretDoor = s.Door("Door_SecretClear", 2, 2, 6, "SecretClear");

@@ -137,7 +137,7 @@ public static partial class Stages
         // turns open it (3) on the sword (5).
         var crank = s.Popup<S13_Popup_5>("Popup_Handleboard", 3, -2, 0, 2, 2);
         var crankOpener = s.Opener();
-        Collider(crank.gameObject, 2, 2);
+        Collider(crank.gameObject, 200, 200);
         crank.m_Handle = Obj("Handle", crank.transform, false);
         crank.m_Error = Obj("Done", crank.transform, false);
         crank.m_Cur = Obj("Cur", crank.transform, true);

@@ -66,7 +66,7 @@ public static partial class Stages
         var lever = s.Popup<S14_Popup_3>("Popup_Lever", 1, 1, 0, 2, 2);
         var leverCollider = s.Opener().GetComponent<Collider2D>();
         leverCollider.enabled = false;
-        Collider(lever.gameObject, 2, 2);
+        Collider(lever.gameObject, 200, 200);
         Set(lever, "m_Lever_1", Obj("Lever_1", lever.transform));
         Set(lever, "m_Lever_2", Obj("Lever_2", lever.transform, false));
         Set(lever, "m_Led_Red", Obj("Led_Red", lever.transform));

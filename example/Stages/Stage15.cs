@@ -32,11 +32,11 @@ public static partial class Stages
         Set(power, "m_SpineLightning", Skeleton("Spine_Lightning", power.transform, false).gameObject);
         Set(power, "m_SwitchOn", Obj("SwitchOn", power.transform));
         Set(power, "m_SwitchOff", Obj("SwitchOff", power.transform, false));
-        var danger = Collider(Obj("Damage", power.transform), 1, 1).Disabled();
+        var danger = Collider(Obj("Damage", power.transform), 100, 100).Disabled();
         Set(power, "m_Damage_Collider", danger);
         Set(power, "m_Battery_Sprite_List", Sprites("Battery", 3));
         var slots = List(3, i => Obj("Slot_" + (i + 1), power.transform));
-        Set(power, "m_BatterySlot_Collider_List", slots.ConvertAll(g => Collider(g, 1, 1).Disabled()));
+        Set(power, "m_BatterySlot_Collider_List", slots.ConvertAll(g => Collider(g, 100, 100).Disabled()));
         Set(power, "m_Battery_UI2DSprite_List", slots.ConvertAll(g => Script<UI2DSprite>("Battery", g.transform, false)));
         var powerOn = Obj("powerbox_on", powerOpener.transform, false);
         powerOpener.Affects(
@@ -46,7 +46,7 @@ public static partial class Stages
 
         var crank = s.Popup<S15_Popup_1>("Popup_Lever", 1, 1, 4, 2, 2);
         var crankOpener = s.Opener();
-        Collider(crank.gameObject, 2, 2);
+        Collider(crank.gameObject, 200, 200);
         crank.m_Handle = Obj("Handle", crank.transform, false);
         crank.m_OnButton = Obj("OnButton", crank.transform, false);
         crankOpener.Affects(
@@ -92,13 +92,13 @@ public static partial class Stages
         var brazierOpener = s.Opener();
         Set(brazier, "m_Cover_Close", Obj("Cover_Close", brazier.transform));
         Set(brazier, "m_Cover_Open", Obj("Cover_Open", brazier.transform, false));
-        var area = Collider(Obj("ItemArea", brazier.transform), 1, 1).Disabled();
+        var area = Collider(Obj("ItemArea", brazier.transform), 100, 100).Disabled();
         Set(brazier, "m_Use_ItemAreaCollider", area);
         Set(brazier, "m_Spine_Fire", Skeleton("Spine_Fire", brazier.transform, false));
         Set(brazier, "m_Coal", Obj("Coal", brazier.transform, false));
         var pins = List(4, i => Obj("Pin_" + (i + 1), brazier.transform));
         Set(brazier, "m_PinList", pins.ConvertAll(p => p.transform));
-        Set(brazier, "m_PinColliderList", pins.ConvertAll(p => (Collider2D)Collider(p, 0.5f, 0.5f)));
+        Set(brazier, "m_PinColliderList", pins.ConvertAll(p => (Collider2D)Collider(p, 50, 50)));
         s.Item("s5_coal", 2, 1, -3);
 
         var machine = s.Popup<S15_Popup_6>("Popup_Machine", 2, 5, 2, 2, 2);
@@ -106,7 +106,7 @@ public static partial class Stages
         Set(machine, "m_Button_Off", Obj("Button_Off", machine.transform));
         var button = Obj("Button_On", machine.transform, false);
         Set(machine, "m_Button_On", button);
-        Set(machine, "m_Button_On_Collider", Collider(button, 1, 1));
+        Set(machine, "m_Button_On_Collider", Collider(button, 100, 100));
         Set(machine, "m_Working", Obj("Working", machine.transform, false));
 
         var ready = Obj("brazier_ready", brazierOpener.transform, false);
@@ -123,10 +123,10 @@ public static partial class Stages
         var panel = s.Popup<S15_Popup_4>("Popup_Input", 2, 8, -3, 2, 2);
         Set(panel, "m_SpineLightning", Skeleton("Spine_Lightning", panel.transform).gameObject);
         Set(panel, "m_SwitchOn", Obj("SwitchOn", panel.transform));
-        Set(panel, "m_SwitchOnCollider", Collider(Obj("SwitchOnArea", panel.transform), 1, 1));
+        Set(panel, "m_SwitchOnCollider", Collider(Obj("SwitchOnArea", panel.transform), 100, 100));
         Set(panel, "m_SwitchOff", Obj("SwitchOff", panel.transform, false));
         Set(panel, "m_Battery", Obj("Battery", panel.transform, false));
-        Set(panel, "m_Damage_Collider", Collider(Obj("Damage", panel.transform), 1, 1));
+        Set(panel, "m_Damage_Collider", Collider(Obj("Damage", panel.transform), 100, 100));
         Set(panel, "m_PW_Arrow", Obj("PW_Arrow", panel.transform, false));
         Set(panel, "m_PW_List", List(5, i => Obj("PW_" + i, panel.transform, false)));
         Set(panel, "m_Error", Script<UI2DSprite>("Error", panel.transform, false));

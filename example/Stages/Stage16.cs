@@ -88,14 +88,14 @@ public static partial class Stages
         Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));
         var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
         Set(secret, "m_ButtonList", buttons);
-        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Disabled(Collider(b.gameObject, 1, 1))));
+        Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Disabled(Collider(b.gameObject, 100, 100))));
         opener[3].Affects(s.Object("drawer_pocket", 3, 6, 3), s.Shown("drawer_open", 3, 6, 3, false),
             s.Object("drawer_cover", 3, 6, 3), s.Shown("drawer_battery", 3, 6, 3, false));
 
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
         Set(board, "m_AnimationCurve", new AnimationCurve());
         Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
-        Set(board, "m_CoverList", List(2, i => Disabled(Collider(Obj("Cover_" + i, board.transform), 2, 2))));
+        Set(board, "m_CoverList", List(2, i => Disabled(Collider(Obj("Cover_" + i, board.transform), 200, 200))));
         Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
         Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
@@ -105,7 +105,7 @@ public static partial class Stages
             s.Object("wisp", 2, 6, 3), bug.gameObject, gas.gameObject, poisonDoor.gameObject);
 
         // The computer: the USB brings up sixteen pipes and ten moves.
-        Collider(pipes.gameObject, 2, 2);
+        Collider(pipes.gameObject, 200, 200);
         Set(pipes, "m_Usb", Obj("Usb", pipes.transform, false));
         Set(pipes, "m_PipeListObj", Obj("PipeList", pipes.transform, false));
         Set(pipes, "m_Move", Obj("Move", pipes.transform, false));

@@ -47,7 +47,7 @@ public static partial class Stages
         frame.Affects(lensOn);
 
         // The toaster: bread in, the switch bakes it; the toast shows the signboard's code.
-        Collider(toaster.gameObject, 2, 2);
+        Collider(toaster.gameObject, 200, 200);
         Set(toaster, "m_Collider", toaster.GetComponent<Collider2D>());
         Set(toaster, "m_Bread", Obj("Bread", toaster.transform, false));
         Set(toaster, "m_Bread_Bake", Obj("Bread_Bake", toaster.transform, false));
@@ -72,14 +72,14 @@ public static partial class Stages
         for (int i = 1; i <= 2; i++)
         {
             var on = Obj("Switch_" + i + "_On", panel.transform);
-            Collider(on, 1, 1);
+            Collider(on, 100, 100);
             Set(panel, "m_Switch_" + i + "_On", on);
             Set(panel, "m_Switch_" + i + "_Off", Obj("Switch_" + i + "_Off", panel.transform, false));
         }
         Set(panel, "m_ButtonList", List(5, i =>
         {
             var slider = Obj("Slider_" + i, panel.transform);
-            Collider(slider, 1, 1).enabled = false;
+            Collider(slider, 100, 100).enabled = false;
             return slider.transform;
         }));
         opener[2].Affects(s.Shown("table_cupid", 1, 0, 3, false), s.Shown("table_heart", 1, 0, 3, false),

@@ -54,7 +54,7 @@ public static partial class Stages
         monster.Affects(bathOpen);
 
         // The bathroom door: four screws, the cover, then the nipper cuts the wire.
-        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Obj("Cover", bathDoor.transform), 2, 2)));
+        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Obj("Cover", bathDoor.transform), 200, 200)));
         Set(bathDoor, "m_CoverOpen", Obj("CoverOpen", bathDoor.transform, false));
         Set(bathDoor, "m_Wire_1", Obj("Wire_1", bathDoor.transform));
         Set(bathDoor, "m_Wire_2", Obj("Wire_2", bathDoor.transform, false));
@@ -80,7 +80,7 @@ public static partial class Stages
 
         // The knight's door: the spring brings out the pendant; turned, the desk moves off the safe
         // and the door to room 2.
-        Collider(knightDoor.gameObject, 2, 2);
+        Collider(knightDoor.gameObject, 200, 200);
         Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false));
         opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);

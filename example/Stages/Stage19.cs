@@ -15,10 +15,10 @@ public static partial class Stages
 
         var keybox = s.Popup<S19_Popup_1>("Popup_Keybox", 1, -3, 2, 2, 2);
         s.Opener().Affects(s.Shown("keybox_1", 1, -3, 2, true), s.Shown("keybox_magnet", 1, -3, 2, false));
-        var key = Obj("key", keybox.transform, -3, 0, true);
-        Set(keybox, "m_KeyCollider", Collider(key, 1, 1));
-        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -3, 0, false).transform);
-        Set(keybox, "m_MagnetMaxX", Obj("magnet_max", keybox.transform, 3, 0, true).transform);
+        var key = Obj("key", keybox.transform, -150, 0, true);
+        Set(keybox, "m_KeyCollider", Collider(key, 100, 100));
+        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -150, 0, false).transform);
+        Set(keybox, "m_MagnetMaxX", Obj("magnet_max", keybox.transform, 150, 0, true).transform);
 
         s.Item("s9_knife", 1, 0, -4);
 
@@ -50,7 +50,7 @@ public static partial class Stages
             s.Shown("wall_code", 2, 3, 5, false), generatorRunning);
         Set(board, "m_Lock", Obj("lock", board.transform));
         var cover1 = Obj("cover_1", board.transform);
-        Set(board, "m_Cover_1", Collider(cover1, 2, 2));
+        Set(board, "m_Cover_1", Collider(cover1, 200, 200));
         cover1.GetComponent<Collider2D>().enabled = false;
         Set(board, "m_Cover_2", Obj("cover_2", board.transform, false));
         Set(board, "m_WireCollider", Obj("wire_slot", board.transform, false));
@@ -61,7 +61,7 @@ public static partial class Stages
         var generator = s.Popup<S19_Popup_4>("Popup_Generator", 2, 0, 2, 2, 2);
         s.Opener().Affects(generatorRunning, roomLight, doorlockOn);
         Set(generator, "m_Led_List", List(31, i => Obj("led_" + i, generator.transform, false)));
-        Set(generator, "m_Button_Collider_List", List(4, i => (Collider2D)Collider(Obj("button_" + i, generator.transform, false), 1, 1)));
+        Set(generator, "m_Button_Collider_List", List(4, i => (Collider2D)Collider(Obj("button_" + i, generator.transform, false), 100, 100)));
 
         var keypad = s.Popup<S19_Popup_6>("Popup_Door_lock", 2, 6, 2, 1, 2);
         var door2 = s.Door("Door_Room2", 2, 12, 0, "Next", 3, true);

@@ -61,8 +61,8 @@ public static partial class Stages
         Set(machine, "m_AnimationCurve", Rise());
 
         var fuses = s.Popup<S20_Popup_3>("Popup_Fusebox", 1, 1, 2, 2, 2);
-        Set(fuses, "m_Fuse_1_Collider", Collider(Obj("fuse_1_slot", fuses.transform), 1, 1));
-        Set(fuses, "m_Fuse_2_Collider", Collider(Obj("fuse_2_slot", fuses.transform), 1, 1));
+        Set(fuses, "m_Fuse_1_Collider", Collider(Obj("fuse_1_slot", fuses.transform), 100, 100));
+        Set(fuses, "m_Fuse_2_Collider", Collider(Obj("fuse_2_slot", fuses.transform), 100, 100));
         Set(fuses, "m_Fuse_1", Obj("fuse_1", fuses.transform, false));
         Set(fuses, "m_Fuse_2", Obj("fuse_2", fuses.transform, false));
         var dials = Obj("dials", fuses.transform, false);
@@ -97,7 +97,7 @@ public static partial class Stages
         Set(typewriter, "m_Cover_1", Obj("cover_1", typewriter.transform));
         Set(typewriter, "m_Cover_2", Obj("cover_2", typewriter.transform, false));
         Set(typewriter, "m_Cover_3", Obj("cover_3", typewriter.transform, false));
-        Set(typewriter, "m_ArrowButton_ColliderList", List(2, i => (Collider2D)Collider(Obj("arrow_button_" + i, typewriter.transform, true), 1, 1)));
+        Set(typewriter, "m_ArrowButton_ColliderList", List(2, i => (Collider2D)Collider(Obj("arrow_button_" + i, typewriter.transform, true), 100, 100)));
 
         var shelfOpen = s.Shown("bookshelf_unlocked", 2, 5, 2, false);
         var audio = s.Popup<S20_Popup_7>("Popup_Audio", 2, 1, -2, 2, 2);

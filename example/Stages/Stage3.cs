@@ -40,7 +40,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("Water_tap", 2, -2, 4, true), s.Shown("Water_fish_dead", 2, -2, 4, false));
         var fishSkeleton = Skeleton("Fish", fish.transform).Playing("ani_4_1");
         Set(fish, "m_Fish", fishSkeleton);
-        Set(fish, "m_Collider", Collider(fishSkeleton.gameObject, 2, 1));
+        Set(fish, "m_Collider", Collider(fishSkeleton.gameObject, 200, 100));
         var bottle = PopupItem("s3_bottle", fish.transform, true);
         bottle.GetComponent<Collider2D>().enabled = false;
         Set(fish, "m_ItemCollider", bottle.GetComponent<Collider2D>());
@@ -50,7 +50,7 @@ public static partial class Stages
         // The saw wheel: the car key can be taken only while the saw rests.
         var saw = s.Popup<S3_PuzzlePopup_2>("SawToothedWheel", 2, 6, -3, 2, 2);
         s.Opener().Affects(s.Shown("wheel_carkey", 2, 6, -3, true));
-        Set(saw, "m_DamageCollider", Collider(Obj("Saw", saw.transform), 2, 2));
+        Set(saw, "m_DamageCollider", Collider(Obj("Saw", saw.transform), 200, 200));
         var carkey = PopupItem("s3_carkey", saw.transform, true).Affects(saw.gameObject);
         Set(saw, "m_ItemCollider", carkey.GetComponent<Collider2D>());
 
@@ -81,7 +81,7 @@ public static partial class Stages
         var oilhole = s.Popup<S3_Popup_3>("Oilhole", 3, -3, 2, 2, 2);
         s.Opener().Affects(s.Shown("oilhole_cask", 3, -3, 2, false), s.Shown("oilhole_oil", 3, -3, 2, false));
         Set(oilhole, "m_ItemOilCask", Skeleton("Cask", oilhole.transform, false));
-        Set(oilhole, "m_Collider", Collider(Obj("Slot", oilhole.transform), 2, 2));
+        Set(oilhole, "m_Collider", Collider(Obj("Slot", oilhole.transform), 200, 200));
         var cask = PopupItem("s3_cask_3", oilhole.transform, true);
         cask.GetComponent<Collider2D>().enabled = false;
         Set(oilhole, "m_ItemCollider", cask.GetComponent<Collider2D>());

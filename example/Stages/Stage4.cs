@@ -37,7 +37,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("panel_screws", 1, -6, -1, true), s.Shown("panel_lightning", 1, -6, -1, true));
         panel.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), panel.transform));
         var panelCover = Obj("panel_cover", panel.transform);
-        panel.m_PanelCollider = Collider(panelCover, 4, 4);
+        panel.m_PanelCollider = Collider(panelCover, 400, 400);
         panel.m_PanelCollider.enabled = false;
         panel.m_Bulb = PopupItem("s4_bulb_Popup", panel.transform, false).gameObject;
         panel.m_Bulb.Add<UI2DSprite>();
@@ -47,14 +47,14 @@ public static partial class Stages
         var lamp = s.Popup<S4_Popup_3>("table_Popup", 1, 2, 3, 2, 2);
         s.Opener().Affects(s.Shown("lamp_bulb_2", 1, 2, 3, false), s.Shown("lamp_bulb_3", 1, 2, 3, false), s.Shown("lamp_bulb_4", 1, 2, 3, false));
         var on = Obj("Button_On", lamp.transform).Add<UI2DSprite>();
-        Collider(on.gameObject, 1, 1).enabled = false;
+        Collider(on.gameObject, 100, 100).enabled = false;
         Set(lamp, "m_On_Button", on);
         Set(lamp, "m_On_ButtonSpriteList", Sprites("s4_on_button", 2));
         Set(lamp, "m_BulbSpriteList", Sprites("s4_bulb_light", 2));
         Set(lamp, "m_LightSpriteList", Sprites("s4_light", 3));
         Set(lamp, "m_BulbList", List(4, i => Obj("bulb_" + (i + 1), lamp.transform, i == 0).Add<UI2DSprite>()));
         Set(lamp, "m_LightList", List(6, i => Obj("light_" + (i + 1), lamp.transform, false).Add<UI2DSprite>()));
-        Set(lamp, "m_ButtonColliderList", List(4, i => (Collider2D)Collider(Obj("PuzzleButton_" + (i + 1), lamp.transform), 1, 1)));
+        Set(lamp, "m_ButtonColliderList", List(4, i => (Collider2D)Collider(Obj("PuzzleButton_" + (i + 1), lamp.transform), 100, 100)));
         Set(lamp, "m_AnimationCurve", Rise());
         var lampDrawer = Obj("lamp_drawer", lamp.transform, false);
         PopupItem("s4_pendant_a_3", lampDrawer.transform, true);
@@ -97,7 +97,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("board_screws", 2, -4, 2, true), s.Shown("board_pendant_b", 2, -4, 2, true));
         board.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), board.transform));
         var boardCover = Obj("board_cover", board.transform);
-        board.m_PanelCollider = Collider(boardCover, 4, 4);
+        board.m_PanelCollider = Collider(boardCover, 400, 400);
         board.m_PanelCollider.enabled = false;
         board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform, false).gameObject;
 
@@ -117,12 +117,12 @@ public static partial class Stages
         Set(lockObj, "b_activeChild", true);
         Set(box5, "m_LockBrokenObj", Obj("lock_broken", lockObj.transform, false));
         var cover1 = Obj("cover_1", box5.transform).Add<UI2DSprite>();
-        Collider(cover1.gameObject, 2, 2);
+        Collider(cover1.gameObject, 200, 200);
         Set(box5, "m_Cover_1", cover1);
         var cover2 = Obj("cover_2", box5.transform, false);
         PopupItem("s4_wire_3", cover2.transform, true);
         Set(box5, "m_Cover_2", cover2);
-        var cover3 = Collider(Obj("cover_3", box5.transform, false), 2, 2).Disabled();
+        var cover3 = Collider(Obj("cover_3", box5.transform, false), 200, 200).Disabled();
         Set(box5, "m_Cover_3", cover3);
         Set(box5, "m_Switch_On", Obj("switch_on", box5.transform, false));
         Set(box5, "m_Switch_Off", Obj("switch_off", box5.transform, false));

@@ -20,7 +20,7 @@ public static partial class Stages
         // The desk: the glasses show the knife.
         var desk = s.Popup<S5_Popup_3>("desk_1", 1, -6, -4, 2, 2);
         s.Opener().Affects(s.Shown("desk_knife", 1, -6, -4, true));
-        Collider(desk.gameObject, 4, 4);
+        Collider(desk.gameObject, 400, 400);
         var lens = Skeleton("glasses", desk.transform, false);
         Set(desk, "m_Spine_Glasses", lens);
         PopupItem("s5_knife", lens.transform, true);

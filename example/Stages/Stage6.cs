@@ -93,7 +93,7 @@ public static partial class Stages
         Set(safe2, "m_RedLed", Obj("red_led", safe2.transform, false).Add<UI2DSprite>());
         Set(safe2, "m_Stet", Obj("stet", safe2.transform, false));
         foreach (var control in new[] { "LeftArrow", "Center", "RightArrow", "Handle" })
-            Set(safe2, "m_" + control + "_Collider", Collider(Obj(control, safe2.transform), 1, 1));
+            Set(safe2, "m_" + control + "_Collider", Collider(Obj(control, safe2.transform), 100, 100));
         Host.Get<Collider2D>(safe2, "m_Handle_Collider").enabled = false;
         var safe2DoorOpen = Obj("open_door", safe2.transform, false);
         PopupItem("s6_key2", safe2DoorOpen.transform, true);

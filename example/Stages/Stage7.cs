@@ -18,14 +18,14 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("box_1", 1, 1, -1, cuckoo);
 
         var mouse = s.Popup<S7_Popup_1>("PopupMouse", 1, 5, -4, 2, 2);
-        Collider(mouse.gameObject, 4, 4);
+        Collider(mouse.gameObject, 400, 400);
         Set(mouse, "m_ItemCollider", PopupItem("s7_storge_key", mouse.transform, true).GetComponent<Collider2D>().Disabled());
         s.Door("Door_Room2", 1, 10, 0, "Next", 2);
 
         // Room 2: the clock shows the dial lock's code, the dial lock holds the bookcase key.
         var bird = s.Object("clock_bird", 2, -10, 5);
         var clock = s.Popup<S7_Popup_4>("PopupClock", 2, -10, 2, 2, 3);
-        Collider(clock.gameObject, 2, 2);
+        Collider(clock.gameObject, 200, 200);
         Set(clock, "m_Bird", Obj("Bird", clock.transform, false));
         Set(clock, "m_BirdOn", Obj("BirdOn", clock.transform, false));
         s.Root.m_Obj_Popup[1].Affects(bird);
@@ -40,7 +40,7 @@ public static partial class Stages
         // The bookcase: its key shows the 5 x 5 lights; all lit opens the door to room 4.
         var puzzle = s.Popup<S7_Popup_3>("PopupPuzzle", 2, -1, 2, 2, 3);
         puzzle.gameObject.tag = "PuzzlePopup";
-        Collider(puzzle.gameObject, 2, 2);
+        Collider(puzzle.gameObject, 200, 200);
         var buttons = Obj("ButtonList", puzzle.transform, false);
         Set(puzzle, "m_ButtonListObj", buttons);
         Set(puzzle, "m_ButtonSpriteList", List(25, i => Script<UI2DSprite>("Button_" + i / 5 + "_" + i % 5, buttons.transform)));
@@ -56,7 +56,7 @@ public static partial class Stages
         var lever = s.Item("s7_lever", 2, 7, 3, true);
         s.Holder<Obj_Normal_repeat>("box_2_1", 2, 7, -1, lever);
         var leverPopup = s.Popup<S7_Popup_2>("PopupLever", 2, 5, -5, 2, 2);
-        Collider(leverPopup.gameObject, 2, 2);
+        Collider(leverPopup.gameObject, 200, 200);
         Set(leverPopup, "m_Pendant_A", Obj("Pendant_A", leverPopup.transform, false));
         var room3Door = s.Door("Door_Room3", 2, -6, -4, "Next", 3);
         room3Door.gameObject.SetActive(false);

@@ -23,7 +23,7 @@ public static partial class Stages
 
         // The glass: the brush shows the fingerprint, the tape lifts it.
         var glass = s.Popup<S8_Popup_2>("PopupTape", 1, 5, 3, 2, 2);
-        Set(glass, "m_FingerCollider", Collider(glass.gameObject, 2, 2));
+        Set(glass, "m_FingerCollider", Collider(glass.gameObject, 200, 200));
         var print = Obj("Finger_2", glass.transform, false);
         Set(glass, "m_Finger_2", print);
         PopupItem("s8_tape_1", print.transform, true);
@@ -68,7 +68,7 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("safe_1_1", 3, -10, -2, s.Item("s8_endoscdpe", 3, -10, 2, true));
         var gears = s.Popup<S8_Popup_5>("safedoor_1", 3, -4, 0, 3, 4);
         s.Root.m_Obj_Popup[4].gameObject.Add<SpriteRenderer>();
-        Collider(gears.gameObject, 2, 2);
+        Collider(gears.gameObject, 200, 200);
         Set(gears, "m_Hole", Obj("Hole", gears.transform, false));
         Set(gears, "m_EndoscopeBG", Obj("EndoscopeBG", gears.transform, false));
         Set(gears, "m_GearList", List(4, i => Obj("Gear_" + i, gears.transform).transform));

@@ -31,7 +31,7 @@ public static partial class Stages
 
         // The board's number lock (7 9 2 5) holds the key of the first door.
         var lockPopup = s.Popup<S9_Popup_6>("PopupLock", 1, 8, 3, 2, 2);
-        Collider(lockPopup.gameObject, 2, 2).enabled = false;
+        Collider(lockPopup.gameObject, 200, 200).enabled = false;
         var key1 = PopupItem("s9_key1", lockPopup.transform, false).gameObject;
         Set(lockPopup, "m_Key", key1);
         Set(lockPopup, "m_NumList", Sprites("S9_Num", 10));
@@ -92,7 +92,7 @@ public static partial class Stages
         Set(board, "m_BlockSpriteList", List(10, i =>
         {
             var block = Script<UI2DSprite>("Block_" + (i + 1), board.transform);
-            Collider(block.gameObject, 1, 1);
+            Collider(block.gameObject, 100, 100);
             return block;
         }));
         s.Root.m_Obj_Popup[4].Affects(s.Shown("secret_board", 3, 0, 5, false), fireSpine.gameObject);

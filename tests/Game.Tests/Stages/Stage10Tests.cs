@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using StandIn;
 using Spine.Unity;
+using UnityEngine;
 using Xunit;
 
 public class Stage10Tests : StageTest
@@ -10,7 +11,6 @@ public class Stage10Tests : StageTest
     public void Stage_10_from_the_shot_lock_through_the_basement_puzzles_to_the_second_floor_exit()
     {
         EnterStage(10);
-        UserData.coin = 200;
 
         // Room 1: the key opens the shotgun case; the empty gun loaded with the screwdriver shoots
         // the door's lock.
@@ -33,14 +33,14 @@ public class Stage10Tests : StageTest
         Tap("Door_B1"); Host.Run(0.5f);
         Assert.Equal(3, Room());
 
-        // The screwed cover hides the lever panel, solved with the god hand: the lamp shows the lens.
+        // The screwed cover hides the lever panel; its four levers pushed up to their end within
+        // two seconds light the lamp, which shows the lens.
         Use("s10_driver"); Tap("LockDoor"); Tap("LockDoor");
         Tap("TrickCoverPuzzle");
         var levers = Find<S10_Popup_1_Puzzle>("S10_Popup_1_Puzzle");
         Assert.True(levers.gameObject.activeSelf);
-        RightTop_Menu.GetInstance().Show_GodHandPopup();
-        Host.Click("HintAskPopupController", "Set_BuyHint"); Host.Run(0.5f);
-        Assert.Equal(100, UserData.coin);
+        for (int i = 1; i <= 4; i++)
+            Drag(levers, "Lever_" + i, Host.Object("Lever_" + i).transform, Host.Object("LeverEndY").transform, new Vector3(0, 10, 0));
         Assert.True(levers.Get_IsSuccess());
         Assert.True(Active("s10_lens") && Active("Lamp_Shadow"));
         Host.Click("s10_solution", "Find"); levers.Get_Item(); Got(); Back();

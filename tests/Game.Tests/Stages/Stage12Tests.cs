@@ -115,11 +115,7 @@ public class Stage12Tests : StageTest
         {
             Use(pendant); Host.Click("S12_Popup_3", "Set_Slot_" + slot++);
         }
-        mirror.Lever_1_Press();
-        var cam = Find<Camera>("Camera");
-        var end = cam.WorldToScreenPoint(Host.Object("LeverMaxX").transform.position + Vector3.right);
-        Host.Press(end.x, end.y); Host.Release(end.x, end.y);
-        mirror.Lever_1_Release();
+        Drag(mirror, "Lever_1", Host.Object("Lever").transform, Host.Object("LeverMaxX").transform, new Vector3(10, 0, 0));
         Assert.True(mirror.Get_IsSuccess());
         Assert.True(Active("mirror_open"));
         Back();

@@ -24,15 +24,10 @@ public class Stage19Tests : StageTest
         Use("s9_magnet");
         keybox.Use_Magnet();
         Assert.True(Active("keybox_magnet"));
-        keybox.Magnet_Press();
-        var ui = Host.Object("Camera").GetComponent<Camera>();
-        var end = ui.WorldToScreenPoint(Host.Get<Transform>(keybox, "m_MagnetMaxX").position + new Vector3(0.5f, 0, 0));
-        Host.Press(end.x, end.y);
+        Drag(keybox, "Magnet", Host.Object("magnet").transform, Host.Object("magnet_max").transform, new Vector3(10, 0, 0));
         Assert.False(Active("keybox_1"));
         Assert.True(Has("s9_magnet_2"));
         Got();
-        keybox.Magnet_Release();
-        Host.Release(end.x, end.y);
         Back();
         Dismantle("s9_magnet_2");
         Assert.True(Has("s9_key"));

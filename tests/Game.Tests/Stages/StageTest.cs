@@ -143,17 +143,32 @@ public abstract class StageTest : GameTest
         Host.Release(640, 360);
     }
 
-    // The handle held and dragged clockwise round its centre, two turns and a bit.
+    // The handle held and dragged clockwise round its centre (where the UI camera shows it, 100
+    // pixels out), two turns and a bit.
     protected static void Crank(Component popup, Transform handle)
     {
-        var cam = Find<Camera>("Camera");
-        Func<float, Vector3> at = deg => cam.WorldToScreenPoint(handle.position
-            + new Vector3((float)Math.Sin(deg * Math.PI / 180), (float)Math.Cos(deg * Math.PI / 180), 0));
+        var centre = Find<Camera>("Camera").WorldToScreenPoint(handle.position);
+        Func<float, Vector3> at = deg => centre + 100 * new Vector3((float)Math.Sin(deg * Math.PI / 180), (float)Math.Cos(deg * Math.PI / 180), 0);
         var p = at(0);
         Host.Press(p.x, p.y);
         popup.SendMessage("Set_Press_Pendant_A");
         for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
         popup.SendMessage("Set_Release_Pendant_A");
         Host.Release(p.x, p.y);
+    }
+
+    // A popup's part held, moved and let go as a finger does on the screen: pressed where the UI
+    // camera shows it, moved to `past` pixels beyond `end` (a point inside the 1280 x 720 screen),
+    // the popup told of the press and release as NGUI tells it.
+    protected static void Drag(Component popup, string part, Transform from, Transform end, Vector3 past)
+    {
+        var cam = Find<Camera>("Camera");
+        Vector3 a = cam.WorldToScreenPoint(from.position), b = cam.WorldToScreenPoint(end.position) + past;
+        Assert.True(b.x >= 0 && b.x <= 1280 && b.y >= 0 && b.y <= 720, "off screen: " + b.x + ", " + b.y);
+        Host.Press(a.x, a.y);
+        popup.SendMessage(part + "_Press");
+        Host.Press(b.x, b.y);
+        popup.SendMessage(part + "_Release");
+        Host.Release(b.x, b.y);
     }
 }
