@@ -98,10 +98,11 @@ public class Stage
     public Obj_Popup Opener() { return (Obj_Popup)Root.m_Obj_Popup[Root.m_Obj_Popup.Count - 1]; }
 
     // A popup of the stage and the object that opens it (an Obj_Popup named as Obj_Popup.cs
-    // switches on it), connected as StageManager connects them.
-    public T Popup<T>(string opener, int room, float x, float y, float w = 1, float h = 1) where T : UI_Popup_Base
+    // switches on it), connected as StageManager connects them. The popup is named after its
+    // class, or as the game finds it where it does.
+    public T Popup<T>(string opener, int room, float x, float y, float w = 1, float h = 1, string name = null) where T : UI_Popup_Base
     {
-        var popup = Build.Popup<T>(typeof(T).Name, Popups);
+        var popup = Build.Popup<T>(name ?? typeof(T).Name, Popups);
         Root.m_Obj_Popup.Add(Object<Obj_Popup>(opener, room, x, y, w, h));
         return popup;
     }

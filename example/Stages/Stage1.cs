@@ -69,7 +69,7 @@ public static partial class Stages
 
         // The bird: it pecks unless fed the worm that the watered sand brings up, then lets the
         // secret card be taken.
-        var bird = s.Popup<S1_Popup_1>("bird_1", 2, 8, 2, 2, 2);
+        var bird = s.Popup<S1_Popup_1>("bird_1", 2, 8, 2, 2, 2, "Room1_Popup_1");
         bird.m_Bird = Skeleton("Bird", bird.transform);
         bird.m_Bird.loop = true;
         bird.m_Bird.AnimationName = "ani_2_1";

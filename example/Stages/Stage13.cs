@@ -65,8 +65,9 @@ public static partial class Stages
         var holes = List(6, i =>
         {
             var hole = Script<S13_Mole>("Mole_" + i, mole.transform);
-            Set(hole, "m_Mole_Player", Skeleton("Mole_Player", hole.transform, false));
-            Set(hole, "m_Mole_Enemy", Skeleton("Mole_Enemy", hole.transform, false));
+            // Each mole starts on its pop-up clip, as S13_Mole checks it when touched.
+            Set(hole, "m_Mole_Player", Skeleton("Mole_Player", hole.transform, false).Playing("ani_3_1_1"));
+            Set(hole, "m_Mole_Enemy", Skeleton("Mole_Enemy", hole.transform, false).Playing("ani_3_2_1"));
             Set(hole, "m_S13_Popup_4", mole);
             return hole;
         });

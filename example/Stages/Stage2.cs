@@ -58,7 +58,7 @@ public static partial class Stages
         Set(arrows, "m_SuccessObj", helmet.gameObject);
 
         // The plant pot in the dark: the helmet's lamp, then the sponge, uncover the pincers.
-        var plant = s.Popup<S2_Popup_3>("flowerpot_1", 2, -4, 2, 2, 2);
+        var plant = s.Popup<S2_Popup_3>("flowerpot_1", 2, -4, 2, 2, 2, "Room1_Popup_1");
         plant.m_Collider2D = Collider(Obj("Plant", plant.transform), 200, 200);
         plant.m_GameObjectList = List(5, i => Obj(new[] { "LightUp", "Pleer", "Dark", "Success", "LightOn" }[i], plant.transform, i == 0));
         PopupItem("s2_pincers", plant.m_GameObjectList[3].transform, true);

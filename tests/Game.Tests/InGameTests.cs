@@ -178,11 +178,17 @@ public class InGameTests : GameTest
         Assert.False(DamageController.IsDamage);
         Assert.Equal(new Vector3(0, 0.4f, 0), Host.Object("CameraTarget").transform.position);
 
+        // The bird's popup open: its song stops under the game-over screen and sings again on a
+        // continue.
+        Func<bool> singing = () => SoundManager.GetInstance().m_SE_AudioSourceList.Exists(a => a.isPlaying && a.clip.name == "eSE_S1_Bird");
+        Host.Find<S1_Popup_1>().Show_Popup();
+        Assert.True(singing());
         DamageController.GetInstance().Show_DamageType_1(5, null);
         Assert.Equal(0, InGame_HpController.GetInstance().Get_LifeCount());
         Host.Run(2.5f);
         var gameOver = InGame_GameOver.GetInstance();
         Assert.True(gameOver.gameObject.activeSelf);
+        Assert.False(singing());
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_5_ClearCount_Cur"));
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_6_ClearCount_Cur"));
         Assert.Equal("BGM_GameOver", SoundManager.GetInstance().m_BGM_AudioSource.clip.name);
@@ -200,6 +206,7 @@ public class InGameTests : GameTest
         Assert.False(gameOver.gameObject.activeSelf);
         Assert.Equal(5, InGame_HpController.GetInstance().Get_LifeCount());
         Assert.False(Common.Shared.m_isPopupAni);
+        Assert.True(singing());
     }
 
     [Fact]

@@ -49,7 +49,7 @@ public class Stage13Tests : StageTest
         Use("s3_ticket_yellow"); machine.Use_Ticket(); machine.Use_Button_Hammer();
         Pick("s3_hammer", true); Back();
 
-        // The mole game, played with the hammer: friendly moles are hit as they come up.
+        // The mole game, played with the hammer: friendly moles are hit the moment they come up.
         Tap("Popup_Mole");
         var mole = Host.Find<S13_Popup_4>();
         Use("s3_hammer"); mole.Button_Start();
@@ -59,7 +59,7 @@ public class Stage13Tests : StageTest
             foreach (var hole in Host.FindAll<S13_Mole>())
             {
                 var up = Host.Get<SkeletonAnimation>(hole, "m_Mole_Player");
-                if (up.gameObject.activeSelf && up.AnimationName == "ani_3_1_1") hole.Set_Touch();
+                if (up.gameObject.activeSelf && up.AnimationName != "ani_3_1_2") hole.Set_Touch();
             }
         }
         Assert.True(mole.Get_IsSuccess());
