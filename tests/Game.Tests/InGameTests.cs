@@ -1,3 +1,4 @@
+using System;
 using COMMON;
 using Com.LuisPedroFonseca.ProCamera2D;
 using StandIn;
