@@ -50,6 +50,14 @@ public static class Build
         return list;
     }
 
+    // A button of the scene that calls a script's method (its UIButton.onClick).
+    public static GameObject Button(string name, Transform parent, MonoBehaviour target, string method, bool active = true)
+    {
+        var go = Obj(name, parent, active);
+        go.Add<UIButton>().onClick.Add(new EventDelegate(target, method));
+        return go;
+    }
+
     // A label whose parent panel can be shown or hidden on its own.
     public static UILabel Label(string name, Transform parent, bool panel = false)
     {

@@ -1,7 +1,8 @@
 // The start: Unity's part for the game. It registers the scenes and prefabs, loads the first
 // scene, runs frames and takes the player's input as typed lines:
 //   tap X Y            a tap at a screen point (1280 x 720, origin bottom left)
-//   click Object.Method   what an NGUI button on that object calls
+//   click Object.Method   what an NGUI button on that object calls; Object#N names the Nth
+//                      object of that name (1-based, in the order they were made)
 //   back               the Android back key
 //   wait SECONDS       let time pass
 //   quit
@@ -10,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using StandIn;
 using UnityEngine;
 
@@ -49,8 +51,7 @@ public static class Program
                 Host.Run(0.1f);
                 return true;
             case "click":
-                int dot = words[1].LastIndexOf('.');
-                if (!Host.Click(words[1].Substring(0, dot), words[1].Substring(dot + 1))) Console.WriteLine("  no object " + words[1].Substring(0, dot));
+                Click(words[1]);
                 Host.Run(0.1f);
                 return true;
             case "back":
@@ -66,6 +67,19 @@ public static class Program
                 Console.WriteLine("  tap X Y | click Object.Method | back | wait SECONDS | quit");
                 return true;
         }
+    }
+
+    // What no button calls: the results of billing (IAPManager), of a reward video (AdMob), of an
+    // ask popup's Yes (the shop's, the hint's, the god hand's) and the continue they lead to.
+    static readonly Regex s_Results = new Regex("^(Complete_.*|Buy_Success|Use_GodHand|Life_Reset)$");
+
+    // A click as the player makes it: "Object.Method" or "Object#N.Method"; false when refused.
+    public static bool Click(string target)
+    {
+        int dot = target.LastIndexOf('.');
+        if (dot > 0 && !s_Results.IsMatch(target.Substring(dot + 1)) && Host.Click(target.Substring(0, dot), target.Substring(dot + 1))) return true;
+        Console.WriteLine("  no button calls " + target);
+        return false;
     }
 
     // What the player sees change: scene, popups, texts shown, inventory, counters, stage, saved keys,

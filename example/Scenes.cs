@@ -114,9 +114,12 @@ public static class Scenes
         return shop;
     }
 
-    static void MenuPopups(Transform ui)
+    // The achievements, settings and tutorial popups and the stage map's buttons that show them;
+    // the settings relabel the stage page's start button too.
+    static void MenuPopups(Transform ui, UILabel startButton)
     {
         var achivements = Popup<Achivements_Popup>("Achivements_Popup", ui);
+        Button("Menu_Achivements", ui, achivements, "Show_Popup");
         Set(achivements, "m_AchivementObject", Resources.Load("Prefab/AchivementsBar"));
         Set(achivements, "m_UICenter", Obj("Center", achivements.transform).transform);
 
@@ -124,8 +127,10 @@ public static class Scenes
         Set(setting, "m_BGM_SpriteList", Sprites("BGM", 2));
         Set(setting, "m_SE_SpriteList", Sprites("SE", 2));
         Set(setting, "m_Language_SpriteList", Sprites("Language", Enum.GetValues(typeof(COMMON.Language)).Length));
+        Set(setting, "m_Text_StartButton", startButton);
+        Button("Menu_Setting", ui, setting, "Show_Popup");
 
-        Popup<Tutorial_Popup>("Tutorial_Popup", ui);
+        Button("Menu_Help", ui, Popup<Tutorial_Popup>("Tutorial_Popup", ui), "Show_Popup");
     }
 
     static void StageSelect()
@@ -141,12 +146,14 @@ public static class Scenes
         var detail = Script<Chapter_Detail_Controller>("Chapter_Detail_Controller", ui);
         Set(detail, "m_DetailBG_List", Sprites("StageDetail", 20));
         Set(detail, "m_Spine_Page", Skeleton("Spine_Page", ui, false));
+        var startButton = Label("Text_StartButton", detail.transform);
+        Set(detail, "m_Text_StartButton", startButton);
 
         Script<Menu_Stamina>("Menu_Stamina", ui);
         Script<Menu_Coin>("Menu_Coin", ui);
         Script<Menu_Hp>("Menu_Hp", ui);
         Shop(ui);
-        MenuPopups(ui);
+        MenuPopups(ui, startButton);
     }
 
     // A chapter's stage map: hidden until StageSelectManager shows it, with a button a stage.
@@ -174,8 +181,8 @@ public static class Scenes
     static GameObject AchivementsBarPrefab()
     {
         var bar = Script<AchivementsBar>("AchivementsBar");
-        Set(bar, "m_Reward_Button", Obj("Reward_Button", bar.transform, false));
-        Set(bar, "m_Reward_Clear_Text", Label("Reward_Clear_Text", bar.transform));
+        Set(bar, "m_Reward_Button", Button("Reward_Button", bar.transform, bar, "Get_Reward", false));
+        Set(bar, "m_Reward_Clear_Text", Script<UILabel>("Reward_Clear_Text", bar.transform, false));
         Set(bar, "m_SpineReward", Skeleton("SpineReward", bar.transform, false));
         return bar.gameObject;
     }
@@ -239,6 +246,7 @@ public static class Scenes
         menu.m_Close = Obj("Close", menu.transform, false);
 
         var hintPopup = Popup<UI_Popup_Base>("HintPopup", ui);
+        menu.m_Hint = Button("HintButton", menu.transform, hintPopup, "Show_Popup");
         var hints = Script<Hint_Controller>("Hint_Controller", ui);
         Set(hints, "m_HintObject", Resources.Load("Prefab/Hint"));
         Set(hints, "m_UICenter", Obj("Center", hintPopup.transform).transform);

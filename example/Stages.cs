@@ -143,7 +143,9 @@ public static partial class Stages
     // Find, and its collider goes off once it is taken.
     public static Obj_Item PopupItem(string name, Transform popup, bool shown)
     {
-        return Part<Obj_Item>(name, popup, shown).Off();
+        var item = Part<Obj_Item>(name, popup, shown).Off();
+        item.gameObject.Add<UIButton>();
+        return item;
     }
 
     // A collider off until the code turns it on.

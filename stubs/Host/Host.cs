@@ -95,15 +95,30 @@ namespace StandIn
             Engine.Step(FrameTime);
         }
 
-        // What an NGUI button calls: the method on the scripts of the object it names (the active
-        // one of that name first; a hidden popup is reached through its button too).
+        // What an NGUI button calls: a public method without arguments on the scripts of the object
+        // it names ("Name#N": the Nth object of that name, in the order they were made; "Name": the
+        // shown one first). Where a button of the scene declares that call (its UIButton.onClick),
+        // it answers only while such a button is shown and on; otherwise the object itself must be
+        // shown and, where it is a button (a UIButton), with its UIButton and collider on, as
+        // NGUI's UIButton.isEnabled reads them. False when nothing answers.
         public static bool Click(string objectName, string method)
         {
-            var go = GameObject.Find(objectName) ?? Object(objectName);
+            int hash = objectName.LastIndexOf('#');
+            var go = hash < 0 ? GameObject.Find(objectName) ?? Object(objectName)
+                : Objects.Where(g => g.name == objectName.Substring(0, hash)).ElementAtOrDefault(int.Parse(objectName.Substring(hash + 1)) - 1);
             if (go == null) return false;
-            foreach (var c in go.m_Components.ToArray())
-                if (!c.m_Destroyed && Engine.Method(c.GetType(), method) != null) Engine.Call(c, method);
+            var scripts = go.m_Components.Where(c => !c.m_Destroyed && Engine.Method(c.GetType(), method)?.IsPublic == true).ToList();
+            var buttons = FindAll<UIButton>().Where(b => b.onClick.Any(d => d.m_MethodName == method && scripts.Contains(d.m_Target))).ToList();
+            if (scripts.Count == 0 || !(buttons.Count > 0 ? buttons.Any(b => Answers(b.gameObject)) : Answers(go))) return false;
+            foreach (var c in scripts) Engine.Call(c, method);
             return true;
+        }
+
+        static bool Answers(GameObject go)
+        {
+            var button = go.GetComponent<UIButton>();
+            var collider = go.GetComponent<Collider2D>();
+            return go.activeInHierarchy && (button == null || button.enabled && (collider == null || collider.enabled));
         }
 
         public static IEnumerable<GameObject> Objects

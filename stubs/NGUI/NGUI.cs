@@ -46,11 +46,12 @@ public class UIToggle : MonoBehaviour
     public bool value { get; set; }
 }
 
-// A method of a script that a widget calls.
+// A method of a script that a widget calls (serialized with the widget, as a scene holds it).
+[System.Serializable]
 public class EventDelegate
 {
-    readonly MonoBehaviour m_Target;
-    readonly string m_MethodName;
+    internal readonly MonoBehaviour m_Target;
+    internal readonly string m_MethodName;
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {
