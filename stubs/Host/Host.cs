@@ -105,7 +105,7 @@ namespace StandIn
         {
             int hash = objectName.LastIndexOf('#');
             var go = hash < 0 ? GameObject.Find(objectName) ?? Object(objectName)
-                : Objects.Where(g => g.name == objectName.Substring(0, hash)).ElementAtOrDefault(int.Parse(objectName.Substring(hash + 1)) - 1);
+                : Objects.Where(g => g.name == objectName.Substring(0, hash)).ElementAtOrDefault(int.TryParse(objectName.Substring(hash + 1), out int n) ? n - 1 : -1);
             if (go == null) return false;
             var scripts = go.m_Components.Where(c => !c.m_Destroyed && Engine.Method(c.GetType(), method)?.IsPublic == true).ToList();
             var buttons = FindAll<UIButton>().Where(b => b.onClick.Any(d => d.m_MethodName == method && scripts.Contains(d.m_Target))).ToList();

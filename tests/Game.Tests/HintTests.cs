@@ -13,7 +13,7 @@ public class HintTests : GameTest
     {
         EnterStage(7);
         Assert.Equal(XmlManager.instance.Get_HintDataCount(7), Hints().Count);
-        Host.Object("HintPopup").GetComponent<UI_Popup_Base>().Show_Popup();
+        Assert.True(Host.Click("HintPopup", "Show_Popup"));
         var hint = Hints()[1];
         var ask = Host.Find<HintAskPopupController>();
 
@@ -31,8 +31,9 @@ public class HintTests : GameTest
         Assert.True(Host.Object("HintPopup").activeSelf);
 
         UserData.coin = 100;
-        hint.Buy();
+        Assert.True(Host.Click("Hint(Clone)#2", "Buy"));
         ask.Set_BuyHint();
+        Assert.False(Host.Click("Hint(Clone)#2", "Buy"));
         Assert.Equal(60, UserData.coin);
         Assert.Equal("True", PlayerPrefs.GetString("Stage_7_Hint_2_Buy"));
         Assert.Equal("1", PlayerPrefs.GetString("Achivement_11_ClearCount_Cur"));

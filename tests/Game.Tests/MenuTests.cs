@@ -9,32 +9,35 @@ public class MenuTests : GameTest
     public void The_achievement_list_shows_progress_and_pays_a_reached_reward_once()
     {
         EnterStageSelect(1);
-        PlayerPrefs.SetString("Achivement_1_ClearCount_Cur", "5");
+        PlayerPrefs.SetString("Achivement_2_ClearCount_Cur", "10");
         PlayerPrefs.SetString("Achivement_5_ClearCount_Cur", "1");
-        var popup = Host.Find<Achivements_Popup>();
-        popup.Show_Popup();
+        Assert.True(Host.Click("Achivements_Popup", "Show_Popup"));
         var bars = Host.FindAll<AchivementsBar>();
         Assert.Equal(14, bars.Count);
-        Assert.Equal("5/5", Host.Get<UILabel>(bars[0], "m_ClearCount").text);
-        Assert.Equal("0/10", Host.Get<UILabel>(bars[1], "m_ClearCount").text);
-        Assert.True(Host.Get<GameObject>(bars[0], "m_Reward_Button").activeSelf);
-        Assert.False(Host.Get<GameObject>(bars[1], "m_Reward_Button").activeSelf);
+        Assert.Equal("0/5", Host.Get<UILabel>(bars[0], "m_ClearCount").text);
+        Assert.Equal("10/10", Host.Get<UILabel>(bars[1], "m_ClearCount").text);
+        Assert.False(Host.Get<GameObject>(bars[0], "m_Reward_Button").activeSelf);
+        Assert.False(Host.Get<UILabel>(bars[0], "m_Reward_Clear_Text").gameObject.activeSelf);
+        Assert.True(Host.Get<GameObject>(bars[1], "m_Reward_Button").activeSelf);
 
-        bars[0].Get_Reward();
-        bars[4].Get_Reward();
-        Assert.Equal(50, UserData.coin);
+        // Each bar's reward button claims its own reward, once it is reached and only once.
+        Assert.False(Host.Click("AchivementsBar(Clone)#1", "Get_Reward"));
+        Assert.True(Host.Click("AchivementsBar(Clone)#2", "Get_Reward"));
+        Assert.True(Host.Click("AchivementsBar(Clone)#5", "Get_Reward"));
+        Assert.False(Host.Click("AchivementsBar(Clone)#2", "Get_Reward"));
+        Assert.Equal(100, UserData.coin);
         Assert.Equal(110, UserData.stamina);
-        Assert.Equal("True", PlayerPrefs.GetString("Achivement_1_IsGetReward"));
-        Assert.True(UserData.QuestDataList[0].m_IsGetReward);
+        Assert.Equal("True", PlayerPrefs.GetString("Achivement_2_IsGetReward"));
+        Assert.True(UserData.QuestDataList[1].m_IsGetReward);
 
         // Reopened after a restart, a paid reward stays paid.
         Back();
         Restart();
         EnterStageSelect(1);
         Host.Find<Achivements_Popup>().Show_Popup();
-        Assert.False(Host.Get<GameObject>(Host.FindAll<AchivementsBar>()[0], "m_Reward_Button").activeSelf);
+        Assert.False(Host.Get<GameObject>(Host.FindAll<AchivementsBar>()[1], "m_Reward_Button").activeSelf);
 
-        popup = Host.Find<Achivements_Popup>();
+        var popup = Host.Find<Achivements_Popup>();
         popup.Show_Achivements();
         popup.Show_LeaderBoard();
         Assert.Equal(new[] { "Achievements", "Leaderboards" }, GameServices.Instance.ScreensShown);
@@ -61,6 +64,7 @@ public class MenuTests : GameTest
         for (int i = 0; i < 7; i++) setting.Set_Language();
         Assert.Equal(Language.Italian, UserData.language);
         Assert.Equal("Musica", Host.Get<UILabel>(setting, "m_Text_BGM").text);
+        Assert.Equal("Inizia", Host.Get<UILabel>(Host.Find<Chapter_Detail_Controller>(), "m_Text_StartButton").text);
         Assert.Equal("Language_9", Host.Get<UI2DSprite>(setting, "m_Language").sprite2D.name);
         setting.Set_Language();
         Assert.Equal(Language.Korea, UserData.language);

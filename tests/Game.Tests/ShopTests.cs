@@ -21,6 +21,9 @@ public class ShopTests : GameTest
         Assert.False(On(shop, "m_BuyLoading"));
         Assert.False(Common.Shared.m_isPopupAni);
         Assert.Equal(0, UserData.coin);
+        // What billing calls once paid is no button's.
+        Assert.False(Program.Click("Shop_Controller.Complete_BuyCoin_6"));
+        Assert.Equal(0, UserData.coin);
 
         UnityPurchasing.PayForTest(true);
         int[] credit = { 100, 330, 600, 900, 2000, 5000 };

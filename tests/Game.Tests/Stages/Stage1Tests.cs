@@ -10,6 +10,8 @@ public class Stage1Tests : StageTest
     public void Stage_1_is_played_from_the_tv_to_the_exit_with_the_secret_card()
     {
         EnterStage(1);
+        // The exit key's button waits in the closed wardrobe.
+        Assert.False(Host.Click("s1_key3", "Find"));
 
         // The TV drawer's remote switches the TV on.
         Tap("tvdrawer_1");
