@@ -91,13 +91,14 @@ public static class Scenes
 
     // ---------- popups shared by the menu and in-game scenes ----------
 
-    // The yes/no dialog and its controller.
+    // The yes/no dialog, its Yes button and its controller.
     static ShopAskPopupController ShopAsk(Transform ui)
     {
         var ask = Script<ShopAskPopupController>("ShopAskPopupController", ui);
         var popup = Popup<UI_Popup_Base>("ShopAskPopup", ui);
         Set(ask, "m_UI_Popup_Base", popup);
         Set(ask, "m_Text", Label("Text", popup.transform, true));
+        Button("Yes", popup.transform, ask, "Set_Yes");
         return ask;
     }
 
@@ -255,6 +256,7 @@ public static class Scenes
         Set(hintAsk, "m_UI_Popup_Base", hintAskPopup);
         Set(hintAsk, "m_Text", Label("Text", hintAskPopup.transform, true));
         Set(hintAsk, "m_CoinText", Label("CoinText", hintAskPopup.transform, true));
+        Button("Yes", hintAskPopup.transform, hintAsk, "Set_BuyHint");
 
         var damage = Script<DamageController>("DamageController", ui);
         Set(damage, "m_SpineDamageList", List(6, i => Skeleton("Damage_" + i, damage.transform, false)));

@@ -84,6 +84,8 @@ public class ShopTests : GameTest
         Host.Run(1f);
         Assert.Equal(550, UserData.coin);
         Assert.Equal(200, UserData.stamina);
+        // The dialog is closed: its Yes can't be pressed again.
+        Assert.False(Host.Click("ShopAskPopupController", "Set_Yes"));
 
         Assert.Equal("300", Host.Get<UILabel>(shop, "m_Hp_Price").text);
         shop.Buy_Hp();
