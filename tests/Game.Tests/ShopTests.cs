@@ -21,6 +21,9 @@ public class ShopTests : GameTest
         Assert.False(On(shop, "m_BuyLoading"));
         Assert.False(Common.Shared.m_isPopupAni);
         Assert.Equal(0, UserData.coin);
+        // What billing calls once paid is no button's.
+        Assert.False(Program.Click("Shop_Controller.Complete_BuyCoin_6"));
+        Assert.Equal(0, UserData.coin);
 
         UnityPurchasing.PayForTest(true);
         int[] credit = { 100, 330, 600, 900, 2000, 5000 };
@@ -83,6 +86,8 @@ public class ShopTests : GameTest
         Assert.Equal(200, UserData.stamina);
         Assert.Equal("550", Host.Get<UILabel>(Host.Find<Menu_Coin>(), "m_Text_Count").text);
         Assert.Equal("200", Host.Get<UILabel>(Host.Find<Menu_Stamina>(), "m_Text_Count").text);
+        // The dialog is closed: its Yes can't be pressed again.
+        Assert.False(Host.Click("ShopAskPopupController", "Set_Yes"));
 
         Assert.Equal("300", Host.Get<UILabel>(shop, "m_Hp_Price").text);
         shop.Buy_Hp();
