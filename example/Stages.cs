@@ -145,8 +145,16 @@ public static partial class Stages
     public static Obj_Item PopupItem(string name, Transform popup, bool shown)
     {
         var item = Part<Obj_Item>(name, popup, shown).Off();
-        item.gameObject.Add<UIButton>();
+        item.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(item, "Find"));
         return item;
+    }
+
+    // The button calls that script's method too, after its other calls, as a scene lists a
+    // button's calls (a popup's item whose taking the popup hears of, say).
+    public static T Calls<T>(this T button, MonoBehaviour target, string method) where T : Component
+    {
+        button.GetComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
+        return button;
     }
 
     // A collider off until the code turns it on.

@@ -98,9 +98,10 @@ namespace StandIn
         // What an NGUI button calls: a public method without arguments on the scripts of the object
         // it names ("Name#N": the Nth object of that name, in the order they were made; "Name": the
         // shown one first). Where a button of the scene declares that call (its UIButton.onClick),
-        // it answers only while such a button is shown and on; otherwise the object itself must be
-        // shown and, where it is a button (a UIButton), with its UIButton and collider on, as
-        // NGUI's UIButton.isEnabled reads them. False when nothing answers.
+        // it answers only while such a button is shown and on, and runs all that button's calls;
+        // otherwise the object itself must be shown and, where it is a button (a UIButton), with
+        // its UIButton and collider on, as NGUI's UIButton.isEnabled reads them. False when
+        // nothing answers.
         public static bool Click(string objectName, string method)
         {
             int hash = objectName.LastIndexOf('#');
@@ -109,8 +110,10 @@ namespace StandIn
             if (go == null) return false;
             var scripts = go.m_Components.Where(c => !c.m_Destroyed && Engine.Method(c.GetType(), method)?.IsPublic == true).ToList();
             var buttons = FindAll<UIButton>().Where(b => b.onClick.Any(d => d.m_MethodName == method && scripts.Contains(d.m_Target))).ToList();
-            if (scripts.Count == 0 || !(buttons.Count > 0 ? buttons.Any(b => Answers(b.gameObject)) : Answers(go))) return false;
-            foreach (var c in scripts) Engine.Call(c, method);
+            var pressed = buttons.FirstOrDefault(b => Answers(b.gameObject));
+            if (scripts.Count == 0 || (buttons.Count > 0 ? pressed == null : !Answers(go))) return false;
+            if (pressed != null) foreach (var d in pressed.onClick.ToArray()) Engine.Call(d.m_Target, d.m_MethodName);
+            else foreach (var c in scripts) Engine.Call(c, method);
             return true;
         }
 
