@@ -102,11 +102,11 @@ public static partial class Stages
         Set(levers, "m_LeverEndY", leverEnd.transform);
         Set(levers, "m_Lever_List", List(4, i => { var lever = Obj("Lever_" + (i + 1), levers.transform, -240 + 160 * i, -155); Collider(lever, 40, 60); return lever.transform; }));
         Set(levers, "m_Led_List", List(4, i => Obj("Led_" + (i + 1), levers.transform, false)));
-        PopupItem("s10_solution", levers.transform, true);
+        PopupItem("s10_solution", levers.transform, true).Calls(levers, "Get_Item");
 
         Collider(laser.gameObject, 400, 300);
         Set(laser, "m_SpineLazer", Skeleton("Spine_Lazer", laser.transform));
-        Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).GetComponent<Collider2D>().Disabled());
+        Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).Calls(laser, "Get_Item").GetComponent<Collider2D>().Disabled());
 
         Set(tray, "m_Solution", Obj("Solution", tray.transform, false));
         Set(tray, "m_Paper", Obj("Paper", tray.transform, false));

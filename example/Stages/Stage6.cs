@@ -30,7 +30,7 @@ public static partial class Stages
         var knife = Skeleton("knife", frame.transform).Playing("ani1_1");
         Set(frame, "m_Spine_Knife", knife);
         Set(frame, "m_Cover_1", Obj("cover_1", frame.transform).transform);
-        Set(frame, "m_KeyCollider", PopupItem("s6_key1", frame.transform, true).GetComponent<Collider2D>().Disabled());
+        Set(frame, "m_KeyCollider", PopupItem("s6_key1", frame.transform, true).Calls(frame, "Get_Key").GetComponent<Collider2D>().Disabled());
 
         var battery = s.Item("s6_battery", 1, -3, -5, true);
         var saw = s.Item("s6_saw", 1, -1, -5, true);
@@ -63,7 +63,7 @@ public static partial class Stages
         Set(safe, "m_Pendant_A_Shadow", Obj("pendant_a_shadow", safe.transform, false));
         Set(safe, "m_Led", Obj("led", safe.transform, false));
         var safeDoorOpen = Obj("door_open", safe.transform, false);
-        PopupItem("s6_stet", safeDoorOpen.transform, true);
+        PopupItem("s6_stet", safeDoorOpen.transform, true).Calls(safe, "Get_Item");
         Set(safe, "m_Door_Open", safeDoorOpen);
 
         // ---------- room 2 ----------
@@ -96,7 +96,7 @@ public static partial class Stages
             Set(safe2, "m_" + control + "_Collider", Collider(Obj(control, safe2.transform), 100, 100));
         Host.Get<Collider2D>(safe2, "m_Handle_Collider").enabled = false;
         var safe2DoorOpen = Obj("open_door", safe2.transform, false);
-        PopupItem("s6_key2", safe2DoorOpen.transform, true);
+        PopupItem("s6_key2", safe2DoorOpen.transform, true).Calls(safe2, "Get_Item");
         Set(safe2, "m_OpenDoor", safe2DoorOpen);
         Set(safe2, "m_AnimationCurve", Rise());
 

@@ -26,7 +26,7 @@ public static partial class Stages
         Set(glass, "m_FingerCollider", Collider(glass.gameObject, 200, 200));
         var print = Obj("Finger_2", glass.transform, false);
         Set(glass, "m_Finger_2", print);
-        PopupItem("s8_tape_1", print.transform, true);
+        PopupItem("s8_tape_1", print.transform, true).Calls(glass, "Get_Tape");
         s.Root.m_Obj_Popup[1].Affects(s.Object("font_db_8_28_tape_1", 1, 5, 5));
 
         // The fingerprint lock opens the door to room 2.

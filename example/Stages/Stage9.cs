@@ -18,7 +18,7 @@ public static partial class Stages
         Set(slide, "m_GreenLed", Script<UI2DSprite>("GreenLed", slide.transform, false));
         var drawer = Obj("SuccessDrawer", slide.transform, false);
         Set(slide, "m_SuccessDrawer", drawer);
-        PopupItem("s9_magnet", drawer.transform, true);
+        PopupItem("s9_magnet", drawer.transform, true).Calls(slide, "Get_Item");
 
         // The world map: the magnet on the compass shows the board's code.
         var map = s.Popup<S9_Popup_5>("PopupWorldMap", 1, 4, 3, 2, 2);
@@ -32,7 +32,7 @@ public static partial class Stages
         // The board's number lock (7 9 2 5) holds the key of the first door.
         var lockPopup = s.Popup<S9_Popup_6>("PopupLock", 1, 8, 3, 2, 2);
         Collider(lockPopup.gameObject, 200, 200).enabled = false;
-        var key1 = PopupItem("s9_key1", lockPopup.transform, false).gameObject;
+        var key1 = PopupItem("s9_key1", lockPopup.transform, false).Calls(lockPopup, "Get_Item").gameObject;
         Set(lockPopup, "m_Key", key1);
         Set(lockPopup, "m_NumList", Sprites("S9_Num", 10));
         Set(lockPopup, "m_NumButtonList", List(4, i => Script<UI2DSprite>("Num_" + i, lockPopup.transform)));

@@ -43,7 +43,7 @@ public class Stage10Tests : StageTest
             Drag(levers, "Lever_" + i, Host.Object("Lever_" + i).transform, Host.Object("LeverEndY").transform, new Vector3(0, 10, 0));
         Assert.True(levers.Get_IsSuccess());
         Assert.True(Active("s10_lens") && Active("Lamp_Shadow"));
-        Host.Click("s10_solution", "Find"); levers.Get_Item(); Got(); Back();
+        Pick("s10_solution", true); Back();
         Pick("s10_lens");
 
         // The developing tray hurts a bare hand; the tweezers lift the soaked paper.
@@ -97,9 +97,10 @@ public class Stage10Tests : StageTest
         Combine("s10_gun_1", "s10_driver");
         Tap("Popup_Lazer");
         var laser = Find<S10_Popup_2>("S10_Popup_2");
+        Assert.False(Host.Click("S10_Popup_2", "Get_Item"));
         Use("s10_gun_2"); laser.Set_UseGun(); Got();
         Assert.False(Active("Laser_Plate"));
-        Host.Click("s10_button", "Find"); laser.Get_Item(); Got();
+        Pick("s10_button", true);
         Assert.False(Active("Laser_Board_Shadow"));
         Back();
 

@@ -19,6 +19,7 @@ public class Stage6Tests : StageTest
         Assert.False(Find<Collider2D>("s1_1_stain").enabled);
         Tap("s1_1_frame_1");
         var frame = Host.Find<S6_Popup_1>();
+        Assert.False(Host.Click("S6_Popup_1", "Get_Key"));
         Buttons(frame, "Button_", 3, 4, 2, 1, 1, 1);
         Assert.Equal(4, Life());
         Host.Run(2.1f);
@@ -27,7 +28,6 @@ public class Stage6Tests : StageTest
         Assert.True(Active("frame_key"));
         Assert.False(Find<SpriteRenderer>("s1_1_frame_1").enabled);
         Pick("s6_key1", true);
-        frame.Get_Key();
         Assert.False(Active("frame_key"));
         Back();
 
@@ -81,7 +81,6 @@ public class Stage6Tests : StageTest
         Assert.True(Active("safe_1_led"));
         safe.Set_Open_Door();
         Pick("s6_stet", true);
-        safe.Get_Item();
         Assert.False(Active("safe_1_stet"));
         Back();
         Tap("Door_Room1");
@@ -105,7 +104,6 @@ public class Stage6Tests : StageTest
         safe2.Set_Open();
         Assert.True(Active("safe_2_open"));
         Pick("s6_key2", true);
-        safe2.Get_Item();
         Assert.False(Active("safe_2_key"));
         Back();
 

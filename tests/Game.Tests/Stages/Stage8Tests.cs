@@ -30,13 +30,12 @@ public class Stage8Tests : StageTest
         // The glass: the brush shows the print, the tape lifts it; the print opens the first door.
         Tap("PopupTape");
         var glass = Find<S8_Popup_2>("S8_Popup_2");
+        Assert.False(Host.Click("S8_Popup_2", "Get_Tape"));
         Use("s8_brush_1");
         glass.Set_Finger();
         Assert.True(Active("Finger_2"));
         Use("s8_tape");
-        Host.Click("s8_tape_1", "Find");
-        glass.Get_Tape();
-        Got();
+        Pick("s8_tape_1", true);
         Assert.False(Has("s8_tape"));
         Assert.False(Active("font_db_8_28_tape_1"));
         Back();

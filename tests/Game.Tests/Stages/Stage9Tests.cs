@@ -19,9 +19,7 @@ public class Stage9Tests : StageTest
         Assert.True(slide.Get_IsSuccess());
         Assert.True(Active("SuccessDrawer"));
         Assert.True(Active("PopupWorldMap"));
-        Host.Click("s9_magnet", "Find");
-        slide.Get_Item();
-        Got();
+        Pick("s9_magnet", true);
         Assert.False(Active("clock_popup"));
         Back();
         Tap("PopupWorldMap");
@@ -33,6 +31,7 @@ public class Stage9Tests : StageTest
         // The number lock: a wrong code leaves it shut, 7 9 2 5 opens it on the key.
         Tap("PopupLock");
         var numbers = Find<S9_Popup_6>("S9_Popup_6");
+        Assert.False(Host.Click("S9_Popup_6", "Get_Item"));
         numbers.Set_Pin_Press();
         numbers.Set_Pin_Release();
         Assert.False(numbers.Get_IsSuccess());
@@ -48,9 +47,7 @@ public class Stage9Tests : StageTest
         numbers.Set_Pin_Release();
         Assert.True(Cleared(3));
         numbers.Set_Open();
-        Host.Click("s9_key1", "Find");
-        numbers.Get_Item();
-        Got();
+        Pick("s9_key1", true);
         Assert.True(Active("s2_02_4"));
         Assert.False(Active("lock_key"));
         Back();
