@@ -105,6 +105,8 @@ public static partial class Stages
         PopupItem("s10_solution", levers.transform, true).Calls(levers, "Get_Item");
 
         Collider(laser.gameObject, 400, 300);
+        // The box is the button the gun is used on, off with its collider once the laser fires.
+        laser.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(laser, "Set_UseGun"));
         Set(laser, "m_SpineLazer", Skeleton("Spine_Lazer", laser.transform));
         Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).Calls(laser, "Get_Item").GetComponent<Collider2D>().Disabled());
 

@@ -96,10 +96,10 @@ public class Stage10Tests : StageTest
         // The reloaded gun fires the laser; the button comes out of the box.
         Combine("s10_gun_1", "s10_driver");
         Tap("Popup_Lazer");
-        var laser = Find<S10_Popup_2>("S10_Popup_2");
         Assert.False(Host.Click("S10_Popup_2", "Get_Item"));
-        Use("s10_gun_2"); laser.Set_UseGun(); Got();
+        Use("s10_gun_2"); Click("S10_Popup_2", "Set_UseGun"); Got();
         Assert.False(Active("Laser_Plate"));
+        Assert.False(Host.Click("S10_Popup_2", "Set_UseGun"));
         Pick("s10_button", true);
         Assert.False(Active("Laser_Board_Shadow"));
         Back();
