@@ -31,6 +31,12 @@ public static partial class Stages
         {
             var pendant = Part<Obj_Normal>("pendant" + (i + 1), wardrobe.m_KeyLockObj.transform);
             Set(pendant, "m_ObjSpriteOn", Sprite("s1_pendant" + (i + 1)));
+            // The second slot's button tells the wardrobe too, which covers the lock outside.
+            if (i == 1)
+            {
+                pendant.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(pendant, "Find"));
+                pendant.Calls(wardrobe, "Set_Pandent2");
+            }
             return pendant.gameObject.Add<UI2DSprite>();
         });
         wardrobe.m_KeyLockOpen = Obj("KeyLockOpen", wardrobe.m_KeyLockObj.transform, false);
@@ -47,7 +53,7 @@ public static partial class Stages
         frame.m_ButtonFingerList = List(5, i => Obj("Finger_" + i, frame.transform, false));
         frame.m_PuzzleDoor = Obj("PuzzleDoor", frame.transform);
         frame.m_OpenDoor = Obj("OpenDoor", frame.transform, false);
-        PopupItem("s1_key1", frame.m_OpenDoor.transform, true);
+        PopupItem("s1_key1", frame.m_OpenDoor.transform, true).Calls(frame, "Get_Key");
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);

@@ -41,7 +41,7 @@ public static partial class Stages
         var fishSkeleton = Skeleton("Fish", fish.transform).Playing("ani_4_1");
         Set(fish, "m_Fish", fishSkeleton);
         Set(fish, "m_Collider", Collider(fishSkeleton.gameObject, 200, 100));
-        var bottle = PopupItem("s3_bottle", fish.transform, true);
+        var bottle = PopupItem("s3_bottle", fish.transform, true).Calls(fish, "Get_Bottle");
         bottle.GetComponent<Collider2D>().enabled = false;
         Set(fish, "m_ItemCollider", bottle.GetComponent<Collider2D>());
 
@@ -71,7 +71,7 @@ public static partial class Stages
         var gearBox = s.Popup<S3_Popup_2>("Spine_Gear", 2, -9, 3, 2, 2);
         var lever = s.Object<S3_Lever>("lever_1", 2, -9, 0, 1, 2).Affects(doorRoom2.gameObject);
         s.Opener().Affects(lever.gameObject);
-        Set(gearBox, "m_ItemGear", PopupItem("s3_gear", gearBox.transform, false).gameObject);
+        Set(gearBox, "m_ItemGear", PopupItem("s3_gear", gearBox.transform, false).Calls(gearBox, "Get_Gear").gameObject);
 
         // ---------- room 3 ----------
         s.Door("Door_Room3", 3, -11, 0, "Prev", 2);
@@ -82,7 +82,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("oilhole_cask", 3, -3, 2, false), s.Shown("oilhole_oil", 3, -3, 2, false));
         Set(oilhole, "m_ItemOilCask", Skeleton("Cask", oilhole.transform, false));
         Set(oilhole, "m_Collider", Collider(Obj("Slot", oilhole.transform), 200, 200));
-        var cask = PopupItem("s3_cask_3", oilhole.transform, true);
+        var cask = PopupItem("s3_cask_3", oilhole.transform, true).Calls(oilhole, "Get_OilCask");
         cask.GetComponent<Collider2D>().enabled = false;
         Set(oilhole, "m_ItemCollider", cask.GetComponent<Collider2D>());
 
@@ -93,7 +93,7 @@ public static partial class Stages
         s.Object<Obj_Normal>("CarkeyOpen", 3, 3, -3, 2, 1.5f).Affects(s.Shown("cart_open", 3, 3, -1, false), s.Opener().gameObject);
         var lid = Obj("CoverOpen", box.transform, false);
         Set(box, "m_Cover_Open", lid);
-        PopupItem("s3_key3", lid.transform, true);
+        PopupItem("s3_key3", lid.transform, true).Calls(box, "Get_Key");
         Set(box, "m_PushLight", List(4, i => Obj("PushLight_" + (i + 1), box.transform, false)));
         Set(box, "m_SuccessLight", List(4, i => Script<UI2DSprite>("SuccessLight_" + (i + 1), box.transform, false)));
         Set(box, "m_AnimationCurve", Rise());
@@ -105,7 +105,7 @@ public static partial class Stages
         var gearSet = s.Shown("Rail_Set_Gear", 3, 7, 0, false);
         var keySet = s.Shown("Rail_Set_Key", 3, 7, 0, false);
         var railSkeleton = s.Opener().Affects(oilFull, gearSet, keySet).gameObject.Add<Spine.Unity.SkeletonAnimation>();
-        Set(cart, "m_ItemGear", PopupItem("s3_gear", cart.transform, false).gameObject);
+        Set(cart, "m_ItemGear", PopupItem("s3_gear", cart.transform, false).Calls(cart, "Get_Gear").gameObject);
         var cover = Part<Obj_ActiveChild>("rail_p_cover", cart.transform).Off();
         Obj("rail_p_cover_shut", cover.transform);
         var keyhole = Part<Obj_ActiveChild>("rail_p_keyhole_1", cart.transform).Off();
@@ -125,7 +125,7 @@ public static partial class Stages
         var cart2 = s.Popup<S3_Popup_6>("Spine_Rail_2", 4, 2, -2, 3, 2);
         var gearSet2 = s.Shown("Rail2_Set_Gear", 4, 2, -2, false);
         var railSkeleton2 = s.Opener().Affects(oilFull, gearSet2).gameObject.Add<Spine.Unity.SkeletonAnimation>();
-        Set(cart2, "m_ItemGear", PopupItem("s3_gear", cart2.transform, false).gameObject);
+        Set(cart2, "m_ItemGear", PopupItem("s3_gear", cart2.transform, false).Calls(cart2, "Get_Gear").gameObject);
         RailLever(s.Object<S3_RailLever>("Rail_Lever_2", 4, 5, -3, 1, 2), railSkeleton2, oilFull, gearSet2, keySet);
 
         void RailLever(S3_RailLever railLever, Spine.Unity.SkeletonAnimation rail, GameObject oil, GameObject gear, GameObject key)

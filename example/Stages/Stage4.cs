@@ -67,9 +67,9 @@ public static partial class Stages
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
         shield.m_Sword_1 = Obj("sword_1", shield.transform);
-        shield.m_Sword_2 = PopupItem("s4_sword", shield.transform, false).gameObject;
+        shield.m_Sword_2 = PopupItem("s4_sword", shield.transform, false).Calls(shield, "Get_Sword").gameObject;
         shield.m_Axe_1 = Obj("axe_1", shield.transform);
-        shield.m_Axe_2 = PopupItem("s4_axe", shield.transform, false).gameObject;
+        shield.m_Axe_2 = PopupItem("s4_axe", shield.transform, false).Calls(shield, "Get_Axe").gameObject;
 
         // The table: its lock cut with the sword, then its drawer with the key.
         var table = s.Opens("s3_1_table_1", 1, 6, -4, look: false);
@@ -99,7 +99,7 @@ public static partial class Stages
         var boardCover = Obj("board_cover", board.transform);
         board.m_PanelCollider = Collider(boardCover, 400, 400);
         board.m_PanelCollider.enabled = false;
-        board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform, false).gameObject;
+        board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform, false).Calls(board, "Get_Pendant").gameObject;
 
         // The saw: turning, it cuts; stopped (the switch off), it is the way out.
         var sawStop = s.Shown("saw_stop", 2, 8, 0, false);
@@ -120,7 +120,7 @@ public static partial class Stages
         Collider(cover1.gameObject, 200, 200);
         Set(box5, "m_Cover_1", cover1);
         var cover2 = Obj("cover_2", box5.transform, false);
-        PopupItem("s4_wire_3", cover2.transform, true);
+        PopupItem("s4_wire_3", cover2.transform, true).Calls(box5, "Get_Wire");
         Set(box5, "m_Cover_2", cover2);
         var cover3 = Collider(Obj("cover_3", box5.transform, false), 200, 200).Disabled();
         Set(box5, "m_Cover_3", cover3);

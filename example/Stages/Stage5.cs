@@ -23,7 +23,7 @@ public static partial class Stages
         Collider(desk.gameObject, 400, 400);
         var lens = Skeleton("glasses", desk.transform, false);
         Set(desk, "m_Spine_Glasses", lens);
-        PopupItem("s5_knife", lens.transform, true);
+        PopupItem("s5_knife", lens.transform, true).Calls(desk, "Get_Knife");
 
         // The curtain and the floor, both cut with the knife.
         var curtainCut = s.Shown("curtain_cut", 1, -2, 3, false);
@@ -48,7 +48,7 @@ public static partial class Stages
         Set(grid, "m_Spine_Lightning", lightning);
         Set(grid, "m_Cover_1", Obj("cover_1", grid.transform).Add<UI2DSprite>());
         var gemCover = Obj("cover_2", grid.transform, false);
-        PopupItem("s5_gem", gemCover.transform, true);
+        PopupItem("s5_gem", gemCover.transform, true).Calls(grid, "Get_Gem");
         Set(grid, "m_Cover_2", gemCover);
         Set(grid, "m_ButtonList", List(16, i => Obj("Button_" + (i + 1), grid.transform)));
 
@@ -72,7 +72,7 @@ public static partial class Stages
         s.Opener().Affects(wallSkeleton.gameObject);
         var lighter = Skeleton("lighter", wall.transform).Playing("ani_3_1");
         Set(wall, "m_Spine_PopupLighter", lighter);
-        Set(wall, "m_Key", PopupItem("s5_key1", wall.transform, false).gameObject);
+        Set(wall, "m_Key", PopupItem("s5_key1", wall.transform, false).Calls(wall, "Get_Key").gameObject);
 
         // The locked picture: the first key, then a tap shows the order of the buttons.
         var frame = s.Opens("puzzle_frame_1", 2, 0, 3, look: false);
@@ -84,7 +84,7 @@ public static partial class Stages
         Set(panel, "m_Spine_Spike", Skeleton("spike", panel.transform, false));
         Set(panel, "m_Cover_1", Obj("cover_1", panel.transform));
         var keyCover = Obj("cover_2", panel.transform, false);
-        PopupItem("s5_key2", keyCover.transform, true);
+        PopupItem("s5_key2", keyCover.transform, true).Calls(panel, "Get_Key");
         Set(panel, "m_Cover_2", keyCover);
         Set(panel, "m_ButtonList", List(9, i => Obj("Button_" + (i + 1), panel.transform)));
 

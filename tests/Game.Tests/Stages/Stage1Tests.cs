@@ -46,6 +46,7 @@ public class Stage1Tests : StageTest
         Pick("s1_pendant1");
         Tap("frame_1");
         var frame = Host.Find<S1_PuzzlePopup_2>();
+        Assert.False(Host.Click("S1_PuzzlePopup_2", "Get_Key"));
         Use("s1_razor");
         frame.Use_Lazor();
         Click("frame_p_bg2");
@@ -63,7 +64,6 @@ public class Stage1Tests : StageTest
         frame.Open_Door();
         Assert.True(Active("frame_open") && Active("frame_key"));
         Pick("s1_key1", true);
-        frame.Get_Key();
         Assert.False(Active("frame_key"));
         Back();
 
@@ -126,7 +126,6 @@ public class Stage1Tests : StageTest
         {
             Use("s1_pendant" + n);
             Click("pendant" + n);
-            if (n == 2) wardrobe.Set_Pandent2();
         }
         wardrobe.Use_KeyLock();
         Assert.True(wardrobe.m_KeyLockOpen.activeSelf);

@@ -47,13 +47,13 @@ public class Stage3Tests : StageTest
         Pick("s3_battery_2");
         Tap("Water");
         var fish = Host.Find<S3_Popup_4>();
+        Assert.False(Host.Click("S3_Popup_4", "Get_Bottle"));
         Damages(fish.Set_Touch_Fish);
         Use("s3_battery_2");
         fish.Set_Touch_Fish();
         Host.Run(1.7f);
         Assert.True(Active("Water_fish_dead"));
         Pick("s3_bottle", true);
-        fish.Get_Bottle();
         Assert.False(Active("Water_tap"));
         Back();
 
@@ -97,7 +97,6 @@ public class Stage3Tests : StageTest
         Assert.True(DoorOpen("Door_Room2"));
         Tap("Spine_Gear");
         Pick("s3_gear", true);
-        gearBox.Get_Gear();
         Back();
         Tap("Door_Room2");
         Host.Run(0.6f);
@@ -117,7 +116,6 @@ public class Stage3Tests : StageTest
         Host.Run(3.1f);
         Assert.True(Active("oilhole_oil"));
         Pick("s3_cask_3", true);
-        oilhole.Get_OilCask();
         Assert.False(Active("oilhole_oil"));
         Back();
 
@@ -144,7 +142,6 @@ public class Stage3Tests : StageTest
         Assert.Equal(0, UserData.coin);
         Assert.True(Active("box_1_open") && Active("box_1_key"));
         Pick("s3_key3", true);
-        box.Get_Key();
         Assert.False(Active("box_1_key"));
         Back();
 

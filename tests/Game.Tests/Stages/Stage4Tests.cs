@@ -67,13 +67,13 @@ public class Stage4Tests : StageTest
         // The shield: pendant A turned twice round frees the sword.
         Tap("Shield");
         var shield = Host.Find<S4_Popup_2>();
+        Assert.False(Host.Click("S4_Popup_2", "Get_Sword"));
         Use("s4_pendant_a_3");
         shield.Set_Pendant();
         Assert.True(Active("shield_pendant_a"));
         Turn(shield, 26, -30);
         Assert.True(Active("shield_sword_2"));
         Pick("s4_sword", true);
-        shield.Get_Sword();
         Assert.False(Active("shield_sword_2"));
         Back();
 
@@ -96,7 +96,6 @@ public class Stage4Tests : StageTest
         board.UnLock_Screw_1(); board.UnLock_Screw_2(); board.UnLock_Screw_3(); board.UnLock_Screw_4();
         board.Open_Panel();
         Pick("s4_pendant_b", true);
-        board.Get_Pendant();
         Assert.False(Active("board_pendant_b"));
         Back();
 
@@ -118,7 +117,6 @@ public class Stage4Tests : StageTest
         shield.Set_Pendant();
         Assert.True(Active("shield_axe_2"));
         Pick("s4_axe", true);
-        shield.Get_Axe();
         Assert.False(Active("shield_axe_2"));
         Back();
         Tap("Door_Room1");
@@ -133,7 +131,6 @@ public class Stage4Tests : StageTest
         Assert.True(Active("switch_lock_broken"));
         box.Open_Cover_1();
         Pick("s4_wire_3", true);
-        box.Get_Wire();
         Assert.False(Active("switch_wire"));
         Back();
 

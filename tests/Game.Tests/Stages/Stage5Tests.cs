@@ -15,10 +15,10 @@ public class Stage5Tests : StageTest
         Pick("s5_glasses");
         Tap("desk_1");
         var desk = Host.Find<S5_Popup_3>();
+        Assert.False(Host.Click("S5_Popup_3", "Get_Knife"));
         Use("s5_glasses");
         desk.Use_Glasses();
         Pick("s5_knife", true);
-        desk.Get_Knife();
         Assert.False(Active("desk_knife"));
         Back();
         Use("s5_knife");
@@ -39,7 +39,6 @@ public class Stage5Tests : StageTest
         Buttons(grid, "Button_", 2, 3, 11, 12, 4, 1, 5, 6, 14, 10, 9, 13, 15, 7, 8, 16);
         Assert.True(Active("frame_gem"));
         Pick("s5_gem", true);
-        grid.Get_Gem();
         Assert.False(Active("frame_gem"));
         Back();
 
@@ -76,7 +75,6 @@ public class Stage5Tests : StageTest
         Host.Run(2.1f);
         Assert.Equal("ani_2_4", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
         Pick("s5_key1", true);
-        wall.Get_Key();
         Back();
 
         // The locked picture opens on the key and a second tap; the buttons in its order.
@@ -92,7 +90,6 @@ public class Stage5Tests : StageTest
         Buttons(panel, "Button_", 4, 3, 7, 6, 1, 9, 5, 8, 2);
         Assert.True(Active("puzzle_3_key"));
         Pick("s5_key2", true);
-        panel.Get_Key();
         Assert.False(Active("puzzle_3_key"));
         Back();
 
