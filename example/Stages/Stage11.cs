@@ -52,11 +52,11 @@ public static partial class Stages
         // ---------- the popups ----------
         Collider(hay.gameObject, 400, 300);
         Set(hay, "m_Hey", List(6, i => Obj("Hey_" + (i + 1), hay.transform)));
-        Set(hay, "m_ScrewList", List(4, i => Collider(Obj("Screw_" + (i + 1), hay.transform), 20, 20).Disabled()));
-        Set(hay, "m_EggCollider", PopupItem("s1_egg", hay.transform, true).GetComponent<Collider2D>().Disabled());
-        var panel = Collider(Obj("Board", hay.transform), 100, 100).Disabled();
+        Set(hay, "m_ScrewList", List(4, i => Collider(Button("Screw_" + (i + 1), hay.transform, hay, "UnLock_Screw_" + (i + 1)), 20, 20).Disabled()));
+        Set(hay, "m_EggCollider", PopupItem("s1_egg", hay.transform, true).Calls(hay, "Get_EggItem").GetComponent<Collider2D>().Disabled());
+        var panel = Collider(Button("Board", hay.transform, hay, "Open_Panel"), 100, 100).Disabled();
         Set(hay, "m_PanelCollider", panel);
-        var hiddenKey = PopupItem("c2_hidden_key", hay.transform, false);
+        var hiddenKey = PopupItem("c2_hidden_key", hay.transform, false).Calls(hay, "Get_SecretItem");
         Set(hiddenKey, "b_isSecretItem", true);
         Set(hay, "m_Item", hiddenKey.gameObject);
 
@@ -84,7 +84,7 @@ public static partial class Stages
 
         Set(keypad, "m_Screw_1", Obj("Screw_1", keypad.transform));
         Set(keypad, "m_Screw_2", Obj("Screw_2", keypad.transform));
-        var keypadCover = Collider(Obj("Keypad_Cover", keypad.transform), 200, 200).Disabled();
+        var keypadCover = Collider(Button("Keypad_Cover", keypad.transform, keypad, "Set_CoverOpen"), 200, 200).Disabled();
         Set(keypad, "m_Cover", keypadCover);
         Set(keypad, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, keypad.transform, false)));
         Set(keypad, "m_NumImageList", Sprites("num", 10));

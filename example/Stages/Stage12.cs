@@ -49,19 +49,19 @@ public static partial class Stages
         openers[6].Affects(s.Shown("rug", true), s.Shown("rug_lifted", false), s.Shown("spike_down", false));
 
         // ---------- the popups ----------
-        var cover = Collider(Obj("Cover", cabinet.transform), 200, 200).Disabled();
+        var cover = Collider(Button("Cover", cabinet.transform, cabinet, "CoverOpen"), 200, 200).Disabled();
         Set(cabinet, "m_CoverCollider", cover);
         foreach (var part in new[] { "m_Nail_1", "m_Nail_2", "m_NailLock_1", "m_NailLock_2" })
             Set(cabinet, part, Obj(part.Substring(2), cabinet.transform));
         Set(cabinet, "m_NailOpen_1", Obj("NailOpen_1", cabinet.transform, false));
         Set(cabinet, "m_NailOpen_2", Obj("NailOpen_2", cabinet.transform, false));
-        Set(cabinet, "m_Item_1", PopupItem("s2_puzzle_1hawke", cabinet.transform, false).gameObject);
-        Set(cabinet, "m_Item_2", PopupItem("s2_hark", cabinet.transform, false).gameObject);
+        Set(cabinet, "m_Item_1", PopupItem("s2_puzzle_1hawke", cabinet.transform, false).Calls(cabinet, "Get_Item_1").gameObject);
+        Set(cabinet, "m_Item_2", PopupItem("s2_hark", cabinet.transform, false).Calls(cabinet, "Get_Item_2").gameObject);
 
         Set(terrace, "m_Collider", Collider(terrace.gameObject, 400, 300));
         Set(terrace, "m_Ivy_1", Obj("Ivy_1", terrace.transform));
         Set(terrace, "m_Ivy_2", Obj("Ivy_2", terrace.transform));
-        Set(terrace, "m_ItemCollider", PopupItem("s2_Quill_1", terrace.transform, true).GetComponent<Collider2D>().Disabled());
+        Set(terrace, "m_ItemCollider", PopupItem("s2_Quill_1", terrace.transform, true).Calls(terrace, "Get_Item").GetComponent<Collider2D>().Disabled());
         Set(terrace, "m_Key", Obj("Key", terrace.transform, false));
 
         Set(mirror, "m_Mirror", Obj("Mirror", mirror.transform));
@@ -83,11 +83,11 @@ public static partial class Stages
         Set(bucket, "m_Nail_2_Obj", Obj("Nail_2_Obj", bucket.transform, false));
         Set(bucket, "m_BucketBroken_Obj", Obj("BucketBroken", bucket.transform));
         Set(bucket, "m_HammerCollider", Obj("HammerCollider", bucket.transform, false));
-        Set(bucket, "m_BucketCollider", PopupItem("s2_bucket", bucket.transform, true).GetComponent<Collider2D>().Disabled());
+        Set(bucket, "m_BucketCollider", PopupItem("s2_bucket", bucket.transform, true).Calls(bucket, "Get_Bucket").GetComponent<Collider2D>().Disabled());
         Set(bucket, "m_Water", Skeleton("Spine_Water", bucket.transform).Playing("w1_ani"));
 
         var head2 = Obj("Head_2", bones.transform, false);
-        PopupItem("s2_blueball", head2.transform, true);
+        PopupItem("s2_blueball", head2.transform, true).Calls(bones, "Get_BlueBall");
         Set(bones, "m_Head_1", Obj("Head_1", bones.transform));
         Set(bones, "m_Head_2", head2);
         Set(bones, "m_Head_3", Obj("Head_3", bones.transform, false));

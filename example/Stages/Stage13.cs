@@ -39,7 +39,8 @@ public static partial class Stages
         Set(ticket, "m_Item_Key", PopupItem("s3_key2", ticket.transform, false).gameObject);
         Set(ticket, "m_Item_Ironball", PopupItem("s3_ironball_1", ticket.transform, false).gameObject);
         Set(ticket, "m_Button_Off_List", List(3, i => Obj("Button_Off_" + i, ticket.transform, false)));
-        Set(ticket, "m_Button_On_List", List(3, i => Obj("Button_On_" + i, ticket.transform, false)));
+        var handOut = new[] { "Use_Button_Hammer", "Use_Button_Key", "Use_Button_Ironball" };
+        Set(ticket, "m_Button_On_List", List(3, i => Button("Button_On_" + i, ticket.transform, ticket, handOut[i], false)));
 
         var race = s.Popup<S13_Popup_3>("Popup_Race", 2, -5, 0, 2, 2);
         Set(race, "m_Spine_StartNum", Skeleton("Spine_StartNum", race.transform, false));
@@ -96,7 +97,9 @@ public static partial class Stages
         Set(board, "m_Empty_K", Obj("Empty_K", board.transform, true));
         Set(board, "m_Empty_R", Obj("Empty_R", board.transform, true));
         Set(board, "m_Error", Script<UI2DSprite>("Error", board.transform));
-        Set(board, "m_Success", Part<S13_Weapon>("s3_ironball_2", board.transform, false).gameObject);
+        var ball = Part<S13_Weapon>("s3_ironball_2", board.transform, false);
+        ball.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(ball, "Find"));
+        Set(board, "m_Success", ball.Calls(board, "Get_Item").gameObject);
         Set(board, "m_CoverClose", Obj("CoverClose", board.transform, true));
         Set(board, "m_CoverOpen", Obj("CoverOpen", board.transform, false));
         Set(board, "m_AnimationCurve", Rise());

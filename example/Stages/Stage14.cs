@@ -136,7 +136,7 @@ public static partial class Stages
         Set(wall, "m_Slab_On_List", List(9, i => Obj("Slab_On_" + (i + 1), wall.transform, false)));
         Set(wall, "m_Cover_Close", Obj("Cover_Close", wall.transform));
         var coverOpen = Obj("Cover_Open", wall.transform, false);
-        Script<Obj_Item>("s4_pillar_2", coverOpen.transform);
+        PopupItem("s4_pillar_2", coverOpen.transform, true).Calls(wall, "Get_Item");
         Set(wall, "m_Cover_Open", coverOpen);
         var wallRoom = new List<GameObject>();
         for (int i = 0; i < 10; i++) wallRoom.Add(Obj("slab_wall_" + i, wallOpener.transform, i == 7 || i == 9));

@@ -35,7 +35,7 @@ public static partial class Stages
         var danger = Collider(Obj("Damage", power.transform), 100, 100).Disabled();
         Set(power, "m_Damage_Collider", danger);
         Set(power, "m_Battery_Sprite_List", Sprites("Battery", 3));
-        var slots = List(3, i => Obj("Slot_" + (i + 1), power.transform));
+        var slots = List(3, i => Button("Slot_" + (i + 1), power.transform, power, "Set_Slot_" + (i + 1)));
         Set(power, "m_BatterySlot_Collider_List", slots.ConvertAll(g => Collider(g, 100, 100).Disabled()));
         Set(power, "m_Battery_UI2DSprite_List", slots.ConvertAll(g => Script<UI2DSprite>("Battery", g.transform, false)));
         var powerOn = Obj("powerbox_on", powerOpener.transform, false);
@@ -48,7 +48,7 @@ public static partial class Stages
         var crankOpener = s.Opener();
         Collider(crank.gameObject, 200, 200);
         crank.m_Handle = Obj("Handle", crank.transform, false);
-        crank.m_OnButton = Obj("OnButton", crank.transform, false);
+        crank.m_OnButton = Button("OnButton", crank.transform, crank, "Set_Button", false);
         crankOpener.Affects(
             Obj("lever_fitted", crankOpener.transform, false), Obj("lever_light", crankOpener.transform, true), powerOpener.gameObject);
 
@@ -104,7 +104,7 @@ public static partial class Stages
         var machine = s.Popup<S15_Popup_6>("Popup_Machine", 2, 5, 2, 2, 2);
         var machineOpener = s.Opener();
         Set(machine, "m_Button_Off", Obj("Button_Off", machine.transform));
-        var button = Obj("Button_On", machine.transform, false);
+        var button = Button("Button_On", machine.transform, machine, "Use_Button", false);
         Set(machine, "m_Button_On", button);
         Set(machine, "m_Button_On_Collider", Collider(button, 100, 100));
         Set(machine, "m_Working", Obj("Working", machine.transform, false));

@@ -42,9 +42,10 @@ public class Stage11Tests : StageTest
         Tap("Door_Room2"); Host.Run(0.5f);
         Tap("Popup_Hey");
         var hay = Find<S11_Popup_2>("S11_Popup_2");
+        Assert.False(Host.Click("S11_Popup_2", "Get_EggItem"));
         for (int i = 0; i < 3; i++) hay.Touch_Hey();
         Assert.False(Active("hay_top"));
-        Host.Click("s1_egg", "Find"); hay.Get_EggItem(); Got();
+        Pick("s1_egg", true);
         Assert.False(Active("hay_egg"));
         for (int i = 0; i < 3; i++) hay.Touch_Hey();
         Assert.False(Active("hay_bottom"));
@@ -110,9 +111,9 @@ public class Stage11Tests : StageTest
         Use("s1_coin");
         for (int i = 1; i <= 4; i++) Host.Click("S11_Popup_2", "UnLock_Screw_" + i);
         Assert.True(Host.Object("Board").GetComponent<Collider2D>().enabled);
-        hay.Open_Panel();
+        Click("S11_Popup_2", "Open_Panel");
         Assert.False(Active("hay_board"));
-        Host.Click("c2_hidden_key", "Find"); hay.Get_SecretItem(); Got();
+        Pick("c2_hidden_key", true);
         Assert.False(Active("hay_hidden_key"));
         Assert.Equal("c2_hidden_key", Inventory.Shared.m_SecretSlotList[0].Get_ItemName());
         Back();
@@ -122,9 +123,10 @@ public class Stage11Tests : StageTest
         Assert.False(Active("Door_Room2_Clear_Open"));
         Tap("Popup_Clear");
         var keypad = Find<S11_Popup_9>("S11_Popup_9");
+        Assert.False(Host.Click("S11_Popup_9", "Set_CoverOpen"));
         Use("s1_coin"); keypad.Set_Screw_1(); keypad.Set_Screw_2();
         Assert.False(Active("clear_screws"));
-        keypad.Set_CoverOpen();
+        Click("S11_Popup_9", "Set_CoverOpen");
         Assert.False(Active("clear_cover"));
         foreach (var key in "1234") Host.Click("S11_Popup_9", "Touch_NumPad_" + key);
         keypad.Touch_NumPad_Enter();

@@ -22,10 +22,10 @@ public class Stage12Tests : StageTest
         Tap("Popup_Cabinat");
         var cabinet = Find<S12_Popup_1>("S12_Popup_1");
         Use("s2_hammer"); cabinet.Use_Nail_1(); Got(); cabinet.Use_Nail_2(); Got();
-        cabinet.CoverOpen();
+        Click("S12_Popup_1", "CoverOpen");
         Assert.True(Active("cabinet_open") && !Active("cabinet_closed"));
-        Host.Click("s2_puzzle_1hawke", "Find"); cabinet.Get_Item_1(); Got();
-        Host.Click("s2_hark", "Find"); cabinet.Get_Item_2(); Got();
+        Pick("s2_puzzle_1hawke", true);
+        Pick("s2_hark", true);
         Assert.False(Active("cabinet_item_1") || Active("cabinet_item_2"));
         Back();
 
@@ -37,7 +37,7 @@ public class Stage12Tests : StageTest
         var terrace = Find<S12_Popup_2>("S12_Popup_2");
         Use("s2_shears"); terrace.Use_Ivy();
         Assert.True(Active("terrace_cut"));
-        Host.Click("s2_Quill_1", "Find"); terrace.Get_Item(); Got();
+        Pick("s2_Quill_1", true);
         Assert.True(Active("terrace_taken"));
         Use("c2_hidden_key", 0); terrace.Use_Ivy();
         Assert.True(Active("Key") && Active("terrace_key"));
@@ -71,7 +71,7 @@ public class Stage12Tests : StageTest
         Assert.True(Active("bucket_mended"));
         bucket.Use_Water(); Host.Run(3.2f);
         Assert.True(Active("bucket_full"));
-        Host.Click("s2_bucket", "Find"); bucket.Get_Bucket(); Got();
+        Pick("s2_bucket", true);
         Assert.False(Active("bucket_full"));
         Back();
 
@@ -97,7 +97,7 @@ public class Stage12Tests : StageTest
             for (int i = 0; i < presses; i++) Host.Click("S12_Popup_6", "Touch_Bone_" + bone);
         bones.Touch_Tail(); Host.Run(0.8f);
         Assert.True(Active("fish_bones_open"));
-        Host.Click("s2_blueball", "Find"); bones.Get_BlueBall(); Got();
+        Pick("s2_blueball", true);
         Assert.True(Active("fish_bones_empty"));
         Back();
 

@@ -46,7 +46,7 @@ public class Stage13Tests : StageTest
         // The ticket machine: the yellow ticket lights the hammer's button.
         Tap("Popup_Ticket");
         var machine = Host.Find<S13_Popup_1>();
-        Use("s3_ticket_yellow"); machine.Use_Ticket(); machine.Use_Button_Hammer();
+        Use("s3_ticket_yellow"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Hammer");
         Pick("s3_hammer", true); Back();
 
         // The mole game, played with the hammer: friendly moles are hit the moment they come up.
@@ -66,9 +66,9 @@ public class Stage13Tests : StageTest
         Pick("s3_ticket_blue", true); Back();
 
         Tap("Popup_Ticket");
-        Use("s3_ticket_red"); machine.Use_Ticket(); machine.Use_Button_Ironball();
+        Use("s3_ticket_red"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Ironball");
         Pick("s3_ironball_1", true);
-        Use("s3_ticket_blue"); machine.Use_Ticket(); machine.Use_Button_Key();
+        Use("s3_ticket_blue"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Key");
         Pick("s3_key2", true); Back();
 
         // The button board: the three buttons placed, a wrong order pops them all back, the right
@@ -89,7 +89,7 @@ public class Stage13Tests : StageTest
         Assert.True(board.Get_IsSuccess());
         Assert.True(Cleared(1));
         Assert.True(Active("switchboard_open"));
-        Click("s3_ironball_2", "Find"); board.Get_Item(); Got(); Back();
+        Pick("s3_ironball_2", true); Back();
         Assert.False(Active("switchboard_ball"));
 
         // The clown opens on the second iron ball and the secret pendant, and gives the ball back.

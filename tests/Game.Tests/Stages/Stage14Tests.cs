@@ -89,7 +89,7 @@ public class Stage14Tests : StageTest
         Assert.True(slabs.All(b => b.activeSelf));
         Buttons(wall, "Set_SlabButton_", 9, 1, 7, 3, 8, 2, 6, 5, 4);
         Assert.True(Cleared(7));
-        Click("s4_pillar_2", "Find"); wall.Get_Item(); Got(); Back();
+        Pick("s4_pillar_2", true); Back();
         Assert.False(Active("slab_wall_9"));
 
         Tap("Popup_Pillar");

@@ -30,9 +30,10 @@ public class Stage15Tests : StageTest
         Tap("Popup_Lever");
         var crank = Host.Find<S15_Popup_1>();
         Use("s5_lever"); crank.Set_Pendant();
+        Assert.False(Host.Click("S15_Popup_1", "Set_Button"));
         Crank(crank, crank.m_Handle.transform);
         Assert.True(Cleared(0));
-        crank.Set_Button(); Back();
+        Click("S15_Popup_1", "Set_Button"); Back();
         Assert.True(Active("Popup_Power_Box"));
 
         Tap("Popup_Power_Box");
@@ -40,7 +41,7 @@ public class Stage15Tests : StageTest
         Use("s5_card"); power.Use_Card();
         Assert.True(Cleared(1));
         power.Select_Damage(); Host.Run(2.1f);
-        power.Use_SwtichOn(); power.Set_Slot_2(); Got(); Back();
+        power.Use_SwtichOn(); Click("S15_Popup_3", "Set_Slot_2"); Got(); Back();
         Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
 
         // Room 2: the tank burns a bare hand and fills the syringe, which makes the empty
@@ -65,8 +66,8 @@ public class Stage15Tests : StageTest
         // Room 1: three charged batteries in the power box, switched on, power the plant.
         Tap("Door_Room2_Prev"); Host.Run(0.5f);
         Tap("Popup_Power_Box");
-        Use("s5_battery_3"); power.Set_Slot_1();
-        Use("s5_battery_3"); power.Set_Slot_2();
+        Use("s5_battery_3"); Click("S15_Popup_3", "Set_Slot_1");
+        Use("s5_battery_3"); Click("S15_Popup_3", "Set_Slot_2");
         power.Use_SwtichOff(); Back();
         Assert.True(Cleared(7));
         Assert.True(Active("powerbox_on"));
@@ -87,7 +88,7 @@ public class Stage15Tests : StageTest
         Tap("Popup_Machine");
         var machine = Host.Find<S15_Popup_6>();
         Assert.True(Host.Get<GameObject>(machine, "m_Button_On").activeSelf);
-        machine.Use_Button(); Back();
+        Click("S15_Popup_6", "Use_Button"); Back();
         Pick("s5_battery_2");
         Tap("Popup_Battery"); Charge(charger); Back();
 
