@@ -93,6 +93,7 @@ public static partial class Stages
         Set(bones, "m_Head_3", Obj("Head_3", bones.transform, false));
         var tail = Obj("Tail", bones.transform, 269.9f, 14f);
         Collider(tail, 40, 40);
+        tail.Add<UIButton>().onClick.Add(new EventDelegate(bones, "Touch_Tail"));
         Set(bones, "m_Tail", tail.transform);
         Set(bones, "m_BoneList", List(5, i => Obj("Bone_" + (i + 1), bones.transform, -120 + 60 * i, 14f).transform));
         Set(bones, "m_AnimationCurve", Shake());

@@ -32,7 +32,7 @@ public static partial class Stages
         Set(power, "m_SpineLightning", Skeleton("Spine_Lightning", power.transform, false).gameObject);
         Set(power, "m_SwitchOn", Obj("SwitchOn", power.transform));
         Set(power, "m_SwitchOff", Obj("SwitchOff", power.transform, false));
-        var danger = Collider(Obj("Damage", power.transform), 100, 100).Disabled();
+        var danger = Collider(Button("Damage", power.transform, power, "Select_Damage"), 100, 100).Disabled();
         Set(power, "m_Damage_Collider", danger);
         Set(power, "m_Battery_Sprite_List", Sprites("Battery", 3));
         var slots = List(3, i => Button("Slot_" + (i + 1), power.transform, power, "Set_Slot_" + (i + 1)));
@@ -126,7 +126,7 @@ public static partial class Stages
         Set(panel, "m_SwitchOnCollider", Collider(Obj("SwitchOnArea", panel.transform), 100, 100));
         Set(panel, "m_SwitchOff", Obj("SwitchOff", panel.transform, false));
         Set(panel, "m_Battery", Obj("Battery", panel.transform, false));
-        Set(panel, "m_Damage_Collider", Collider(Obj("Damage", panel.transform), 100, 100));
+        Set(panel, "m_Damage_Collider", Collider(Button("Damage", panel.transform, panel, "Select_Damage"), 100, 100));
         Set(panel, "m_PW_Arrow", Obj("PW_Arrow", panel.transform, false));
         Set(panel, "m_PW_List", List(5, i => Obj("PW_" + i, panel.transform, false)));
         Set(panel, "m_Error", Script<UI2DSprite>("Error", panel.transform, false));

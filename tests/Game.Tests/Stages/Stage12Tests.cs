@@ -90,13 +90,13 @@ public class Stage12Tests : StageTest
 
         // The fish bones: a wrong setting only shakes the tail; heights 1, 4, 0, 3, 0 open it.
         Tap("Popup_Fish");
-        var bones = Find<S12_Popup_6>("S12_Popup_6");
-        bones.Touch_Tail(); Host.Run(0.8f);
+        Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.8f);
         Assert.False(Active("Head_2"));
         foreach (var (bone, presses) in new[] { (1, 5), (2, 2), (3, 6), (4, 1), (5, 6) })
             for (int i = 0; i < presses; i++) Host.Click("S12_Popup_6", "Touch_Bone_" + bone);
-        bones.Touch_Tail(); Host.Run(0.8f);
+        Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.8f);
         Assert.True(Active("fish_bones_open"));
+        Assert.False(Host.Click("S12_Popup_6", "Touch_Tail"));
         Pick("s2_blueball", true);
         Assert.True(Active("fish_bones_empty"));
         Back();

@@ -40,7 +40,7 @@ public class Stage15Tests : StageTest
         var power = Host.Find<S15_Popup_3>();
         Use("s5_card"); power.Use_Card();
         Assert.True(Cleared(1));
-        power.Select_Damage(); Host.Run(2.1f);
+        Click("S15_Popup_3", "Select_Damage"); Host.Run(2.1f);
         power.Use_SwtichOn(); Click("S15_Popup_3", "Set_Slot_2"); Got(); Back();
         Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
 
