@@ -66,7 +66,7 @@ public static partial class Stages
 
         // The LED box: four rows of five switches, then the gear inside.
         Set(ledBox, "m_Cover", Obj("Cover", ledBox.transform));
-        Set(ledBox, "m_Item", PopupItem("s6_saw_3", ledBox.transform, false).gameObject);
+        Set(ledBox, "m_Item", PopupItem("s6_saw_3", ledBox.transform, false).Calls(ledBox, "Get_Item").gameObject);
         Set(ledBox, "m_AnimationCurve", new AnimationCurve());
         Set(ledBox, "m_Led_YellowList", List(4, i => Obj("Led_Yellow_" + i, ledBox.transform, i == 0)));
         Set(ledBox, "m_Led_RedList", List(4, i => Script<UI2DSprite>("Led_Red_" + i, ledBox.transform, false)));
@@ -80,9 +80,9 @@ public static partial class Stages
         opener[2].Affects(gearOn, leverDoor.gameObject);
 
         // The secret drawer: the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
-        Set(secret, "m_Pocket", Obj("Pocket", secret.transform));
+        Set(secret, "m_Pocket", Button("Pocket", secret.transform, secret, "Get_Item"));
         Set(secret, "m_Cover", Obj("Cover", secret.transform));
-        var battery = PopupItem("c2_hidden_battery", secret.transform, false);
+        var battery = PopupItem("c2_hidden_battery", secret.transform, false).Calls(secret, "Get_SecretItem");
         Set(battery, "b_isSecretItem", true);
         Set(secret, "m_Item", battery.gameObject);
         Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));

@@ -49,8 +49,8 @@ public static partial class Stages
         // The toaster: bread in, the switch bakes it; the toast shows the signboard's code.
         Collider(toaster.gameObject, 200, 200);
         Set(toaster, "m_Collider", toaster.GetComponent<Collider2D>());
-        Set(toaster, "m_Bread", Obj("Bread", toaster.transform, false));
-        Set(toaster, "m_Bread_Bake", Obj("Bread_Bake", toaster.transform, false));
+        Set(toaster, "m_Bread", Button("Bread", toaster.transform, toaster, "Get_Bread", false));
+        Set(toaster, "m_Bread_Bake", Button("Bread_Bake", toaster.transform, toaster, "Get_BreadBake", false));
         Set(toaster, "m_SwitchPop", Obj("SwitchPop", toaster.transform));
         Set(toaster, "m_SwitchPush", Obj("SwitchPush", toaster.transform, false));
         opener[0].Affects(s.Shown("toaster_bread", 1, -8, -3, false), s.Shown("toast_pattern", 1, -8, -1, false));

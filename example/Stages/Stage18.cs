@@ -70,10 +70,11 @@ public static partial class Stages
         Set(gacha, "m_CoinSlot_1", Obj("CoinSlot_1", gacha.transform));
         Set(gacha, "m_Coin", Obj("Coin", gacha.transform, false));
         Set(gacha, "m_CoinSlot_2", Obj("CoinSlot_2", gacha.transform, false));
-        var capsule = PopupItem("s8_bead", gacha.transform, false).gameObject;
-        Set(gacha, "m_Item_Gacha", capsule);
+        // The capsule lies behind the flap: it is seen, and taken, only with the flap open.
+        var flapOpen = Obj("GachaCoverOn", gacha.transform, false);
+        Set(gacha, "m_Item_Gacha", PopupItem("s8_bead", flapOpen.transform, false).Calls(gacha, "Get_Item").gameObject);
         Set(gacha, "m_CoverOff", Obj("GachaCoverOff", gacha.transform));
-        Set(gacha, "m_CoverOn", Obj("GachaCoverOn", gacha.transform, false));
+        Set(gacha, "m_CoverOn", flapOpen);
         opener[2].Affects(s.Shown("gacha_coin", 2, -4, -3, false), s.Object("gacha_full", 2, -4, -3),
             s.Shown("gacha_out", 2, -4, -3, false), s.Object("gacha_closed", 2, -4, -4),
             s.Shown("gacha_open", 2, -4, -4, false), s.Shown("gacha_capsule", 2, -4, -4, false));
@@ -88,7 +89,7 @@ public static partial class Stages
         // The crocodile: its six teeth pulled in order give the jewel.
         Set(crocodile, "m_Cover", Obj("Cover", crocodile.transform));
         var jewel = Obj("Jewel", crocodile.transform, false);
-        PopupItem("s8_jewel", jewel.transform, true);
+        PopupItem("s8_jewel", jewel.transform, true).Calls(crocodile, "Get_Item");
         Set(crocodile, "m_Jewel", jewel);
         Set(crocodile, "m_Crocodile", Obj("Crocodile", crocodile.transform));
         Set(crocodile, "m_CrocodileBite", Obj("CrocodileBite", crocodile.transform, false));

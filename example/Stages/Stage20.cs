@@ -25,6 +25,7 @@ public static partial class Stages
         Set(campfire, "m_Wood", Obj("wood", campfire.transform));
         var beaker = Skeleton("beaker", campfire.transform).Playing("ani_3_1");
         Set(campfire, "m_Spine_Beaker", beaker);
+        beaker.gameObject.Add<UIButton>().Calls(campfire, "Get_Beaker");
         Set(campfire, "m_Spine_Fire", Obj("fire", campfire.transform, false));
 
         var drawer = s.Object<Obj_Normal_repeat>("drawer_1", 1, -3, -4, 2, 2);
@@ -44,7 +45,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("box_1", 1, -7, 3, true), s.Shown("box_cards", 1, -7, 3, true),
             s.Shown("box_cut", 1, -7, 3, false), s.Shown("box_empty", 1, -7, 3, false));
         Set(box, "m_keycard1_1", Obj("keycard1_1", box.transform));
-        Set(box, "m_keycard1_2", Obj("keycard1_2", box.transform, false));
+        Set(box, "m_keycard1_2", Button("keycard1_2", box.transform, box, "Get_KetCard", false));
         Set(box, "m_keycard1_3", Obj("keycard1_3", box.transform, false));
 
         var doorLock = s.Popup<S20_Popup_4>("Popup_Door_lock", 1, 9, 2, 1, 2);
@@ -54,7 +55,7 @@ public static partial class Stages
         var machine = s.Popup<S20_Popup_10>("Popup_Machine", 1, -3, 3, 2, 2);
         var machineOpen = s.Shown("machine_open", 1, -3, 3, false);
         s.Opener().Affects(s.Shown("machine_closed", 1, -3, 3, true), machineOpen, Obj("machine_card", machineOpen.transform));
-        Set(machine, "m_Item_KeyCard", Obj("keycard", machine.transform));
+        Set(machine, "m_Item_KeyCard", Button("keycard", machine.transform, machine, "Get_KeyCard"));
         Set(machine, "m_Button_List", Parts("button", machine.transform, 5, true));
         Set(machine, "m_Led_G_List", Sprites2D("led_g", machine.transform, 9, true));
         Set(machine, "m_Led_R_List", Sprites2D("led_r", machine.transform, 9, true));
@@ -96,7 +97,7 @@ public static partial class Stages
         Set(typewriter, "m_AnimationCurve", Rise());
         Set(typewriter, "m_Cover_1", Obj("cover_1", typewriter.transform));
         Set(typewriter, "m_Cover_2", Obj("cover_2", typewriter.transform, false));
-        Set(typewriter, "m_Cover_3", Obj("cover_3", typewriter.transform, false));
+        Set(typewriter, "m_Cover_3", Button("cover_3", typewriter.transform, typewriter, "Get_Item", false));
         Set(typewriter, "m_ArrowButton_ColliderList", List(2, i => (Collider2D)Collider(Obj("arrow_button_" + i, typewriter.transform, true), 100, 100)));
 
         var shelfOpen = s.Shown("bookshelf_unlocked", 2, 5, 2, false);

@@ -52,6 +52,7 @@ public class Stage16Tests : StageTest
         Tap("Cupboard_1");
         Tap("Popup_Box");
         var box = Find<S16_Popup_2>("S16_Popup_2");
+        Assert.False(Host.Click("S16_Popup_2", "Get_Item"));
         box.SolutionCheck();
         Assert.True(Active("Led_Red_0"));
         Host.Run(1.2f);
@@ -64,7 +65,6 @@ public class Stage16Tests : StageTest
         Assert.True(box.Get_IsSuccess());
         Assert.True(Active("box_open"));
         Pick("s6_saw_3", true);
-        box.Get_Item();
         Assert.False(Active("box_closed"));
         Back();
 
@@ -167,7 +167,8 @@ public class Stage16Tests : StageTest
         Tap("Room3_cupboard_1");
         Tap("Popup_drawer_1");
         var drawer = Find<S16_Popup_4>("S16_Popup_4");
-        drawer.Get_Item();
+        Assert.False(Host.Click("S16_Popup_4", "Get_SecretItem"));
+        Click("S16_Popup_4", "Get_Item");
         Assert.True(Active("drawer_open"));
         for (int i = 0; i < 5; i++) drawer.Button_1_On();
         Host.Run(0.3f);
@@ -177,7 +178,6 @@ public class Stage16Tests : StageTest
         Assert.True(Cleared(10));
         Assert.True(Active("drawer_battery"));
         Pick("c2_hidden_battery", true);
-        drawer.Get_SecretItem();
         Assert.False(Active("drawer_battery"));
         Back();
 

@@ -21,10 +21,11 @@ public class Stage17Tests : StageTest
         toaster.Use_Toster();
         Host.Run(3.1f);
         Assert.False(Cleared(0));
+        Assert.False(Host.Click("S17_Popup_1", "Get_Bread"));
         Use("s7_bread_1");
         toaster.Use_Item();
         Assert.True(Active("toaster_bread"));
-        toaster.Get_Bread();
+        Click("S17_Popup_1", "Get_Bread");
         Got();
         Assert.False(Active("toaster_bread"));
         Use("s7_bread_1");
@@ -33,7 +34,7 @@ public class Stage17Tests : StageTest
         Host.Run(3.1f);
         Assert.True(Cleared(0));
         Assert.True(Active("toast_pattern"));
-        toaster.Get_BreadBake();
+        Click("S17_Popup_1", "Get_BreadBake");
         Got();
         Assert.True(Has("s7_bread_2"));
         Assert.False(Active("toast_pattern"));

@@ -81,10 +81,10 @@ public class Stage18Tests : StageTest
         Turn(gacha, 40, 20);
         Assert.True(Cleared(4));
         Assert.True(Active("gacha_out"));
+        Assert.False(Host.Click("S18_Popup_3", "Get_Item"));
         gacha.Set_CoverOff();
         Assert.True(Active("gacha_capsule"));
         Pick("s8_bead", true);
-        gacha.Get_Item();
         Assert.False(Active("gacha_capsule"));
         gacha.Set_CoverOn();
         Assert.True(Active("gacha_closed"));
@@ -119,7 +119,6 @@ public class Stage18Tests : StageTest
         Buttons(crocodile, "Set_Tooth_", 4, 1, 6, 2, 3, 5);
         Assert.True(Active("crocodile_jewel"));
         Pick("s8_jewel", true);
-        crocodile.Get_Item();
         Assert.True(Cleared(6));
         Back();
 

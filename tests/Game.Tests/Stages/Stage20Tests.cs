@@ -27,7 +27,7 @@ public class Stage20Tests : StageTest
         Host.Run(2.1f);
         Pick("s10_knife");
         var fire = Opened<S20_Popup_1>("Popup_Desk");
-        fire.Get_Beaker();
+        Click("S20_Popup_1", "Get_Beaker");
         Assert.False(Has("s10_beaker"));
         Use("s10_knife");
         fire.Use_Knife();
@@ -45,7 +45,7 @@ public class Stage20Tests : StageTest
         Assert.True(Active("campfire_beaker_warm"));
         fire.Lever_Off();
         Assert.True(Active("campfire_beaker_done"));
-        fire.Get_Beaker();
+        Click("S20_Popup_1", "Get_Beaker");
         Got();
         Assert.True(Has("s10_beaker") && !Active("campfire_beaker_done"));
         Back();
@@ -58,9 +58,10 @@ public class Stage20Tests : StageTest
         TapItem("s10_fuse", 1);
         Got();
         var box = Opened<S20_Popup_2>("Popup_Box");
+        Assert.False(Host.Click("S20_Popup_2", "Get_KetCard"));
         Use("s10_knife");
         box.Use_Knife();
-        box.Get_KetCard();
+        Click("S20_Popup_2", "Get_KetCard");
         Got();
         Assert.True(Active("box_empty"));
         Back();
@@ -99,7 +100,7 @@ public class Stage20Tests : StageTest
         Host.Run(0.3f);
         typewriter.Touch_Button_4(); typewriter.Touch_Button_3(); typewriter.Touch_Button_5(); typewriter.Touch_Button_1(); typewriter.Touch_Button_2();
         Assert.True(Active("typewriter_record"));
-        typewriter.Get_Item();
+        Click("S20_Popup_6", "Get_Item");
         Back();
         Pick("s10_record");
         Tap("Popup_Bookshelf");
@@ -147,7 +148,7 @@ public class Stage20Tests : StageTest
         machine.Set_Button_1();
         Host.Run(3.2f);
         Assert.False(Common.Shared.m_isPopupAni);
-        machine.Get_KeyCard();
+        Click("S20_Popup_10", "Get_KeyCard");
         Got();
         Assert.False(Active("machine_card"));
         Back();
