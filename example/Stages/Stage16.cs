@@ -79,14 +79,14 @@ public static partial class Stages
         dial.m_Pendant_A = Obj("Pendant_A", dial.transform);
         opener[2].Affects(gearOn, leverDoor.gameObject);
 
-        // The secret drawer: the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
+        // The secret drawer: taking the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
         Set(secret, "m_Pocket", Button("Pocket", secret.transform, secret, "Get_Item"));
         Set(secret, "m_Cover", Obj("Cover", secret.transform));
         var battery = PopupItem("c2_hidden_battery", secret.transform, false).Calls(secret, "Get_SecretItem");
         Set(battery, "b_isSecretItem", true);
         Set(secret, "m_Item", battery.gameObject);
         Set(secret, "m_ButtonSpriteList", Sprites("S16_Button", 2));
-        var buttons = List(5, i => Script<UI2DSprite>("Button_" + i, secret.transform));
+        var buttons = List(5, i => Button("Button_" + i, secret.transform, secret, "Button_" + (i + 1) + "_On").Add<UI2DSprite>());
         Set(secret, "m_ButtonList", buttons);
         Set(secret, "m_ButtonColliderList", buttons.ConvertAll(b => Disabled(Collider(b.gameObject, 100, 100))));
         opener[3].Affects(s.Object("drawer_pocket", 3, 6, 3), s.Shown("drawer_open", 3, 6, 3, false),
