@@ -95,9 +95,10 @@ public static partial class Stages
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
         Set(board, "m_AnimationCurve", new AnimationCurve());
         Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
-        Set(board, "m_CoverList", List(2, i => Disabled(Collider(Obj("Cover_" + i, board.transform), 200, 200))));
+        Set(board, "m_CoverList", List(2, i => Disabled(Collider(Button("Cover_" + i, board.transform, board, "Cover_" + (i + 1) + "_Open"), 200, 200))));
         Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
-        Set(board, "m_NumButtonList", List(4, i => Obj("NumButton_" + i, board.transform, false)));
+        Set(board, "m_NumButtonList", List(4, i => Button("NumButton_" + i, board.transform, board, "Set_Button_" + (i + 1), false)));
+        Set(board, "m_On_Button", Button("On_Button", board.transform, board, "SolutionButton", false));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
         Set(board, "m_NumSpriteList", Sprites("S16_Num", 4));
         opener[4].Affects(s.Object("switch_screws_1", 2, 6, -2), s.Object("switch_screws_2", 2, 6, -2),
@@ -107,9 +108,10 @@ public static partial class Stages
         // The computer: the USB brings up sixteen pipes and ten moves.
         Collider(pipes.gameObject, 200, 200);
         Set(pipes, "m_Usb", Obj("Usb", pipes.transform, false));
-        Set(pipes, "m_PipeListObj", Obj("PipeList", pipes.transform, false));
+        var pipeList = Obj("PipeList", pipes.transform, false);
+        Set(pipes, "m_PipeListObj", pipeList);
         Set(pipes, "m_Move", Obj("Move", pipes.transform, false));
-        Set(pipes, "m_PipeList", List(16, i => Obj("Pipe_" + i, pipes.transform).transform));
+        Set(pipes, "m_PipeList", List(16, i => Button("Pipe_" + i, pipeList.transform, pipes, "Set_Pipe_Rotation_" + (i + 1)).transform));
         Set(pipes, "m_NumSpriteList", Sprites("S16_Move", 10));
         Set(pipes, "m_Error", Obj("Error", pipes.transform, false));
         Set(pipes, "m_Success", Obj("Success", pipes.transform, false));

@@ -78,7 +78,7 @@ public static partial class Stages
         }
         Set(panel, "m_ButtonList", List(5, i =>
         {
-            var slider = Obj("Slider_" + i, panel.transform);
+            var slider = Button("Slider_" + i, panel.transform, panel, "Set_Button_" + (i + 1));
             Collider(slider, 100, 100).enabled = false;
             return slider.transform;
         }));

@@ -54,10 +54,11 @@ public static partial class Stages
         monster.Affects(bathOpen);
 
         // The bathroom door: four screws, the cover, then the nipper cuts the wire.
-        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Obj("Cover", bathDoor.transform), 200, 200)));
-        Set(bathDoor, "m_CoverOpen", Obj("CoverOpen", bathDoor.transform, false));
-        Set(bathDoor, "m_Wire_1", Obj("Wire_1", bathDoor.transform));
-        Set(bathDoor, "m_Wire_2", Obj("Wire_2", bathDoor.transform, false));
+        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Button("Cover", bathDoor.transform, bathDoor, "Set_CoverClose"), 200, 200)));
+        var panelOpen = Obj("CoverOpen", bathDoor.transform, false);
+        Set(bathDoor, "m_CoverOpen", panelOpen);
+        Set(bathDoor, "m_Wire_1", Button("Wire_1", panelOpen.transform, bathDoor, "Use_Wire_1"));
+        Set(bathDoor, "m_Wire_2", Obj("Wire_2", panelOpen.transform, false));
         Set(bathDoor, "m_ScrewList", List(4, i => Obj("Screw_" + i, bathDoor.transform)));
         opener[0].Affects(s.Shown("bath_panel_open", 2, 4, -3, false), bathOpen, s.Object("bath_door", 2, 4, -1),
             s.Shown("bath_light", 2, 8, 3, false), opener[4].gameObject);
@@ -82,7 +83,7 @@ public static partial class Stages
         // The knight's door: the spring brings out the pendant; turned, the desk moves off the safe
         // and the door to room 2.
         Collider(knightDoor.gameObject, 200, 200);
-        Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false));
+        Set(knightDoor, "m_Pendant_A", Button("Pendant_A", knightDoor.transform, knightDoor, "Set_Press_Pendant_A", false));
         opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 
@@ -93,7 +94,7 @@ public static partial class Stages
         Set(crocodile, "m_Jewel", jewel);
         Set(crocodile, "m_Crocodile", Obj("Crocodile", crocodile.transform));
         Set(crocodile, "m_CrocodileBite", Obj("CrocodileBite", crocodile.transform, false));
-        Set(crocodile, "m_ToothList", List(6, i => Obj("Tooth_" + i, crocodile.transform)));
+        Set(crocodile, "m_ToothList", List(6, i => Button("Tooth_" + i, crocodile.transform, crocodile, "Set_Tooth_" + (i + 1))));
         opener[4].Affects(s.Shown("crocodile_jewel", 2, 8, -3, false), s.Object("crocodile_mouth", 2, 8, -3));
 
         // The queen's crown: the jewel in it calms the knight.
@@ -114,8 +115,8 @@ public static partial class Stages
         Set(lever, "m_Red", Obj("Red", lever.transform));
         Set(lever, "m_Green", Obj("Green", lever.transform, false));
         Set(lever, "m_Door", Obj("Door", lever.transform));
-        Set(lever, "m_LeverCollider", Obj("LeverCollider", lever.transform, false));
-        Set(lever, "m_Lever", Obj("Lever", lever.transform, false));
+        Set(lever, "m_LeverCollider", Button("LeverCollider", lever.transform, lever, "Use_Lever", false));
+        Set(lever, "m_Lever", Button("Lever", lever.transform, lever, "Use_LeverMove", false));
         Set(lever, "m_LeverOn", Obj("LeverOn", lever.transform, false));
         opener[7].Affects(s.Object("lever_red", 1, 8, 3), s.Shown("lever_stick", 1, 8, 3, false),
             s.Shown("lever_on", 1, 8, 3, false), s.Object("exit_wall", 1, 8, -2), clearDoor.gameObject, opener[7].gameObject);

@@ -17,7 +17,7 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("keybox_1", 1, -3, 2, true), s.Shown("keybox_magnet", 1, -3, 2, false));
         var key = Obj("key", keybox.transform, -150, 0, true);
         Set(keybox, "m_KeyCollider", Collider(key, 100, 100));
-        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -150, 0, false).transform);
+        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -150, 0, false).Add<UIButton>().Calls(keybox, "Magnet_Press").transform);
         Set(keybox, "m_MagnetMaxX", Obj("magnet_max", keybox.transform, 150, 0, true).transform);
 
         s.Item("s9_knife", 1, 0, -4);
@@ -49,11 +49,11 @@ public static partial class Stages
             s.Shown("doorlock_off", 2, 6, 2, true), s.Shown("doorlock_standby", 2, 6, 2, false),
             s.Shown("wall_code", 2, 3, 5, false), generatorRunning);
         Set(board, "m_Lock", Obj("lock", board.transform));
-        var cover1 = Obj("cover_1", board.transform);
+        var cover1 = Button("cover_1", board.transform, board, "Use_Cover");
         Set(board, "m_Cover_1", Collider(cover1, 200, 200));
         cover1.GetComponent<Collider2D>().enabled = false;
         Set(board, "m_Cover_2", Obj("cover_2", board.transform, false));
-        Set(board, "m_WireCollider", Obj("wire_slot", board.transform, false));
+        Set(board, "m_WireCollider", Button("wire_slot", board.transform, board, "Use_Wire", false));
         Set(board, "m_Wire", Obj("wire", board.transform, false));
         Set(board, "m_LeverOff", Obj("lever_off", board.transform, false));
         Set(board, "m_LeverOn", Obj("lever_on", board.transform, false));
@@ -61,7 +61,8 @@ public static partial class Stages
         var generator = s.Popup<S19_Popup_4>("Popup_Generator", 2, 0, 2, 2, 2);
         s.Opener().Affects(generatorRunning, roomLight, doorlockOn);
         Set(generator, "m_Led_List", List(31, i => Obj("led_" + i, generator.transform, false)));
-        Set(generator, "m_Button_Collider_List", List(4, i => (Collider2D)Collider(Obj("button_" + i, generator.transform, false), 100, 100)));
+        var arrows = new[] { "Right", "Left", "Up", "Down" };
+        Set(generator, "m_Button_Collider_List", List(4, i => (Collider2D)Collider(Button("button_" + arrows[i], generator.transform, generator, "Set_Button_" + arrows[i], false), 100, 100)));
 
         var keypad = s.Popup<S19_Popup_6>("Popup_Door_lock", 2, 6, 2, 1, 2);
         var door2 = s.Door("Door_Room2", 2, 12, 0, "Next", 3, true);

@@ -68,7 +68,7 @@ public static partial class Stages
         Set(fuses, "m_Fuse_2", Obj("fuse_2", fuses.transform, false));
         var dials = Obj("dials", fuses.transform, false);
         Set(fuses, "m_ButtonListObj", dials);
-        Set(fuses, "m_Button_List", List(4, i => Obj("dial_" + i, dials.transform, true).transform));
+        Set(fuses, "m_Button_List", List(4, i => Button("dial_" + i, dials.transform, fuses, "Use_Buton_" + (i + 1)).transform));
         var fuseSpine = Skeleton("fuse_spine", fuses.transform).Playing("ani_4_1");
         Set(fuses, "m_Spine_Fuse", fuseSpine);
         Set(fuses, "m_Drawer", Obj("drawer", fuses.transform, false));
@@ -92,11 +92,13 @@ public static partial class Stages
         Set(typewriter, "m_ArrowImageList", Sprites("arrow", 2));
         Set(typewriter, "m_ScreenArrow", Obj("screen_arrow", typewriter.transform));
         Set(typewriter, "m_ScreenError", Script<UI2DSprite>("screen_error", typewriter.transform, false));
-        Set(typewriter, "m_Button_Up_List", Parts("button_up", typewriter.transform, 5, true));
-        Set(typewriter, "m_Button_Down_List", Parts("button_down", typewriter.transform, 5, false));
+        // The keys lie under the opened cover, which the arrows lift.
+        var opened = Obj("cover_2", typewriter.transform, false);
+        Set(typewriter, "m_Button_Up_List", List(5, i => Button("button_up_" + i, opened.transform, typewriter, "Touch_Button_" + (i + 1))));
+        Set(typewriter, "m_Button_Down_List", Parts("button_down", opened.transform, 5, false));
         Set(typewriter, "m_AnimationCurve", Rise());
         Set(typewriter, "m_Cover_1", Obj("cover_1", typewriter.transform));
-        Set(typewriter, "m_Cover_2", Obj("cover_2", typewriter.transform, false));
+        Set(typewriter, "m_Cover_2", opened);
         Set(typewriter, "m_Cover_3", Button("cover_3", typewriter.transform, typewriter, "Get_Item", false));
         Set(typewriter, "m_ArrowButton_ColliderList", List(2, i => (Collider2D)Collider(Obj("arrow_button_" + i, typewriter.transform, true), 100, 100)));
 

@@ -63,6 +63,7 @@ public class Stage17Tests : StageTest
         // The panel: the wire under the sparks shocks; switches off, wire, cupid, switches on, sliders.
         Tap("Popup_Table");
         var panel = Find<S17_Popup_3>("S17_Popup_3");
+        Assert.False(Host.Click("S17_Popup_3", "Set_Button_1"));
         Use("s7_wire");
         panel.Use_Wire();
         Assert.Equal(3, Life());

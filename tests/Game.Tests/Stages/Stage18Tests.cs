@@ -134,6 +134,7 @@ public class Stage18Tests : StageTest
         Assert.Equal(2, Life());
         Tap("Popup_Lever");
         var lever = Find<S18_Popup_9>("S18_Popup_9");
+        Assert.False(Host.Click("S18_Popup_9", "Use_LeverMove"));
         Use("s8_idcard");
         lever.Use_Card();
         Assert.True(Active("LeverCollider"));
