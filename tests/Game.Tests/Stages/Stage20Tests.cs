@@ -67,6 +67,7 @@ public class Stage20Tests : StageTest
         Back();
         Combine("s10_keycard1_1", "s10_chip");
         var doorLock = Opened<S20_Popup_4>("Popup_Door_lock");
+        Assert.False(Host.Click("S20_Popup_4", "Touch_NumPad_7"));
         Use("s10_keycard1_2");
         doorLock.Use_KeyCard();
         Assert.True(Active("doorlock_lit"));
