@@ -54,10 +54,11 @@ public static partial class Stages
         monster.Affects(bathOpen);
 
         // The bathroom door: four screws, the cover, then the nipper cuts the wire.
-        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Obj("Cover", bathDoor.transform), 200, 200)));
-        Set(bathDoor, "m_CoverOpen", Obj("CoverOpen", bathDoor.transform, false));
-        Set(bathDoor, "m_Wire_1", Obj("Wire_1", bathDoor.transform));
-        Set(bathDoor, "m_Wire_2", Obj("Wire_2", bathDoor.transform, false));
+        Set(bathDoor, "m_CoverCollider", Disabled(Collider(Button("Cover", bathDoor.transform, bathDoor, "Set_CoverClose"), 200, 200)));
+        var panelOpen = Obj("CoverOpen", bathDoor.transform, false);
+        Set(bathDoor, "m_CoverOpen", panelOpen);
+        Set(bathDoor, "m_Wire_1", Button("Wire_1", panelOpen.transform, bathDoor, "Use_Wire_1"));
+        Set(bathDoor, "m_Wire_2", Obj("Wire_2", panelOpen.transform, false));
         Set(bathDoor, "m_ScrewList", List(4, i => Obj("Screw_" + i, bathDoor.transform)));
         opener[0].Affects(s.Shown("bath_panel_open", 2, 4, -3, false), bathOpen, s.Object("bath_door", 2, 4, -1),
             s.Shown("bath_light", 2, 8, 3, false), opener[4].gameObject);
@@ -70,10 +71,11 @@ public static partial class Stages
         Set(gacha, "m_CoinSlot_1", Obj("CoinSlot_1", gacha.transform));
         Set(gacha, "m_Coin", Obj("Coin", gacha.transform, false));
         Set(gacha, "m_CoinSlot_2", Obj("CoinSlot_2", gacha.transform, false));
-        var capsule = PopupItem("s8_bead", gacha.transform, false).gameObject;
-        Set(gacha, "m_Item_Gacha", capsule);
+        // The capsule lies behind the flap: it is seen, and taken, only with the flap open.
+        var flapOpen = Obj("GachaCoverOn", gacha.transform, false);
+        Set(gacha, "m_Item_Gacha", PopupItem("s8_bead", flapOpen.transform, false).Calls(gacha, "Get_Item").gameObject);
         Set(gacha, "m_CoverOff", Obj("GachaCoverOff", gacha.transform));
-        Set(gacha, "m_CoverOn", Obj("GachaCoverOn", gacha.transform, false));
+        Set(gacha, "m_CoverOn", flapOpen);
         opener[2].Affects(s.Shown("gacha_coin", 2, -4, -3, false), s.Object("gacha_full", 2, -4, -3),
             s.Shown("gacha_out", 2, -4, -3, false), s.Object("gacha_closed", 2, -4, -4),
             s.Shown("gacha_open", 2, -4, -4, false), s.Shown("gacha_capsule", 2, -4, -4, false));
@@ -81,18 +83,18 @@ public static partial class Stages
         // The knight's door: the spring brings out the pendant; turned, the desk moves off the safe
         // and the door to room 2.
         Collider(knightDoor.gameObject, 200, 200);
-        Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false));
+        Set(knightDoor, "m_Pendant_A", Button("Pendant_A", knightDoor.transform, knightDoor, "Set_Press_Pendant_A", false));
         opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 
         // The crocodile: its six teeth pulled in order give the jewel.
         Set(crocodile, "m_Cover", Obj("Cover", crocodile.transform));
         var jewel = Obj("Jewel", crocodile.transform, false);
-        PopupItem("s8_jewel", jewel.transform, true);
+        PopupItem("s8_jewel", jewel.transform, true).Calls(crocodile, "Get_Item");
         Set(crocodile, "m_Jewel", jewel);
         Set(crocodile, "m_Crocodile", Obj("Crocodile", crocodile.transform));
         Set(crocodile, "m_CrocodileBite", Obj("CrocodileBite", crocodile.transform, false));
-        Set(crocodile, "m_ToothList", List(6, i => Obj("Tooth_" + i, crocodile.transform)));
+        Set(crocodile, "m_ToothList", List(6, i => Button("Tooth_" + i, crocodile.transform, crocodile, "Set_Tooth_" + (i + 1))));
         opener[4].Affects(s.Shown("crocodile_jewel", 2, 8, -3, false), s.Object("crocodile_mouth", 2, 8, -3));
 
         // The queen's crown: the jewel in it calms the knight.
@@ -113,8 +115,8 @@ public static partial class Stages
         Set(lever, "m_Red", Obj("Red", lever.transform));
         Set(lever, "m_Green", Obj("Green", lever.transform, false));
         Set(lever, "m_Door", Obj("Door", lever.transform));
-        Set(lever, "m_LeverCollider", Obj("LeverCollider", lever.transform, false));
-        Set(lever, "m_Lever", Obj("Lever", lever.transform, false));
+        Set(lever, "m_LeverCollider", Button("LeverCollider", lever.transform, lever, "Use_Lever", false));
+        Set(lever, "m_Lever", Button("Lever", lever.transform, lever, "Use_LeverMove", false));
         Set(lever, "m_LeverOn", Obj("LeverOn", lever.transform, false));
         opener[7].Affects(s.Object("lever_red", 1, 8, 3), s.Shown("lever_stick", 1, 8, 3, false),
             s.Shown("lever_on", 1, 8, 3, false), s.Object("exit_wall", 1, 8, -2), clearDoor.gameObject, opener[7].gameObject);

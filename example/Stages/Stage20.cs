@@ -25,6 +25,7 @@ public static partial class Stages
         Set(campfire, "m_Wood", Obj("wood", campfire.transform));
         var beaker = Skeleton("beaker", campfire.transform).Playing("ani_3_1");
         Set(campfire, "m_Spine_Beaker", beaker);
+        beaker.gameObject.Add<UIButton>().Calls(campfire, "Get_Beaker");
         Set(campfire, "m_Spine_Fire", Obj("fire", campfire.transform, false));
 
         var drawer = s.Object<Obj_Normal_repeat>("drawer_1", 1, -3, -4, 2, 2);
@@ -44,17 +45,18 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("box_1", 1, -7, 3, true), s.Shown("box_cards", 1, -7, 3, true),
             s.Shown("box_cut", 1, -7, 3, false), s.Shown("box_empty", 1, -7, 3, false));
         Set(box, "m_keycard1_1", Obj("keycard1_1", box.transform));
-        Set(box, "m_keycard1_2", Obj("keycard1_2", box.transform, false));
+        Set(box, "m_keycard1_2", Button("keycard1_2", box.transform, box, "Get_KetCard", false));
         Set(box, "m_keycard1_3", Obj("keycard1_3", box.transform, false));
 
         var doorLock = s.Popup<S20_Popup_4>("Popup_Door_lock", 1, 9, 2, 1, 2);
         s.Opener().Affects(s.Shown("doorlock_lit", 1, 9, 2, false), s.Door("Door_Room1", 1, 11, -1, "Next", 2, true).gameObject);
         Keypad(doorLock, 5);
+        Keys(doorLock);
 
         var machine = s.Popup<S20_Popup_10>("Popup_Machine", 1, -3, 3, 2, 2);
         var machineOpen = s.Shown("machine_open", 1, -3, 3, false);
         s.Opener().Affects(s.Shown("machine_closed", 1, -3, 3, true), machineOpen, Obj("machine_card", machineOpen.transform));
-        Set(machine, "m_Item_KeyCard", Obj("keycard", machine.transform));
+        Set(machine, "m_Item_KeyCard", Button("keycard", machine.transform, machine, "Get_KeyCard"));
         Set(machine, "m_Button_List", Parts("button", machine.transform, 5, true));
         Set(machine, "m_Led_G_List", Sprites2D("led_g", machine.transform, 9, true));
         Set(machine, "m_Led_R_List", Sprites2D("led_r", machine.transform, 9, true));
@@ -67,7 +69,7 @@ public static partial class Stages
         Set(fuses, "m_Fuse_2", Obj("fuse_2", fuses.transform, false));
         var dials = Obj("dials", fuses.transform, false);
         Set(fuses, "m_ButtonListObj", dials);
-        Set(fuses, "m_Button_List", List(4, i => Obj("dial_" + i, dials.transform, true).transform));
+        Set(fuses, "m_Button_List", List(4, i => Button("dial_" + i, dials.transform, fuses, "Use_Buton_" + (i + 1)).transform));
         var fuseSpine = Skeleton("fuse_spine", fuses.transform).Playing("ani_4_1");
         Set(fuses, "m_Spine_Fuse", fuseSpine);
         Set(fuses, "m_Drawer", Obj("drawer", fuses.transform, false));
@@ -75,6 +77,7 @@ public static partial class Stages
         var clearLock = s.Popup<S20_Popup_11>("Popup_ClearDoor_lock", 1, -11, 3, 1, 2);
         s.Opener().Affects(s.Shown("clearlock_lit", 1, -11, 3, false), s.Door("Door_Room_Clear", 1, -11, -1, "Clear", 1, true).gameObject);
         Keypad(clearLock, 5);
+        Keys(clearLock);
 
         // ---------- room 2
         s.Item("s10_sprayer_1", 2, -10, -5);
@@ -91,12 +94,14 @@ public static partial class Stages
         Set(typewriter, "m_ArrowImageList", Sprites("arrow", 2));
         Set(typewriter, "m_ScreenArrow", Obj("screen_arrow", typewriter.transform));
         Set(typewriter, "m_ScreenError", Script<UI2DSprite>("screen_error", typewriter.transform, false));
-        Set(typewriter, "m_Button_Up_List", Parts("button_up", typewriter.transform, 5, true));
-        Set(typewriter, "m_Button_Down_List", Parts("button_down", typewriter.transform, 5, false));
+        // The keys lie under the opened cover, which the arrows lift.
+        var opened = Obj("cover_2", typewriter.transform, false);
+        Set(typewriter, "m_Button_Up_List", List(5, i => Button("button_up_" + i, opened.transform, typewriter, "Touch_Button_" + (i + 1))));
+        Set(typewriter, "m_Button_Down_List", Parts("button_down", opened.transform, 5, false));
         Set(typewriter, "m_AnimationCurve", Rise());
         Set(typewriter, "m_Cover_1", Obj("cover_1", typewriter.transform));
-        Set(typewriter, "m_Cover_2", Obj("cover_2", typewriter.transform, false));
-        Set(typewriter, "m_Cover_3", Obj("cover_3", typewriter.transform, false));
+        Set(typewriter, "m_Cover_2", opened);
+        Set(typewriter, "m_Cover_3", Button("cover_3", typewriter.transform, typewriter, "Get_Item", false));
         Set(typewriter, "m_ArrowButton_ColliderList", List(2, i => (Collider2D)Collider(Obj("arrow_button_" + i, typewriter.transform, true), 100, 100)));
 
         var shelfOpen = s.Shown("bookshelf_unlocked", 2, 5, 2, false);
