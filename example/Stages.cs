@@ -180,7 +180,14 @@ public static partial class Stages
     // open screens, and (where the pad has them) its buttons.
     public static void Keypad(UI_Popup_Base pad, int digits, bool buttons = true)
     {
-        if (buttons) Set(pad, "m_ButtonObj", Obj("buttons", pad.transform, false));
+        if (buttons)
+        {
+            // Its keys, each a button, under its buttons, which the script shows once the pad is on.
+            var keys = Obj("buttons", pad.transform, false);
+            Set(pad, "m_ButtonObj", keys);
+            foreach (var key in pad.GetType().GetMethods())
+                if (key.Name.StartsWith("Touch_NumPad_")) Button(key.Name, keys.transform, pad, key.Name);
+        }
         Set(pad, "m_NumList", List(digits, i => Script<UI2DSprite>("num_" + i, pad.transform, false)));
         Set(pad, "m_NumImageList", Sprites("num", 10));
         Set(pad, "m_ScreenNum", Obj("screen_num", pad.transform));

@@ -68,7 +68,6 @@ public static partial class Stages
         var door2 = s.Door("Door_Room2", 2, 12, 0, "Next", 3, true);
         s.Opener().Affects(doorlockOn, door2.gameObject);
         Keypad(keypad, 5);
-        Keys(keypad);
 
         // ---------- room 3: lever, plant, bottle (tube), hammer, x-ray board, DNA lock, clear door;
         // the secret plant and glass case
@@ -127,13 +126,5 @@ public static partial class Stages
         var secretPlant = s.Object<S19_Secret_Plant>("secret_plant", 3, -12, -4, 2, 2);
         Set(secretPlant, "m_Spine_Secret_Plant", Skeleton("secret_plant_spine", secretPlant.transform).Playing("ani_1_1"));
         Set(secretPlant, "m_SecretCollider", glass.GetComponent<Collider2D>());
-    }
-
-    // A keypad's keys, each a button, under its buttons, which the script shows once the pad is on.
-    static void Keys(UI_Popup_Base pad)
-    {
-        var keys = StandIn.Host.Get<GameObject>(pad, "m_ButtonObj").transform;
-        foreach (var key in pad.GetType().GetMethods())
-            if (key.Name.StartsWith("Touch_NumPad_")) Button(key.Name, keys, pad, key.Name);
     }
 }

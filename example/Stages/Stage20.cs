@@ -51,7 +51,6 @@ public static partial class Stages
         var doorLock = s.Popup<S20_Popup_4>("Popup_Door_lock", 1, 9, 2, 1, 2);
         s.Opener().Affects(s.Shown("doorlock_lit", 1, 9, 2, false), s.Door("Door_Room1", 1, 11, -1, "Next", 2, true).gameObject);
         Keypad(doorLock, 5);
-        Keys(doorLock);
 
         var machine = s.Popup<S20_Popup_10>("Popup_Machine", 1, -3, 3, 2, 2);
         var machineOpen = s.Shown("machine_open", 1, -3, 3, false);
@@ -77,7 +76,6 @@ public static partial class Stages
         var clearLock = s.Popup<S20_Popup_11>("Popup_ClearDoor_lock", 1, -11, 3, 1, 2);
         s.Opener().Affects(s.Shown("clearlock_lit", 1, -11, 3, false), s.Door("Door_Room_Clear", 1, -11, -1, "Clear", 1, true).gameObject);
         Keypad(clearLock, 5);
-        Keys(clearLock);
 
         // ---------- room 2
         s.Item("s10_sprayer_1", 2, -10, -5);
