@@ -113,7 +113,7 @@ public static class Program
             string targets = camera ? string.Join(", ", camera.CameraTargets.Select(t => t.name)) : "";
             if (targets != m_Targets) o.WriteLine("  camera targets: " + targets);
             m_Targets = targets;
-            string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage : "");
+            string counters = "coins " + UserData.coin + ", stamina " + UserData.stamina + ", hp " + UserData.hp + (Host.ActiveScene == "Scene_InGame" ? ", stage " + InGameManager.CurStage + ", room " + ChangeRoom.Shared.Get_RoomNum() : "");
             if (counters != m_Counters) o.WriteLine("  " + counters);
             m_Counters = counters;
             var saved = Host.Saved.Skip(m_Saved).Distinct().ToList();
