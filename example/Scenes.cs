@@ -175,7 +175,7 @@ public static class Scenes
     static GameObject HintPrefab()
     {
         var hint = Script<Hint>("Hint");
-        hint.gameObject.Add<UIButton>();
+        hint.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(hint, "Buy"));
         Set(hint, "m_Hint_CoverSpriteList", Sprites("HintCover", 2));
         Set(hint, "m_Hint_ClearMark", Obj("ClearMark", hint.transform, false));
         return hint.gameObject;

@@ -99,10 +99,12 @@ public class Stage
 
     // A popup of the stage and the object that opens it (an Obj_Popup named as Obj_Popup.cs
     // switches on it), connected as StageManager connects them. The popup is named after its
-    // class, or as the game finds it where it does.
+    // class, or as the game finds it where it does. The popup is a button (for what is used on
+    // it) that makes only the calls listed on it; its other buttons list theirs.
     public T Popup<T>(string opener, int room, float x, float y, float w = 1, float h = 1, string name = null) where T : UI_Popup_Base
     {
         var popup = Build.Popup<T>(name ?? typeof(T).Name, Popups);
+        popup.gameObject.Add<UIButton>();
         Root.m_Obj_Popup.Add(Object<Obj_Popup>(opener, room, x, y, w, h));
         return popup;
     }
@@ -132,21 +134,23 @@ public static partial class Stages
         return obj;
     }
 
-    // A part of a popup that a button (its collider, 100 pixels square) reaches.
+    // A part of a popup: a button (its collider 100 pixels square) that makes the calls listed on
+    // it, an object's Find first.
     public static T Part<T>(string name, Transform parent, bool active = true) where T : Component
     {
         var go = Obj(name, parent, active);
         Collider(go, 100, 100);
-        return go.Add<T>();
+        var part = go.Add<T>();
+        var button = go.Add<UIButton>();
+        if (part is Obj obj) button.onClick.Add(new EventDelegate(obj, "Find"));
+        return part;
     }
 
     // An item in a popup, shown or hidden until its puzzle hands it out; its button calls its
     // Find, and its collider goes off once it is taken.
     public static Obj_Item PopupItem(string name, Transform popup, bool shown)
     {
-        var item = Part<Obj_Item>(name, popup, shown).Off();
-        item.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(item, "Find"));
-        return item;
+        return Part<Obj_Item>(name, popup, shown).Off();
     }
 
     // The button calls that script's method too, after its other calls, as a scene lists a

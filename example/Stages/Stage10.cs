@@ -106,7 +106,7 @@ public static partial class Stages
 
         Collider(laser.gameObject, 400, 300);
         // The box is the button the gun is used on, off with its collider once the laser fires.
-        laser.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(laser, "Set_UseGun"));
+        laser.Calls(laser, "Set_UseGun");
         Set(laser, "m_SpineLazer", Skeleton("Spine_Lazer", laser.transform));
         Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).Calls(laser, "Get_Item").GetComponent<Collider2D>().Disabled());
 

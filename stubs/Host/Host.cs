@@ -97,11 +97,11 @@ namespace StandIn
 
         // What an NGUI button calls: a public method without arguments on the scripts of the object
         // it names ("Name#N": the Nth object of that name, in the order they were made; "Name": the
-        // shown one first). Where a button of the scene declares that call (its UIButton.onClick),
-        // it answers only while such a button is shown and on, and runs all that button's calls;
-        // otherwise the object itself must be shown and, where it is a button (a UIButton), with
-        // its UIButton and collider on, as NGUI's UIButton.isEnabled reads them. False when
-        // nothing answers.
+        // shown one first). Where a widget of the scene lists that call (a UIButton's onClick, a
+        // press or release list), it answers only while such a widget is shown and on (its
+        // UIButton and collider), and runs all the calls of that list. A call no widget lists
+        // answers on a shown object that is neither a button nor touched (a collider: taps reach
+        // it). False when nothing answers.
         public static bool Click(string objectName, string method)
         {
             int hash = objectName.LastIndexOf('#');
@@ -109,19 +109,28 @@ namespace StandIn
                 : Objects.Where(g => g.name == objectName.Substring(0, hash)).ElementAtOrDefault(int.TryParse(objectName.Substring(hash + 1), out int n) ? n - 1 : -1);
             if (go == null) return false;
             var scripts = go.m_Components.Where(c => !c.m_Destroyed && Engine.Method(c.GetType(), method)?.IsPublic == true).ToList();
-            var buttons = FindAll<UIButton>().Where(b => b.onClick.Any(d => d.m_MethodName == method && scripts.Contains(d.m_Target))).ToList();
-            var pressed = buttons.FirstOrDefault(b => Answers(b.gameObject));
-            if (scripts.Count == 0 || (buttons.Count > 0 ? pressed == null : !Answers(go))) return false;
-            if (pressed != null) foreach (var d in pressed.onClick.ToArray()) Engine.Call(d.m_Target, d.m_MethodName);
+            var lists = Widgets().Where(w => w.calls.Any(d => d.m_MethodName == method && scripts.Contains(d.m_Target))).ToList();
+            var pressed = lists.FirstOrDefault(w => Answers(w.go)).calls;
+            if (scripts.Count == 0 || (lists.Count > 0 ? pressed == null : !go.activeInHierarchy || go.GetComponent<UIButton>() != null || go.GetComponent<Collider2D>() != null)) return false;
+            if (pressed != null) foreach (var d in pressed.ToArray()) Engine.Call(d.m_Target, d.m_MethodName);
             else foreach (var c in scripts) Engine.Call(c, method);
             return true;
+        }
+
+        // The lists of calls that the widgets of the scene hold, each with the widget's object.
+        static IEnumerable<(GameObject go, List<EventDelegate> calls)> Widgets()
+        {
+            foreach (var go in Objects)
+                foreach (var c in go.m_Components.Where(c => !c.m_Destroyed))
+                    foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                        if (f.FieldType == typeof(List<EventDelegate>) && f.GetValue(c) is List<EventDelegate> calls) yield return (go, calls);
         }
 
         static bool Answers(GameObject go)
         {
             var button = go.GetComponent<UIButton>();
             var collider = go.GetComponent<Collider2D>();
-            return go.activeInHierarchy && (button == null || button.enabled && (collider == null || collider.enabled));
+            return go.activeInHierarchy && (button == null || button.enabled) && (collider == null || collider.enabled);
         }
 
         public static IEnumerable<GameObject> Objects

@@ -111,17 +111,17 @@ public abstract class StageTest : GameTest
         for (int i = 0; i < times; i++) button();
     }
 
-    // Buttons of a popup pressed in the order given.
+    // Buttons of a popup pressed in the order given, as the player clicks them.
     protected static void Buttons(Component popup, string method, params int[] order)
     {
-        foreach (int b in order) popup.SendMessage(method + b);
+        foreach (int b in order) Click(popup.name, method + b);
     }
 
     // Each button of a popup pressed as often as given, in order (button 1 first).
     protected static void Press(Component popup, string method, params int[] times)
     {
         for (int b = 0; b < times.Length; b++)
-            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
+            for (int i = 0; i < times[b]; i++) Click(popup.name, method + (b + 1));
     }
 
     // The god hand bought for 100 coins over the open puzzle popup.
@@ -140,9 +140,9 @@ public abstract class StageTest : GameTest
         float a = 0;
         Action<float> at = angle => Host.Press(640 + 100 * (float)Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)Math.Cos(angle * Mathf.Deg2Rad));
         at(a);
-        dial.SendMessage("Set_Press_Pendant_A");
+        Click(dial.name, "Set_Press_Pendant_A");
         for (int i = 0; i < steps; i++) at(a += degrees);
-        dial.SendMessage("Set_Release_Pendant_A");
+        Click(dial.name, "Set_Release_Pendant_A");
         Host.Release(640, 360);
     }
 
@@ -154,9 +154,9 @@ public abstract class StageTest : GameTest
         Func<float, Vector3> at = deg => centre + 100 * new Vector3((float)Math.Sin(deg * Math.PI / 180), (float)Math.Cos(deg * Math.PI / 180), 0);
         var p = at(0);
         Host.Press(p.x, p.y);
-        popup.SendMessage("Set_Press_Pendant_A");
+        Click(popup.name, "Set_Press_Pendant_A");
         for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
-        popup.SendMessage("Set_Release_Pendant_A");
+        Click(popup.name, "Set_Release_Pendant_A");
         Host.Release(p.x, p.y);
     }
 
