@@ -24,34 +24,36 @@ public static partial class Stages
         var keyLock = s.Object<S1_KeyLock>("wardrobe_keylock", 1, -3, 3.5f);
         Set(keyLock, "m_SpriteRenderer", keyLock.gameObject.Add<SpriteRenderer>());
         s.Opener().Affects(keyLock.gameObject);
-        wardrobe.m_NumList = List(4, i => Script<UI2DSprite>("Num_" + i, wardrobe.transform));
+        // The number lock's four wheels and its lock are buttons until it opens on the inner lock,
+        // whose cover the pendants open.
+        wardrobe.m_NumLockObj = Obj("NumLock", wardrobe.transform);
+        wardrobe.m_NumList = List(4, i => Button("Num_" + i, wardrobe.m_NumLockObj.transform, wardrobe, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>());
         wardrobe.m_NumImageList = Sprites("num", 10);
+        Button("Lock", wardrobe.m_NumLockObj.transform, wardrobe, "Use_Lock");
         wardrobe.m_KeyLockObj = Obj("KeyLock", wardrobe.transform, false);
+        wardrobe.m_KeyLockCover = Button("KeyLockCover", wardrobe.m_KeyLockObj.transform, wardrobe, "Use_KeyLock");
         wardrobe.m_KeyLock_PendantList = List(3, i =>
         {
             var pendant = Part<Obj_Normal>("pendant" + (i + 1), wardrobe.m_KeyLockObj.transform);
             Set(pendant, "m_ObjSpriteOn", Sprite("s1_pendant" + (i + 1)));
             // The second slot's button tells the wardrobe too, which covers the lock outside.
-            if (i == 1)
-            {
-                pendant.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(pendant, "Find"));
-                pendant.Calls(wardrobe, "Set_Pandent2");
-            }
+            if (i == 1) pendant.Calls(wardrobe, "Set_Pandent2");
             return pendant.gameObject.Add<UI2DSprite>();
         });
         wardrobe.m_KeyLockOpen = Obj("KeyLockOpen", wardrobe.m_KeyLockObj.transform, false);
         PopupItem("s1_key3", wardrobe.m_KeyLockOpen.transform, true);
 
-        // The picture frame: the razor cuts its picture, the powder shows the fingerprints on the
-        // nine buttons (1, 3, 5, 6, 8), and the opened frame holds the bathroom key.
+        // The picture frame: the razor, used on the frame, cuts its picture; the powder shows the
+        // fingerprints on the nine buttons (1, 3, 5, 6, 8); its door, opened, holds the bathroom key.
         var frame = s.Popup<S1_PuzzlePopup_2>("frame_1", 1, 2, 3, 2, 2);
         s.Opener().Affects(s.Shown("frame_cut", 1, 2, 3, false), s.Shown("frame_open", 1, 2, 3, false), s.Shown("frame_key", 1, 2, 3, false));
         var bg = Part<Obj_ActiveChild>("frame_p_bg2", frame.transform).Off();
         Obj("frame_p_bg2_cut", bg.transform, false);
         Set(bg, "b_activeChild", true);
-        frame.m_ButtonList = List(9, i => Part<UI2DSprite>("Button_" + (i + 1), frame.transform));
+        frame.Calls(frame, "Use_Lazor");
+        frame.m_ButtonList = List(9, i => Part<UI2DSprite>("Button_" + (i + 1), frame.transform).Calls(frame, "Set_TouchButton_" + (i + 1)));
         frame.m_ButtonFingerList = List(5, i => Obj("Finger_" + i, frame.transform, false));
-        frame.m_PuzzleDoor = Obj("PuzzleDoor", frame.transform);
+        frame.m_PuzzleDoor = Button("PuzzleDoor", frame.transform, frame, "Open_Door");
         frame.m_OpenDoor = Obj("OpenDoor", frame.transform, false);
         PopupItem("s1_key1", frame.m_OpenDoor.transform, true).Calls(frame, "Get_Key");
 
@@ -76,7 +78,7 @@ public static partial class Stages
         // The bird: it pecks unless fed the worm that the watered sand brings up, then lets the
         // secret card be taken.
         var bird = s.Popup<S1_Popup_1>("bird_1", 2, 8, 2, 2, 2, "Room1_Popup_1");
-        bird.m_Bird = Skeleton("Bird", bird.transform);
+        bird.m_Bird = Button("Bird", bird.transform, bird, "Select_Bird").Add<Spine.Unity.SkeletonAnimation>();
         bird.m_Bird.loop = true;
         bird.m_Bird.AnimationName = "ani_2_1";
         bird.m_BoxCollider2D = Collider(bird.m_Bird.gameObject, 100, 100);

@@ -26,16 +26,18 @@ public static partial class Stages
         blocks.tag = "PuzzlePopup";
         s.Opener().Off().Affects(historyboard, bellLamp).transform.SetParent(monitor.transform, true);
         s.Opener().gameObject.SetActive(false);
-        Set(blocks, "m_BlockList", List(16, i => Obj("Block_" + (i + 1), blocks.transform).transform));
+        Set(blocks, "m_BlockList", List(16, i => Button("Block_" + (i + 1), blocks.transform, blocks, "Touch_Block_" + (i + 1)).transform));
         Set(blocks, "m_SuccessObj", Obj("Solved", blocks.transform, false));
 
         // The bell: with its lamp on, the button inside opens the door down.
         var bell = s.Popup<S2_Popup_2>("bell_1", 1, 5, 1, 2, 2);
         s.Opener().Affects(bellLamp, doorRoom1.gameObject);
         Set(bell, "m_OnButton", Obj("OnButton", bell.transform, false));
+        Button("Button", bell.transform, bell, "Use_Buttom");
 
-        // The card reader: the secret card opens the secret door.
+        // The card reader: the secret card used on it opens the secret door.
         var reader = s.Popup<S2_Popup_1>("cardpos_light_1", 1, -8, 2, 1, 1);
+        reader.Calls(reader, "Use_SecretKey");
         s.Opener().Affects(secretDoor.gameObject);
         Set(reader, "m_GreenLight", Obj("GreenLight", reader.transform, false));
 
@@ -54,12 +56,13 @@ public static partial class Stages
         var pressOpen = s.Shown("machinepress_1_open", 2, 4, 2, false);
         s.Opener().Affects(s.Shown("machinepress_1_closed", 2, 4, 2, true), pressOpen);
         Set(arrows, "m_ArrowList", List(4, i => Obj("Arrow_" + (i + 1), arrows.transform).transform));
+        for (int i = 1; i <= 4; i++) Button("Stop_" + i, arrows.transform, arrows, "Stop_Button_" + i);
         var helmet = PopupItem("s2_helmet", arrows.transform, false);
         Set(arrows, "m_SuccessObj", helmet.gameObject);
 
         // The plant pot in the dark: the helmet's lamp, then the sponge, uncover the pincers.
         var plant = s.Popup<S2_Popup_3>("flowerpot_1", 2, -4, 2, 2, 2, "Room1_Popup_1");
-        plant.m_Collider2D = Collider(Obj("Plant", plant.transform), 200, 200);
+        plant.m_Collider2D = Collider(Button("Plant", plant.transform, plant, "Select_Dark"), 200, 200);
         plant.m_GameObjectList = List(5, i => Obj(new[] { "LightUp", "Pleer", "Dark", "Success", "LightOn" }[i], plant.transform, i == 0));
         PopupItem("s2_pincers", plant.m_GameObjectList[3].transform, true);
 
@@ -70,11 +73,15 @@ public static partial class Stages
         boskey.gameObject.SetActive(false);
         var box = s.Popup<S2_PuzzlePopup_3>("box_1_1", 2, 0, -4.5f, 2, 1);
         s.Opener().Affects(boskey.gameObject).gameObject.Add<SpriteRenderer>();
-        var buttons = Obj("LockButtons", box.transform).transform;
-        Set(box, "m_ButtonUp", Obj("ButtonUp", buttons));
-        Set(box, "m_ButtonDown", Obj("ButtonDown", buttons, false));
+        // Its four wheels are buttons; its lock button, held down until let go, checks the number.
+        var buttons = Button("LockButtons", box.transform, box, "SolutionCheck");
+        var held = buttons.Add<ButtonEvent>();
+        held.m_OnPressFuc.Add(new EventDelegate(box, "Press_Lock"));
+        held.m_OnReleaseFuc.Add(new EventDelegate(box, "Release_Lock"));
+        Set(box, "m_ButtonUp", Obj("ButtonUp", buttons.transform));
+        Set(box, "m_ButtonDown", Obj("ButtonDown", buttons.transform, false));
         Set(box, "m_CoverOpen", Obj("CoverOpen", box.transform, false));
-        Set(box, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, box.transform)));
+        Set(box, "m_NumList", List(4, i => Button("Num_" + i, box.transform, box, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
         Set(box, "m_NumImageList", Sprites("num", 10));
 
         // The papers hide the SIM card that the phone takes.

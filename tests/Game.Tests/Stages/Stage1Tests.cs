@@ -23,15 +23,12 @@ public class Stage1Tests : StageTest
         // The wardrobe's number lock: a wrong number fails, 2475 opens the wardrobe.
         Tap("wardrobe_door_1");
         var wardrobe = Host.Find<S1_PuzzlePopup_1>();
-        wardrobe.Use_Lock();
+        Click("S1_PuzzlePopup_1", "Use_Lock");
         Host.Run(0.6f);
         Assert.Equal("Fail", wardrobe.m_LockAni.lastTrigger);
         Assert.False(wardrobe.m_KeyLockObj.activeSelf);
-        Repeat(wardrobe.Touch_NumPad_1, 2);
-        Repeat(wardrobe.Touch_NumPad_2, 4);
-        Repeat(wardrobe.Touch_NumPad_3, 7);
-        Repeat(wardrobe.Touch_NumPad_4, 5);
-        wardrobe.Use_Lock();
+        Press(wardrobe, "Touch_NumPad_", 2, 4, 7, 5);
+        Click("S1_PuzzlePopup_1", "Use_Lock");
         Host.Run(1.6f);
         Assert.True(wardrobe.m_KeyLockObj.activeSelf);
         Assert.True(Find<Obj_Popup>("wardrobe_door_1").b_canEnableSprite);
@@ -48,20 +45,16 @@ public class Stage1Tests : StageTest
         var frame = Host.Find<S1_PuzzlePopup_2>();
         Assert.False(Host.Click("S1_PuzzlePopup_2", "Get_Key"));
         Use("s1_razor");
-        frame.Use_Lazor();
+        Click("S1_PuzzlePopup_2", "Use_Lazor");
         Click("frame_p_bg2");
         Assert.True(Active("frame_cut"));
         Use("s1_powder");
-        frame.Set_TouchButton_1();
+        Click("S1_PuzzlePopup_2", "Set_TouchButton_1");
         Assert.True(frame.m_ButtonFingerList.All(f => f.activeSelf));
-        frame.Open_Door();
+        Click("S1_PuzzlePopup_2", "Open_Door");
         Assert.False(frame.m_OpenDoor.activeSelf);
-        frame.Set_TouchButton_1();
-        frame.Set_TouchButton_3();
-        frame.Set_TouchButton_5();
-        frame.Set_TouchButton_6();
-        frame.Set_TouchButton_8();
-        frame.Open_Door();
+        Buttons(frame, "Set_TouchButton_", 1, 3, 5, 6, 8);
+        Click("S1_PuzzlePopup_2", "Open_Door");
         Assert.True(Active("frame_open") && Active("frame_key"));
         Pick("s1_key1", true);
         Assert.False(Active("frame_key"));
@@ -101,14 +94,14 @@ public class Stage1Tests : StageTest
         // The bird pecks, eats the worm from the watered sand and leaves the secret card.
         Tap("bird_1");
         var bird = Host.Find<S1_Popup_1>();
-        Damages(bird.Select_Bird);
+        Damages(() => Click("Room1_Popup_1", "Select_Bird"));
         Use("s1_sprinkling_2");
         Click("Sand");
         Host.Run(3.1f);
         Pick("s1_worm", true);
         Assert.False(Active("EarthWorm"));
         Use("s1_worm");
-        bird.Select_Bird();
+        Click("Room1_Popup_1", "Select_Bird");
         Assert.True(bird.m_CardBox.enabled);
         Pick("c1_hidden_card", true);
         Assert.True(Common.Shared.m_IsGetSecretItem);
@@ -119,7 +112,7 @@ public class Stage1Tests : StageTest
 
         // The wardrobe's inner lock takes the three pendants and gives the exit key.
         Tap("wardrobe_door_1");
-        wardrobe.Use_KeyLock();
+        Click("S1_PuzzlePopup_1", "Use_KeyLock");
         Host.Run(0.6f);
         Assert.False(wardrobe.m_KeyLockOpen.activeSelf);
         foreach (var n in new[] { 1, 2, 3 })
@@ -127,7 +120,7 @@ public class Stage1Tests : StageTest
             Use("s1_pendant" + n);
             Click("pendant" + n);
         }
-        wardrobe.Use_KeyLock();
+        Click("S1_PuzzlePopup_1", "Use_KeyLock");
         Assert.True(wardrobe.m_KeyLockOpen.activeSelf);
         Assert.False(Active("wardrobe_keylock"));
         Pick("s1_key3", true);

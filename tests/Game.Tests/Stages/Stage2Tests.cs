@@ -23,7 +23,7 @@ public class Stage2Tests : StageTest
         var blocks = Host.Find<S2_PuzzlePopup_1>();
         var turns = Host.Get<List<int>>(blocks, "m_BlockRotationNumList");
         for (int i = 0; i < 16; i++)
-            for (int n = turns[i]; n > 0 && n < 4; n++) blocks.SendMessage("Touch_Block_" + (i + 1));
+            for (int n = turns[i]; n > 0 && n < 4; n++) Click("S2_PuzzlePopup_1", "Touch_Block_" + (i + 1));
         Assert.True(blocks.Get_IsSuccess());
         Assert.True(Active("historyboard") && Active("bell_lamp"));
         Assert.False(Find<Collider2D>("monitor_2").enabled);
@@ -31,7 +31,7 @@ public class Stage2Tests : StageTest
 
         // The bell's button opens the door down.
         Tap("bell_1");
-        Host.Find<S2_Popup_2>().Use_Buttom();
+        Click("S2_Popup_2", "Use_Buttom");
         Assert.True(DoorOpen("Door_Room1"));
         Back();
         Tap("Door_Room1");
@@ -41,7 +41,7 @@ public class Stage2Tests : StageTest
         // The press's arrows: a missed stop gasses the player, the god hand solves them.
         Tap("machinepress_1");
         var arrows = Host.Find<S2_PuzzlePopup_2>();
-        Damages(arrows.Stop_Button_2);
+        Damages(() => Click("S2_PuzzlePopup_2", "Stop_Button_2"));
         RightTop_Menu.GetInstance().Show_GodHandPopup();
         Host.Run(0.1f);
         Host.Find<HintAskPopupController>().Set_BuyHint();
@@ -58,11 +58,11 @@ public class Stage2Tests : StageTest
         Pick("s2_sponge");
         Tap("flowerpot_1");
         var plant = Host.Find<S2_Popup_3>();
-        Damages(plant.Select_Dark);
+        Damages(() => Click("Room1_Popup_1", "Select_Dark"));
         Use("s2_helmet");
-        plant.Select_Dark();
+        Click("Room1_Popup_1", "Select_Dark");
         Use("s2_sponge");
-        plant.Select_Dark();
+        Click("Room1_Popup_1", "Select_Dark");
         Assert.False(plant.m_Collider2D.enabled);
         Pick("s2_pincers", true);
         Back();
@@ -73,13 +73,10 @@ public class Stage2Tests : StageTest
         Assert.True(Active("steelplate_code"));
         Tap("box_1_1");
         var box = Host.Find<S2_PuzzlePopup_3>();
-        box.SolutionCheck();
+        Click("S2_PuzzlePopup_3", "SolutionCheck");
         Assert.False(Active("s2_boskey_1"));
-        Repeat(box.Touch_NumPad_1, 7);
-        Repeat(box.Touch_NumPad_2, 7);
-        Repeat(box.Touch_NumPad_3, 3);
-        Repeat(box.Touch_NumPad_4, 9);
-        box.SolutionCheck();
+        Press(box, "Touch_NumPad_", 7, 7, 3, 9);
+        Click("S2_PuzzlePopup_3", "SolutionCheck");
         Assert.True(Active("CoverOpen"));
         Assert.False(Host.Object("box_1_1").GetComponent<SpriteRenderer>().enabled);
         Back();
@@ -109,7 +106,7 @@ public class Stage2Tests : StageTest
         Host.Run(0.6f);
         Tap("cardpos_light_1");
         Use("c1_hidden_card", 0);
-        Host.Find<S2_Popup_1>().Use_SecretKey();
+        Click("S2_Popup_1", "Use_SecretKey");
         Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
         Back();
         Tap("Door_SecretClear");
