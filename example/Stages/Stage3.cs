@@ -21,6 +21,8 @@ public static partial class Stages
         Set(keypad, "m_ScreenOpen", Obj("ScreenOpen", keypad.transform, false));
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
         Set(keypad, "m_AnimationCurve", Rise());
+        foreach (var key in new[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "Del", "Enter" })
+            Button("NumPad_" + key, keypad.transform, keypad, "Touch_NumPad_" + key);
 
         // ---------- room 2 ----------
         s.Door("Door_Room2_1", 2, -11, 0, "Prev", 1);
@@ -38,7 +40,7 @@ public static partial class Stages
         // The fish in the water: the battery kills it and frees the bottle of cleaner.
         var fish = s.Popup<S3_Popup_4>("Water", 2, -2, 4, 3, 2);
         s.Opener().Affects(s.Shown("Water_tap", 2, -2, 4, true), s.Shown("Water_fish_dead", 2, -2, 4, false));
-        var fishSkeleton = Skeleton("Fish", fish.transform).Playing("ani_4_1");
+        var fishSkeleton = Button("Fish", fish.transform, fish, "Set_Touch_Fish").Add<Spine.Unity.SkeletonAnimation>().Playing("ani_4_1");
         Set(fish, "m_Fish", fishSkeleton);
         Set(fish, "m_Collider", Collider(fishSkeleton.gameObject, 200, 100));
         var bottle = PopupItem("s3_bottle", fish.transform, true).Calls(fish, "Get_Bottle");
@@ -50,7 +52,7 @@ public static partial class Stages
         // The saw wheel: the car key can be taken only while the saw rests.
         var saw = s.Popup<S3_PuzzlePopup_2>("SawToothedWheel", 2, 6, -3, 2, 2);
         s.Opener().Affects(s.Shown("wheel_carkey", 2, 6, -3, true));
-        Set(saw, "m_DamageCollider", Collider(Obj("Saw", saw.transform), 200, 200));
+        Set(saw, "m_DamageCollider", Collider(Button("Saw", saw.transform, saw, "Select_SawDamage"), 200, 200));
         var carkey = PopupItem("s3_carkey", saw.transform, true).Affects(saw.gameObject);
         Set(saw, "m_ItemCollider", carkey.GetComponent<Collider2D>());
 
@@ -64,11 +66,13 @@ public static partial class Stages
         Set(carInside, "m_Bonnet_1", Obj("Bonnet_1", carInside.transform, false));
         Set(carInside, "m_Bonnet_2", Obj("Bonnet_2", carInside.transform, false));
         Part<Obj_Normal_repeat>("car_p_box_1", carInside.transform);
+        Button("BonnetRelease", carInside.transform, carInside, "Set_Open_Bonnet");
         s.Object<Obj_Normal>("car_door_1", 2, 0, 1, 3, 2).Off()
             .Affects(s.Shown("car_unlocked", 2, 0, 1, false), s.Shown("car_light_on", 2, 0, 3, false), s.Shown("car_light_off", 2, 0, 3, true), s.Opener().gameObject);
 
         // With the gear set in its works, the lever opens the door to the track.
         var gearBox = s.Popup<S3_Popup_2>("Spine_Gear", 2, -9, 3, 2, 2);
+        gearBox.Calls(gearBox, "Set_Gear");
         var lever = s.Object<S3_Lever>("lever_1", 2, -9, 0, 1, 2).Affects(doorRoom2.gameObject);
         s.Opener().Affects(lever.gameObject);
         Set(gearBox, "m_ItemGear", PopupItem("s3_gear", gearBox.transform, false).Calls(gearBox, "Get_Gear").gameObject);
@@ -81,16 +85,25 @@ public static partial class Stages
         var oilhole = s.Popup<S3_Popup_3>("Oilhole", 3, -3, 2, 2, 2);
         s.Opener().Affects(s.Shown("oilhole_cask", 3, -3, 2, false), s.Shown("oilhole_oil", 3, -3, 2, false));
         Set(oilhole, "m_ItemOilCask", Skeleton("Cask", oilhole.transform, false));
-        Set(oilhole, "m_Collider", Collider(Obj("Slot", oilhole.transform), 200, 200));
+        Set(oilhole, "m_Collider", Collider(Button("Slot", oilhole.transform, oilhole, "Set_OilCask"), 200, 200));
         var cask = PopupItem("s3_cask_3", oilhole.transform, true).Calls(oilhole, "Get_OilCask");
         cask.GetComponent<Collider2D>().enabled = false;
         Set(oilhole, "m_ItemCollider", cask.GetComponent<Collider2D>());
 
-        // The cart's box: the car key opens it, four buttons held for their times open its lid.
+        // The cart's box: the car key opens it, four buttons on its closed lid held for their times
+        // open it.
         var box = s.Popup<S3_PuzzlePopup_3>("box_1", 3, 3, -3, 2, 1.5f);
         box.tag = "PuzzlePopup";
         s.Opener().Affects(s.Shown("box_1_open", 3, 3, -3, false), s.Shown("box_1_key", 3, 3, -3, false)).gameObject.SetActive(false);
         s.Object<Obj_Normal>("CarkeyOpen", 3, 3, -3, 2, 1.5f).Affects(s.Shown("cart_open", 3, 3, -1, false), s.Opener().gameObject);
+        var closed = Obj("CoverClose", box.transform);
+        Set(box, "m_Cover_Close", closed);
+        for (int i = 1; i <= 4; i++)
+        {
+            var held = Obj("Button_" + i, closed.transform).Add<ButtonEvent>();
+            held.m_OnPressFuc.Add(new EventDelegate(box, "Button_" + i + "_Press"));
+            held.m_OnReleaseFuc.Add(new EventDelegate(box, "Button_" + i + "_Release"));
+        }
         var lid = Obj("CoverOpen", box.transform, false);
         Set(box, "m_Cover_Open", lid);
         PopupItem("s3_key3", lid.transform, true).Calls(box, "Get_Key");
@@ -106,6 +119,7 @@ public static partial class Stages
         var keySet = s.Shown("Rail_Set_Key", 3, 7, 0, false);
         var railSkeleton = s.Opener().Affects(oilFull, gearSet, keySet).gameObject.Add<Spine.Unity.SkeletonAnimation>();
         Set(cart, "m_ItemGear", PopupItem("s3_gear", cart.transform, false).Calls(cart, "Get_Gear").gameObject);
+        foreach (var use in new[] { "Set_Key", "Set_Oil", "Set_Gear" }) Button(use, cart.transform, cart, use);
         var cover = Part<Obj_ActiveChild>("rail_p_cover", cart.transform).Off();
         Obj("rail_p_cover_shut", cover.transform);
         var keyhole = Part<Obj_ActiveChild>("rail_p_keyhole_1", cart.transform).Off();
@@ -119,10 +133,12 @@ public static partial class Stages
         Set(hiddenLever, "b_isSecretItem", true);
         s.Object<Obj_Normal_repeat>("Secretbox_1", 4, -5, -2, 2, 1.5f).Hides(hiddenLever);
         var secret = s.Popup<S3_Popup_7>("SecretKey", 4, -1, 2, 2, 2);
+        secret.Calls(secret, "Use_SecretKey");
         s.Opener().Affects(s.Shown("secret_key", 4, -1, 2, false), secretDoor.gameObject);
         Set(secret, "m_Key", Obj("Key", secret.transform, false));
 
         var cart2 = s.Popup<S3_Popup_6>("Spine_Rail_2", 4, 2, -2, 3, 2);
+        cart2.Calls(cart2, "Set_Gear");
         var gearSet2 = s.Shown("Rail2_Set_Gear", 4, 2, -2, false);
         var railSkeleton2 = s.Opener().Affects(oilFull, gearSet2).gameObject.Add<Spine.Unity.SkeletonAnimation>();
         Set(cart2, "m_ItemGear", PopupItem("s3_gear", cart2.transform, false).Calls(cart2, "Get_Gear").gameObject);

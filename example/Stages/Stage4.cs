@@ -35,18 +35,18 @@ public static partial class Stages
         var panel = s.Popup<S4_Popup_1>("s3_1_panel_1", 1, -6, -1, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
         s.Opener().Affects(s.Shown("panel_screws", 1, -6, -1, true), s.Shown("panel_lightning", 1, -6, -1, true));
-        panel.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), panel.transform));
-        var panelCover = Obj("panel_cover", panel.transform);
-        panel.m_PanelCollider = Collider(panelCover, 400, 400);
-        panel.m_PanelCollider.enabled = false;
+        panel.m_ScrewList = List(4, i => Button("screw_" + (i + 1), panel.transform, panel, "UnLock_Screw_" + (i + 1)));
+        panel.m_PanelCollider = Collider(Button("panel_cover", panel.transform, panel, "Open_Panel"), 400, 400).Disabled();
         panel.m_Bulb = PopupItem("s4_bulb_Popup", panel.transform, false).gameObject;
         panel.m_Bulb.Add<UI2DSprite>();
-        panel.m_SpineLightning = Obj("lightning", panel.transform, false);
+        panel.m_SpineLightning = Button("lightning", panel.transform, panel, "Damage", false);
 
-        // The lamp: sockets 2 to 4 take a bulb each; the drawer opens on the right light order.
+        // The lamp: sockets 2 to 4 take a bulb each, the on button plays the light order, and its
+        // four buttons, held and let go, answer it; the drawer opens on the right order.
         var lamp = s.Popup<S4_Popup_3>("table_Popup", 1, 2, 3, 2, 2);
         s.Opener().Affects(s.Shown("lamp_bulb_2", 1, 2, 3, false), s.Shown("lamp_bulb_3", 1, 2, 3, false), s.Shown("lamp_bulb_4", 1, 2, 3, false));
-        var on = Obj("Button_On", lamp.transform).Add<UI2DSprite>();
+        for (int i = 2; i <= 4; i++) Button("socket_" + i, lamp.transform, lamp, "Set_Bulb_" + i);
+        var on = Button("Button_On", lamp.transform, lamp, "Push_On_Button").Add<UI2DSprite>();
         Collider(on.gameObject, 100, 100).enabled = false;
         Set(lamp, "m_On_Button", on);
         Set(lamp, "m_On_ButtonSpriteList", Sprites("s4_on_button", 2));
@@ -54,7 +54,14 @@ public static partial class Stages
         Set(lamp, "m_LightSpriteList", Sprites("s4_light", 3));
         Set(lamp, "m_BulbList", List(4, i => Obj("bulb_" + (i + 1), lamp.transform, i == 0).Add<UI2DSprite>()));
         Set(lamp, "m_LightList", List(6, i => Obj("light_" + (i + 1), lamp.transform, false).Add<UI2DSprite>()));
-        Set(lamp, "m_ButtonColliderList", List(4, i => (Collider2D)Collider(Obj("PuzzleButton_" + (i + 1), lamp.transform), 100, 100)));
+        Set(lamp, "m_ButtonColliderList", List(4, i =>
+        {
+            var button = Button("PuzzleButton_" + (i + 1), lamp.transform, lamp, "Click_PuzzleButton_" + (i + 1));
+            var held = button.Add<ButtonEvent>();
+            held.m_OnPressFuc.Add(new EventDelegate(lamp, "Press_PuzzleButton_" + (i + 1)));
+            held.m_OnReleaseFuc.Add(new EventDelegate(lamp, "Release_PuzzleButton_" + (i + 1)));
+            return (Collider2D)Collider(button, 100, 100);
+        }));
         Set(lamp, "m_AnimationCurve", Rise());
         var lampDrawer = Obj("lamp_drawer", lamp.transform, false);
         PopupItem("s4_pendant_a_3", lampDrawer.transform, true);
@@ -64,7 +71,11 @@ public static partial class Stages
         var shield = s.Popup<S4_Popup_2>("Shield", 1, 6, 3, 2, 2);
         s.Opener().Affects(s.Shown("shield_sword_1", 1, 6, 3, true), s.Shown("shield_sword_2", 1, 6, 3, false), s.Shown("shield_axe_1", 1, 6, 3, true),
             s.Shown("shield_axe_2", 1, 6, 3, false), s.Shown("shield_pendant_a", 1, 6, 3, false), s.Shown("shield_slot_b", 1, 6, 3, true));
+        shield.Calls(shield, "Set_Pendant");
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
+        var turned = shield.m_Pendant_A.Add<ButtonEvent>();
+        turned.m_OnPressFuc.Add(new EventDelegate(shield, "Set_Press_Pendant_A"));
+        turned.m_OnReleaseFuc.Add(new EventDelegate(shield, "Set_Release_Pendant_A"));
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
         shield.m_Sword_1 = Obj("sword_1", shield.transform);
         shield.m_Sword_2 = PopupItem("s4_sword", shield.transform, false).Calls(shield, "Get_Sword").gameObject;
@@ -83,7 +94,11 @@ public static partial class Stages
         var secretDoor = s.Door("Door_SecretClear", 1, -12, 0, "SecretClear", 1, true);
         var secret = s.Popup<S4_Popup_6>("SecretDoor_lock", 1, -12, 4, 1, 1);
         s.Opener().Affects(secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
+        secret.Calls(secret, "Set_Pendant");
         secret.m_SecretKey = Obj("secret_key", secret.transform, false);
+        var key = secret.m_SecretKey.Add<ButtonEvent>();
+        key.m_OnPressFuc.Add(new EventDelegate(secret, "Set_Press_Pendant_A"));
+        key.m_OnReleaseFuc.Add(new EventDelegate(secret, "Set_Release_Pendant_A"));
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
@@ -95,10 +110,8 @@ public static partial class Stages
         var board = s.Popup<S4_Popup_4>("s3_2_board_1", 2, -4, 2, 2, 2);
         s.Opener().gameObject.Add<SpriteRenderer>();
         s.Opener().Affects(s.Shown("board_screws", 2, -4, 2, true), s.Shown("board_pendant_b", 2, -4, 2, true));
-        board.m_ScrewList = List(4, i => Obj("screw_" + (i + 1), board.transform));
-        var boardCover = Obj("board_cover", board.transform);
-        board.m_PanelCollider = Collider(boardCover, 400, 400);
-        board.m_PanelCollider.enabled = false;
+        board.m_ScrewList = List(4, i => Button("screw_" + (i + 1), board.transform, board, "UnLock_Screw_" + (i + 1)));
+        board.m_PanelCollider = Collider(Button("board_cover", board.transform, board, "Open_Panel"), 400, 400).Disabled();
         board.m_Pendant_B = PopupItem("s4_pendant_b", board.transform, false).Calls(board, "Get_Pendant").gameObject;
 
         // The saw: turning, it cuts; stopped (the switch off), it is the way out.
@@ -113,20 +126,20 @@ public static partial class Stages
         s.Opener().Affects(s.Shown("switch_lock", 2, 3, 3, true), s.Shown("switch_lock_broken", 2, 3, 3, false), s.Shown("switch_cover_2", 2, 3, 3, false),
             s.Shown("switch_cover_3", 2, 3, 3, false), s.Shown("switch_wire", 2, 3, 3, true), s.Shown("switch_screws", 2, 3, 3, true),
             sawStop, saw.gameObject);
-        var lockObj = Part<Obj_ActiveChild>("s3_2_switch_p_lock_1", box5.transform).Off();
+        var lockObj = Part<Obj_ActiveChild>("s3_2_switch_p_lock_1", box5.transform).Off().Calls(box5, "Broken_Lock");
         Set(lockObj, "b_activeChild", true);
         Set(box5, "m_LockBrokenObj", Obj("lock_broken", lockObj.transform, false));
-        var cover1 = Obj("cover_1", box5.transform).Add<UI2DSprite>();
+        var cover1 = Button("cover_1", box5.transform, box5, "Open_Cover_1").Add<UI2DSprite>();
         Collider(cover1.gameObject, 200, 200);
         Set(box5, "m_Cover_1", cover1);
         var cover2 = Obj("cover_2", box5.transform, false);
         PopupItem("s4_wire_3", cover2.transform, true).Calls(box5, "Get_Wire");
         Set(box5, "m_Cover_2", cover2);
-        var cover3 = Collider(Obj("cover_3", box5.transform, false), 200, 200).Disabled();
+        var cover3 = Collider(Button("cover_3", box5.transform, box5, "Open_Cover_3", false), 200, 200).Disabled();
         Set(box5, "m_Cover_3", cover3);
-        Set(box5, "m_Switch_On", Obj("switch_on", box5.transform, false));
-        Set(box5, "m_Switch_Off", Obj("switch_off", box5.transform, false));
-        box5.m_ScrewList = List(2, i => Obj("cover_screw_" + (i + 1), box5.transform));
+        Set(box5, "m_Switch_On", Button("switch_on", box5.transform, box5, "Set_Switch_Off", false));
+        Set(box5, "m_Switch_Off", Button("switch_off", box5.transform, box5, "Set_Switch_On", false));
+        box5.m_ScrewList = List(2, i => Button("cover_screw_" + (i + 1), box5.transform, box5, "UnLock_Screw_" + (i + 1)));
 
         // The hole: the wire fishes up what lies at its bottom.
         s.Item("s4_wire_4", 2, 3, -5);

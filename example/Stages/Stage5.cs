@@ -20,7 +20,7 @@ public static partial class Stages
         // The desk: the glasses show the knife.
         var desk = s.Popup<S5_Popup_3>("desk_1", 1, -6, -4, 2, 2);
         s.Opener().Affects(s.Shown("desk_knife", 1, -6, -4, true));
-        Collider(desk.gameObject, 400, 400);
+        Collider(desk.Calls(desk, "Use_Glasses").gameObject, 400, 400);
         var lens = Skeleton("glasses", desk.transform, false);
         Set(desk, "m_Spine_Glasses", lens);
         PopupItem("s5_knife", lens.transform, true).Calls(desk, "Get_Knife");
@@ -50,14 +50,14 @@ public static partial class Stages
         var gemCover = Obj("cover_2", grid.transform, false);
         PopupItem("s5_gem", gemCover.transform, true).Calls(grid, "Get_Gem");
         Set(grid, "m_Cover_2", gemCover);
-        Set(grid, "m_ButtonList", List(16, i => Obj("Button_" + (i + 1), grid.transform)));
+        Set(grid, "m_ButtonList", List(16, i => Button("Button_" + (i + 1), grid.transform, grid, "Button_" + (i + 1))));
 
         // The dragon: the gem in its head, then its handle; without the gem the handle bites.
         var door = s.Door("Door_Room1_1", 1, 11, 0, "Next", 2, true);
         var dragon = s.Popup<S5_Popup_2>("Dragon", 1, 8, 3, 2, 2);
         s.Opener().Affects(s.Shown("dragon_hand", 1, 8, 3, false), door.gameObject);
-        Set(dragon, "m_Spine_DragonHead", Skeleton("dragon_head", dragon.transform));
-        Set(dragon, "m_Spine_Dragon", Skeleton("dragon", dragon.transform));
+        Set(dragon, "m_Spine_DragonHead", Button("dragon_head", dragon.transform, dragon, "Set_Gem").Add<Spine.Unity.SkeletonAnimation>());
+        Set(dragon, "m_Spine_Dragon", Button("dragon", dragon.transform, dragon, "Set_Handle").Add<Spine.Unity.SkeletonAnimation>());
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);
@@ -70,7 +70,7 @@ public static partial class Stages
         var wallSkeleton = s.Shown("wall_fire", 2, -4, 3, false).Add<Spine.Unity.SkeletonAnimation>().Playing("ani_2_1");
         var wall = s.Popup<S5_Popup_4>("Wall", 2, -4, 3, 2, 2);
         s.Opener().Affects(wallSkeleton.gameObject);
-        var lighter = Skeleton("lighter", wall.transform).Playing("ani_3_1");
+        var lighter = Button("lighter", wall.transform, wall, "Set_Lighter").Add<Spine.Unity.SkeletonAnimation>().Playing("ani_3_1");
         Set(wall, "m_Spine_PopupLighter", lighter);
         Set(wall, "m_Key", PopupItem("s5_key1", wall.transform, false).Calls(wall, "Get_Key").gameObject);
 
@@ -86,7 +86,7 @@ public static partial class Stages
         var keyCover = Obj("cover_2", panel.transform, false);
         PopupItem("s5_key2", keyCover.transform, true).Calls(panel, "Get_Key");
         Set(panel, "m_Cover_2", keyCover);
-        Set(panel, "m_ButtonList", List(9, i => Obj("Button_" + (i + 1), panel.transform)));
+        Set(panel, "m_ButtonList", List(9, i => Button("Button_" + (i + 1), panel.transform, panel, "Button_" + (i + 1))));
 
         // The mirror: written on with the pen taken apart, it shows the hidden pendant.
         var mirror = s.Opens("mirror", 2, 4, -3, look: false);

@@ -10,7 +10,6 @@ public class Stage2Tests : StageTest
     {
         PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
         EnterStage(2);
-        UserData.coin = 200;
 
         // The phone wakes the monitor; its block puzzle shows the board and powers the bell.
         Tap("cabinet_1");
@@ -42,11 +41,8 @@ public class Stage2Tests : StageTest
         Tap("machinepress_1");
         var arrows = Host.Find<S2_PuzzlePopup_2>();
         Damages(() => Click("S2_PuzzlePopup_2", "Stop_Button_2"));
-        RightTop_Menu.GetInstance().Show_GodHandPopup();
-        Host.Run(0.1f);
-        Host.Find<HintAskPopupController>().Set_BuyHint();
-        Host.Run(0.5f);
-        Assert.Equal(100, UserData.coin);
+        GodHand();
+        Assert.Equal(0, UserData.coin);
         Assert.True(arrows.Get_IsSuccess());
         Assert.True(Active("machinepress_1_open"));
         Assert.False(Active("machinepress_1_closed"));

@@ -11,7 +11,6 @@ public class Stage3Tests : StageTest
     {
         PlayerPrefs.SetString("Chapter_1_Stage_5_GetSecretItem", "True");
         EnterStage(3);
-        UserData.coin = 100;
 
         // The store room: the key opens the box with the spanner; the keypad opens the garage.
         Tap("cabinet1_1");
@@ -24,16 +23,12 @@ public class Stage3Tests : StageTest
         Pick("s3_spanner");
         Tap("door1_lock");
         var keypad = Host.Find<S3_PuzzlePopup_1>();
-        keypad.Touch_NumPad_1();
-        keypad.Touch_NumPad_2();
-        keypad.Touch_NumPad_Enter();
+        Buttons(keypad, "Touch_NumPad_", 1, 2);
+        Click("S3_PuzzlePopup_1", "Touch_NumPad_Enter");
         Host.Run(1.8f);
         Assert.False(Common.Shared.m_isPopupAni);
-        keypad.Touch_NumPad_4();
-        keypad.Touch_NumPad_8();
-        keypad.Touch_NumPad_8();
-        keypad.Touch_NumPad_5();
-        keypad.Touch_NumPad_Enter();
+        Buttons(keypad, "Touch_NumPad_", 4, 8, 8, 5);
+        Click("S3_PuzzlePopup_1", "Touch_NumPad_Enter");
         Back();
         Tap("Door_Room1_1");
         Tap("Door_Room1_1");
@@ -46,11 +41,10 @@ public class Stage3Tests : StageTest
         Assert.False(Find<SpriteRenderer>("car_battery_cover").enabled);
         Pick("s3_battery_2");
         Tap("Water");
-        var fish = Host.Find<S3_Popup_4>();
         Assert.False(Host.Click("S3_Popup_4", "Get_Bottle"));
-        Damages(fish.Set_Touch_Fish);
+        Damages(() => Click("S3_Popup_4", "Set_Touch_Fish"));
         Use("s3_battery_2");
-        fish.Set_Touch_Fish();
+        Click("S3_Popup_4", "Set_Touch_Fish");
         Host.Run(1.7f);
         Assert.True(Active("Water_fish_dead"));
         Pick("s3_bottle", true);
@@ -65,9 +59,8 @@ public class Stage3Tests : StageTest
 
         // The saw cuts while it runs; the car key is taken while it rests.
         Tap("SawToothedWheel");
-        var saw = Host.Find<S3_PuzzlePopup_2>();
         Host.Run(0.2f);
-        Damages(saw.Select_SawDamage);
+        Damages(() => Click("S3_PuzzlePopup_2", "Select_SawDamage"));
         var carkey = Find<Collider2D>("s3_carkey");
         for (int i = 0; i < 100 && !carkey.enabled; i++) Host.Run(0.05f);
         Pick("s3_carkey", true);
@@ -79,7 +72,7 @@ public class Stage3Tests : StageTest
         Tap("car_door_1");
         Tap("car_door_1");
         Tap("car_door_2");
-        Host.Find<S3_Popup_1>().Set_Open_Bonnet();
+        Click("S3_Popup_1", "Set_Open_Bonnet");
         Assert.True(Active("car_bonnet_2"));
         Assert.False(Find<SpriteRenderer>("car_bonnet_1").enabled);
         Back();
@@ -88,9 +81,8 @@ public class Stage3Tests : StageTest
 
         // The gear in the lever's works: the lever opens the door to the track; the gear comes back.
         Tap("Spine_Gear");
-        var gearBox = Host.Find<S3_Popup_2>();
         Use("s3_gear");
-        gearBox.Set_Gear();
+        Click("S3_Popup_2", "Set_Gear");
         Back();
         Tap("lever_1");
         Host.Run(2.1f);
@@ -108,11 +100,10 @@ public class Stage3Tests : StageTest
         Tap("cabinet2_1");
         Pick("s3_cask_2");
         Tap("Oilhole");
-        var oilhole = Host.Find<S3_Popup_3>();
         Use("s3_cask_2");
-        oilhole.Set_OilCask();
+        Click("S3_Popup_3", "Set_OilCask");
         Assert.True(Active("oilhole_cask"));
-        oilhole.Set_OilCask();
+        Click("S3_Popup_3", "Set_OilCask");
         Host.Run(3.1f);
         Assert.True(Active("oilhole_oil"));
         Pick("s3_cask_3", true);
@@ -126,18 +117,15 @@ public class Stage3Tests : StageTest
         var boxOpener = Host.FindAll<Obj_Popup>().Single(p => p.name == "box_1");
         Host.TapWorld(boxOpener.transform.position);
         Host.Run(0.1f);
-        var box = Host.Find<S3_PuzzlePopup_3>();
-        box.Button_3_Press();
+        Click("S3_PuzzlePopup_3", "Button_3_Press");
         Host.Run(2.5f);
-        box.Button_3_Release();
-        box.Button_1_Press();
+        Click("S3_PuzzlePopup_3", "Button_3_Release");
+        Click("S3_PuzzlePopup_3", "Button_1_Press");
         Host.Run(1f);
-        box.Button_1_Release();
+        Click("S3_PuzzlePopup_3", "Button_1_Release");
         Assert.True(Active("SuccessLight_3"));
         Assert.False(Active("SuccessLight_1"));
-        RightTop_Menu.GetInstance().Show_GodHandPopup();
-        Host.Run(0.1f);
-        Host.Find<HintAskPopupController>().Set_BuyHint();
+        GodHand();
         Host.Run(1.7f);
         Assert.Equal(0, UserData.coin);
         Assert.True(Active("box_1_open") && Active("box_1_key"));
@@ -147,19 +135,18 @@ public class Stage3Tests : StageTest
 
         // The cart: cover, key, oil and the gear.
         Tap("Spine_Rail");
-        var cart = Host.Find<S3_Popup_5>();
         Click("rail_p_cover");
         Use("s3_key3");
-        cart.Set_Key();
+        Click("S3_Popup_5", "Set_Key");
         Click("rail_p_keyhole_1");
         Assert.True(Active("Rail_Set_Key"));
         Assert.False(Has("s3_key3"));
         Use("s3_cask_3");
-        cart.Set_Oil();
+        Click("S3_Popup_5", "Set_Oil");
         Host.Run(2.1f);
         Assert.True(Active("Rail_Oil_Full"));
         Use("s3_gear");
-        cart.Set_Gear();
+        Click("S3_Popup_5", "Set_Gear");
         Assert.True(Active("Rail_Set_Gear"));
         Back();
 
@@ -174,7 +161,7 @@ public class Stage3Tests : StageTest
         Assert.True(Common.Shared.m_IsGetSecretItem);
         Tap("SecretKey");
         Use("c1_hidden_pandent", 2);
-        Host.Find<S3_Popup_7>().Use_SecretKey();
+        Click("S3_Popup_7", "Use_SecretKey");
         Assert.True(Active("secret_key"));
         Assert.True(DoorOpen("Door_SecretClear"));
         Back();

@@ -20,17 +20,17 @@ public class Stage4Tests : StageTest
         Use("s4_driver_1");
         Tap("s3_1_panel_1");
         var panel = Host.Find<S4_Popup_1>();
-        panel.UnLock_Screw_1(); panel.UnLock_Screw_2(); panel.UnLock_Screw_3();
+        Buttons(panel, "UnLock_Screw_", 1, 2, 3);
         Assert.True(Active("panel_screws"));
-        panel.UnLock_Screw_4();
+        Click("S4_Popup_1", "UnLock_Screw_4");
         Assert.False(Active("panel_screws"));
-        panel.Open_Panel();
+        Click("S4_Popup_1", "Open_Panel");
         Assert.False(Host.Object("s3_1_panel_1").GetComponent<SpriteRenderer>().enabled);
-        panel.Damage();                                           // the live wire, bare-handed
+        Click("S4_Popup_1", "Damage");                            // the live wire, bare-handed
         Assert.Equal(4, Life());
         Host.Run(2.1f);
         Use("s4_glove");
-        panel.Damage();
+        Click("S4_Popup_1", "Damage");
         Assert.False(Active("panel_lightning"));
         Pick("s4_bulb_Popup", true);
         Back();
@@ -46,20 +46,19 @@ public class Stage4Tests : StageTest
         // The lamp: three bulbs, then the lights answered in their asked order.
         Tap("table_Popup");
         var lamp = Host.Find<S4_Popup_3>();
-        Use("s4_bulb"); lamp.Set_Bulb_2();
-        Use("s4_bulb"); lamp.Set_Bulb_3();
-        Use("s4_bulb"); lamp.Set_Bulb_4();
+        Use("s4_bulb"); Click("S4_Popup_3", "Set_Bulb_2");
+        Use("s4_bulb"); Click("S4_Popup_3", "Set_Bulb_3");
+        Use("s4_bulb"); Click("S4_Popup_3", "Set_Bulb_4");
         Assert.True(Active("lamp_bulb_2") && Active("lamp_bulb_3") && Active("lamp_bulb_4"));
-        lamp.Push_On_Button();
+        Click("S4_Popup_3", "Push_On_Button");
         Host.Run(6.5f);
-        lamp.Click_PuzzleButton_1();                              // wrong: poison, and the order starts again
+        Click("S4_Popup_3", "Click_PuzzleButton_1");              // wrong: poison, and the order starts again
         Host.Run(4f);
         Assert.Equal(3, Life());
         Assert.Equal(0, Host.Get<int>(lamp, "m_PuzzleSiccessIndex"));
-        lamp.Push_On_Button();
+        Click("S4_Popup_3", "Push_On_Button");
         Host.Run(6.5f);
-        lamp.Click_PuzzleButton_2(); lamp.Click_PuzzleButton_4(); lamp.Click_PuzzleButton_3();
-        lamp.Click_PuzzleButton_4(); lamp.Click_PuzzleButton_1(); lamp.Click_PuzzleButton_3();
+        Buttons(lamp, "Click_PuzzleButton_", 2, 4, 3, 4, 1, 3);
         Host.Run(2f);
         Pick("s4_pendant_a_3", true);
         Back();
@@ -69,7 +68,7 @@ public class Stage4Tests : StageTest
         var shield = Host.Find<S4_Popup_2>();
         Assert.False(Host.Click("S4_Popup_2", "Get_Sword"));
         Use("s4_pendant_a_3");
-        shield.Set_Pendant();
+        Click("S4_Popup_2", "Set_Pendant");
         Assert.True(Active("shield_pendant_a"));
         Turn(shield, 26, -30);
         Assert.True(Active("shield_sword_2"));
@@ -92,9 +91,8 @@ public class Stage4Tests : StageTest
         Pick("s4_driver_2");
         Use("s4_driver_2");
         Tap("s3_2_board_1");
-        var board = Host.Find<S4_Popup_4>();
-        board.UnLock_Screw_1(); board.UnLock_Screw_2(); board.UnLock_Screw_3(); board.UnLock_Screw_4();
-        board.Open_Panel();
+        Buttons(Host.Find<S4_Popup_4>(), "UnLock_Screw_", 1, 2, 3, 4);
+        Click("S4_Popup_4", "Open_Panel");
         Pick("s4_pendant_b", true);
         Assert.False(Active("board_pendant_b"));
         Back();
@@ -114,7 +112,7 @@ public class Stage4Tests : StageTest
         Host.Run(0.6f);
         Tap("Shield");
         Use("s4_pendant_b");
-        shield.Set_Pendant();
+        Click("S4_Popup_2", "Set_Pendant");
         Assert.True(Active("shield_axe_2"));
         Pick("s4_axe", true);
         Assert.False(Active("shield_axe_2"));
@@ -124,12 +122,10 @@ public class Stage4Tests : StageTest
 
         // The switch box: the lock broken with the axe, the wire.
         Tap("s3_2_switch_1");
-        var box = Host.Find<S4_Popup_5>();
         Use("s4_axe");
-        Host.Click("s3_2_switch_p_lock_1", "Find");
-        box.Broken_Lock();
+        Click("s3_2_switch_p_lock_1");
         Assert.True(Active("switch_lock_broken"));
-        box.Open_Cover_1();
+        Click("S4_Popup_5", "Open_Cover_1");
         Pick("s4_wire_3", true);
         Assert.False(Active("switch_wire"));
         Back();
@@ -142,10 +138,10 @@ public class Stage4Tests : StageTest
         // The switch cover, then the switch off: the saw stops and lets the player out.
         Use("s4_driver_3");
         Tap("s3_2_switch_1");
-        box.UnLock_Screw_1(); box.UnLock_Screw_2();
+        Buttons(Host.Find<S4_Popup_5>(), "UnLock_Screw_", 1, 2);
         Assert.False(Active("switch_screws"));
-        box.Open_Cover_3();
-        box.Set_Switch_Off();
+        Click("S4_Popup_5", "Open_Cover_3");
+        Click("S4_Popup_5", "Set_Switch_Off");
         Assert.True(Active("saw_stop"));
         Assert.Equal("ani_1_2", saw.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationName);
         Back();
@@ -166,7 +162,7 @@ public class Stage4Tests : StageTest
         Tap("SecretDoor_lock");
         var secret = Host.Find<S4_Popup_6>();
         Use("c1_hidden_lever", 1);
-        secret.Set_Pendant();
+        Click("S4_Popup_6", "Set_Pendant");
         Assert.True(Active("secret_key"));
         Assert.True(Active("secret_door_big"));
         Turn(secret, 26, 30);

@@ -14,10 +14,9 @@ public class Stage5Tests : StageTest
         Tap("box_1");
         Pick("s5_glasses");
         Tap("desk_1");
-        var desk = Host.Find<S5_Popup_3>();
         Assert.False(Host.Click("S5_Popup_3", "Get_Knife"));
         Use("s5_glasses");
-        desk.Use_Glasses();
+        Click("S5_Popup_3", "Use_Glasses");
         Pick("s5_knife", true);
         Assert.False(Active("desk_knife"));
         Back();
@@ -44,14 +43,13 @@ public class Stage5Tests : StageTest
 
         // The dragon: its handle bites without the gem, and with it opens the door.
         Tap("Dragon");
-        var dragon = Host.Find<S5_Popup_2>();
-        dragon.Set_Handle();
+        Click("S5_Popup_2", "Set_Handle");
         Assert.Equal(3, Life());
         Host.Run(2.1f);
         Use("s5_gem");
-        dragon.Set_Gem();
+        Click("S5_Popup_2", "Set_Gem");
         Assert.True(Active("dragon_hand"));
-        dragon.Set_Handle();
+        Click("S5_Popup_2", "Set_Handle");
         Host.Run(0.6f);
         Assert.True(Active("Door_Room1_1_Open"));
         Back();
@@ -63,12 +61,11 @@ public class Stage5Tests : StageTest
         Tap("drawer_1");
         Pick("s5_pen_1");
         Tap("Wall");
-        var wall = Host.Find<S5_Popup_4>();
         Use("s5_lighter_2");
-        wall.Set_Lighter();
+        Click("S5_Popup_4", "Set_Lighter");
         Assert.True(Active("wall_fire"));
         Use("s5_pen_1");
-        wall.Set_Lighter();
+        Click("S5_Popup_4", "Set_Lighter");
         Host.Run(3.1f);
         Assert.Equal(2, Life());
         Assert.Equal("ani_2_3", Find<Spine.Unity.SkeletonAnimation>("wall_fire").AnimationName);
@@ -114,13 +111,11 @@ public class Stage5Tests : StageTest
     public void The_god_hand_walks_the_picture_path_for_100_coins()
     {
         EnterStage(5);
-        UserData.coin = 100;
 
         Tap("puzzle_frame_2");
         var menu = Host.Find<RightTop_Menu>();
         Assert.True(menu.m_GodHandOn.activeSelf);
-        menu.Show_GodHandPopup();
-        Host.Find<HintAskPopupController>().Set_BuyHint();
+        GodHand();
 
         Assert.Equal(0, UserData.coin);
         Assert.True(Active("frame_gem"));
