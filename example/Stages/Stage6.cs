@@ -31,6 +31,7 @@ public static partial class Stages
         Set(frame, "m_Spine_Knife", knife);
         Set(frame, "m_Cover_1", Obj("cover_1", frame.transform).transform);
         Set(frame, "m_KeyCollider", PopupItem("s6_key1", frame.transform, true).Calls(frame, "Get_Key").GetComponent<Collider2D>().Disabled());
+        Set(frame, "m_ButtonList", List(4, i => Button("Button_" + (i + 1), frame.transform, frame, "Button_" + (i + 1))));
 
         var battery = s.Item("s6_battery", 1, -3, -5, true);
         var saw = s.Item("s6_saw", 1, -1, -5, true);
@@ -43,7 +44,11 @@ public static partial class Stages
         var door = s.Door("Door_Room1", 1, 11, 0, "Next", 2, true);
         var switchBox = s.Popup<S6_Popup_2>("BatterySwitch", 1, 8, 3, 2, 2);
         s.Opener().Affects(s.Shown("battery_switch_turned", 1, 8, 3, false), door.gameObject);
-        Set(switchBox, "m_Battery", Obj("battery", switchBox.transform, false));
+        // The battery goes in the box; its switch, shown with it, is the button.
+        switchBox.Calls(switchBox, "Set_Battery");
+        var batteryIn = Obj("battery", switchBox.transform, false);
+        Set(switchBox, "m_Battery", batteryIn);
+        Button("switch", batteryIn.transform, switchBox, "Use_Button");
 
         // The tablet: dark until the lever is pulled, then it shows the dial's turns.
         var tabletOn = s.Shown("tablet_on", 1, 1, 3, false);
@@ -57,9 +62,16 @@ public static partial class Stages
         var safeOpen = s.Shown("safe_1_open", 1, 4, -4, false);
         s.Opener().Affects(s.Shown("safe_1_stain", 1, 4, -4, true), s.Shown("safe_1_pendant", 1, 4, -4, false),
             s.Shown("safe_1_led", 1, 4, -4, false), safeOpen, s.Object("safe_1_stet", 1, 4, -4, 0, 0, safeOpen.transform));
-        foreach (var part in new[] { "m_Door", "m_Board", "m_Stain", "m_Latch_1", "m_DoorHandle" })
+        // The pipe and the oil go on the safe; the pendant placed is held and turned; the handle
+        // opens the door.
+        safe.Calls(safe, "Set_Pendant");
+        foreach (var part in new[] { "m_Door", "m_Board", "m_Stain", "m_Latch_1" })
             Set(safe, part, Obj(part.Substring(2).ToLower(), safe.transform));
+        Set(safe, "m_DoorHandle", Button("doorhandle", safe.transform, safe, "Set_Open_Door"));
         safe.m_Pendant_A = Obj("pendant_a", safe.transform, false);
+        var hold = safe.m_Pendant_A.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(safe, "Set_Press_Pendant_A"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(safe, "Set_Release_Pendant_A"));
         Set(safe, "m_Pendant_A_Shadow", Obj("pendant_a_shadow", safe.transform, false));
         Set(safe, "m_Led", Obj("led", safe.transform, false));
         var safeDoorOpen = Obj("door_open", safe.transform, false);
@@ -92,8 +104,11 @@ public static partial class Stages
         Set(safe2, "m_GreenLed", Obj("green_led", safe2.transform, false).transform);
         Set(safe2, "m_RedLed", Obj("red_led", safe2.transform, false).Add<UI2DSprite>());
         Set(safe2, "m_Stet", Obj("stet", safe2.transform, false));
-        foreach (var control in new[] { "LeftArrow", "Center", "RightArrow", "Handle" })
-            Set(safe2, "m_" + control + "_Collider", Collider(Obj(control, safe2.transform), 100, 100));
+        // The stethoscope goes on the dial; its arrows, centre and handle are buttons.
+        safe2.Calls(safe2, "Set_Stat");
+        var controls = new[] { "LeftArrow", "Button_Left_Arrow", "Center", "Button_Center", "RightArrow", "Button_Right_Arrow", "Handle", "Set_Open" };
+        for (int i = 0; i < controls.Length; i += 2)
+            Set(safe2, "m_" + controls[i] + "_Collider", Collider(Button(controls[i], safe2.transform, safe2, controls[i + 1]), 100, 100));
         Host.Get<Collider2D>(safe2, "m_Handle_Collider").enabled = false;
         var safe2DoorOpen = Obj("open_door", safe2.transform, false);
         PopupItem("s6_key2", safe2DoorOpen.transform, true).Calls(safe2, "Get_Item");

@@ -40,11 +40,11 @@ public class Stage6Tests : StageTest
         Use("s6_saw");
         Pick("s6_pipe");
         Tap("BatterySwitch");
-        var battery = Host.Find<S6_Popup_2>();
+        Assert.False(Host.Click("S6_Popup_2", "Use_Button"));
         Use("s6_battery");
-        battery.Set_Battery();
+        Click("S6_Popup_2", "Set_Battery");
         Assert.True(Active("battery_switch_turned"));
-        battery.Use_Button();
+        Click("S6_Popup_2", "Use_Button");
         Assert.True(Active("Door_Room1_Open"));
         Back();
         Tap("Door_Room1");
@@ -71,15 +71,16 @@ public class Stage6Tests : StageTest
         // The first safe: the pipe, the oil, four turns of the pendant, the stethoscope.
         Tap("s1_1_safe_1");
         var safe = Host.Find<S6_Popup_3>();
+        Assert.False(Host.Click("S6_Popup_3", "Set_Press_Pendant_A"));
         Use("s6_pipe");
-        safe.Set_Pendant();
+        Click("S6_Popup_3", "Set_Pendant");
         Assert.True(Active("safe_1_pendant"));
         Use("s6_oil");
-        safe.Set_Pendant();
+        Click("S6_Popup_3", "Set_Pendant");
         Assert.False(Active("safe_1_stain"));
         Turn(safe, 49, -30);
         Assert.True(Active("safe_1_led"));
-        safe.Set_Open_Door();
+        Click("S6_Popup_3", "Set_Open_Door");
         Pick("s6_stet", true);
         Assert.False(Active("safe_1_stet"));
         Back();
@@ -88,20 +89,21 @@ public class Stage6Tests : StageTest
 
         // The second safe: the stethoscope, a wrong turn starts over, then the five turns.
         Tap("s1_2_safe_1");
-        var safe2 = Host.Find<S6_Popup_5>();
         Use("s6_stet");
-        safe2.Set_Stat();
+        Click("S6_Popup_5", "Set_Stat");
         Assert.True(Active("safe_2_stet"));
-        safe2.Button_Right_Arrow(); safe2.Button_Center();
+        Click("S6_Popup_5", "Button_Right_Arrow"); Click("S6_Popup_5", "Button_Center");
         Assert.True(Active("red_led"));
+        Assert.False(Host.Click("S6_Popup_5", "Button_Center"));
         Host.Run(1.7f);
         Assert.False(Active("red_led"));
-        Repeat(safe2.Button_Left_Arrow, 3); safe2.Button_Center();
-        Repeat(safe2.Button_Left_Arrow, 2); safe2.Button_Center();
-        Repeat(safe2.Button_Right_Arrow, 5); safe2.Button_Center();
-        Repeat(safe2.Button_Left_Arrow, 7); safe2.Button_Center();
-        Repeat(safe2.Button_Right_Arrow, 4); safe2.Button_Center();
-        safe2.Set_Open();
+        Assert.False(Host.Click("S6_Popup_5", "Set_Open"));
+        foreach (var (arrow, turns) in new[] { ("Left", 3), ("Left", 2), ("Right", 5), ("Left", 7), ("Right", 4) })
+        {
+            Repeat(() => Click("S6_Popup_5", "Button_" + arrow + "_Arrow"), turns);
+            Click("S6_Popup_5", "Button_Center");
+        }
+        Click("S6_Popup_5", "Set_Open");
         Assert.True(Active("safe_2_open"));
         Pick("s6_key2", true);
         Assert.False(Active("safe_2_key"));
