@@ -19,14 +19,19 @@ public static partial class Stages
 
         var mouse = s.Popup<S7_Popup_1>("PopupMouse", 1, 5, -4, 2, 2);
         Collider(mouse.gameObject, 400, 400);
+        mouse.Calls(mouse, "Set_Cheese");
         Set(mouse, "m_ItemCollider", PopupItem("s7_storge_key", mouse.transform, true).GetComponent<Collider2D>().Disabled());
         s.Door("Door_Room2", 1, 10, 0, "Next", 2);
 
         // Room 2: the clock shows the dial lock's code, the dial lock holds the bookcase key.
         var bird = s.Object("clock_bird", 2, -10, 5);
         var clock = s.Popup<S7_Popup_4>("PopupClock", 2, -10, 2, 2, 3);
+        // The cuckoo goes on the clock; its four buttons work once it sits there.
         Collider(clock.gameObject, 200, 200);
-        Set(clock, "m_Bird", Obj("Bird", clock.transform, false));
+        clock.Calls(clock, "Use_Key");
+        var clockBird = Obj("Bird", clock.transform, false);
+        Set(clock, "m_Bird", clockBird);
+        for (int i = 1; i <= 4; i++) Button("Button_" + i, clockBird.transform, clock, "Set_Button_" + i);
         Set(clock, "m_BirdOn", Obj("BirdOn", clock.transform, false));
         s.Root.m_Obj_Popup[1].Affects(bird);
         var safe = s.Popup<S7_Popup_5>("PopupSafe", 2, -6, 2, 2, 2);
@@ -36,14 +41,17 @@ public static partial class Stages
         Set(safe, "m_NumSpriteList", Sprites("S7_Num", 12));
         Set(safe, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, safe.transform)));
         Set(safe, "m_SolutionNumList", new List<int> { 0, 0, 0, 0 });
+        for (int i = 1; i <= 4; i++) Button("Button_" + i, safe.transform, safe, "Set_Button_" + i);
+        Button("Check", safe.transform, safe, "SolutionCheck");
 
         // The bookcase: its key shows the 5 x 5 lights; all lit opens the door to room 4.
         var puzzle = s.Popup<S7_Popup_3>("PopupPuzzle", 2, -1, 2, 2, 3);
         puzzle.gameObject.tag = "PuzzlePopup";
         Collider(puzzle.gameObject, 200, 200);
+        puzzle.Calls(puzzle, "Use_Key");
         var buttons = Obj("ButtonList", puzzle.transform, false);
         Set(puzzle, "m_ButtonListObj", buttons);
-        Set(puzzle, "m_ButtonSpriteList", List(25, i => Script<UI2DSprite>("Button_" + i / 5 + "_" + i % 5, buttons.transform)));
+        Set(puzzle, "m_ButtonSpriteList", List(25, i => Button("Button_" + i / 5 + "_" + i % 5, buttons.transform, puzzle, "Touch_Button_" + i / 5 + "_" + i % 5).Add<UI2DSprite>()));
         var dough = s.Object<S7_Dough>("DoughObj", 4, -6, 3, 3, 2);
         var gasDoor = s.Door("Door_Room2_2", 2, 10, 0, "Next", 4, true);
         gasDoor.Affects(dough.gameObject);
@@ -57,7 +65,12 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("box_2_1", 2, 7, -1, lever);
         var leverPopup = s.Popup<S7_Popup_2>("PopupLever", 2, 5, -5, 2, 2);
         Collider(leverPopup.gameObject, 200, 200);
-        Set(leverPopup, "m_Pendant_A", Obj("Pendant_A", leverPopup.transform, false));
+        leverPopup.Calls(leverPopup, "Set_Pendant");
+        var leverPendant = Obj("Pendant_A", leverPopup.transform, false);
+        Set(leverPopup, "m_Pendant_A", leverPendant);
+        var hold = leverPendant.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(leverPopup, "Set_Press_Pendant_A"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(leverPopup, "Set_Release_Pendant_A"));
         var room3Door = s.Door("Door_Room3", 2, -6, -4, "Next", 3);
         room3Door.gameObject.SetActive(false);
         s.Root.m_Obj_Popup[4].Affects(s.Object("lever_button", 2, 5, -2), s.Object("lever_1", 2, 5, -6),
@@ -84,7 +97,11 @@ public static partial class Stages
         var back = s.Door("Door_Room4", 4, 0, -6, "Prev", 2);
         back.Affects(dough.gameObject);
         var clearLock = s.Popup<S7_Popup_6>("PopupClearDoor", 4, 4, -2, 2, 2);
+        clearLock.Calls(clearLock, "Set_Pendant");
         clearLock.m_Pendant = Obj("Pendant", clearLock.transform, false);
+        hold = clearLock.m_Pendant.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(clearLock, "Set_Press_Pendant_A"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(clearLock, "Set_Release_Pendant_A"));
         var clear = s.Door("Door_Clear", 4, 9, 0, "Clear", 1, true);
         s.Root.m_Obj_Popup[5].Affects(s.Shown("clear_button", 4, 4, 2, false), clear.gameObject);
     }

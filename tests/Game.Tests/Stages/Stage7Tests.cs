@@ -14,19 +14,19 @@ public class Stage7Tests : StageTest
 
         // The mouse: nothing in hand bites, the plain cheese is eaten back, the second one puts it to sleep.
         Tap("PopupMouse");
-        var mouse = Find<S7_Popup_1>("S7_Popup_1");
-        mouse.Set_Cheese();
+        Click("S7_Popup_1", "Set_Cheese");
         Assert.Equal(4, Life());
         Host.Run(2.1f);
         Use("s7_sheese_1");
-        mouse.Set_Cheese();
+        Click("S7_Popup_1", "Set_Cheese");
         Host.Run(1.1f);
         Assert.True(Has("s7_sheese_1"));
         Assert.False(Host.Object("s7_storge_key").GetComponent<Collider2D>().enabled);
         Use("s7_sheese_2");
-        mouse.Set_Cheese();
+        Click("S7_Popup_1", "Set_Cheese");
         Host.Run(1.1f);
         Assert.True(Host.Object("s7_storge_key").GetComponent<Collider2D>().enabled);
+        Assert.False(Host.Click("S7_Popup_1", "Set_Cheese"));
         Assert.True(Cleared(0));
         Pick("s7_storge_key", true);
         Back();
@@ -39,11 +39,11 @@ public class Stage7Tests : StageTest
 
         // The clock: the cuckoo goes on, each button sweeps the second hand to a number of the code.
         Tap("PopupClock");
-        var clock = Find<S7_Popup_4>("S7_Popup_4");
+        Assert.False(Host.Click("S7_Popup_4", "Set_Button_1"));
         Use("s7_cuckoo");
-        clock.Use_Key();
+        Click("S7_Popup_4", "Use_Key");
         Assert.True(Active("clock_bird"));
-        clock.Set_Button_1();
+        Click("S7_Popup_4", "Set_Button_1");
         Host.Run(3.9f);
         Assert.True(Active("BirdOn"));
         Host.Run(2f);
@@ -53,13 +53,10 @@ public class Stage7Tests : StageTest
         // The dial lock: a wrong code leaves it shut, 7 3 5 9 opens it on the bookcase key.
         Tap("PopupSafe");
         var safe = Find<S7_Popup_5>("S7_Popup_5");
-        safe.SolutionCheck();
+        Click("S7_Popup_5", "SolutionCheck");
         Assert.False(Active("CoverOn"));
-        for (int i = 0; i < 6; i++) safe.Set_Button_1();
-        for (int i = 0; i < 2; i++) safe.Set_Button_2();
-        for (int i = 0; i < 4; i++) safe.Set_Button_3();
-        for (int i = 0; i < 8; i++) safe.Set_Button_4();
-        safe.SolutionCheck();
+        Press(safe, "Set_Button_", 6, 2, 4, 8);
+        Click("S7_Popup_5", "SolutionCheck");
         Assert.True(Active("CoverOn"));
         Assert.True(Cleared(4));
         Pick("s7_bookcase_key", true);
@@ -68,8 +65,9 @@ public class Stage7Tests : StageTest
         // The bookcase: its key shows the lights, the god hand lights them all and opens the door.
         Tap("PopupPuzzle");
         var puzzle = Find<S7_Popup_3>("S7_Popup_3");
+        Assert.False(Host.Click("S7_Popup_3", "Touch_Button_0_0"));
         Use("s7_bookcase_key");
-        puzzle.Use_Key();
+        Click("S7_Popup_3", "Use_Key");
         Assert.False(Active("bookcase_button"));
         Assert.True(Active("ButtonList"));
         Assert.True(RightTop_Menu.GetInstance().m_GodHandOn.activeSelf);
@@ -87,7 +85,7 @@ public class Stage7Tests : StageTest
         Tap("PopupLever");
         var lever = Find<S7_Popup_2>("S7_Popup_2");
         Use("s7_lever");
-        lever.Set_Pendant();
+        Click("S7_Popup_2", "Set_Pendant");
         Assert.True(Active("lever_button"));
         Turn(lever, 3, 20);
         Assert.Equal(0f, Host.Get<float>(lever, "m_AddRotateAngle"));
@@ -125,7 +123,7 @@ public class Stage7Tests : StageTest
         Tap("PopupClearDoor");
         var clearLock = Find<S7_Popup_6>("S7_Popup_6");
         Use("s7_pendant");
-        clearLock.Set_Pendant();
+        Click("S7_Popup_6", "Set_Pendant");
         Assert.True(Active("clear_button"));
         Turn(clearLock, 40, 20);
         Back();
