@@ -15,7 +15,7 @@ public static partial class Stages
 
         // The frames: set straight as 1 2 2 1, the picture gives way to the space holding the brush.
         var frames = s.Popup<S8_Popup_1>("PopupFrame", 1, 0, 3, 2, 2);
-        Set(frames, "m_FrameList", List(4, i => Obj("Frame_" + i, frames.transform).transform));
+        Set(frames, "m_FrameList", List(4, i => Button("Frame_" + i, frames.transform, frames, "Set_Frame_" + (i + 1)).transform));
         Set(frames, "m_FrameRotationIndexList", new List<int> { 0, 0, 0, 0 });
         var space = s.Shown("frame_space", 1, 0, -2, false);
         s.Item("s8_brush_1", 1, 0, -2, false, space.transform);
@@ -24,13 +24,15 @@ public static partial class Stages
         // The glass: the brush shows the fingerprint, the tape lifts it.
         var glass = s.Popup<S8_Popup_2>("PopupTape", 1, 5, 3, 2, 2);
         Set(glass, "m_FingerCollider", Collider(glass.gameObject, 200, 200));
+        glass.Calls(glass, "Set_Finger");
         var print = Obj("Finger_2", glass.transform, false);
         Set(glass, "m_Finger_2", print);
         PopupItem("s8_tape_1", print.transform, true).Calls(glass, "Get_Tape");
         s.Root.m_Obj_Popup[1].Affects(s.Object("font_db_8_28_tape_1", 1, 5, 5));
 
         // The fingerprint lock opens the door to room 2.
-        s.Popup<S8_Popup_3>("PopupFingerDoor", 1, 9, 3, 2, 2);
+        var fingerLock = s.Popup<S8_Popup_3>("PopupFingerDoor", 1, 9, 3, 2, 2);
+        fingerLock.Calls(fingerLock, "Use_Key");
         var door1 = s.Door("Door_Room1", 1, 11, -3, "Next", 2, true);
         s.Root.m_Obj_Popup[2].Affects(s.Shown("FingerButton", 1, 9, 5, false), s.Object("s22_10_2", 1, 9, 1),
             s.Shown("Font_db_8_10", 1, 9, 1, false), door1.gameObject);
@@ -60,6 +62,12 @@ public static partial class Stages
         var blocks = s.Popup<S8_Popup_4>("PopupDoor_2", 2, 5, 4, 2, 2);
         blocks.gameObject.tag = "PuzzlePopup";
         Set(blocks, "m_BlockList", List(5, i => Obj("Block_" + i, blocks.transform).transform));
+        // Each block's up and down buttons, off once the lock is solved.
+        Set(blocks, "m_ButtonColliderList", List(10, i =>
+        {
+            string method = "Set_Block_" + (i / 2 + 1) + (i % 2 == 0 ? "_Up" : "_Down");
+            return (Collider2D)Collider(Button(method.Substring(4), blocks.transform, blocks, method), 100, 100);
+        }));
         var door2 = s.Door("Door_Room2", 2, 11, -2, "Next", 3, true);
         s.Root.m_Obj_Popup[3].Affects(door2.gameObject, s.Shown("door2_led_on", 2, 11, 2, false),
             s.Object("door2_led_off", 2, 11, 2), s.Shown("door2_panel_open", 2, 9, 2, false));
@@ -68,9 +76,13 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("safe_1_1", 3, -10, -2, s.Item("s8_endoscdpe", 3, -10, 2, true));
         var gears = s.Popup<S8_Popup_5>("safedoor_1", 3, -4, 0, 3, 4);
         s.Root.m_Obj_Popup[4].gameObject.Add<SpriteRenderer>();
+        // The drill, then the endoscope go in; through the endoscope the gears' buttons work.
         Collider(gears.gameObject, 200, 200);
+        gears.Calls(gears, "Use_Item");
         Set(gears, "m_Hole", Obj("Hole", gears.transform, false));
-        Set(gears, "m_EndoscopeBG", Obj("EndoscopeBG", gears.transform, false));
+        var endoscope = Obj("EndoscopeBG", gears.transform, false);
+        Set(gears, "m_EndoscopeBG", endoscope);
+        foreach (var button in new[] { "1", "2", "3", "4", "Check" }) Button("Button_" + button, endoscope.transform, gears, "Use_Button_" + button);
         Set(gears, "m_GearList", List(4, i => Obj("Gear_" + i, gears.transform).transform));
         Set(gears, "m_AnimationCurve", Shake());
         var secret = s.Door("Door_SecretClear", 3, -4, 0, "SecretClear", 1);

@@ -15,13 +15,9 @@ public class Stage8Tests : StageTest
         // The frames set as 1 2 2 1 show the brush behind the picture.
         Tap("PopupFrame");
         var frames = Find<S8_Popup_1>("S8_Popup_1");
-        frames.Set_Frame_1();
-        frames.Set_Frame_2();
-        frames.Set_Frame_2();
-        frames.Set_Frame_3();
-        frames.Set_Frame_3();
+        Buttons(frames, "Set_Frame_", 1, 2, 2, 3, 3);
         Assert.False(frames.Get_IsSuccess());
-        frames.Set_Frame_4();
+        Click("S8_Popup_1", "Set_Frame_4");
         Assert.True(frames.Get_IsSuccess());
         Assert.False(Active("frame_picture"));
         Back();
@@ -29,10 +25,9 @@ public class Stage8Tests : StageTest
 
         // The glass: the brush shows the print, the tape lifts it; the print opens the first door.
         Tap("PopupTape");
-        var glass = Find<S8_Popup_2>("S8_Popup_2");
         Assert.False(Host.Click("S8_Popup_2", "Get_Tape"));
         Use("s8_brush_1");
-        glass.Set_Finger();
+        Click("S8_Popup_2", "Set_Finger");
         Assert.True(Active("Finger_2"));
         Use("s8_tape");
         Pick("s8_tape_1", true);
@@ -41,7 +36,7 @@ public class Stage8Tests : StageTest
         Back();
         Tap("PopupFingerDoor");
         Use("s8_tape_1");
-        Find<S8_Popup_3>("S8_Popup_3").Use_Key();
+        Click("S8_Popup_3", "Use_Key");
         Assert.True(Cleared(0));
         Assert.True(Active("FingerButton"));
         Back();
@@ -91,6 +86,7 @@ public class Stage8Tests : StageTest
         Tap("PopupDoor_2");
         GodHand();
         Assert.True(Find<S8_Popup_4>("S8_Popup_4").Get_IsSuccess());
+        Assert.False(Host.Click("S8_Popup_4", "Set_Block_1_Up"));
         Back();
         Tap("Door_Room2");
         Tap("Door_Room2");
@@ -101,22 +97,20 @@ public class Stage8Tests : StageTest
         Pick("safe_1_1", "s8_endoscdpe");
         Tap("safedoor_1");
         var gears = Find<S8_Popup_5>("S8_Popup_5");
+        Assert.False(Host.Click("S8_Popup_5", "Use_Button_Check"));
         Use("s8_endoscdpe");
-        gears.Use_Item();
+        Click("S8_Popup_5", "Use_Item");
         Assert.False(Active("EndoscopeBG"));
         Use("s8_drill_1");
-        gears.Use_Item();
+        Click("S8_Popup_5", "Use_Item");
         Use("s8_endoscdpe");
-        gears.Use_Item();
+        Click("S8_Popup_5", "Use_Item");
         Assert.True(Active("EndoscopeBG"));
-        gears.Use_Button_Check();
+        Click("S8_Popup_5", "Use_Button_Check");
         Assert.True(COMMON.Common.Shared.m_isPopupAni);
         Host.Run(1.2f);
-        gears.Use_Button_1();
-        for (int i = 0; i < 4; i++) gears.Use_Button_2();
-        for (int i = 0; i < 6; i++) gears.Use_Button_3();
-        for (int i = 0; i < 7; i++) gears.Use_Button_4();
-        gears.Use_Button_Check();
+        Press(gears, "Use_Button_", 1, 4, 6, 7);
+        Click("S8_Popup_5", "Use_Button_Check");
         Assert.True(Cleared(4));
         Back();
         Tap("safedoor_1");
