@@ -14,7 +14,7 @@ public static partial class Stages
         // The sliding puzzle: solved, its drawer holds the magnet and the world map comes up.
         var slide = s.Popup<S9_Popup_1_Puzzle>("PopupPuzzle", 1, 0, 3, 2, 2);
         slide.gameObject.tag = "PuzzlePopup";
-        Set(slide, "m_Block_List", List(8, i => Obj("Block_" + (i + 1), slide.transform).transform));
+        Set(slide, "m_Block_List", List(8, i => Button("Block_" + (i + 1), slide.transform, slide, "Touch_Block_" + (i + 1)).transform));
         Set(slide, "m_GreenLed", Script<UI2DSprite>("GreenLed", slide.transform, false));
         var drawer = Obj("SuccessDrawer", slide.transform, false);
         Set(slide, "m_SuccessDrawer", drawer);
@@ -22,6 +22,7 @@ public static partial class Stages
 
         // The world map: the magnet on the compass shows the board's code.
         var map = s.Popup<S9_Popup_5>("PopupWorldMap", 1, 4, 3, 2, 2);
+        map.Calls(map, "Set_Magnet");
         Set(map, "m_Magnet", Obj("Magnet", map.transform, false));
         var mapOpener = s.Root.m_Obj_Popup[1].gameObject;
         mapOpener.SetActive(false);
@@ -31,11 +32,23 @@ public static partial class Stages
 
         // The board's number lock (7 9 2 5) holds the key of the first door.
         var lockPopup = s.Popup<S9_Popup_6>("PopupLock", 1, 8, 3, 2, 2);
+        // Its four number buttons and its pin are held and let go; solved, it opens with a tap.
         Collider(lockPopup.gameObject, 200, 200).enabled = false;
+        lockPopup.Calls(lockPopup, "Set_Open");
         var key1 = PopupItem("s9_key1", lockPopup.transform, false).Calls(lockPopup, "Get_Item").gameObject;
         Set(lockPopup, "m_Key", key1);
         Set(lockPopup, "m_NumList", Sprites("S9_Num", 10));
-        Set(lockPopup, "m_NumButtonList", List(4, i => Script<UI2DSprite>("Num_" + i, lockPopup.transform)));
+        var numbers = List(4, i => Script<UI2DSprite>("Num_" + i, lockPopup.transform));
+        Set(lockPopup, "m_NumButtonList", numbers);
+        var pin = Obj("Pin", lockPopup.transform);
+        Set(lockPopup, "m_Pin", pin.transform);
+        for (int i = 0; i < 5; i++)
+        {
+            var hold = (i < 4 ? numbers[i].gameObject : pin).Add<ButtonEvent>();
+            string call = i < 4 ? "Button_" + (i + 1) + "_" : "Set_Pin_";
+            hold.m_OnPressFuc.Add(new EventDelegate(lockPopup, call + "Press"));
+            hold.m_OnReleaseFuc.Add(new EventDelegate(lockPopup, call + "Release"));
+        }
         Set(lockPopup, "m_NumCoverList", List(4, i => Obj("NumCover_" + i, lockPopup.transform, false)));
         s.Root.m_Obj_Popup[2].Affects(s.Object("s2_02_2", 1, 8, 5), s.Shown("s2_02_3", 1, 8, 5, false),
             s.Shown("s2_02_4", 1, 8, 5, false), s.Object("btn1", 1, 8, 1), s.Shown("btn2", 1, 8, 1, false),
@@ -48,7 +61,9 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("s2_2_closet_1", 2, -7, -3, s.Item("s9_pipe_3", 2, -7, 1, true));
         s.Holder<Obj_Normal_repeat>("s2_2_fridge_1", 2, -3, -3, s.Item("s9_bamboo_3", 2, -3, 1, true));
         var valve = s.Popup<S9_Popup_2>("s2_2_floor_2", 2, 2, -5, 2, 2);
+        valve.Calls(valve, "Set_UsePipe");
         Set(valve, "m_Pipe", Obj("Pipe", valve.transform, false));
+        Set(valve, "m_Handle", Button("Handle", valve.transform, valve, "Use_Handle").transform);
         var floor = s.Opens("s2_2_floor_1", 2, 2, -5, look: false);
         var floorOpen = s.Root.m_Obj_Popup[3];
         floorOpen.transform.SetParent(floor.transform);
@@ -89,12 +104,7 @@ public static partial class Stages
         Set(fire, "m_Dust", Skeleton("Dust", fire.transform, false));
         fire.Affects(s.Object("fire_cold", 3, -6, 0), s.Shown("fire_lit", 3, -6, 0, false), s.Shown("fire_light", 3, -6, 3, false));
         var board = s.Popup<S9_Popup_4>("PopupSecretPuzzle", 3, 0, 3, 2, 2);
-        Set(board, "m_BlockSpriteList", List(10, i =>
-        {
-            var block = Script<UI2DSprite>("Block_" + (i + 1), board.transform);
-            Collider(block.gameObject, 100, 100);
-            return block;
-        }));
+        Set(board, "m_BlockSpriteList", List(10, i => Part<UI2DSprite>("Block_" + (i + 1), board.transform).Calls(board, "Block_" + (i + 1))));
         s.Root.m_Obj_Popup[4].Affects(s.Shown("secret_board", 3, 0, 5, false), fireSpine.gameObject);
         s.Door("Door_Clear", 3, 9, 0, "Clear", 1);
     }

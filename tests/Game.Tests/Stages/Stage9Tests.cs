@@ -24,7 +24,7 @@ public class Stage9Tests : StageTest
         Back();
         Tap("PopupWorldMap");
         Use("s9_magnet");
-        Find<S9_Popup_5>("S9_Popup_5").Set_Magnet();
+        Click("S9_Popup_5", "Set_Magnet");
         Assert.True(Active("world_code"));
         Back();
 
@@ -32,21 +32,22 @@ public class Stage9Tests : StageTest
         Tap("PopupLock");
         var numbers = Find<S9_Popup_6>("S9_Popup_6");
         Assert.False(Host.Click("S9_Popup_6", "Get_Item"));
-        numbers.Set_Pin_Press();
-        numbers.Set_Pin_Release();
+        Assert.False(Host.Click("S9_Popup_6", "Set_Open"));
+        Click("S9_Popup_6", "Set_Pin_Press");
+        Click("S9_Popup_6", "Set_Pin_Release");
         Assert.False(numbers.Get_IsSuccess());
         Assert.False(Cleared(3));
         int[] code = { 7, 9, 2, 5 };
         for (int dial = 0; dial < 4; dial++)
             for (int i = 0; i < code[dial]; i++)
             {
-                numbers.SendMessage("Button_" + (dial + 1) + "_Press");
-                numbers.SendMessage("Button_" + (dial + 1) + "_Release");
+                Click("S9_Popup_6", "Button_" + (dial + 1) + "_Press");
+                Click("S9_Popup_6", "Button_" + (dial + 1) + "_Release");
             }
-        numbers.Set_Pin_Press();
-        numbers.Set_Pin_Release();
+        Click("S9_Popup_6", "Set_Pin_Press");
+        Click("S9_Popup_6", "Set_Pin_Release");
         Assert.True(Cleared(3));
-        numbers.Set_Open();
+        Click("S9_Popup_6", "Set_Open");
         Pick("s9_key1", true);
         Assert.True(Active("s2_02_4"));
         Assert.False(Active("lock_key"));
@@ -65,10 +66,9 @@ public class Stage9Tests : StageTest
         Tap("s2_2_floor_1");
         Assert.True(Cleared(0));
         Tap("s2_2_floor_2");
-        var valve = Find<S9_Popup_2>("S9_Popup_2");
         Use("s9_pipe_3");
-        valve.Set_UsePipe();
-        valve.Use_Handle();
+        Click("S9_Popup_2", "Set_UsePipe");
+        Click("S9_Popup_2", "Use_Handle");
         Host.Run(0.5f);
         Assert.True(Active("gas_on"));
         Back();
@@ -104,15 +104,11 @@ public class Stage9Tests : StageTest
         // Room 3: the secret board sets the hidden key in the fireplace; the lit fire burns.
         Tap("PopupSecretPuzzle");
         var board = Find<S9_Popup_4>("S9_Popup_4");
-        board.Block_2();
-        board.Block_1();
-        board.Block_4();
-        board.Block_5();
-        board.Block_7();
-        board.Block_9();
+        Buttons(board, "Block_", 2, 1, 4, 5, 7, 9);
         Assert.False(board.Get_IsSuccess());
-        board.Block_2();
+        Click("S9_Popup_4", "Block_2");
         Assert.True(Cleared(4));
+        Assert.False(Host.Click("S9_Popup_4", "Block_2"));
         Host.Run(2.1f);
         Back();
         Tap("WallFire");
