@@ -100,7 +100,16 @@ public static partial class Stages
         // ---------- the popups ----------
         var leverEnd = Obj("LeverEndY", levers.transform, 0, 100);
         Set(levers, "m_LeverEndY", leverEnd.transform);
-        Set(levers, "m_Lever_List", List(4, i => { var lever = Obj("Lever_" + (i + 1), levers.transform, -240 + 160 * i, -155); Collider(lever, 40, 60); return lever.transform; }));
+        // Each lever is held, dragged up and let go.
+        Set(levers, "m_Lever_List", List(4, i =>
+        {
+            var lever = Obj("Lever_" + (i + 1), levers.transform, -240 + 160 * i, -155);
+            Collider(lever, 40, 60);
+            var hold = lever.Add<ButtonEvent>();
+            hold.m_OnPressFuc.Add(new EventDelegate(levers, "Lever_" + (i + 1) + "_Press"));
+            hold.m_OnReleaseFuc.Add(new EventDelegate(levers, "Lever_" + (i + 1) + "_Release"));
+            return lever.transform;
+        }));
         Set(levers, "m_Led_List", List(4, i => Obj("Led_" + (i + 1), levers.transform, false)));
         PopupItem("s10_solution", levers.transform, true).Calls(levers, "Get_Item");
 
@@ -110,21 +119,44 @@ public static partial class Stages
         Set(laser, "m_SpineLazer", Skeleton("Spine_Lazer", laser.transform));
         Set(laser, "m_KeyCollider", PopupItem("s10_button", laser.transform, true).Calls(laser, "Get_Item").GetComponent<Collider2D>().Disabled());
 
+        tray.Calls(tray, "Set_UseSolution");
         Set(tray, "m_Solution", Obj("Solution", tray.transform, false));
         Set(tray, "m_Paper", Obj("Paper", tray.transform, false));
         Set(tray, "m_SolutionPaper", Obj("SolutionPaper", tray.transform, false));
 
-        foreach (var part in new[] { "m_Paper", "m_SolutionPaper", "m_LensSolutionPaper", "m_Lens", "m_LensOn", "m_SwitchOn" })
+        // The desk: the lens goes on the lamp, the paper under it; the switch flips on and off.
+        foreach (var part in new[] { "m_Paper", "m_SolutionPaper", "m_LensSolutionPaper", "m_Lens", "m_LensOn" })
             Set(desk, part, Obj(part.Substring(2), desk.transform, false));
-        Set(desk, "m_SwitchOff", Obj("SwitchOff", desk.transform));
+        Set(desk, "m_SwitchOff", Button("SwitchOff", desk.transform, desk, "Set_UseSwitch"));
+        Set(desk, "m_SwitchOn", Button("SwitchOn", desk.transform, desk, "Set_UseSwitch", false));
+        Button("Lamp", desk.transform, desk, "Set_UseLens");
+        Button("Plate", desk.transform, desk, "Set_UsePaper");
 
+        // The keypad takes the pendant, which shows its number keys; its yellow and green
+        // buttons switch the colour of the numbers. Each is held and let go.
+        keypad.Calls(keypad, "Use_Pandent");
         Set(keypad, "m_Pandent", Obj("Pandent", keypad.transform, false));
-        Set(keypad, "m_NumButtonObj", Obj("NumButtons", keypad.transform, false));
-        Set(keypad, "m_NumButtonList", List(10, i => Obj("NumButton_" + i, keypad.transform).transform));
+        var numButtons = Obj("NumButtons", keypad.transform, false);
+        Set(keypad, "m_NumButtonObj", numButtons);
+        Set(keypad, "m_NumButtonList", List(10, i =>
+        {
+            var key = Button("NumButton_" + i, numButtons.transform, keypad, "Touch_NumPad_" + i);
+            var hold = key.Add<ButtonEvent>();
+            hold.m_OnPressFuc.Add(new EventDelegate(keypad, "Touch_NumPad_" + i + "_Press"));
+            hold.m_OnReleaseFuc.Add(new EventDelegate(keypad, "Release_NumButton"));
+            return key.transform;
+        }));
+        foreach (var colour in new[] { "Yellow", "Green" })
+        {
+            var button = Button(colour + "Button", keypad.transform, keypad, "Touch_" + colour + "Button", colour == "Yellow");
+            button.Add<UI2DSprite>();
+            var hold = button.Add<ButtonEvent>();
+            hold.m_OnPressFuc.Add(new EventDelegate(keypad, "Touch_" + colour + "Press"));
+            hold.m_OnReleaseFuc.Add(new EventDelegate(keypad, "Touch_" + colour + "Release"));
+            Set(keypad, "m_" + colour + "Button", button);
+        }
         Set(keypad, "m_NumList", List(6, i => Script<UI2DSprite>("Num_" + i, keypad.transform, false)));
         Set(keypad, "m_NumImageList", Sprites("num", 10));
-        Set(keypad, "m_YellowButton", Script<UI2DSprite>("YellowButton", keypad.transform).gameObject);
-        Set(keypad, "m_GreenButton", Script<UI2DSprite>("GreenButton", keypad.transform, false).gameObject);
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
         Set(keypad, "m_ScreenNum", Obj("ScreenNum", keypad.transform));
         Set(keypad, "m_ScreenOpen", Obj("ScreenOpen", keypad.transform, false));

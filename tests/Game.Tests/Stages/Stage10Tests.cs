@@ -50,20 +50,18 @@ public class Stage10Tests : StageTest
         Pick("Room3_drawer_1", "s10_paper_1");
         Pick("box2_1", "s10_tweezers");
         Tap("Popup_Tray");
-        var tray = Find<S10_Popup_3>("S10_Popup_3");
-        Use("s10_paper_1"); tray.Set_UseSolution();
-        Use("s10_solution"); tray.Set_UseSolution();
-        Damages(tray.Set_UseSolution);
-        Use("s10_tweezers"); tray.Set_UseSolution(); Got(); Back();
+        Use("s10_paper_1"); Click("S10_Popup_3", "Set_UseSolution");
+        Use("s10_solution"); Click("S10_Popup_3", "Set_UseSolution");
+        Damages(() => Click("S10_Popup_3", "Set_UseSolution"));
+        Use("s10_tweezers"); Click("S10_Popup_3", "Set_UseSolution"); Got(); Back();
 
         // The lamp desk: lens with the switch off, switch on, soaked paper under it shows the clue.
         Tap("Popup_Desk");
-        var desk = Find<S10_Popup_4>("S10_Popup_4");
-        Use("s10_lens"); desk.Set_UseLens();
+        Use("s10_lens"); Click("S10_Popup_4", "Set_UseLens");
         Assert.True(Active("Desk_Lens"));
-        desk.Set_UseSwitch();
+        Click("S10_Popup_4", "Set_UseSwitch");
         Assert.True(Active("Desk_LensOn") && !Active("Desk_Lens"));
-        Use("s10_paper_2"); desk.Set_UsePaper();
+        Use("s10_paper_2"); Click("S10_Popup_4", "Set_UsePaper");
         Assert.True(Active("Desk_Clue"));
         Back();
 
@@ -80,14 +78,14 @@ public class Stage10Tests : StageTest
         // The keypad takes the pendant, refuses a wrong code, and opens on 1 5 4 8 3 9 with 5 and
         // 8 yellow; the gun safe then opens on the laser box.
         Tap("PopupGunCasePuzzle");
-        var keypad = Find<S10_Popup_5>("S10_Popup_5");
-        Use("s10_pandent"); keypad.Use_Pandent();
+        Assert.False(Host.Click("S10_Popup_5", "Touch_NumPad_1"));
+        Use("s10_pandent"); Click("S10_Popup_5", "Use_Pandent");
         Assert.True(Active("GunCase_Pandent"));
-        foreach (int n in new[] { 1, 5, 4, 8, 3, 9 }) Host.Click("S10_Popup_5", "Touch_NumPad_" + n);
+        foreach (int n in new[] { 1, 5, 4, 8, 3, 9 }) Click("S10_Popup_5", "Touch_NumPad_" + n);
         Assert.True(Active("ScreenError"));
         Host.Run(2f);
         foreach (string key in new[] { "1", "Y", "5", "G", "4", "Y", "8", "G", "3", "9" })
-            Host.Click("S10_Popup_5", key == "Y" ? "Touch_YellowButton" : key == "G" ? "Touch_GreenButton" : "Touch_NumPad_" + key);
+            Click("S10_Popup_5", key == "Y" ? "Touch_YellowButton" : key == "G" ? "Touch_GreenButton" : "Touch_NumPad_" + key);
         Assert.True(Active("ScreenOpen") && Active("GunCase_Open"));
         Back();
         Tap("gunsafe_door_1");
