@@ -50,7 +50,9 @@ public static partial class Stages
         openers[7].Affects(s.Shown("clear_screws", true), s.Shown("clear_cover", true), exit.gameObject);
 
         // ---------- the popups ----------
+        // The hay is the popup itself, its collider off once the screws show.
         Collider(hay.gameObject, 400, 300);
+        hay.Calls(hay, "Touch_Hey");
         Set(hay, "m_Hey", List(6, i => Obj("Hey_" + (i + 1), hay.transform)));
         Set(hay, "m_ScrewList", List(4, i => Collider(Button("Screw_" + (i + 1), hay.transform, hay, "UnLock_Screw_" + (i + 1)), 20, 20).Disabled()));
         Set(hay, "m_EggCollider", PopupItem("s1_egg", hay.transform, true).Calls(hay, "Get_EggItem").GetComponent<Collider2D>().Disabled());
@@ -62,6 +64,7 @@ public static partial class Stages
 
         Set(bowl1, "m_SkeletonAnimation", Skeleton("Spine_Bowl_3", bowl1.transform).Playing("ani_3_1"));
         Set(bowl2, "m_SkeletonAnimation", Skeleton("Spine_Bowl_4", bowl2.transform).Playing("ani_4_2"));
+        foreach (var bowl in new UI_Popup_Base[] { bowl1, bowl2, mixing, small }) Button("Bowl", bowl.transform, bowl, "Use_Bowl");
 
         Set(mixing, "m_bowl_1_p_1", Obj("bowl_1_p_1", mixing.transform, false));
         Set(mixing, "m_bowl_1_p_2", Obj("bowl_1_p_2", mixing.transform, false));
@@ -69,26 +72,32 @@ public static partial class Stages
         Set(mixing, "m_Fish", Obj("Fish", mixing.transform, false));
         Set(small, "m_Fish", Obj("Fish", small.transform, false));
 
-        Set(drawer, "m_Hole_1", Obj("Hole_1", drawer.transform));
+        Set(drawer, "m_Hole_1", Button("Hole_1", drawer.transform, drawer, "Use_Hole"));
         Set(drawer, "m_Hole_2", Obj("Hole_2", drawer.transform, false));
-        Set(drawer, "m_Drawer_Close", Obj("Drawer_Close", drawer.transform).transform);
+        Set(drawer, "m_Drawer_Close", Button("Drawer_Close", drawer.transform, drawer, "Use_Handle").transform);
         Set(drawer, "m_Drawer_Open", Obj("Drawer_Open", drawer.transform, false));
         Set(drawer, "m_Item", PopupItem("s1_friednet", drawer.transform, false).gameObject);
         Set(drawer, "m_AnimationCurve", Shake());
 
-        Set(counter, "m_Safe_1_1", Obj("Safe_1_1", counter.transform));
-        Set(counter, "m_Safe_1_2", Obj("Safe_1_2", counter.transform, false));
+        // Each safe, shut or open, is pressed to open, empty or shut it.
+        for (int i = 1; i <= 2; i++)
+        {
+            Set(counter, "m_Safe_" + i + "_1", Button("Safe_" + i + "_1", counter.transform, counter, "Use_Safe_" + i + "_1"));
+            Set(counter, "m_Safe_" + i + "_2", Button("Safe_" + i + "_2", counter.transform, counter, "Use_Safe_" + i + "_1", false));
+        }
         Set(counter, "m_Coin", Obj("Coin", counter.transform, false));
-        Set(counter, "m_Safe_2_1", Obj("Safe_2_1", counter.transform));
-        Set(counter, "m_Safe_2_2", Obj("Safe_2_2", counter.transform, false));
 
-        Set(keypad, "m_Screw_1", Obj("Screw_1", keypad.transform));
-        Set(keypad, "m_Screw_2", Obj("Screw_2", keypad.transform));
+        Set(keypad, "m_Screw_1", Button("Screw_1", keypad.transform, keypad, "Set_Screw_1"));
+        Set(keypad, "m_Screw_2", Button("Screw_2", keypad.transform, keypad, "Set_Screw_2"));
         var keypadCover = Collider(Button("Keypad_Cover", keypad.transform, keypad, "Set_CoverOpen"), 200, 200).Disabled();
         Set(keypad, "m_Cover", keypadCover);
         Set(keypad, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, keypad.transform, false)));
         Set(keypad, "m_NumImageList", Sprites("num", 10));
-        Set(keypad, "m_NumObj", Obj("NumObj", keypad.transform, false));
+        // Its keys, each a button, under the number panel the open cover shows.
+        var keys = Obj("NumObj", keypad.transform, false);
+        Set(keypad, "m_NumObj", keys);
+        foreach (var key in keypad.GetType().GetMethods())
+            if (key.Name.StartsWith("Touch_NumPad_")) Button(key.Name, keys.transform, keypad, key.Name);
         Set(keypad, "m_ScreenNum", Obj("ScreenNum", keypad.transform, false));
         Set(keypad, "m_ScreenError", Script<UI2DSprite>("ScreenError", keypad.transform, false));
         Set(keypad, "m_ScreenOpen", Obj("ScreenOpen", keypad.transform, false));

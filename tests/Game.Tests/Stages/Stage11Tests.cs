@@ -14,11 +14,10 @@ public class Stage11Tests : StageTest
         // The drawer shakes until the fork opens its hole; the frying net is inside.
         Pick("fridge_1_1", "s1_fork");
         Tap("Popup_Drawer");
-        var drawer = Find<S11_Popup_7>("S11_Popup_7");
-        drawer.Use_Handle();
+        Click("S11_Popup_7", "Use_Handle");
         Assert.False(Active("Drawer_Open"));
         Host.Run(0.8f);
-        Use("s1_fork"); drawer.Use_Hole(); drawer.Use_Handle();
+        Use("s1_fork"); Click("S11_Popup_7", "Use_Hole"); Click("S11_Popup_7", "Use_Handle");
         Pick("s1_friednet", true); Back();
         Pick("oven_1_1", "s1_whisk");
 
@@ -31,54 +30,49 @@ public class Stage11Tests : StageTest
 
         // First bowl: the fish in, the net takes it out.
         Tap("Spine_Bowl_1");
-        var bowl1 = Find<S11_Popup_3>("S11_Popup_3");
-        Use("s1_fish_1"); bowl1.Use_Bowl();
+        Use("s1_fish_1"); Click("S11_Popup_3", "Use_Bowl");
         Assert.Equal("ani_1_2", Find<SkeletonAnimation>("Spine_Bowl_1").AnimationName);
-        Use("s1_friednet"); bowl1.Use_Bowl(); Got();
+        Use("s1_friednet"); Click("S11_Popup_3", "Use_Bowl"); Got();
         Assert.Equal("ani_1_1", Find<SkeletonAnimation>("Spine_Bowl_1").AnimationName);
         Back();
 
         // The hay: three pieces uncover the egg, three more the screws.
         Tap("Door_Room2"); Host.Run(0.5f);
         Tap("Popup_Hey");
-        var hay = Find<S11_Popup_2>("S11_Popup_2");
         Assert.False(Host.Click("S11_Popup_2", "Get_EggItem"));
-        for (int i = 0; i < 3; i++) hay.Touch_Hey();
+        for (int i = 0; i < 3; i++) Click("S11_Popup_2", "Touch_Hey");
         Assert.False(Active("hay_top"));
         Pick("s1_egg", true);
         Assert.False(Active("hay_egg"));
-        for (int i = 0; i < 3; i++) hay.Touch_Hey();
+        for (int i = 0; i < 3; i++) Click("S11_Popup_2", "Touch_Hey");
         Assert.False(Active("hay_bottom"));
         Back();
         Tap("Door_Room1"); Host.Run(0.5f);
 
         // The mixing bowl: egg, whisk, fish in, battered fish out; then the small bowl.
         Tap("Popup_bowl");
-        var mixing = Find<S11_Popup_5>("S11_Popup_5");
-        Use("s1_egg"); mixing.Use_Bowl();
+        Use("s1_egg"); Click("S11_Popup_5", "Use_Bowl");
         Assert.True(Active("bowl_1_egg"));
-        Use("s1_whisk"); mixing.Use_Bowl();
+        Use("s1_whisk"); Click("S11_Popup_5", "Use_Bowl");
         Assert.True(Active("bowl_1_mixed"));
-        Use("s1_fish_2"); mixing.Use_Bowl();
+        Use("s1_fish_2"); Click("S11_Popup_5", "Use_Bowl");
         Assert.True(Active("bowl_1_fish"));
-        mixing.Use_Bowl(); Got();
+        Click("S11_Popup_5", "Use_Bowl"); Got();
         Assert.True(Active("bowl_1_empty"));
         Back();
         Tap("Popup_bowl_2_1");
-        var small = Find<S11_Popup_6>("S11_Popup_6");
-        Use("s1_fish_3"); small.Use_Bowl();
+        Use("s1_fish_3"); Click("S11_Popup_6", "Use_Bowl");
         Assert.True(Active("bowl_2_fish"));
-        small.Use_Bowl(); Got();
+        Click("S11_Popup_6", "Use_Bowl"); Got();
         Assert.False(Active("bowl_2_fish"));
         Back();
 
         // Second bowl: anything but the net hurts.
         Tap("Spine_Bowl_2");
-        var bowl2 = Find<S11_Popup_4>("S11_Popup_4");
-        Use("s1_fish_4"); bowl2.Use_Bowl();
+        Use("s1_fish_4"); Click("S11_Popup_4", "Use_Bowl");
         Assert.Equal("ani_2_2", Find<SkeletonAnimation>("Spine_Bowl_2").AnimationName);
-        Damages(bowl2.Use_Bowl);
-        Use("s1_friednet"); bowl2.Use_Bowl(); Got();
+        Damages(() => Click("S11_Popup_4", "Use_Bowl"));
+        Use("s1_friednet"); Click("S11_Popup_4", "Use_Bowl"); Got();
         Assert.Equal("ani_2_1", Find<SkeletonAnimation>("Spine_Bowl_2").AnimationName);
         Back();
 
@@ -93,23 +87,22 @@ public class Stage11Tests : StageTest
         // The counter safe takes the key and holds the coin; the other safe only opens and shuts.
         Tap("Door_Room2"); Host.Run(0.5f);
         Tap("Popup_Counter");
-        var counter = Find<S11_Popup_8>("S11_Popup_8");
-        counter.Use_Safe_1_1();
+        Click("S11_Popup_8", "Use_Safe_1_1");
         Assert.False(Active("Safe_1_2"));
-        Use("s1_key"); counter.Use_Safe_1_1(); counter.Use_Safe_1_1();
+        Use("s1_key"); Click("S11_Popup_8", "Use_Safe_1_1"); Click("S11_Popup_8", "Use_Safe_1_1");
         Assert.True(Active("counter_safe_1_open"));
-        counter.Use_Safe_1_1(); Got(); counter.Use_Safe_1_1();
+        Click("S11_Popup_8", "Use_Safe_1_1"); Got(); Click("S11_Popup_8", "Use_Safe_1_1");
         Assert.False(Active("counter_safe_1_open"));
-        counter.Use_Safe_2_1();
+        Click("S11_Popup_8", "Use_Safe_2_1");
         Assert.True(Active("counter_safe_2_open"));
-        counter.Use_Safe_2_1();
+        Click("S11_Popup_8", "Use_Safe_2_1");
         Assert.False(Active("counter_safe_2_open"));
         Back();
 
         // The coin undoes the hay board's four screws: the hidden key.
         Tap("Popup_Hey");
         Use("s1_coin");
-        for (int i = 1; i <= 4; i++) Host.Click("S11_Popup_2", "UnLock_Screw_" + i);
+        for (int i = 1; i <= 4; i++) Click("S11_Popup_2", "UnLock_Screw_" + i);
         Assert.True(Host.Object("Board").GetComponent<Collider2D>().enabled);
         Click("S11_Popup_2", "Open_Panel");
         Assert.False(Active("hay_board"));
@@ -122,18 +115,17 @@ public class Stage11Tests : StageTest
         Tap("Door_Room2_Clear");
         Assert.False(Active("Door_Room2_Clear_Open"));
         Tap("Popup_Clear");
-        var keypad = Find<S11_Popup_9>("S11_Popup_9");
         Assert.False(Host.Click("S11_Popup_9", "Set_CoverOpen"));
-        Use("s1_coin"); keypad.Set_Screw_1(); keypad.Set_Screw_2();
+        Use("s1_coin"); Click("S11_Popup_9", "Set_Screw_1"); Click("S11_Popup_9", "Set_Screw_2");
         Assert.False(Active("clear_screws"));
         Click("S11_Popup_9", "Set_CoverOpen");
         Assert.False(Active("clear_cover"));
-        foreach (var key in "1234") Host.Click("S11_Popup_9", "Touch_NumPad_" + key);
-        keypad.Touch_NumPad_Enter();
+        foreach (var key in "1234") Click("S11_Popup_9", "Touch_NumPad_" + key);
+        Click("S11_Popup_9", "Touch_NumPad_Enter");
         Assert.True(Active("ScreenError"));
         Host.Run(2f);
-        foreach (var key in "1983") Host.Click("S11_Popup_9", "Touch_NumPad_" + key);
-        keypad.Touch_NumPad_Enter();
+        foreach (var key in "1983") Click("S11_Popup_9", "Touch_NumPad_" + key);
+        Click("S11_Popup_9", "Touch_NumPad_Enter");
         Assert.True(Active("ScreenOpen"));
         Back();
         Tap("Door_Room2_Clear"); Tap("Door_Room2_Clear");
