@@ -51,40 +51,50 @@ public static partial class Stages
         // ---------- the popups ----------
         var cover = Collider(Button("Cover", cabinet.transform, cabinet, "CoverOpen"), 200, 200).Disabled();
         Set(cabinet, "m_CoverCollider", cover);
-        foreach (var part in new[] { "m_Nail_1", "m_Nail_2", "m_NailLock_1", "m_NailLock_2" })
-            Set(cabinet, part, Obj(part.Substring(2), cabinet.transform));
+        for (int i = 1; i <= 2; i++)
+        {
+            Set(cabinet, "m_Nail_" + i, Button("Nail_" + i, cabinet.transform, cabinet, "Use_Nail_" + i));
+            Set(cabinet, "m_NailLock_" + i, Obj("NailLock_" + i, cabinet.transform));
+        }
         Set(cabinet, "m_NailOpen_1", Obj("NailOpen_1", cabinet.transform, false));
         Set(cabinet, "m_NailOpen_2", Obj("NailOpen_2", cabinet.transform, false));
         Set(cabinet, "m_Item_1", PopupItem("s2_puzzle_1hawke", cabinet.transform, false).Calls(cabinet, "Get_Item_1").gameObject);
         Set(cabinet, "m_Item_2", PopupItem("s2_hark", cabinet.transform, false).Calls(cabinet, "Get_Item_2").gameObject);
 
+        // The ivy is the popup itself, its collider off while the quill lies uncut.
         Set(terrace, "m_Collider", Collider(terrace.gameObject, 400, 300));
+        terrace.Calls(terrace, "Use_Ivy");
         Set(terrace, "m_Ivy_1", Obj("Ivy_1", terrace.transform));
         Set(terrace, "m_Ivy_2", Obj("Ivy_2", terrace.transform));
         Set(terrace, "m_ItemCollider", PopupItem("s2_Quill_1", terrace.transform, true).Calls(terrace, "Get_Item").GetComponent<Collider2D>().Disabled());
         Set(terrace, "m_Key", Obj("Key", terrace.transform, false));
 
-        Set(mirror, "m_Mirror", Obj("Mirror", mirror.transform));
+        Set(mirror, "m_Mirror", Button("Mirror", mirror.transform, mirror, "Set_Mirror"));
         var lever = Obj("Lever", mirror.transform, false);
         lever.transform.localPosition = new Vector3(-93, 100.5f, 0);
         Collider(lever, 40, 40);
+        // The lever held and let go (the game's ButtonEvent passes the press and the release).
+        var hold = lever.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(mirror, "Lever_1_Press"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(mirror, "Lever_1_Release"));
         Set(mirror, "m_Lever", lever.transform);
         Set(mirror, "m_LeverMaxX", Obj("LeverMaxX", mirror.transform, 100, 100.5f).transform);
         foreach (var pendant in new[] { "1_Hawke", "2_Snake", "3_Frog", "4_Worm" })
             Set(mirror, "m_Pandent_" + pendant, Obj("Pandent_" + pendant, mirror.transform, false));
-        Set(mirror, "m_SlotList", List(4, i => Obj("Slot_" + (i + 1), mirror.transform, false)));
+        Set(mirror, "m_SlotList", List(4, i => Button("Slot_" + (i + 1), mirror.transform, mirror, "Set_Slot_" + (i + 1), false)));
 
-        Set(picture, "m_Ompicture_1", Obj("Ompicture_1", picture.transform));
+        Set(picture, "m_Ompicture_1", Button("Ompicture_1", picture.transform, picture, "Use_Quill"));
         Set(picture, "m_Ompicture_2", Obj("Ompicture_2", picture.transform, false));
 
-        Set(bucket, "m_Nail_1_Collider", Obj("Nail_1_Collider", bucket.transform));
-        Set(bucket, "m_Nail_2_Collider", Obj("Nail_2_Collider", bucket.transform));
+        Set(bucket, "m_Nail_1_Collider", Button("Nail_1_Collider", bucket.transform, bucket, "Use_Nail_1"));
+        Set(bucket, "m_Nail_2_Collider", Button("Nail_2_Collider", bucket.transform, bucket, "Use_Nail_2"));
         Set(bucket, "m_Nail_1_Obj", Obj("Nail_1_Obj", bucket.transform, false));
         Set(bucket, "m_Nail_2_Obj", Obj("Nail_2_Obj", bucket.transform, false));
         Set(bucket, "m_BucketBroken_Obj", Obj("BucketBroken", bucket.transform));
-        Set(bucket, "m_HammerCollider", Obj("HammerCollider", bucket.transform, false));
+        Set(bucket, "m_HammerCollider", Button("HammerCollider", bucket.transform, bucket, "Use_Hammer", false));
         Set(bucket, "m_BucketCollider", PopupItem("s2_bucket", bucket.transform, true).Calls(bucket, "Get_Bucket").GetComponent<Collider2D>().Disabled());
         Set(bucket, "m_Water", Skeleton("Spine_Water", bucket.transform).Playing("w1_ani"));
+        Button("Water", bucket.transform, bucket, "Use_Water");
 
         var head2 = Obj("Head_2", bones.transform, false);
         PopupItem("s2_blueball", head2.transform, true).Calls(bones, "Get_BlueBall");
@@ -95,9 +105,15 @@ public static partial class Stages
         Collider(tail, 40, 40);
         tail.Add<UIButton>().onClick.Add(new EventDelegate(bones, "Touch_Tail"));
         Set(bones, "m_Tail", tail.transform);
-        Set(bones, "m_BoneList", List(5, i => Obj("Bone_" + (i + 1), bones.transform, -120 + 60 * i, 14f).transform));
+        Set(bones, "m_BoneList", List(5, i =>
+        {
+            var bone = Obj("Bone_" + (i + 1), bones.transform, -120 + 60 * i, 14f);
+            bone.Add<UIButton>().onClick.Add(new EventDelegate(bones, "Touch_Bone_" + (i + 1)));
+            return bone.transform;
+        }));
         Set(bones, "m_AnimationCurve", Shake());
 
         Set(spike, "m_SpineSpike", Skeleton("Spine_Spike", spike.transform).Playing("trapani1"));
+        Button("Spike", spike.transform, spike, "Touch_Spike");
     }
 }

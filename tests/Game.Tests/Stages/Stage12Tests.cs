@@ -20,8 +20,7 @@ public class Stage12Tests : StageTest
 
         // The cabinet: both nails out, the cover opens on the hawk pendant and the rake.
         Tap("Popup_Cabinat");
-        var cabinet = Find<S12_Popup_1>("S12_Popup_1");
-        Use("s2_hammer"); cabinet.Use_Nail_1(); Got(); cabinet.Use_Nail_2(); Got();
+        Use("s2_hammer"); Click("S12_Popup_1", "Use_Nail_1"); Got(); Click("S12_Popup_1", "Use_Nail_2"); Got();
         Click("S12_Popup_1", "CoverOpen");
         Assert.True(Active("cabinet_open") && !Active("cabinet_closed"));
         Pick("s2_puzzle_1hawke", true);
@@ -34,12 +33,11 @@ public class Stage12Tests : StageTest
         Pick("shears_1", "s2_shears");
         Pick("s2_candle");
         Tap("Popup_Terrace");
-        var terrace = Find<S12_Popup_2>("S12_Popup_2");
-        Use("s2_shears"); terrace.Use_Ivy();
+        Use("s2_shears"); Click("S12_Popup_2", "Use_Ivy");
         Assert.True(Active("terrace_cut"));
         Pick("s2_Quill_1", true);
         Assert.True(Active("terrace_taken"));
-        Use("c2_hidden_key", 0); terrace.Use_Ivy();
+        Use("c2_hidden_key", 0); Click("S12_Popup_2", "Use_Ivy");
         Assert.True(Active("Key") && Active("terrace_key"));
         Back();
         Tap("Door_SecretClear");
@@ -48,7 +46,7 @@ public class Stage12Tests : StageTest
         // The quill dipped in the ink draws on the picture, which gives up the frog pendant.
         Use("s2_Quill_1"); Pick("s2_Quill_2");
         Tap("Popup_Ompicture");
-        Use("s2_Quill_2"); Find<S12_Popup_4>("S12_Popup_4").Use_Quill();
+        Use("s2_Quill_2"); Click("S12_Popup_4", "Use_Quill");
         Back();
         Pick("s2_puzzle_3frog");
 
@@ -59,17 +57,16 @@ public class Stage12Tests : StageTest
 
         // The bucket: water drains while it is broken; nailed and hammered it fills.
         Tap("Popup_Bucket");
-        var bucket = Find<S12_Popup_5>("S12_Popup_5");
         var water = Find<SkeletonAnimation>("Spine_Water");
-        bucket.Use_Water();
+        Click("S12_Popup_5", "Use_Water");
         Assert.Equal("woff_ani", water.AnimationName);
         Host.Run(3.4f);
         Assert.Equal("w1_ani", water.AnimationName);
-        Use("s2_nail"); bucket.Use_Nail_1();
-        Use("s2_nail"); bucket.Use_Nail_2();
-        Use("s2_hammer"); bucket.Use_Hammer();
+        Use("s2_nail"); Click("S12_Popup_5", "Use_Nail_1");
+        Use("s2_nail"); Click("S12_Popup_5", "Use_Nail_2");
+        Use("s2_hammer"); Click("S12_Popup_5", "Use_Hammer");
         Assert.True(Active("bucket_mended"));
-        bucket.Use_Water(); Host.Run(3.2f);
+        Click("S12_Popup_5", "Use_Water"); Host.Run(3.2f);
         Assert.True(Active("bucket_full"));
         Pick("s2_bucket", true);
         Assert.False(Active("bucket_full"));
@@ -80,12 +77,11 @@ public class Stage12Tests : StageTest
         Assert.True(Active("rug_lifted"));
         Assert.False(Find<S12_Popup_7>("S12_Popup_7").gameObject.activeSelf);
         Tap("Popup_Spike");
-        var trap = Find<S12_Popup_7>("S12_Popup_7");
-        Damages(trap.Touch_Spike);
-        Use("s2_bucket"); trap.Touch_Spike();
+        Damages(() => Click("S12_Popup_7", "Touch_Spike"));
+        Use("s2_bucket"); Click("S12_Popup_7", "Touch_Spike");
         Assert.True(Active("spike_down"));
         Host.Run(2.5f);
-        trap.Touch_Spike(); Got();
+        Click("S12_Popup_7", "Touch_Spike"); Got();
         Back();
 
         // The fish bones: a wrong setting only shakes the tail; heights 1, 4, 0, 3, 0 open it.
@@ -93,7 +89,7 @@ public class Stage12Tests : StageTest
         Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.8f);
         Assert.False(Active("Head_2"));
         foreach (var (bone, presses) in new[] { (1, 5), (2, 2), (3, 6), (4, 1), (5, 6) })
-            for (int i = 0; i < presses; i++) Host.Click("S12_Popup_6", "Touch_Bone_" + bone);
+            for (int i = 0; i < presses; i++) Click("S12_Popup_6", "Touch_Bone_" + bone);
         Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.8f);
         Assert.True(Active("fish_bones_open"));
         Assert.False(Host.Click("S12_Popup_6", "Touch_Tail"));
@@ -106,14 +102,14 @@ public class Stage12Tests : StageTest
         Tap("Door_Room1"); Host.Run(0.5f);
         Tap("Popup_Mirror");
         var mirror = Find<S12_Popup_3>("S12_Popup_3");
-        Use("s2_hammer"); mirror.Set_Mirror();
+        Use("s2_hammer"); Click("S12_Popup_3", "Set_Mirror");
         Assert.True(Active("mirror_broken"));
-        Use("s2_puzzle_4worm"); mirror.Set_Slot_1();
-        mirror.Set_Slot_1(); Got();
+        Use("s2_puzzle_4worm"); Click("S12_Popup_3", "Set_Slot_1");
+        Click("S12_Popup_3", "Set_Slot_1"); Got();
         int slot = 1;
         foreach (var pendant in new[] { "s2_puzzle_1hawke", "s2_puzzle_2snake", "s2_puzzle_3frog", "s2_puzzle_4worm" })
         {
-            Use(pendant); Host.Click("S12_Popup_3", "Set_Slot_" + slot++);
+            Use(pendant); Click("S12_Popup_3", "Set_Slot_" + slot++);
         }
         Drag(mirror, "Lever_1", Host.Object("Lever").transform, Host.Object("LeverMaxX").transform, new Vector3(10, 0, 0));
         Assert.True(mirror.Get_IsSuccess());
