@@ -41,6 +41,8 @@ public static partial class Stages
         Set(ticket, "m_Button_Off_List", List(3, i => Obj("Button_Off_" + i, ticket.transform, false)));
         var handOut = new[] { "Use_Button_Hammer", "Use_Button_Key", "Use_Button_Ironball" };
         Set(ticket, "m_Button_On_List", List(3, i => Button("Button_On_" + i, ticket.transform, ticket, handOut[i], false)));
+        Button("Ticket_Slot", ticket.transform, ticket, "Use_Ticket");
+        Button("Buttons_Unlit", ticket.transform, ticket, "Use_Button_OffSound");
 
         var race = s.Popup<S13_Popup_3>("Popup_Race", 2, -5, 0, 2, 2);
         Set(race, "m_Spine_StartNum", Skeleton("Spine_StartNum", race.transform, false));
@@ -54,6 +56,8 @@ public static partial class Stages
         Set(race, "m_Success", Obj("Success", race.transform, false));
         Set(race, "m_Ticket", PopupItem("s3_ticket_red", race.transform, false).gameObject);
         Set(race, "m_AnimationCurve", Rise());
+        Button("Start", race.transform, race, "Start_Button");
+        Button("Left_Right", race.transform, race, "Left_Right_Button");
 
         var mole = s.Popup<S13_Popup_4>("Popup_Mole", 2, -2, 0, 2, 2);
         var digits = Sprites("Num", 10);
@@ -70,9 +74,11 @@ public static partial class Stages
             Set(hole, "m_Mole_Player", Skeleton("Mole_Player", hole.transform, false).Playing("ani_3_1_1"));
             Set(hole, "m_Mole_Enemy", Skeleton("Mole_Enemy", hole.transform, false).Playing("ani_3_2_1"));
             Set(hole, "m_S13_Popup_4", mole);
+            hole.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(hole, "Set_Touch"));
             return hole;
         });
         Set(mole, "m_Mole", holes);
+        Button("Start", mole.transform, mole, "Button_Start");
 
         // The button board: its popup's steps show the placed buttons (0-2), open the board (3)
         // and take the iron ball out of it (4).
@@ -91,14 +97,12 @@ public static partial class Stages
         };
         for (int i = 0; i < 3; i++) boardRoom[i].SetActive(false);
         boardOpener.Affects(boardRoom.ToArray());
-        Set(board, "m_Pop_ButtonList", List(6, i => Obj("Pop_" + (i + 1), board.transform, i % 2 == 1)));
+        Set(board, "m_Pop_ButtonList", List(6, i => Button("Pop_" + (i + 1), board.transform, board, "Use_Button_" + (i + 1), i % 2 == 1)));
         Set(board, "m_Push_ButtonList", List(6, i => Obj("Push_" + (i + 1), board.transform, false)));
-        Set(board, "m_Empty_A", Obj("Empty_A", board.transform, true));
-        Set(board, "m_Empty_K", Obj("Empty_K", board.transform, true));
-        Set(board, "m_Empty_R", Obj("Empty_R", board.transform, true));
+        foreach (var empty in new[] { "Empty_A", "Empty_K", "Empty_R" })
+            Set(board, "m_" + empty, Button(empty, board.transform, board, "Use_" + empty));
         Set(board, "m_Error", Script<UI2DSprite>("Error", board.transform));
         var ball = Part<S13_Weapon>("s3_ironball_2", board.transform, false);
-        ball.gameObject.Add<UIButton>().onClick.Add(new EventDelegate(ball, "Find"));
         Set(board, "m_Success", ball.Calls(board, "Get_Item").gameObject);
         Set(board, "m_CoverClose", Obj("CoverClose", board.transform, true));
         Set(board, "m_CoverOpen", Obj("CoverOpen", board.transform, false));
@@ -141,8 +145,13 @@ public static partial class Stages
         // turns open it (3) on the sword (5).
         var crank = s.Popup<S13_Popup_5>("Popup_Handleboard", 3, -2, 0, 2, 2);
         var crankOpener = s.Opener();
+        // The popup takes the lever while its collider is on; the handle is then held and turned.
         Collider(crank.gameObject, 200, 200);
+        crank.Calls(crank, "Set_Pendant");
         crank.m_Handle = Obj("Handle", crank.transform, false);
+        var hold = crank.m_Handle.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(crank, "Set_Press_Pendant_A"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(crank, "Set_Release_Pendant_A"));
         crank.m_Error = Obj("Done", crank.transform, false);
         crank.m_Cur = Obj("Cur", crank.transform, true);
         var sword = s.Item("s3_sword", 3, -2, 4, true);

@@ -32,7 +32,7 @@ public class Stage13Tests : StageTest
         Pick("s3_button_3"); Pick("s3_button_5"); Pick("s3_chain");
         Tap("Popup_Race");
         var race = Host.Find<S13_Popup_3>();
-        race.Start_Button(); Host.Run(29.5f);
+        Click("S13_Popup_3", "Start_Button"); Host.Run(29.5f);
         var enemy = Host.Get<SkeletonAnimation>(race, "m_Spine_Enemy").transform;
         Assert.True(enemy.localPosition.x >= 248.9f);
         Assert.True(Host.Get<UI2DSprite>(race, "m_Error").gameObject.activeSelf);
@@ -45,47 +45,44 @@ public class Stage13Tests : StageTest
 
         // The ticket machine: the yellow ticket lights the hammer's button.
         Tap("Popup_Ticket");
-        var machine = Host.Find<S13_Popup_1>();
-        Use("s3_ticket_yellow"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Hammer");
+        Use("s3_ticket_yellow"); Click("S13_Popup_1", "Use_Ticket"); Click("S13_Popup_1", "Use_Button_Hammer");
         Pick("s3_hammer", true); Back();
 
         // The mole game, played with the hammer: friendly moles are hit the moment they come up.
         Tap("Popup_Mole");
         var mole = Host.Find<S13_Popup_4>();
-        Use("s3_hammer"); mole.Button_Start();
+        Use("s3_hammer"); Click("S13_Popup_4", "Button_Start");
         for (int frame = 0; frame < 31 * 60 && !mole.Get_IsSuccess(); frame++)
         {
             Host.Step();
             foreach (var hole in Host.FindAll<S13_Mole>())
             {
                 var up = Host.Get<SkeletonAnimation>(hole, "m_Mole_Player");
-                if (up.gameObject.activeSelf && up.AnimationName != "ani_3_1_2") hole.Set_Touch();
+                if (up.gameObject.activeSelf && up.AnimationName != "ani_3_1_2") Click(hole.name, "Set_Touch");
             }
         }
         Assert.True(mole.Get_IsSuccess());
         Pick("s3_ticket_blue", true); Back();
 
         Tap("Popup_Ticket");
-        Use("s3_ticket_red"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Ironball");
+        Use("s3_ticket_red"); Click("S13_Popup_1", "Use_Ticket"); Click("S13_Popup_1", "Use_Button_Ironball");
         Pick("s3_ironball_1", true);
-        Use("s3_ticket_blue"); machine.Use_Ticket(); Click("S13_Popup_1", "Use_Button_Key");
+        Use("s3_ticket_blue"); Click("S13_Popup_1", "Use_Ticket"); Click("S13_Popup_1", "Use_Button_Key");
         Pick("s3_key2", true); Back();
 
         // The button board: the three buttons placed, a wrong order pops them all back, the right
         // one opens the board on the second iron ball.
         Tap("Popup_Switchboard");
         var board = Host.Find<S13_Popup_2>();
-        Use("s3_button_1"); board.Use_Empty_A();
-        Use("s3_button_3"); board.Use_Empty_K();
-        Use("s3_button_5"); board.Use_Empty_R();
+        Use("s3_button_1"); Click("S13_Popup_2", "Use_Empty_A");
+        Use("s3_button_3"); Click("S13_Popup_2", "Use_Empty_K");
+        Use("s3_button_5"); Click("S13_Popup_2", "Use_Empty_R");
         Assert.True(Active("switchboard_button_5"));
-        board.Use_Button_1(); board.Use_Button_2(); board.Use_Button_3();
-        board.Use_Button_4(); board.Use_Button_5(); board.Use_Button_6();
+        Buttons(board, "Use_Button_", 1, 2, 3, 4, 5, 6);
         Host.Run(1.2f);
         Assert.False(board.Get_IsSuccess());
         Assert.True(Host.Get<List<GameObject>>(board, "m_Pop_ButtonList").All(b => b.activeSelf));
-        board.Use_Button_2(); board.Use_Button_4(); board.Use_Button_3();
-        board.Use_Button_6(); board.Use_Button_5(); board.Use_Button_1();
+        Buttons(board, "Use_Button_", 2, 4, 3, 6, 5, 1);
         Assert.True(board.Get_IsSuccess());
         Assert.True(Cleared(1));
         Assert.True(Active("switchboard_open"));
@@ -113,7 +110,7 @@ public class Stage13Tests : StageTest
         Assert.True(Active("handleboard_wall_open"));
         Tap("Popup_Handleboard");
         var crank = Host.Find<S13_Popup_5>();
-        Use("s3_lever_3"); crank.Set_Pendant();
+        Use("s3_lever_3"); Click("S13_Popup_5", "Set_Pendant");
         Assert.True(Active("handleboard_handle"));
         Crank(crank, crank.m_Handle.transform);
         Assert.True(Cleared(4));
