@@ -28,13 +28,14 @@ public static partial class Stages
 
         var drawing = s.Popup<S14_Popup_1>("Popup_Drawing", 1, -3, 4, 2, 2);
         Set(drawing, "m_Drawing_1", Obj("Drawing_1", drawing.transform, false));
+        Button("Drawing", drawing.transform, drawing, "Use_Item");
         s.Opener().Affects(Obj("drawing_code", s.Opener().transform, false));
 
         s.Item("s4_lever", 1, -7, 4);
 
         // The floor digits, under covers until the second lever is pulled; the laser they switch
         // off guards the glass case of room 2.
-        var floor = s.Object<S14_FloorPuzzle>("FloorPuzzle", 1, 6, -4);
+        var floor = s.Object<S14_FloorPuzzle>("FloorPuzzle", 1, 6, -4, 6, 1.5f);
         var laser = s.Object("Glass_Laser", 2, 4, 0);
         var digits = List(4, i =>
         {
@@ -57,6 +58,7 @@ public static partial class Stages
         Set(lever2, "m_Lever_3", Obj("Lever_3", lever2.transform, false));
         Set(lever2, "m_Led_Red", Obj("Led_Red", lever2.transform));
         Set(lever2, "m_Led_Green", Obj("Led_Green", lever2.transform, false));
+        Button("Lever", lever2.transform, lever2, "Use_Item");
         lever2Opener.Affects(
             Obj("lever2_placed", lever2Opener.transform, false), Obj("lever2_pulled", lever2Opener.transform, false),
             Obj("floor_cover", lever2Opener.transform, 5, -8, true), Obj("floor_open", lever2Opener.transform, 5, -8, false),
@@ -66,7 +68,9 @@ public static partial class Stages
         var lever = s.Popup<S14_Popup_3>("Popup_Lever", 1, 1, 0, 2, 2);
         var leverCollider = s.Opener().GetComponent<Collider2D>();
         leverCollider.enabled = false;
+        // The lever is the popup itself, its collider off once a pull has worked.
         Collider(lever.gameObject, 200, 200);
+        lever.Calls(lever, "Use_Lever");
         Set(lever, "m_Lever_1", Obj("Lever_1", lever.transform));
         Set(lever, "m_Lever_2", Obj("Lever_2", lever.transform, false));
         Set(lever, "m_Led_Red", Obj("Led_Red", lever.transform));
@@ -98,12 +102,12 @@ public static partial class Stages
         s.Opener().transform.SetParent(lid.transform, true);
         s.Opener().gameObject.SetActive(false);
         Set(scorpion, "m_Spine_Scorpion", Skeleton("Spine_Scorpion", scorpion.transform));
+        Button("Scorpion", scorpion.transform, scorpion, "Touch_Scorpion");
         foreach (var n in new[] { 1, 2 })
         {
             var danger = Obj("Slab_" + n + "_Damage", scorpion.transform);
             Set(scorpion, "m_Slab_" + n + "_Damage", danger);
-            var slab = Script<Obj_Item>("s4_slab_" + n, scorpion.transform);
-            slab.Affects(danger);
+            PopupItem("s4_slab_" + n, scorpion.transform, true).Affects(danger);
         }
 
         // The glass case: the laser hurts until the floor lever is pulled; the diamond and the
@@ -116,6 +120,7 @@ public static partial class Stages
         Set(glassCase, "m_Glass_3", Obj("Glass_3", glassCase.transform, false));
         Set(glassCase, "m_Item_s4_pillar_1", Obj("Item_s4_pillar_1", glassCase.transform));
         Set(glassCase, "m_Item_s4_porket_2", Obj("Item_s4_porket_2", glassCase.transform));
+        Button("Case", glassCase.transform, glassCase, "Use_Item");
         var onward = s.Door("Door_Room2_2", 2, 10, 0, "Next", 3, true);
         caseOpener.Affects(
             laser, Obj("glass_case", caseOpener.transform, true), Obj("glass_diamond", caseOpener.transform, false),
@@ -130,10 +135,10 @@ public static partial class Stages
         var wallOpener = s.Opener();
         foreach (var n in new[] { "4", "5", "9" })
         {
-            Set(wall, "m_Slab_p_2_" + n + "_Slot", Obj("Slot_" + n, wall.transform));
+            Set(wall, "m_Slab_p_2_" + n + "_Slot", Button("Slot_" + n, wall.transform, wall, "Set_Slab_2_" + n));
             Set(wall, "m_Slab_p_2_" + n + "_Off", Obj("Slab_" + n, wall.transform, false));
         }
-        Set(wall, "m_Slab_On_List", List(9, i => Obj("Slab_On_" + (i + 1), wall.transform, false)));
+        Set(wall, "m_Slab_On_List", List(9, i => Button("Slab_On_" + (i + 1), wall.transform, wall, "Set_SlabButton_" + (i + 1), false)));
         Set(wall, "m_Cover_Close", Obj("Cover_Close", wall.transform));
         var coverOpen = Obj("Cover_Open", wall.transform, false);
         PopupItem("s4_pillar_2", coverOpen.transform, true).Calls(wall, "Get_Item");
@@ -147,7 +152,7 @@ public static partial class Stages
         var pillarOpener = s.Opener();
         foreach (var n in new[] { 1, 2 })
         {
-            Set(pillars, "m_pillar_p_" + n + "_Slot", Obj("Slot_" + n, pillars.transform));
+            Set(pillars, "m_pillar_p_" + n + "_Slot", Button("Slot_" + n, pillars.transform, pillars, "Set_pillar_p_" + n));
             Set(pillars, "m_pillar_p_" + n, Obj("Pillar_" + n, pillars.transform, false));
         }
         var pyramid = s.Popup<S14_Popup_9>("Popup_Pyramid", 3, 3, 0, 2, 2);
@@ -157,6 +162,8 @@ public static partial class Stages
         Set(pyramid, "m_Led_Blue", Obj("Led_Blue", pyramid.transform, false));
         Set(pyramid, "m_PasswordStarList", List(10, i => Obj("Star_" + i, pyramid.transform, false)));
         Set(pyramid, "m_AnimationCurve", Rise());
+        for (int i = 1; i <= 5; i++) Button("SlabButton_" + i, pyramid.transform, pyramid, "Set_SlabButton_" + i);
+        Button("Check", pyramid.transform, pyramid, "SolutionCheck");
         pyramidOpener.Affects(
             Obj("pyramid_closed", pyramidOpener.transform, true), s.Item("s4_key_2", 3, 3, 4, true).gameObject);
         pillarOpener.Affects(

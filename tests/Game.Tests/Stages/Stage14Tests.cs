@@ -37,7 +37,7 @@ public class Stage14Tests : StageTest
         Pick("s4_key_1");
         Use("s4_key_1"); Tap("bag_2"); Pick("bag_2", "s4_reagent");
         Tap("Popup_Drawing");
-        Use("s4_reagent"); Host.Find<S14_Popup_1>().Use_Item(); Back();
+        Use("s4_reagent"); Click("S14_Popup_1", "Use_Item"); Back();
         Assert.True(Cleared(2));
         Assert.True(Active("drawing_code"));
 
@@ -49,30 +49,28 @@ public class Stage14Tests : StageTest
         Assert.True(Cleared(3));
         Pick("s4_slab_3");
         Tap("Popup_Lever_2");
-        var lever2 = Host.Find<S14_Popup_2>();
-        Use("s4_lever"); lever2.Use_Item(); lever2.Use_Item(); lever2.Use_Item(); Got(); Back();
+        Use("s4_lever"); Click("S14_Popup_2", "Use_Item"); Click("S14_Popup_2", "Use_Item"); Click("S14_Popup_2", "Use_Item"); Got(); Back();
         Assert.True(Active("floor_open"));
         Assert.False(Active("lever2_pulled"));
         Tap("Popup_Lever");
         var lever = Host.Find<S14_Popup_3>();
-        lever.Use_Lever(); Host.Run(2.1f);
+        Click("S14_Popup_3", "Use_Lever"); Host.Run(2.1f);
         Assert.Equal(life - 3, Life());
         Assert.True(Host.Get<GameObject>(lever, "m_Lever_1").activeSelf);
         Back();
         foreach (var (button, taps) in new[] { ("FloorButton_1", 4), ("FloorButton_2", 3), ("FloorButton_3", 2), ("FloorButton_4", 8) })
             for (int i = 0; i < taps; i++) Tap(button);
-        Tap("Popup_Lever"); lever.Use_Lever(); Back();
+        Tap("Popup_Lever"); Click("S14_Popup_3", "Use_Lever"); Back();
         Assert.True(Cleared(5));
         Assert.False(Active("Glass_Laser"));
 
         // Room 2: the glass case opened; its pillar taken out shuts the way back and opens on.
         Tap("Door_Room1"); Host.Run(0.5f);
         Tap("Popup_Glass");
-        var glassCase = Host.Find<S14_Popup_4>();
-        Use("s4_diamond"); glassCase.Use_Item();
-        Use("s4_hammer"); glassCase.Use_Item();
+        Use("s4_diamond"); Click("S14_Popup_4", "Use_Item");
+        Use("s4_hammer"); Click("S14_Popup_4", "Use_Item");
         Assert.True(Cleared(6));
-        glassCase.Use_Item(); Got(); Back();
+        Click("S14_Popup_4", "Use_Item"); Got(); Back();
         Assert.False(DoorOpen("Door_Room2_1"));
         Tap("Door_Room2_2"); Tap("Door_Room2_2"); Host.Run(0.5f);
         Assert.Equal(3, Room());
@@ -80,9 +78,9 @@ public class Stage14Tests : StageTest
         // Room 3: the slab wall (a wrong order sets the slabs back), the pillars, the pyramid.
         Tap("Popup_Slab");
         var wall = Host.Find<S14_Popup_7>();
-        Use("s4_slab_1"); wall.Set_Slab_2_9();
-        Use("s4_slab_2"); wall.Set_Slab_2_4();
-        Use("s4_slab_3"); wall.Set_Slab_2_5();
+        Use("s4_slab_1"); Click("S14_Popup_7", "Set_Slab_2_9");
+        Use("s4_slab_2"); Click("S14_Popup_7", "Set_Slab_2_4");
+        Use("s4_slab_3"); Click("S14_Popup_7", "Set_Slab_2_5");
         var slabs = Host.Get<List<GameObject>>(wall, "m_Slab_On_List");
         Assert.True(slabs.All(b => b.activeSelf));
         Buttons(wall, "Set_SlabButton_", 1, 2, 3, 4, 5, 6, 7, 8, 9);
@@ -93,15 +91,14 @@ public class Stage14Tests : StageTest
         Assert.False(Active("slab_wall_9"));
 
         Tap("Popup_Pillar");
-        var pillars = Host.Find<S14_Popup_8>();
-        Use("s4_pillar_1"); pillars.Set_pillar_p_1();
-        Use("s4_pillar_2"); pillars.Set_pillar_p_2(); Back();
+        Use("s4_pillar_1"); Click("S14_Popup_8", "Set_pillar_p_1");
+        Use("s4_pillar_2"); Click("S14_Popup_8", "Set_pillar_p_2"); Back();
         Tap("Popup_Pyramid");
         var pad = Host.Find<S14_Popup_9>();
-        pad.Set_SlabButton_1(); pad.SolutionCheck(); Host.Run(1.2f);
+        Click("S14_Popup_9", "Set_SlabButton_1"); Click("S14_Popup_9", "SolutionCheck"); Host.Run(1.2f);
         Assert.False(pad.Get_IsSuccess());
         Buttons(pad, "Set_SlabButton_", 1, 2, 1, 3, 4, 3, 1, 5, 2, 4);
-        pad.SolutionCheck(); Back();
+        Click("S14_Popup_9", "SolutionCheck"); Back();
         Assert.True(Cleared(8));
         Pick("s4_key_2");
         Use("s4_key_2"); Tap("Door_Room_Clear");
