@@ -17,9 +17,7 @@ public static partial class Stages
 
         // Three slabs turned by the spanner to 5, 3 and 2 eighths give the card.
         var slabs = s.Popup<S15_Popup_5>("Popup_Slab", 1, -7, 4, 2, 2);
-        Set(slabs, "m_Slab_1", Obj("Slab_1", slabs.transform).transform);
-        Set(slabs, "m_Slab_2", Obj("Slab_2", slabs.transform).transform);
-        Set(slabs, "m_Slab_3", Obj("Slab_3", slabs.transform).transform);
+        for (int i = 1; i <= 3; i++) Set(slabs, "m_Slab_" + i, Button("Slab_" + i, slabs.transform, slabs, "Use_Slab_" + i).transform);
         s.Opener().Affects(s.Item("s5_card", 1, -7, 1.5f, true).gameObject);
 
         // The power box, brought up by the crank: the card opens it; with its switch off the
@@ -28,10 +26,10 @@ public static partial class Stages
         var powerOpener = s.Opener();
         powerOpener.gameObject.SetActive(false);
         Set(power, "m_CardLight", Obj("CardLight", power.transform, false));
-        Set(power, "m_Cover", Obj("Cover", power.transform));
+        Set(power, "m_Cover", Button("Cover", power.transform, power, "Use_Card"));
         Set(power, "m_SpineLightning", Skeleton("Spine_Lightning", power.transform, false).gameObject);
-        Set(power, "m_SwitchOn", Obj("SwitchOn", power.transform));
-        Set(power, "m_SwitchOff", Obj("SwitchOff", power.transform, false));
+        Set(power, "m_SwitchOn", Button("SwitchOn", power.transform, power, "Use_SwtichOn"));
+        Set(power, "m_SwitchOff", Button("SwitchOff", power.transform, power, "Use_SwtichOff", false));
         var danger = Collider(Button("Damage", power.transform, power, "Select_Damage"), 100, 100).Disabled();
         Set(power, "m_Damage_Collider", danger);
         Set(power, "m_Battery_Sprite_List", Sprites("Battery", 3));
@@ -46,8 +44,13 @@ public static partial class Stages
 
         var crank = s.Popup<S15_Popup_1>("Popup_Lever", 1, 1, 4, 2, 2);
         var crankOpener = s.Opener();
+        // The popup takes the lever while its collider is on; the handle is then held and turned.
         Collider(crank.gameObject, 200, 200);
+        crank.Calls(crank, "Set_Pendant");
         crank.m_Handle = Obj("Handle", crank.transform, false);
+        var hold = crank.m_Handle.Add<ButtonEvent>();
+        hold.m_OnPressFuc.Add(new EventDelegate(crank, "Set_Press_Pendant_A"));
+        hold.m_OnReleaseFuc.Add(new EventDelegate(crank, "Set_Release_Pendant_A"));
         crank.m_OnButton = Button("OnButton", crank.transform, crank, "Set_Button", false);
         crankOpener.Affects(
             Obj("lever_fitted", crankOpener.transform, false), Obj("lever_light", crankOpener.transform, true), powerOpener.gameObject);
@@ -56,6 +59,7 @@ public static partial class Stages
         var secretDoor = s.Door("Door_SecretClear", 1, 6, -4, "SecretClear", 1, true);
         var secret = s.Popup<S15_Popup_10>("Popup_Secrect", 1, 6, 4, 2, 2);
         Set(secret, "m_Battery", Obj("Battery", secret.transform, false));
+        Button("Battery_Slot", secret.transform, secret, "Use_SecretKey_Battery");
         s.Opener().Affects(Obj("secret_battery", s.Opener().transform, false), secretDoor.gameObject);
 
         s.Door("Door_Room1", 1, 11, 0, "Next", 2);
@@ -69,6 +73,7 @@ public static partial class Stages
         var tank = s.Popup<S15_Popup_7>("Popup_Liquid", 2, -7, -3, 2, 2);
         var tankOpener = s.Opener();
         Set(tank, "m_Liquid_List", List(3, i => Obj("Liquid_" + i, tank.transform, false)));
+        Button("Tank", tank.transform, tank, "Get_Item");
         tankOpener.Affects(
             Obj("liquid_0", tankOpener.transform, false), Obj("liquid_1", tankOpener.transform, false), Obj("liquid_2", tankOpener.transform, true));
 
@@ -82,6 +87,9 @@ public static partial class Stages
         Set(charger, "m_Ready", Obj("Ready", charger.transform, false));
         Set(charger, "m_Charging", Script<UI2DSprite>("Charging", charger.transform, false));
         Set(charger, "m_AnimationCurve", Rise());
+        Button("C_Battery_Slot", charger.transform, charger, "Use_C_Battery");
+        Button("Bay_Slot", charger.transform, charger, "Use_Battery_2");
+        Button("Charge", charger.transform, charger, "Use_Button");
         chargerOpener.Affects(
             Obj("charger_battery_2", chargerOpener.transform, false), Obj("charger_battery_3", chargerOpener.transform, false));
 
@@ -90,13 +98,13 @@ public static partial class Stages
         // battery.
         var brazier = s.Popup<S15_Popup_8>("Popup_Brazier", 2, 1, 2, 2, 2);
         var brazierOpener = s.Opener();
-        Set(brazier, "m_Cover_Close", Obj("Cover_Close", brazier.transform));
+        Set(brazier, "m_Cover_Close", Button("Cover_Close", brazier.transform, brazier, "Cover_Open"));
         Set(brazier, "m_Cover_Open", Obj("Cover_Open", brazier.transform, false));
-        var area = Collider(Obj("ItemArea", brazier.transform), 100, 100).Disabled();
+        var area = Collider(Button("ItemArea", brazier.transform, brazier, "Use_Item"), 100, 100).Disabled();
         Set(brazier, "m_Use_ItemAreaCollider", area);
         Set(brazier, "m_Spine_Fire", Skeleton("Spine_Fire", brazier.transform, false));
         Set(brazier, "m_Coal", Obj("Coal", brazier.transform, false));
-        var pins = List(4, i => Obj("Pin_" + (i + 1), brazier.transform));
+        var pins = List(4, i => Button("Pin_" + (i + 1), brazier.transform, brazier, "Use_Pin_" + (i + 1)));
         Set(brazier, "m_PinList", pins.ConvertAll(p => p.transform));
         Set(brazier, "m_PinColliderList", pins.ConvertAll(p => (Collider2D)Collider(p, 50, 50)));
         s.Item("s5_coal", 2, 1, -3);
@@ -122,9 +130,10 @@ public static partial class Stages
         var onward = s.Door("Door_Room2", 2, 11, 1, "Next", 3, true);
         var panel = s.Popup<S15_Popup_4>("Popup_Input", 2, 8, -3, 2, 2);
         Set(panel, "m_SpineLightning", Skeleton("Spine_Lightning", panel.transform).gameObject);
-        Set(panel, "m_SwitchOn", Obj("SwitchOn", panel.transform));
-        Set(panel, "m_SwitchOnCollider", Collider(Obj("SwitchOnArea", panel.transform), 100, 100));
-        Set(panel, "m_SwitchOff", Obj("SwitchOff", panel.transform, false));
+        // The battery's place, its collider off once the battery is in.
+        Set(panel, "m_SwitchOn", Button("SwitchOn", panel.transform, panel, "Use_SwtichOn"));
+        Set(panel, "m_SwitchOnCollider", Collider(Button("SwitchOnArea", panel.transform, panel, "Use_Battery"), 100, 100));
+        Set(panel, "m_SwitchOff", Button("SwitchOff", panel.transform, panel, "Use_SwtichOff", false));
         Set(panel, "m_Battery", Obj("Battery", panel.transform, false));
         Set(panel, "m_Damage_Collider", Collider(Button("Damage", panel.transform, panel, "Select_Damage"), 100, 100));
         Set(panel, "m_PW_Arrow", Obj("PW_Arrow", panel.transform, false));
@@ -132,6 +141,7 @@ public static partial class Stages
         Set(panel, "m_Error", Script<UI2DSprite>("Error", panel.transform, false));
         Set(panel, "m_Success", Obj("Success", panel.transform, false));
         Set(panel, "m_AnimationCurve", Rise());
+        for (int i = 1; i <= 9; i++) Button("Button_" + i, panel.transform, panel, "Set_Button_" + i);
         s.Opener().Affects(Obj("panel_battery", s.Opener().transform, false), onward.gameObject);
 
         // ---------- room 3 ----------

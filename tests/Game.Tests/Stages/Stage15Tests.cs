@@ -19,17 +19,15 @@ public class Stage15Tests : StageTest
         Tap("Popup_Slab");
         var slabs = Host.Find<S15_Popup_5>();
         Use("s5_spanner");
-        for (int i = 0; i < 5; i++) slabs.Use_Slab_1();
-        for (int i = 0; i < 3; i++) slabs.Use_Slab_2();
-        slabs.Use_Slab_3();
+        Press(slabs, "Use_Slab_", 5, 3, 1);
         Assert.False(slabs.Get_IsSuccess());
-        slabs.Use_Slab_3(); Back();
+        Click("S15_Popup_5", "Use_Slab_3"); Back();
         Assert.True(Cleared(4));
         Pick("s5_card");
 
         Tap("Popup_Lever");
         var crank = Host.Find<S15_Popup_1>();
-        Use("s5_lever"); crank.Set_Pendant();
+        Use("s5_lever"); Click("S15_Popup_1", "Set_Pendant");
         Assert.False(Host.Click("S15_Popup_1", "Set_Button"));
         Crank(crank, crank.m_Handle.transform);
         Assert.True(Cleared(0));
@@ -37,11 +35,10 @@ public class Stage15Tests : StageTest
         Assert.True(Active("Popup_Power_Box"));
 
         Tap("Popup_Power_Box");
-        var power = Host.Find<S15_Popup_3>();
-        Use("s5_card"); power.Use_Card();
+        Use("s5_card"); Click("S15_Popup_3", "Use_Card");
         Assert.True(Cleared(1));
         Click("S15_Popup_3", "Select_Damage"); Host.Run(2.1f);
-        power.Use_SwtichOn(); Click("S15_Popup_3", "Set_Slot_2"); Got(); Back();
+        Click("S15_Popup_3", "Use_SwtichOn"); Click("S15_Popup_3", "Set_Slot_2"); Got(); Back();
         Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
 
         // Room 2: the tank burns a bare hand and fills the syringe, which makes the empty
@@ -51,15 +48,14 @@ public class Stage15Tests : StageTest
         Tap("Popup_Liquid");
         var tank = Host.Find<S15_Popup_7>();
         Assert.True(Host.Get<List<GameObject>>(tank, "m_Liquid_List")[2].activeSelf);
-        tank.Get_Item(); Host.Run(2.1f);
-        Use("s5_syringe_1"); tank.Get_Item(); Got(); Back();
+        Click("S15_Popup_7", "Get_Item"); Host.Run(2.1f);
+        Use("s5_syringe_1"); Click("S15_Popup_7", "Get_Item"); Got(); Back();
         Assert.False(Active("liquid_2"));
         Combine("s5_battery_1", "s5_syringe_2");
         Assert.True(Cleared(5));
         Tap("Popup_Battery");
-        var charger = Host.Find<S15_Popup_9>();
-        Use("s5_c_battery"); charger.Use_C_Battery();
-        Charge(charger); Charge(charger); Back();
+        Use("s5_c_battery"); Click("S15_Popup_9", "Use_C_Battery");
+        Charge(); Charge(); Back();
         Assert.True(Cleared(6));
         Assert.Equal(life - 2, Life());
 
@@ -68,7 +64,7 @@ public class Stage15Tests : StageTest
         Tap("Popup_Power_Box");
         Use("s5_battery_3"); Click("S15_Popup_3", "Set_Slot_1");
         Use("s5_battery_3"); Click("S15_Popup_3", "Set_Slot_2");
-        power.Use_SwtichOff(); Back();
+        Click("S15_Popup_3", "Use_SwtichOff"); Back();
         Assert.True(Cleared(7));
         Assert.True(Active("powerbox_on"));
         Tap("Door_Room1"); Host.Run(0.5f);
@@ -77,32 +73,32 @@ public class Stage15Tests : StageTest
         // the powered machine's button ends in the furnace's battery.
         Tap("Popup_Brazier");
         var brazier = Host.Find<S15_Popup_8>();
-        brazier.Use_Pin_2(); Host.Run(1.1f);
-        brazier.Use_Pin_1(); brazier.Use_Pin_3(); brazier.Use_Pin_4(); brazier.Cover_Open();
+        Click("S15_Popup_8", "Use_Pin_2"); Host.Run(1.1f);
+        Buttons(brazier, "Use_Pin_", 1, 3, 4); Click("S15_Popup_8", "Cover_Open");
         Assert.False(brazier.Get_IsSuccess());
-        brazier.Use_Pin_2(); brazier.Cover_Open(); Back();
+        Click("S15_Popup_8", "Use_Pin_2"); Click("S15_Popup_8", "Cover_Open"); Back();
         Assert.True(Active("brazier_open"));
         Use("s5_shovel"); Pick("s5_coal");
-        Tap("Popup_Brazier"); Use("s5_coal"); brazier.Use_Item(); Back();
+        Tap("Popup_Brazier"); Use("s5_coal"); Click("S15_Popup_8", "Use_Item"); Back();
         Assert.True(Cleared(3));
         Tap("Popup_Machine");
         var machine = Host.Find<S15_Popup_6>();
         Assert.True(Host.Get<GameObject>(machine, "m_Button_On").activeSelf);
         Click("S15_Popup_6", "Use_Button"); Back();
         Pick("s5_battery_2");
-        Tap("Popup_Battery"); Charge(charger); Back();
+        Tap("Popup_Battery"); Charge(); Back();
 
         // The code panel: live while switched on; switched off it takes the battery; switched on
         // again a wrong code is wiped, the right one opens the door on.
         Tap("Popup_Input");
         var panel = Host.Find<S15_Popup_4>();
-        Use("s5_battery_3"); panel.Use_Battery(); Host.Run(2.1f);
+        Use("s5_battery_3"); Click("S15_Popup_4", "Use_Battery"); Host.Run(2.1f);
         Assert.Equal(life - 3, Life());
-        panel.Use_SwtichOn(); panel.Use_Battery(); panel.Use_SwtichOff();
-        for (int i = 0; i < 5; i++) panel.Set_Button_1();
+        Click("S15_Popup_4", "Use_SwtichOn"); Click("S15_Popup_4", "Use_Battery"); Click("S15_Popup_4", "Use_SwtichOff");
+        Press(panel, "Set_Button_", 5);
         Host.Run(1.2f);
         Assert.False(panel.Get_IsSuccess());
-        panel.Set_Button_5(); panel.Set_Button_2(); panel.Set_Button_7(); panel.Set_Button_8(); panel.Set_Button_4();
+        Buttons(panel, "Set_Button_", 5, 2, 7, 8, 4);
         Back();
         Assert.True(Cleared(2));
         Tap("Door_Room2"); Host.Run(0.5f);
@@ -125,7 +121,7 @@ public class Stage15Tests : StageTest
 
         Tap("Popup_Secrect");
         Use("c2_hidden_battery", 2);
-        Host.Find<S15_Popup_10>().Use_SecretKey_Battery(); Back();
+        Click("S15_Popup_10", "Use_SecretKey_Battery"); Back();
         Tap("Door_SecretClear");
 
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_9"));
@@ -134,10 +130,10 @@ public class Stage15Tests : StageTest
     }
 
     // A battery 2 charged in the charger and the battery 3 taken out.
-    static void Charge(S15_Popup_9 charger)
+    static void Charge()
     {
-        Use("s5_battery_2"); charger.Use_Battery_2();
-        charger.Use_Button(); Host.Run(0.8f);
-        charger.Use_Battery_2(); Got();
+        Use("s5_battery_2"); Click("S15_Popup_9", "Use_Battery_2");
+        Click("S15_Popup_9", "Use_Button"); Host.Run(0.8f);
+        Click("S15_Popup_9", "Use_Battery_2"); Got();
     }
 }
