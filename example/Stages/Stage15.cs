@@ -130,8 +130,8 @@ public static partial class Stages
         var onward = s.Door("Door_Room2", 2, 11, 1, "Next", 3, true);
         var panel = s.Popup<S15_Popup_4>("Popup_Input", 2, 8, -3, 2, 2);
         Set(panel, "m_SpineLightning", Skeleton("Spine_Lightning", panel.transform).gameObject);
-        // The battery's place, its collider off once the battery is in.
         Set(panel, "m_SwitchOn", Button("SwitchOn", panel.transform, panel, "Use_SwtichOn"));
+        // The battery's place, its collider off once the battery is in.
         Set(panel, "m_SwitchOnCollider", Collider(Button("SwitchOnArea", panel.transform, panel, "Use_Battery"), 100, 100));
         Set(panel, "m_SwitchOff", Button("SwitchOff", panel.transform, panel, "Use_SwtichOff", false));
         Set(panel, "m_Battery", Obj("Battery", panel.transform, false));
