@@ -9,7 +9,7 @@ public static partial class Stages
     static void Stage16(Stage s)
     {
         // Popups in the order of their openers: S16_Popup_1 .. S16_Popup_7.
-        s.Popup<S16_Popup_1>("Popup_Desk", 1, -4, -3, 2, 2);
+        var desk = s.Popup<S16_Popup_1>("Popup_Desk", 1, -4, -3, 2, 2);
         var ledBox = s.Popup<S16_Popup_2>("Popup_Box", 2, 2, 2, 2, 2);
         var dial = s.Popup<S16_Popup_3>("Popup_Lever", 1, 4, 2, 2, 2);
         var secret = s.Popup<S16_Popup_4>("Popup_drawer_1", 3, 6, 3, 2, 2);
@@ -62,6 +62,7 @@ public static partial class Stages
         s.Door("Door_Room_Clear", 3, 10, 0, "Clear", 1);
 
         // The desk: the glass set on it brings out the driver.
+        desk.Calls(desk, "Set_Item");
         opener[0].Affects(driver.gameObject);
 
         // The LED box: four rows of five switches, then the gear inside.
@@ -72,11 +73,12 @@ public static partial class Stages
         Set(ledBox, "m_Led_RedList", List(4, i => Script<UI2DSprite>("Led_Red_" + i, ledBox.transform, false)));
         Set(ledBox, "m_Led_GreenList", List(4, i => Obj("Led_Green_" + i, ledBox.transform, false)));
         Set(ledBox, "m_ButtonSpriteList", Sprites("S16_Switch", 2));
-        Set(ledBox, "m_ButtonList", List(5, i => Script<UI2DSprite>("Switch_" + i, ledBox.transform)));
+        Set(ledBox, "m_ButtonList", List(5, i => Kit1618.Held(Obj("Switch_" + i, ledBox.transform), ledBox, "Set_Button_" + (i + 1) + "_").Add<UI2DSprite>()));
+        Button("Check", ledBox.transform, ledBox, "SolutionCheck");
         opener[1].Affects(s.Object("box_bulb", 2, 2, 2), s.Shown("box_open", 2, 2, 2, false), s.Object("box_closed", 2, 2, 2));
 
         // The lever: the placed gear arms the dial, two turns unlock the door to room 3.
-        dial.m_Pendant_A = Obj("Pendant_A", dial.transform);
+        dial.m_Pendant_A = Kit1618.Held(Obj("Pendant_A", dial.transform), dial, "Set_", "_Pendant_A");
         opener[2].Affects(gearOn, leverDoor.gameObject);
 
         // The secret drawer: taking the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
@@ -94,9 +96,9 @@ public static partial class Stages
 
         // The switchboard: six screws, two covers, the taped wire, then the code 2 1 0 3.
         Set(board, "m_AnimationCurve", new AnimationCurve());
-        Set(board, "m_ScrewList", List(6, i => Obj("Screw_" + i, board.transform)));
+        Set(board, "m_ScrewList", List(6, i => Button("Screw_" + i, board.transform, board, "Set_Screw_" + (i + 1))));
         Set(board, "m_CoverList", List(2, i => Disabled(Collider(Button("Cover_" + i, board.transform, board, "Cover_" + (i + 1) + "_Open"), 200, 200))));
-        Set(board, "m_LineList", List(2, i => Obj("Line_" + i, board.transform, false)));
+        Set(board, "m_LineList", List(2, i => i == 0 ? Button("Line_0", board.transform, board, "Use_Tape", false) : Obj("Line_1", board.transform, false)));
         Set(board, "m_NumButtonList", List(4, i => Button("NumButton_" + i, board.transform, board, "Set_Button_" + (i + 1), false)));
         Set(board, "m_On_Button", Button("On_Button", board.transform, board, "SolutionButton", false));
         Set(board, "m_ButtonNumList", List(4, i => Script<UI2DSprite>("Num_" + i, board.transform)));
@@ -107,6 +109,7 @@ public static partial class Stages
 
         // The computer: the USB brings up sixteen pipes and ten moves.
         Collider(pipes.gameObject, 200, 200);
+        pipes.Calls(pipes, "Use_Usb");
         Set(pipes, "m_Usb", Obj("Usb", pipes.transform, false));
         var pipeList = Obj("PipeList", pipes.transform, false);
         Set(pipes, "m_PipeListObj", pipeList);
@@ -118,22 +121,36 @@ public static partial class Stages
         opener[5].Affects(s.Shown("com_text", 3, -2, -2, false), s.Shown("com_done", 3, -2, -2, false),
             poisonDoor.gameObject, plughole.gameObject, opener[6].gameObject);
 
-        // The trap box: the lantern lights it, four buttons between the traps open the cover on the key.
+        // The trap box: the lantern lights it on four buttons between the traps, which open the
+        // cover on the key.
+        trap.Calls(trap, "Use_Item");
         Set(trap, "m_LightOff", Obj("LightOff", trap.transform));
-        Set(trap, "m_LightOn", Obj("LightOn", trap.transform, false));
+        var lit = Obj("LightOn", trap.transform, false);
+        Set(trap, "m_LightOn", lit);
         Set(trap, "m_CoverClose", Obj("CoverClose", trap.transform));
         var coverOpen = Obj("CoverOpen", trap.transform, false);
         PopupItem("s6_key", coverOpen.transform, true);
         Set(trap, "m_CoverOpen", coverOpen);
-        Set(trap, "m_TrapList", List(4, i => Obj("Trap_" + i, trap.transform).transform));
-        Set(trap, "m_ButtonList", List(4, i => Obj("PushButton_" + i, trap.transform)));
+        Set(trap, "m_TrapList", List(4, i => Button("Trap_" + i, lit.transform, trap, "Select_Damage").transform));
+        Set(trap, "m_ButtonList", List(4, i => Button("PushButton_" + i, lit.transform, trap, "Set_PushButton_" + (i + 1))));
         opener[6].Affects(s.Shown("trap_light", 3, 2, -2, false));
     }
 }
 
-// Parts the stage 16 to 18 prefabs share: tappable spines and openers behind cupboard doors.
+// Parts the stage 16 to 19 prefabs share: tappable spines, openers behind cupboard doors, parts
+// held down.
 static class Kit1618
 {
+    // A popup's part held down and let go: the game's ButtonEvent lists the popup's press and
+    // release calls (named prefix + Press|Release + suffix).
+    public static GameObject Held(GameObject part, MonoBehaviour popup, string prefix, string suffix = "")
+    {
+        var held = part.Add<ButtonEvent>();
+        held.m_OnPressFuc.Add(new EventDelegate(popup, prefix + "Press" + suffix));
+        held.m_OnReleaseFuc.Add(new EventDelegate(popup, prefix + "Release" + suffix));
+        return part;
+    }
+
     // A tappable spine playing its first animation.
     public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)
     {

@@ -48,16 +48,18 @@ public static partial class Stages
 
         // The toaster: bread in, the switch bakes it; the toast shows the signboard's code.
         Collider(toaster.gameObject, 200, 200);
+        toaster.Calls(toaster, "Use_Item");
         Set(toaster, "m_Collider", toaster.GetComponent<Collider2D>());
         Set(toaster, "m_Bread", Button("Bread", toaster.transform, toaster, "Get_Bread", false));
         Set(toaster, "m_Bread_Bake", Button("Bread_Bake", toaster.transform, toaster, "Get_BreadBake", false));
-        Set(toaster, "m_SwitchPop", Obj("SwitchPop", toaster.transform));
+        Set(toaster, "m_SwitchPop", Button("SwitchPop", toaster.transform, toaster, "Use_Toster"));
         Set(toaster, "m_SwitchPush", Obj("SwitchPush", toaster.transform, false));
         opener[0].Affects(s.Shown("toaster_bread", 1, -8, -3, false), s.Shown("toast_pattern", 1, -8, -1, false));
 
         // The signboard: 9 1 4 5 opens it on the table key.
         Set(sign, "m_NumImageList", Sprites("S17_Num", 10));
-        Set(sign, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, sign.transform)));
+        Set(sign, "m_NumList", List(4, i => Button("Num_" + i, sign.transform, sign, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
+        Button("Check", sign.transform, sign, "SolutionCheck");
         Set(sign, "m_CoverClose", Obj("SignClose", sign.transform));
         var signOpen = Obj("SignOpen", sign.transform, false);
         PopupItem("s7_1_key", signOpen.transform, true);
@@ -69,12 +71,14 @@ public static partial class Stages
         Set(panel, "m_Wire", Obj("Wire", panel.transform, false));
         Set(panel, "m_Heart", Obj("Heart", panel.transform, false));
         Set(panel, "m_Spine_Lightning", Obj("Spine_Lightning", panel.transform));
+        Button("CupidSlot", panel.transform, panel, "Use_Cupid");
+        Button("WireSlot", panel.transform, panel, "Use_Wire");
         for (int i = 1; i <= 2; i++)
         {
-            var on = Obj("Switch_" + i + "_On", panel.transform);
+            var on = Button("Switch_" + i + "_On", panel.transform, panel, "Use_Switch_" + i + "_On");
             Collider(on, 100, 100);
             Set(panel, "m_Switch_" + i + "_On", on);
-            Set(panel, "m_Switch_" + i + "_Off", Obj("Switch_" + i + "_Off", panel.transform, false));
+            Set(panel, "m_Switch_" + i + "_Off", Button("Switch_" + i + "_Off", panel.transform, panel, "Use_Switch_" + i + "_Off", false));
         }
         Set(panel, "m_ButtonList", List(5, i =>
         {
@@ -86,11 +90,13 @@ public static partial class Stages
             s.Shown("witch_piece", 1, 0, 1, false), panelDoor.gameObject);
 
         // The chimney: the torch shows the code in the soot.
+        soot.Calls(soot, "Use_Item");
         opener[3].Affects(s.Shown("soot_code", 2, -2, 4, false));
 
         // The fireplace box: 4 2 5 3 opens it on the cupboard key.
         Set(box, "m_NumImageList", Sprites("S17_BoxNum", 10));
-        Set(box, "m_NumList", List(4, i => Script<UI2DSprite>("BoxNum_" + i, box.transform)));
+        Set(box, "m_NumList", List(4, i => Button("BoxNum_" + i, box.transform, box, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
+        Button("BoxCheck", box.transform, box, "SolutionCheck");
         Set(box, "m_CoverClose", Obj("BoxClose", box.transform));
         var boxOpen = Obj("BoxOpen", box.transform, false);
         PopupItem("s7_3_key", boxOpen.transform, true);
@@ -98,7 +104,7 @@ public static partial class Stages
         opener[4].Affects(s.Object("fireplace_box", 2, -2, -3), s.Shown("storybook", 2, -2, -1, false));
 
         // The dish cupboard: eight dishes turned as the storybook shows put out the lens.
-        Set(dishes, "m_DishList", List(8, i => Obj("Dish_" + i, dishes.transform).transform));
+        Set(dishes, "m_DishList", List(8, i => Button("Dish_" + i, dishes.transform, dishes, "Touch_Dish_" + (i + 1)).transform));
         opener[5].Affects(s.Object("cupboard_dishes", 2, 6, 3), lens.gameObject);
     }
 }

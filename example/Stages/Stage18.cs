@@ -59,22 +59,23 @@ public static partial class Stages
         Set(bathDoor, "m_CoverOpen", panelOpen);
         Set(bathDoor, "m_Wire_1", Button("Wire_1", panelOpen.transform, bathDoor, "Use_Wire_1"));
         Set(bathDoor, "m_Wire_2", Obj("Wire_2", panelOpen.transform, false));
-        Set(bathDoor, "m_ScrewList", List(4, i => Obj("Screw_" + i, bathDoor.transform)));
+        Set(bathDoor, "m_ScrewList", List(4, i => Button("Screw_" + i, bathDoor.transform, bathDoor, "Use_Screw_" + (i + 1))));
         opener[0].Affects(s.Shown("bath_panel_open", 2, 4, -3, false), bathOpen, s.Object("bath_door", 2, 4, -1),
             s.Shown("bath_light", 2, 8, 3, false), opener[4].gameObject);
 
         // The sink: the vacuum cleaner sucks out the coin.
+        sink.Calls(sink, "Use_Hoover");
         Set(sink, "m_Spin_Hoover", Skeleton("Spine_Hoover", sink.transform));
 
         // The capsule machine: the coin in, two turns of the handle, the capsule with the bead.
-        Set(gacha, "m_Pendant_A", Obj("Handle", gacha.transform));
-        Set(gacha, "m_CoinSlot_1", Obj("CoinSlot_1", gacha.transform));
+        Set(gacha, "m_Pendant_A", Kit1618.Held(Obj("Handle", gacha.transform), gacha, "Set_", "_Pendant_A"));
+        Set(gacha, "m_CoinSlot_1", Button("CoinSlot_1", gacha.transform, gacha, "Set_Coin"));
         Set(gacha, "m_Coin", Obj("Coin", gacha.transform, false));
         Set(gacha, "m_CoinSlot_2", Obj("CoinSlot_2", gacha.transform, false));
         // The capsule lies behind the flap: it is seen, and taken, only with the flap open.
-        var flapOpen = Obj("GachaCoverOn", gacha.transform, false);
+        var flapOpen = Button("GachaCoverOn", gacha.transform, gacha, "Set_CoverOn", false);
         Set(gacha, "m_Item_Gacha", PopupItem("s8_bead", flapOpen.transform, false).Calls(gacha, "Get_Item").gameObject);
-        Set(gacha, "m_CoverOff", Obj("GachaCoverOff", gacha.transform));
+        Set(gacha, "m_CoverOff", Button("GachaCoverOff", gacha.transform, gacha, "Set_CoverOff"));
         Set(gacha, "m_CoverOn", flapOpen);
         opener[2].Affects(s.Shown("gacha_coin", 2, -4, -3, false), s.Object("gacha_full", 2, -4, -3),
             s.Shown("gacha_out", 2, -4, -3, false), s.Object("gacha_closed", 2, -4, -4),
@@ -83,7 +84,8 @@ public static partial class Stages
         // The knight's door: the spring brings out the pendant; turned, the desk moves off the safe
         // and the door to room 2.
         Collider(knightDoor.gameObject, 200, 200);
-        Set(knightDoor, "m_Pendant_A", Button("Pendant_A", knightDoor.transform, knightDoor, "Set_Press_Pendant_A", false));
+        knightDoor.Calls(knightDoor, "Set_Spring");
+        Set(knightDoor, "m_Pendant_A", Kit1618.Held(Obj("Pendant_A", knightDoor.transform, false), knightDoor, "Set_", "_Pendant_A"));
         opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 
@@ -99,6 +101,7 @@ public static partial class Stages
 
         // The queen's crown: the jewel in it calms the knight.
         var crownJewel = s.Shown("crown_jewel", 1, 4, -3, false);
+        crown.Calls(crown, "Use_Jewel");
         opener[5].Affects(crownJewel, s.Object("crown", 1, 4, -3), s.Shown("crown_empty", 1, 4, -3, false));
         knight.Affects(crownJewel);
 
@@ -107,11 +110,13 @@ public static partial class Stages
         PopupItem("s8_key", bag.transform, true);
         Set(safe, "m_Blue", bag);
         Set(safe, "m_NumImageList", Sprites("S18_Num", 10));
-        Set(safe, "m_NumList", List(4, i => Script<UI2DSprite>("Num_" + i, safe.transform)));
+        Set(safe, "m_NumList", List(4, i => Button("Num_" + i, safe.transform, safe, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
+        Button("Check", safe.transform, safe, "SolutionCheck");
         opener[6].Affects(s.Object("bear", 1, 4, 3), s.Shown("bear_bag", 1, 4, 3, false),
             s.Object("bear_closed", 1, 4, 3), s.Shown("bear_done", 1, 4, 3, false));
 
         // The exit lever: the card, the stick, the pull bring out the clear door.
+        lever.Calls(lever, "Use_Card");
         Set(lever, "m_Red", Obj("Red", lever.transform));
         Set(lever, "m_Green", Obj("Green", lever.transform, false));
         Set(lever, "m_Door", Obj("Door", lever.transform));

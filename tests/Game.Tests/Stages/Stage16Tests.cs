@@ -20,7 +20,7 @@ public class Stage16Tests : StageTest
         // The desk: the glass set on it brings out the driver.
         Tap("Popup_Desk");
         Use("s6_glass");
-        Find<S16_Popup_1>("S16_Popup_1").Set_Item();
+        Click("S16_Popup_1", "Set_Item");
         Assert.True(Cleared(0));
         Back();
         Pick("s6_driver_3");
@@ -53,14 +53,14 @@ public class Stage16Tests : StageTest
         Tap("Popup_Box");
         var box = Find<S16_Popup_2>("S16_Popup_2");
         Assert.False(Host.Click("S16_Popup_2", "Get_Item"));
-        box.SolutionCheck();
+        Click("S16_Popup_2", "SolutionCheck");
         Assert.True(Active("Led_Red_0"));
         Host.Run(1.2f);
         Assert.False(Active("Led_Red_0"));
         foreach (var row in new[] { new[] { 1, 3, 5 }, new[] { 4, 5 }, new[] { 1, 4 }, new[] { 1, 2, 3 } })
         {
-            foreach (var b in row) box.SendMessage("Set_Button_" + b + "_Release");
-            box.SolutionCheck();
+            foreach (var b in row) Click("S16_Popup_2", "Set_Button_" + b + "_Release");
+            Click("S16_Popup_2", "SolutionCheck");
         }
         Assert.True(box.Get_IsSuccess());
         Assert.True(Active("box_open"));
@@ -72,23 +72,20 @@ public class Stage16Tests : StageTest
         Tap("Popup_Switchboard");
         var board = Find<S16_Popup_5>("S16_Popup_5");
         Use("s6_driver_3");
-        for (int i = 1; i <= 6; i++) board.SendMessage("Set_Screw_" + i);
+        Press(board, "Set_Screw_", 1, 1, 1, 1, 1, 1);
         Assert.True(Cleared(3));
-        board.Cover_1_Open();
-        board.Cover_2_Open();
+        Click("S16_Popup_5", "Cover_1_Open");
+        Click("S16_Popup_5", "Cover_2_Open");
         Use("s6_tape");
-        board.Use_Tape();
+        Click("S16_Popup_5", "Use_Tape");
         Assert.True(Cleared(4));
         Assert.True(Active("switch_lamp"));
-        board.Set_Button_1();
-        board.SolutionButton();
+        Click("S16_Popup_5", "Set_Button_1");
+        Click("S16_Popup_5", "SolutionButton");
         Host.Run(1.7f);
         Assert.Equal(0, Host.Get<List<int>>(board, "m_NumIndexList")[0]);
-        board.Set_Button_1();
-        board.Set_Button_1();
-        board.Set_Button_2();
-        for (int i = 0; i < 3; i++) board.Set_Button_4();
-        board.SolutionButton();
+        Press(board, "Set_Button_", 2, 1, 0, 3);
+        Click("S16_Popup_5", "SolutionButton");
         Assert.False(Active("wisp"));
         Assert.Equal("ani_2_2", Spine("Spine_Posion"));
         Assert.Equal("ani_1_2", Spine("Spine_PosionDoor"));
@@ -128,10 +125,10 @@ public class Stage16Tests : StageTest
         Tap("Popup_Com");
         var pipes = Find<S16_Popup_6>("S16_Popup_6");
         Use("s6_usb");
-        pipes.Use_Usb();
+        Click("S16_Popup_6", "Use_Usb");
         Assert.True(Active("com_text"));
         Assert.True(RightTop_Menu.GetInstance().m_GodHandOn.activeSelf);
-        for (int i = 0; i < 10; i++) pipes.Set_Pipe_Rotation_5();
+        Repeat(() => Click("S16_Popup_6", "Set_Pipe_Rotation_5"), 10);
         Assert.Equal(2, Life());
         Host.Run(2.1f);
         Assert.True(Active("Move"));
@@ -153,12 +150,13 @@ public class Stage16Tests : StageTest
         Tap("Popup_Trap");
         var trap = Find<S16_Popup_7>("S16_Popup_7");
         Use("s6_bottle_2");
-        trap.Use_Item();
+        Assert.False(Host.Click("S16_Popup_7", "Set_PushButton_1"));
+        Click("S16_Popup_7", "Use_Item");
         Assert.True(Active("trap_light"));
-        trap.Select_Damage();
+        Click("S16_Popup_7", "Select_Damage");
         Assert.Equal(1, Life());
         Host.Run(2.1f);
-        for (int i = 1; i <= 4; i++) trap.SendMessage("Set_PushButton_" + i);
+        Buttons(trap, "Set_PushButton_", 1, 2, 3, 4);
         Assert.True(Cleared(9));
         Pick("s6_key", true);
         Back();
@@ -170,10 +168,10 @@ public class Stage16Tests : StageTest
         Assert.False(Host.Click("S16_Popup_4", "Get_SecretItem"));
         Click("S16_Popup_4", "Get_Item");
         Assert.True(Active("drawer_open"));
-        for (int i = 0; i < 5; i++) drawer.Button_1_On();
+        Repeat(() => Click("S16_Popup_4", "Button_1_On"), 5);
         Host.Run(0.3f);
         Assert.False(drawer.Get_IsSuccess());
-        foreach (var b in new[] { 2, 5, 3, 1, 4 }) drawer.SendMessage("Button_" + b + "_On");
+        foreach (var b in new[] { 2, 5, 3, 1, 4 }) Click("S16_Popup_4", "Button_" + b + "_On");
         Host.Run(0.3f);
         Assert.True(Cleared(10));
         Assert.True(Active("drawer_battery"));

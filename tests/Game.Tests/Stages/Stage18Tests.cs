@@ -28,7 +28,7 @@ public class Stage18Tests : StageTest
         Tap("Popup_Knightdoor");
         var knightDoor = Find<S18_Popup_4>("S18_Popup_4");
         Use("s8_spring");
-        knightDoor.Set_Spring();
+        Click("S18_Popup_4", "Set_Spring");
         Assert.True(Active("desk_moved"));
         Turn(knightDoor, 3, -20);
         Assert.Equal(0f, Host.Get<float>(knightDoor, "m_AddRotateAngle"));
@@ -41,10 +41,10 @@ public class Stage18Tests : StageTest
         // The bear safe: a wrong code leaves it shut, 4732 opens the bag on the doll's house key.
         Tap("Popup_Bear_Door");
         var safe = Find<S18_Popup_7>("S18_Popup_7");
-        safe.SolutionCheck();
+        Click("S18_Popup_7", "SolutionCheck");
         Assert.False(Active("Blue"));
         Press(safe, "Touch_NumPad_", 4, 7, 3, 2);
-        safe.SolutionCheck();
+        Click("S18_Popup_7", "SolutionCheck");
         Assert.True(Cleared(8));
         Assert.True(Active("bear_bag"));
         Pick("s8_key", true);
@@ -66,7 +66,7 @@ public class Stage18Tests : StageTest
         Pick("s8_nipper");
         Tap("Popup_Sink");
         Use("s8_hoover");
-        Find<S18_Popup_2>("S18_Popup_2").Use_Hoover();
+        Click("S18_Popup_2", "Use_Hoover");
         Host.Run(2.4f);
         Got();
         Assert.True(Cleared(3));
@@ -76,17 +76,17 @@ public class Stage18Tests : StageTest
         Tap("Popup_Gacha");
         var gacha = Find<S18_Popup_3>("S18_Popup_3");
         Use("s8_coin");
-        gacha.Set_Coin();
+        Click("S18_Popup_3", "Set_Coin");
         Assert.True(Active("gacha_coin"));
         Turn(gacha, 40, 20);
         Assert.True(Cleared(4));
         Assert.True(Active("gacha_out"));
         Assert.False(Host.Click("S18_Popup_3", "Get_Item"));
-        gacha.Set_CoverOff();
+        Click("S18_Popup_3", "Set_CoverOff");
         Assert.True(Active("gacha_capsule"));
         Pick("s8_bead", true);
         Assert.False(Active("gacha_capsule"));
-        gacha.Set_CoverOn();
+        Click("S18_Popup_3", "Set_CoverOn");
         Assert.True(Active("gacha_closed"));
         Back();
         Use("s8_bead");
@@ -99,10 +99,10 @@ public class Stage18Tests : StageTest
         var bathDoor = Find<S18_Popup_1>("S18_Popup_1");
         Use("s8_driver");
         Press(bathDoor, "Use_Screw_", 1, 1, 1, 1);
-        bathDoor.Set_CoverClose();
+        Click("S18_Popup_1", "Set_CoverClose");
         Assert.True(Active("bath_panel_open"));
         Use("s8_nipper");
-        bathDoor.Use_Wire_1();
+        Click("S18_Popup_1", "Use_Wire_1");
         Assert.True(Cleared(2));
         Assert.True(Active("Popup_Crocodile"));
         Back();
@@ -112,7 +112,7 @@ public class Stage18Tests : StageTest
         // The crocodile: a wrong tooth bites and the teeth come back; 4 1 6 2 3 5 gives the jewel.
         Tap("Popup_Crocodile");
         var crocodile = Find<S18_Popup_5>("S18_Popup_5");
-        crocodile.Set_Tooth_1();
+        Click("S18_Popup_5", "Set_Tooth_1");
         Assert.Equal(2, Life());
         Host.Run(2.1f);
         Assert.True(Active("Tooth_0"));
@@ -127,20 +127,19 @@ public class Stage18Tests : StageTest
         Host.Run(0.5f);
         Tap("Popup_Crown");
         Use("s8_jewel");
-        Find<S18_Popup_6>("S18_Popup_6").Use_Jewel();
+        Click("S18_Popup_6", "Use_Jewel");
         Assert.True(Cleared(7));
         Back();
         Tap("knight");
         Assert.Equal(2, Life());
         Tap("Popup_Lever");
-        var lever = Find<S18_Popup_9>("S18_Popup_9");
         Assert.False(Host.Click("S18_Popup_9", "Use_LeverMove"));
         Use("s8_idcard");
-        lever.Use_Card();
+        Click("S18_Popup_9", "Use_Card");
         Assert.True(Active("LeverCollider"));
         Use("s8_stick_1");
-        lever.Use_Lever();
-        lever.Use_LeverMove();
+        Click("S18_Popup_9", "Use_Lever");
+        Click("S18_Popup_9", "Use_LeverMove");
         Assert.True(Cleared(10));
         Assert.True(Active("Door_Room_Clear"));
         Back();
