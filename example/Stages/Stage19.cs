@@ -16,8 +16,9 @@ public static partial class Stages
         var keybox = s.Popup<S19_Popup_1>("Popup_Keybox", 1, -3, 2, 2, 2);
         s.Opener().Affects(s.Shown("keybox_1", 1, -3, 2, true), s.Shown("keybox_magnet", 1, -3, 2, false));
         var key = Obj("key", keybox.transform, -150, 0, true);
+        key.Add<UIButton>().Calls(keybox, "Use_Magnet");
         Set(keybox, "m_KeyCollider", Collider(key, 100, 100));
-        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -150, 0, false).Add<UIButton>().Calls(keybox, "Magnet_Press").transform);
+        Set(keybox, "m_Magnet", Kit1618.Held(Obj("magnet", keybox.transform, -150, 0, false), keybox, "Magnet_").transform);
         Set(keybox, "m_MagnetMaxX", Obj("magnet_max", keybox.transform, 150, 0, true).transform);
 
         s.Item("s9_knife", 1, 0, -4);
@@ -48,14 +49,14 @@ public static partial class Stages
             s.Shown("generator_off", 2, 0, 2, true), s.Shown("generator_standby", 2, 0, 2, false),
             s.Shown("doorlock_off", 2, 6, 2, true), s.Shown("doorlock_standby", 2, 6, 2, false),
             s.Shown("wall_code", 2, 3, 5, false), generatorRunning);
-        Set(board, "m_Lock", Obj("lock", board.transform));
+        Set(board, "m_Lock", Button("lock", board.transform, board, "Use_Knife"));
         var cover1 = Button("cover_1", board.transform, board, "Use_Cover");
         Set(board, "m_Cover_1", Collider(cover1, 200, 200));
         cover1.GetComponent<Collider2D>().enabled = false;
         Set(board, "m_Cover_2", Obj("cover_2", board.transform, false));
         Set(board, "m_WireCollider", Button("wire_slot", board.transform, board, "Use_Wire", false));
         Set(board, "m_Wire", Obj("wire", board.transform, false));
-        Set(board, "m_LeverOff", Obj("lever_off", board.transform, false));
+        Set(board, "m_LeverOff", Button("lever_off", board.transform, board, "Use_Lever", false));
         Set(board, "m_LeverOn", Obj("lever_on", board.transform, false));
 
         var generator = s.Popup<S19_Popup_4>("Popup_Generator", 2, 0, 2, 2, 2);
@@ -95,10 +96,9 @@ public static partial class Stages
         var xray = s.Popup<S19_Popup_3>("Popup_Xrayboard", 3, -9, 3, 2, 2);
         s.Opener().Affects(s.Shown("xray_off", 3, -9, 3, true), s.Shown("xray_on", 3, -9, 3, false),
             s.Shown("film_off", 3, -9, 3, false), s.Shown("film_on", 3, -9, 3, false), xrayPower, s.Shown("xray_switch_off", 3, -9, 3, true));
-        Set(xray, "m_Black_Switch_Off", Obj("black_switch_off", xray.transform));
-        Set(xray, "m_Black_Switch_On", Obj("black_switch_on", xray.transform, false));
-        Set(xray, "m_Switch_Off", Obj("switch_off", xray.transform, false));
-        Set(xray, "m_Switch_On", Obj("switch_on", xray.transform, false));
+        xray.Calls(xray, "Use_Film");
+        foreach (var name in new[] { "Black_Switch_Off", "Black_Switch_On", "Switch_Off", "Switch_On" })
+            Set(xray, "m_" + name, Button(name.ToLower(), xray.transform, xray, "Set_" + name, name == "Black_Switch_Off"));
         Set(xray, "m_On_BG", Obj("on_bg", xray.transform, false));
         Set(xray, "m_Film_On", Obj("film_on", xray.transform, false));
         Set(xray, "m_Film_Off", Obj("film_off", xray.transform, false));
@@ -107,8 +107,8 @@ public static partial class Stages
         var clear = s.Door("Door_Room_Clear", 3, 12, 0, "Clear", 3, true);
         s.Opener().Affects(s.Shown("dna_monitor_1", 3, 7, 2, true), s.Shown("dna_monitor_2", 3, 7, 2, false),
             s.Shown("dna_cover_open", 3, 7, 2, false), s.Shown("dna_bottle", 3, 7, 2, false), clear.gameObject);
-        Set(dna, "m_Dna_1", Obj("dna_1", dna.transform));
-        Set(dna, "m_Dna_2", Obj("dna_2", dna.transform, false));
+        Set(dna, "m_Dna_1", Button("dna_1", dna.transform, dna, "Open_DNA_Cover"));
+        Set(dna, "m_Dna_2", Button("dna_2", dna.transform, dna, "Use_DNA_Bottle", false));
         Set(dna, "m_Dna_Bottle", Obj("dna_bottle", dna.transform, false));
         Set(dna, "m_Monitor1", Obj("monitor_1", dna.transform));
         Set(dna, "m_Monitor2", Obj("monitor_2", dna.transform, false));
@@ -116,6 +116,7 @@ public static partial class Stages
         Set(dna, "m_Ball", Obj("ball", dna.transform, false));
         Set(dna, "m_Strike", Obj("strike", dna.transform, false));
         Keypad(dna, 4, buttons: false);
+        for (int i = 1; i <= 9; i++) Button("Touch_NumPad_" + i, dna.transform, dna, "Touch_NumPad_" + i);
 
         var hammer = s.Item("c2_hidden_hammer", 3, -8, -4);
         Set(hammer, "b_isSecretItem", true);
