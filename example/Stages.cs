@@ -161,6 +161,15 @@ public static partial class Stages
         return button;
     }
 
+    // A part held down and let go: the game's ButtonEvent with the press and release calls.
+    public static GameObject Holds(this GameObject part, MonoBehaviour target, string press, string release)
+    {
+        var held = part.Add<ButtonEvent>();
+        held.m_OnPressFuc.Add(new EventDelegate(target, press));
+        held.m_OnReleaseFuc.Add(new EventDelegate(target, release));
+        return part;
+    }
+
     // A collider off until the code turns it on.
     public static Collider2D Disabled(this Collider2D collider)
     {

@@ -105,9 +105,7 @@ public static partial class Stages
         {
             var lever = Obj("Lever_" + (i + 1), levers.transform, -240 + 160 * i, -155);
             Collider(lever, 40, 60);
-            var hold = lever.Add<ButtonEvent>();
-            hold.m_OnPressFuc.Add(new EventDelegate(levers, "Lever_" + (i + 1) + "_Press"));
-            hold.m_OnReleaseFuc.Add(new EventDelegate(levers, "Lever_" + (i + 1) + "_Release"));
+            lever.Holds(levers, "Lever_" + (i + 1) + "_Press", "Lever_" + (i + 1) + "_Release");
             return lever.transform;
         }));
         Set(levers, "m_Led_List", List(4, i => Obj("Led_" + (i + 1), levers.transform, false)));
@@ -141,18 +139,14 @@ public static partial class Stages
         Set(keypad, "m_NumButtonList", List(10, i =>
         {
             var key = Button("NumButton_" + i, numButtons.transform, keypad, "Touch_NumPad_" + i);
-            var hold = key.Add<ButtonEvent>();
-            hold.m_OnPressFuc.Add(new EventDelegate(keypad, "Touch_NumPad_" + i + "_Press"));
-            hold.m_OnReleaseFuc.Add(new EventDelegate(keypad, "Release_NumButton"));
+            key.Holds(keypad, "Touch_NumPad_" + i + "_Press", "Release_NumButton");
             return key.transform;
         }));
         foreach (var colour in new[] { "Yellow", "Green" })
         {
             var button = Button(colour + "Button", keypad.transform, keypad, "Touch_" + colour + "Button", colour == "Yellow");
             button.Add<UI2DSprite>();
-            var hold = button.Add<ButtonEvent>();
-            hold.m_OnPressFuc.Add(new EventDelegate(keypad, "Touch_" + colour + "Press"));
-            hold.m_OnReleaseFuc.Add(new EventDelegate(keypad, "Touch_" + colour + "Release"));
+            button.Holds(keypad, "Touch_" + colour + "Press", "Touch_" + colour + "Release");
             Set(keypad, "m_" + colour + "Button", button);
         }
         Set(keypad, "m_NumList", List(6, i => Script<UI2DSprite>("Num_" + i, keypad.transform, false)));

@@ -74,9 +74,7 @@ public static partial class Stages
         lever.transform.localPosition = new Vector3(-93, 100.5f, 0);
         Collider(lever, 40, 40);
         // The lever held and let go (the game's ButtonEvent passes the press and the release).
-        var hold = lever.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(mirror, "Lever_1_Press"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(mirror, "Lever_1_Release"));
+        lever.Holds(mirror, "Lever_1_Press", "Lever_1_Release");
         Set(mirror, "m_Lever", lever.transform);
         Set(mirror, "m_LeverMaxX", Obj("LeverMaxX", mirror.transform, 100, 100.5f).transform);
         foreach (var pendant in new[] { "1_Hawke", "2_Snake", "3_Frog", "4_Worm" })

@@ -149,9 +149,7 @@ public static partial class Stages
         Collider(crank.gameObject, 200, 200);
         crank.Calls(crank, "Set_Pendant");
         crank.m_Handle = Obj("Handle", crank.transform, false);
-        var hold = crank.m_Handle.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(crank, "Set_Press_Pendant_A"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(crank, "Set_Release_Pendant_A"));
+        crank.m_Handle.Holds(crank, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         crank.m_Error = Obj("Done", crank.transform, false);
         crank.m_Cur = Obj("Cur", crank.transform, true);
         var sword = s.Item("s3_sword", 3, -2, 4, true);

@@ -48,9 +48,7 @@ public static partial class Stages
         Collider(crank.gameObject, 200, 200);
         crank.Calls(crank, "Set_Pendant");
         crank.m_Handle = Obj("Handle", crank.transform, false);
-        var hold = crank.m_Handle.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(crank, "Set_Press_Pendant_A"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(crank, "Set_Release_Pendant_A"));
+        crank.m_Handle.Holds(crank, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         crank.m_OnButton = Button("OnButton", crank.transform, crank, "Set_Button", false);
         crankOpener.Affects(
             Obj("lever_fitted", crankOpener.transform, false), Obj("lever_light", crankOpener.transform, true), powerOpener.gameObject);

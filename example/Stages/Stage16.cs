@@ -73,12 +73,12 @@ public static partial class Stages
         Set(ledBox, "m_Led_RedList", List(4, i => Script<UI2DSprite>("Led_Red_" + i, ledBox.transform, false)));
         Set(ledBox, "m_Led_GreenList", List(4, i => Obj("Led_Green_" + i, ledBox.transform, false)));
         Set(ledBox, "m_ButtonSpriteList", Sprites("S16_Switch", 2));
-        Set(ledBox, "m_ButtonList", List(5, i => Kit1618.Held(Obj("Switch_" + i, ledBox.transform), ledBox, "Set_Button_" + (i + 1) + "_").Add<UI2DSprite>()));
+        Set(ledBox, "m_ButtonList", List(5, i => Obj("Switch_" + i, ledBox.transform).Holds(ledBox, "Set_Button_" + (i + 1) + "_Press", "Set_Button_" + (i + 1) + "_Release").Add<UI2DSprite>()));
         Button("Check", ledBox.transform, ledBox, "SolutionCheck");
         opener[1].Affects(s.Object("box_bulb", 2, 2, 2), s.Shown("box_open", 2, 2, 2, false), s.Object("box_closed", 2, 2, 2));
 
         // The lever: the placed gear arms the dial, two turns unlock the door to room 3.
-        dial.m_Pendant_A = Kit1618.Held(Obj("Pendant_A", dial.transform), dial, "Set_", "_Pendant_A");
+        dial.m_Pendant_A = Obj("Pendant_A", dial.transform).Holds(dial, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         opener[2].Affects(gearOn, leverDoor.gameObject);
 
         // The secret drawer: taking the pocket frees the five buttons, 2 5 3 1 4 shows the battery.
@@ -137,20 +137,9 @@ public static partial class Stages
     }
 }
 
-// Parts the stage 16 to 19 prefabs share: tappable spines, openers behind cupboard doors, parts
-// held down.
+// Parts the stage 16 to 18 prefabs share: tappable spines and openers behind cupboard doors.
 static class Kit1618
 {
-    // A popup's part held down and let go: the game's ButtonEvent lists the popup's press and
-    // release calls (named prefix + Press|Release + suffix).
-    public static GameObject Held(GameObject part, MonoBehaviour popup, string prefix, string suffix = "")
-    {
-        var held = part.Add<ButtonEvent>();
-        held.m_OnPressFuc.Add(new EventDelegate(popup, prefix + "Press" + suffix));
-        held.m_OnReleaseFuc.Add(new EventDelegate(popup, prefix + "Release" + suffix));
-        return part;
-    }
-
     // A tappable spine playing its first animation.
     public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)
     {

@@ -68,7 +68,7 @@ public static partial class Stages
         Set(sink, "m_Spin_Hoover", Skeleton("Spine_Hoover", sink.transform));
 
         // The capsule machine: the coin in, two turns of the handle, the capsule with the bead.
-        Set(gacha, "m_Pendant_A", Kit1618.Held(Obj("Handle", gacha.transform), gacha, "Set_", "_Pendant_A"));
+        Set(gacha, "m_Pendant_A", Obj("Handle", gacha.transform).Holds(gacha, "Set_Press_Pendant_A", "Set_Release_Pendant_A"));
         Set(gacha, "m_CoinSlot_1", Button("CoinSlot_1", gacha.transform, gacha, "Set_Coin"));
         Set(gacha, "m_Coin", Obj("Coin", gacha.transform, false));
         Set(gacha, "m_CoinSlot_2", Obj("CoinSlot_2", gacha.transform, false));
@@ -85,7 +85,7 @@ public static partial class Stages
         // and the door to room 2.
         Collider(knightDoor.gameObject, 200, 200);
         knightDoor.Calls(knightDoor, "Set_Spring");
-        Set(knightDoor, "m_Pendant_A", Kit1618.Held(Obj("Pendant_A", knightDoor.transform, false), knightDoor, "Set_", "_Pendant_A"));
+        Set(knightDoor, "m_Pendant_A", Obj("Pendant_A", knightDoor.transform, false).Holds(knightDoor, "Set_Press_Pendant_A", "Set_Release_Pendant_A"));
         opener[3].Affects(s.Object("desk_heavy", 1, 0, -3), s.Shown("desk_moved", 1, 2, -3, false),
             s.Object("wall_plain", 1, 4, 3), opener[6].gameObject, roomDoor.gameObject, opener[3].gameObject);
 

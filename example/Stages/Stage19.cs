@@ -18,7 +18,7 @@ public static partial class Stages
         var key = Obj("key", keybox.transform, -150, 0, true);
         key.Add<UIButton>().Calls(keybox, "Use_Magnet");
         Set(keybox, "m_KeyCollider", Collider(key, 100, 100));
-        Set(keybox, "m_Magnet", Kit1618.Held(Obj("magnet", keybox.transform, -150, 0, false), keybox, "Magnet_").transform);
+        Set(keybox, "m_Magnet", Obj("magnet", keybox.transform, -150, 0, false).Holds(keybox, "Magnet_Press", "Magnet_Release").transform);
         Set(keybox, "m_MagnetMaxX", Obj("magnet_max", keybox.transform, 150, 0, true).transform);
 
         s.Item("s9_knife", 1, 0, -4);

@@ -75,9 +75,7 @@ public static partial class Stages
         s.Opener().Affects(boskey.gameObject).gameObject.Add<SpriteRenderer>();
         // Its four wheels are buttons; its lock button, held down until let go, checks the number.
         var buttons = Button("LockButtons", box.transform, box, "SolutionCheck");
-        var held = buttons.Add<ButtonEvent>();
-        held.m_OnPressFuc.Add(new EventDelegate(box, "Press_Lock"));
-        held.m_OnReleaseFuc.Add(new EventDelegate(box, "Release_Lock"));
+        buttons.Holds(box, "Press_Lock", "Release_Lock");
         Set(box, "m_ButtonUp", Obj("ButtonUp", buttons.transform));
         Set(box, "m_ButtonDown", Obj("ButtonDown", buttons.transform, false));
         Set(box, "m_CoverOpen", Obj("CoverOpen", box.transform, false));

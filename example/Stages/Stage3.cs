@@ -100,9 +100,7 @@ public static partial class Stages
         Set(box, "m_Cover_Close", closed);
         for (int i = 1; i <= 4; i++)
         {
-            var held = Obj("Button_" + i, closed.transform).Add<ButtonEvent>();
-            held.m_OnPressFuc.Add(new EventDelegate(box, "Button_" + i + "_Press"));
-            held.m_OnReleaseFuc.Add(new EventDelegate(box, "Button_" + i + "_Release"));
+            Obj("Button_" + i, closed.transform).Holds(box, "Button_" + i + "_Press", "Button_" + i + "_Release");
         }
         var lid = Obj("CoverOpen", box.transform, false);
         Set(box, "m_Cover_Open", lid);

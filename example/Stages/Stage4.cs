@@ -57,9 +57,7 @@ public static partial class Stages
         Set(lamp, "m_ButtonColliderList", List(4, i =>
         {
             var button = Button("PuzzleButton_" + (i + 1), lamp.transform, lamp, "Click_PuzzleButton_" + (i + 1));
-            var held = button.Add<ButtonEvent>();
-            held.m_OnPressFuc.Add(new EventDelegate(lamp, "Press_PuzzleButton_" + (i + 1)));
-            held.m_OnReleaseFuc.Add(new EventDelegate(lamp, "Release_PuzzleButton_" + (i + 1)));
+            button.Holds(lamp, "Press_PuzzleButton_" + (i + 1), "Release_PuzzleButton_" + (i + 1));
             return (Collider2D)Collider(button, 100, 100);
         }));
         Set(lamp, "m_AnimationCurve", Rise());
@@ -73,9 +71,7 @@ public static partial class Stages
             s.Shown("shield_axe_2", 1, 6, 3, false), s.Shown("shield_pendant_a", 1, 6, 3, false), s.Shown("shield_slot_b", 1, 6, 3, true));
         shield.Calls(shield, "Set_Pendant");
         shield.m_Pendant_A = Obj("pendant_a", shield.transform, false);
-        var turned = shield.m_Pendant_A.Add<ButtonEvent>();
-        turned.m_OnPressFuc.Add(new EventDelegate(shield, "Set_Press_Pendant_A"));
-        turned.m_OnReleaseFuc.Add(new EventDelegate(shield, "Set_Release_Pendant_A"));
+        shield.m_Pendant_A.Holds(shield, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         shield.m_Pendant_B = Obj("pendant_b", shield.transform, false);
         shield.m_Sword_1 = Obj("sword_1", shield.transform);
         shield.m_Sword_2 = PopupItem("s4_sword", shield.transform, false).Calls(shield, "Get_Sword").gameObject;
@@ -96,9 +92,7 @@ public static partial class Stages
         s.Opener().Affects(secretDoor.gameObject, s.Shown("secret_door_big", 1, -12, 0, false));
         secret.Calls(secret, "Set_Pendant");
         secret.m_SecretKey = Obj("secret_key", secret.transform, false);
-        var key = secret.m_SecretKey.Add<ButtonEvent>();
-        key.m_OnPressFuc.Add(new EventDelegate(secret, "Set_Press_Pendant_A"));
-        key.m_OnReleaseFuc.Add(new EventDelegate(secret, "Set_Release_Pendant_A"));
+        secret.m_SecretKey.Holds(secret, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
 
         // ---------- room 2 ----------
         s.Door("Door_Room2", 2, -11, 0, "Prev", 1);

@@ -69,9 +69,7 @@ public static partial class Stages
             Set(safe, part, Obj(part.Substring(2).ToLower(), safe.transform));
         Set(safe, "m_DoorHandle", Button("doorhandle", safe.transform, safe, "Set_Open_Door"));
         safe.m_Pendant_A = Obj("pendant_a", safe.transform, false);
-        var hold = safe.m_Pendant_A.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(safe, "Set_Press_Pendant_A"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(safe, "Set_Release_Pendant_A"));
+        safe.m_Pendant_A.Holds(safe, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         Set(safe, "m_Pendant_A_Shadow", Obj("pendant_a_shadow", safe.transform, false));
         Set(safe, "m_Led", Obj("led", safe.transform, false));
         var safeDoorOpen = Obj("door_open", safe.transform, false);

@@ -68,9 +68,7 @@ public static partial class Stages
         leverPopup.Calls(leverPopup, "Set_Pendant");
         var leverPendant = Obj("Pendant_A", leverPopup.transform, false);
         Set(leverPopup, "m_Pendant_A", leverPendant);
-        var hold = leverPendant.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(leverPopup, "Set_Press_Pendant_A"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(leverPopup, "Set_Release_Pendant_A"));
+        leverPendant.Holds(leverPopup, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         var room3Door = s.Door("Door_Room3", 2, -6, -4, "Next", 3);
         room3Door.gameObject.SetActive(false);
         s.Root.m_Obj_Popup[4].Affects(s.Object("lever_button", 2, 5, -2), s.Object("lever_1", 2, 5, -6),
@@ -99,9 +97,7 @@ public static partial class Stages
         var clearLock = s.Popup<S7_Popup_6>("PopupClearDoor", 4, 4, -2, 2, 2);
         clearLock.Calls(clearLock, "Set_Pendant");
         clearLock.m_Pendant = Obj("Pendant", clearLock.transform, false);
-        hold = clearLock.m_Pendant.Add<ButtonEvent>();
-        hold.m_OnPressFuc.Add(new EventDelegate(clearLock, "Set_Press_Pendant_A"));
-        hold.m_OnReleaseFuc.Add(new EventDelegate(clearLock, "Set_Release_Pendant_A"));
+        clearLock.m_Pendant.Holds(clearLock, "Set_Press_Pendant_A", "Set_Release_Pendant_A");
         var clear = s.Door("Door_Clear", 4, 9, 0, "Clear", 1, true);
         s.Root.m_Obj_Popup[5].Affects(s.Shown("clear_button", 4, 4, 2, false), clear.gameObject);
     }

@@ -44,10 +44,8 @@ public static partial class Stages
         Set(lockPopup, "m_Pin", pin.transform);
         for (int i = 0; i < 5; i++)
         {
-            var hold = (i < 4 ? numbers[i].gameObject : pin).Add<ButtonEvent>();
             string call = i < 4 ? "Button_" + (i + 1) + "_" : "Set_Pin_";
-            hold.m_OnPressFuc.Add(new EventDelegate(lockPopup, call + "Press"));
-            hold.m_OnReleaseFuc.Add(new EventDelegate(lockPopup, call + "Release"));
+            (i < 4 ? numbers[i].gameObject : pin).Holds(lockPopup, call + "Press", call + "Release");
         }
         Set(lockPopup, "m_NumCoverList", List(4, i => Obj("NumCover_" + i, lockPopup.transform, false)));
         s.Root.m_Obj_Popup[2].Affects(s.Object("s2_02_2", 1, 8, 5), s.Shown("s2_02_3", 1, 8, 5, false),

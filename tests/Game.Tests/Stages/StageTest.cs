@@ -162,16 +162,17 @@ public abstract class StageTest : GameTest
 
     // A popup's part held, moved and let go as a finger does on the screen: pressed where the UI
     // camera shows it, moved to `past` pixels beyond `end` (a point inside the 1280 x 720 screen),
-    // the popup told of the press and release as NGUI tells it.
+    // the part's press and release clicked as the finger makes them (the release reaches it only
+    // while it is still shown: a part its puzzle hides at the end gets none).
     protected static void Drag(Component popup, string part, Transform from, Transform end, Vector3 past)
     {
         var cam = Find<Camera>("Camera");
         Vector3 a = cam.WorldToScreenPoint(from.position), b = cam.WorldToScreenPoint(end.position) + past;
         Assert.True(b.x >= 0 && b.x <= 1280 && b.y >= 0 && b.y <= 720, "off screen: " + b.x + ", " + b.y);
         Host.Press(a.x, a.y);
-        popup.SendMessage(part + "_Press");
+        Click(popup.name, part + "_Press");
         Host.Press(b.x, b.y);
-        popup.SendMessage(part + "_Release");
+        Host.Click(popup.name, part + "_Release");
         Host.Release(b.x, b.y);
     }
 }
