@@ -10,7 +10,6 @@ public class Stage2Tests : StageTest
     {
         PlayerPrefs.SetString("Chapter_1_Stage_1_GetSecretItem", "True");
         EnterStage(2);
-        UserData.coin = 200;
 
         // The phone wakes the monitor; its block puzzle shows the board and powers the bell.
         Tap("cabinet_1");
@@ -23,7 +22,7 @@ public class Stage2Tests : StageTest
         var blocks = Host.Find<S2_PuzzlePopup_1>();
         var turns = Host.Get<List<int>>(blocks, "m_BlockRotationNumList");
         for (int i = 0; i < 16; i++)
-            for (int n = turns[i]; n > 0 && n < 4; n++) blocks.SendMessage("Touch_Block_" + (i + 1));
+            for (int n = turns[i]; n > 0 && n < 4; n++) Click("S2_PuzzlePopup_1", "Touch_Block_" + (i + 1));
         Assert.True(blocks.Get_IsSuccess());
         Assert.True(Active("historyboard") && Active("bell_lamp"));
         Assert.False(Find<Collider2D>("monitor_2").enabled);
@@ -31,7 +30,7 @@ public class Stage2Tests : StageTest
 
         // The bell's button opens the door down.
         Tap("bell_1");
-        Host.Find<S2_Popup_2>().Use_Buttom();
+        Click("S2_Popup_2", "Use_Buttom");
         Assert.True(DoorOpen("Door_Room1"));
         Back();
         Tap("Door_Room1");
@@ -41,12 +40,9 @@ public class Stage2Tests : StageTest
         // The press's arrows: a missed stop gasses the player, the god hand solves them.
         Tap("machinepress_1");
         var arrows = Host.Find<S2_PuzzlePopup_2>();
-        Damages(arrows.Stop_Button_2);
-        RightTop_Menu.GetInstance().Show_GodHandPopup();
-        Host.Run(0.1f);
-        Host.Find<HintAskPopupController>().Set_BuyHint();
-        Host.Run(0.5f);
-        Assert.Equal(100, UserData.coin);
+        Damages(() => Click("S2_PuzzlePopup_2", "Stop_Button_2"));
+        GodHand();
+        Assert.Equal(0, UserData.coin);
         Assert.True(arrows.Get_IsSuccess());
         Assert.True(Active("machinepress_1_open"));
         Assert.False(Active("machinepress_1_closed"));
@@ -58,11 +54,11 @@ public class Stage2Tests : StageTest
         Pick("s2_sponge");
         Tap("flowerpot_1");
         var plant = Host.Find<S2_Popup_3>();
-        Damages(plant.Select_Dark);
+        Damages(() => Click("Room1_Popup_1", "Select_Dark"));
         Use("s2_helmet");
-        plant.Select_Dark();
+        Click("Room1_Popup_1", "Select_Dark");
         Use("s2_sponge");
-        plant.Select_Dark();
+        Click("Room1_Popup_1", "Select_Dark");
         Assert.False(plant.m_Collider2D.enabled);
         Pick("s2_pincers", true);
         Back();
@@ -73,13 +69,10 @@ public class Stage2Tests : StageTest
         Assert.True(Active("steelplate_code"));
         Tap("box_1_1");
         var box = Host.Find<S2_PuzzlePopup_3>();
-        box.SolutionCheck();
+        Click("S2_PuzzlePopup_3", "SolutionCheck");
         Assert.False(Active("s2_boskey_1"));
-        Repeat(box.Touch_NumPad_1, 7);
-        Repeat(box.Touch_NumPad_2, 7);
-        Repeat(box.Touch_NumPad_3, 3);
-        Repeat(box.Touch_NumPad_4, 9);
-        box.SolutionCheck();
+        Press(box, "Touch_NumPad_", 7, 7, 3, 9);
+        Click("S2_PuzzlePopup_3", "SolutionCheck");
         Assert.True(Active("CoverOpen"));
         Assert.False(Host.Object("box_1_1").GetComponent<SpriteRenderer>().enabled);
         Back();
@@ -109,7 +102,7 @@ public class Stage2Tests : StageTest
         Host.Run(0.6f);
         Tap("cardpos_light_1");
         Use("c1_hidden_card", 0);
-        Host.Find<S2_Popup_1>().Use_SecretKey();
+        Click("S2_Popup_1", "Use_SecretKey");
         Assert.True(Find<Obj_Popup>("cardpos_light_1").b_canEnableSprite);
         Back();
         Tap("Door_SecretClear");

@@ -111,17 +111,17 @@ public abstract class StageTest : GameTest
         for (int i = 0; i < times; i++) button();
     }
 
-    // Buttons of a popup pressed in the order given.
+    // Buttons of a popup pressed in the order given, as the player clicks them.
     protected static void Buttons(Component popup, string method, params int[] order)
     {
-        foreach (int b in order) popup.SendMessage(method + b);
+        foreach (int b in order) Click(popup.name, method + b);
     }
 
     // Each button of a popup pressed as often as given, in order (button 1 first).
     protected static void Press(Component popup, string method, params int[] times)
     {
         for (int b = 0; b < times.Length; b++)
-            for (int i = 0; i < times[b]; i++) popup.SendMessage(method + (b + 1));
+            for (int i = 0; i < times[b]; i++) Click(popup.name, method + (b + 1));
     }
 
     // The god hand bought for 100 coins over the open puzzle popup.
@@ -140,9 +140,9 @@ public abstract class StageTest : GameTest
         float a = 0;
         Action<float> at = angle => Host.Press(640 + 100 * (float)Math.Sin(angle * Mathf.Deg2Rad), 360 + 100 * (float)Math.Cos(angle * Mathf.Deg2Rad));
         at(a);
-        dial.SendMessage("Set_Press_Pendant_A");
+        Click(dial.name, "Set_Press_Pendant_A");
         for (int i = 0; i < steps; i++) at(a += degrees);
-        dial.SendMessage("Set_Release_Pendant_A");
+        Click(dial.name, "Set_Release_Pendant_A");
         Host.Release(640, 360);
     }
 
@@ -154,24 +154,25 @@ public abstract class StageTest : GameTest
         Func<float, Vector3> at = deg => centre + 100 * new Vector3((float)Math.Sin(deg * Math.PI / 180), (float)Math.Cos(deg * Math.PI / 180), 0);
         var p = at(0);
         Host.Press(p.x, p.y);
-        popup.SendMessage("Set_Press_Pendant_A");
+        Click(popup.name, "Set_Press_Pendant_A");
         for (float deg = 10; deg <= 760; deg += 10) { p = at(deg); Host.Press(p.x, p.y); }
-        popup.SendMessage("Set_Release_Pendant_A");
+        Click(popup.name, "Set_Release_Pendant_A");
         Host.Release(p.x, p.y);
     }
 
     // A popup's part held, moved and let go as a finger does on the screen: pressed where the UI
     // camera shows it, moved to `past` pixels beyond `end` (a point inside the 1280 x 720 screen),
-    // the popup told of the press and release as NGUI tells it.
+    // the part's press and release clicked as the finger makes them (the release reaches it only
+    // while it is still shown: a part its puzzle hides at the end gets none).
     protected static void Drag(Component popup, string part, Transform from, Transform end, Vector3 past)
     {
         var cam = Find<Camera>("Camera");
         Vector3 a = cam.WorldToScreenPoint(from.position), b = cam.WorldToScreenPoint(end.position) + past;
         Assert.True(b.x >= 0 && b.x <= 1280 && b.y >= 0 && b.y <= 720, "off screen: " + b.x + ", " + b.y);
         Host.Press(a.x, a.y);
-        popup.SendMessage(part + "_Press");
+        Click(popup.name, part + "_Press");
         Host.Press(b.x, b.y);
-        popup.SendMessage(part + "_Release");
+        Host.Click(popup.name, part + "_Release");
         Host.Release(b.x, b.y);
     }
 }
