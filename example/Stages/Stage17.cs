@@ -57,13 +57,7 @@ public static partial class Stages
         opener[0].Affects(s.Shown("toaster_bread", 1, -8, -3, false), s.Shown("toast_pattern", 1, -8, -1, false));
 
         // The signboard: 9 1 4 5 opens it on the table key.
-        Set(sign, "m_NumImageList", Sprites("S17_Num", 10));
-        Set(sign, "m_NumList", List(4, i => Button("Num_" + i, sign.transform, sign, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
-        Button("Check", sign.transform, sign, "SolutionCheck");
-        Set(sign, "m_CoverClose", Obj("SignClose", sign.transform));
-        var signOpen = Obj("SignOpen", sign.transform, false);
-        PopupItem("s7_1_key", signOpen.transform, true);
-        Set(sign, "m_CoverOpen", signOpen);
+        NumberLock(sign, "", "Sign", "s7_1_key");
 
         // The panel: switches off stop the sparks, the wire, both switches on and the cupid free the
         // five sliders; set right, the cupid flies and the door to room 2 opens.
@@ -94,17 +88,23 @@ public static partial class Stages
         opener[3].Affects(s.Shown("soot_code", 2, -2, 4, false));
 
         // The fireplace box: 4 2 5 3 opens it on the cupboard key.
-        Set(box, "m_NumImageList", Sprites("S17_BoxNum", 10));
-        Set(box, "m_NumList", List(4, i => Button("BoxNum_" + i, box.transform, box, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
-        Button("BoxCheck", box.transform, box, "SolutionCheck");
-        Set(box, "m_CoverClose", Obj("BoxClose", box.transform));
-        var boxOpen = Obj("BoxOpen", box.transform, false);
-        PopupItem("s7_3_key", boxOpen.transform, true);
-        Set(box, "m_CoverOpen", boxOpen);
+        NumberLock(box, "Box", "Box", "s7_3_key");
         opener[4].Affects(s.Object("fireplace_box", 2, -2, -3), s.Shown("storybook", 2, -2, -1, false));
 
         // The dish cupboard: eight dishes turned as the storybook shows put out the lens.
         Set(dishes, "m_DishList", List(8, i => Button("Dish_" + i, dishes.transform, dishes, "Touch_Dish_" + (i + 1)).transform));
         opener[5].Affects(s.Object("cupboard_dishes", 2, 6, 3), lens.gameObject);
+    }
+
+    // A four-digit lock of stage 17: its digit and check buttons, and the cover that opens on a key.
+    static void NumberLock(UI_Popup_Base popup, string prefix, string cover, string key)
+    {
+        Set(popup, "m_NumImageList", Sprites("S17_" + prefix + "Num", 10));
+        Set(popup, "m_NumList", List(4, i => Button(prefix + "Num_" + i, popup.transform, popup, "Touch_NumPad_" + (i + 1)).Add<UI2DSprite>()));
+        Button(prefix + "Check", popup.transform, popup, "SolutionCheck");
+        Set(popup, "m_CoverClose", Obj(cover + "Close", popup.transform));
+        var open = Obj(cover + "Open", popup.transform, false);
+        PopupItem(key, open.transform, true);
+        Set(popup, "m_CoverOpen", open);
     }
 }
