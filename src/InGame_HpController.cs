@@ -54,9 +54,9 @@ public class InGame_HpController : MonoBehaviour {
 
 	public void Damage (int _damage = 1) {
 		m_Damage = _damage;
-		// No lower clamp: damage larger than the remaining life takes the count below zero, and
-		// the zero check below then does not fire.
-		m_LifeCount -= _damage;
+		// Damage larger than the remaining life stops the count at zero, so the zero check
+		// below still fires.
+		m_LifeCount = Mathf.Max(0, m_LifeCount - _damage);
 
 		m_Life.text = m_LifeCount.ToString();
 

@@ -121,6 +121,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Repeat(float t, float length)
         {
             float r = t - (float)Math.Floor(t / length) * length;
