@@ -55,9 +55,11 @@ public class Inven_Slot : MonoBehaviour {
 	}
 
 	public void Set_Empty () {
+		Get_SpriteRenderer ();
+
 		m_isSelect = false;
 		m_ItemIcon.gameObject.SetActive(false);
-		// Set_Empty uses the cached icon without fetching it, so it relies on Start or an earlier
+		// Set_Empty fetches the icon first, so it does not rely on Start or an earlier
 		// Set_Item having run.
 		m_ItemIcon.name = "Empty";
 	}
