@@ -430,6 +430,7 @@ public class Inventory : UI_Popup_Base {
 			// An item in use that gets consumed loses its equipped display first.
 			if(m_UseItem == m_SelectItemList[i]) {
 				CancelUseItem();
+				m_UseItem = null;
 			}
 
 			switch (InGameManager.CurStage) {
@@ -535,6 +536,7 @@ public class Inventory : UI_Popup_Base {
 		// The dismantled item's equipped display is cleared before its slot is emptied.
 		if(m_UseItem == m_SelectItemList [0]) {
 			CancelUseItem();
+			m_UseItem = null;
 		}
 
 		m_SelectItemList [0].Set_Empty ();

@@ -115,11 +115,17 @@ public class InGameTests : GameTest
         Inventory.Shared.Add_Item("s8_key_a");
         Inventory.Shared.Add_Item("s8_coin");
         Inventory.Shared.Add_Item("s8_key_b");
+        // The key in hand is combined too, and leaves nothing in hand (not the coin moved up).
+        Host.Find<InGameManager>().Show_Inventory();
+        Inventory.Shared.m_SlotList[0].Select_Item();
+        Inventory.Shared.Click_UseButton();
+        Host.Run(1f);
         Host.Find<InGameManager>().Show_Inventory();
         Inventory.Shared.m_SlotList[0].Select_Item();
         Inventory.Shared.m_SlotList[2].Select_Item();
         Inventory.Shared.Click_CombineButton();
         Host.Run(0.6f);
+        Assert.False(Inventory.Shared.IsExistUsingItem());
         Assert.Equal("s8_coin", Inventory.Shared.m_SlotList[0].Get_ItemName());
         Assert.Equal("s8_key_ab", Inventory.Shared.m_SlotList[1].Get_ItemName());
         Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());
