@@ -35,7 +35,7 @@ public class S11_Popup_5 : UI_Popup_Base
 			// check for fish_2.
 			if (!m_Fish.activeSelf)
 			{
-				if (Inventory.Shared.IsUsingItem("s1_fish_2"))
+				if (m_bowl_1_p_2.activeSelf && Inventory.Shared.IsUsingItem("s1_fish_2"))
 				{
 					SoundManager.GetInstance().Play_Stage_SE(eSE_InGame.eSE_S1_ToiletOpenClose);
 					TouchController.GetInstance().Set_Touch_UseItemSprite(Inventory.Shared.Get_UsingItemName());

@@ -49,8 +49,10 @@ public class Stage11Tests : StageTest
         Back();
         Tap("Door_Room1"); Host.Run(0.5f);
 
-        // The mixing bowl: egg, whisk, fish in, battered fish out; then the small bowl.
+        // The mixing bowl: egg, whisk, fish in (not before), battered fish out; then the small bowl.
         Tap("Popup_bowl");
+        Use("s1_fish_2"); Click("S11_Popup_5", "Use_Bowl");
+        Assert.False(Active("bowl_1_fish"));
         Use("s1_egg"); Click("S11_Popup_5", "Use_Bowl");
         Assert.True(Active("bowl_1_egg"));
         Use("s1_whisk"); Click("S11_Popup_5", "Use_Bowl");
