@@ -45,6 +45,9 @@ public class S13_Popup_2 : UI_Popup_Base
         if (m_IsSuccess == true)
             return;
 
+        if (COMMON.Common.Shared.m_isPopupAni == true)
+            return;
+
         // ЛчПюЕх. РЉРЉЗђ АЅЖѓЕЮБт
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_PassButton);
 
