@@ -154,6 +154,12 @@ public class S13_Popup_3 : UI_Popup_Base
 
             // Stops the enemy loop so it cannot trigger a loss after the win.
             StopAllCoroutines();
+            if (m_Error.gameObject.activeSelf == true)
+            {
+                m_ErrorTimer = 0;
+                m_Error.gameObject.SetActive(false);
+                COMMON.Common.Shared.m_isPopupAni = false;
+            }
         }
     }
 
