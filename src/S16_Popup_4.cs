@@ -60,14 +60,14 @@ public class S16_Popup_4 : UI_Popup_Base
 
     private void Button_On(int _index)
     {
-        if (COMMON.Common.Shared.m_isPopupAni)
+        if (COMMON.Common.Shared.m_isPopupAni || this.m_SolutionCheckIndex >= this.m_SolutionCheck.Count)
         {
             return;
         }
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Drawer2);
         this.m_ButtonList[_index].sprite2D = this.m_ButtonSpriteList[1];
-        // No press limit besides the popup flag. It is set at the 5th press, so a 6th press is
-        // blocked until the check ends.
+        // Presses stop once all five are recorded. The popup flag is set at the 5th press, so a
+        // 6th press is blocked until the check ends.
         this.m_SolutionCheck[this.m_SolutionCheckIndex] = _index;
         this.m_SolutionCheckIndex++;
         if (this.m_SolutionCheckIndex == 5)

@@ -175,6 +175,8 @@ public class Stage16Tests : StageTest
         Host.Run(0.3f);
         Assert.True(Cleared(10));
         Assert.True(Active("drawer_battery"));
+        // A button pressed again once the code is in changes nothing.
+        Click("S16_Popup_4", "Button_1_On");
         Pick("c2_hidden_battery", true);
         Assert.False(Active("drawer_battery"));
         Back();
