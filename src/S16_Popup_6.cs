@@ -192,9 +192,9 @@ public class S16_Popup_6 : UI_Popup_Base
     // 파이프 회전.
     private void Set_Pipe_Rotation(int _index)
     {
-        // Taps are ignored during popup animations and after success, so the count can't go below
-        // zero from extra taps.
-        if (COMMON.Common.Shared.m_isPopupAni || m_IsSuccess) {
+        // Taps are ignored during popup animations, after success and with no moves left, so the
+        // count can't go below zero from extra taps.
+        if (COMMON.Common.Shared.m_isPopupAni || m_IsSuccess || m_NumCount <= 0) {
             return;
         }
 
@@ -351,13 +351,16 @@ public class S16_Popup_6 : UI_Popup_Base
     // 스페셜 오퍼레이션의 위력을 보여줍시다.
     private void Select_Damage()
     {
-        // Skipped while another damage scene is playing; in that case DamageEnd never runs and the
-        // pipes aren't reset.
+        // Skipped while another damage scene is playing; in that case DamageEnd runs at once and
+        // the pipes are reset.
         if (DamageController.IsDamage == false) {
             SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_DoorLock);
             m_Spine_Gas.gameObject.SetActive(true);
             m_Spine_Gas.state.SetAnimation(0, "ani_2", false);
             DamageController.GetInstance().Show_DamageType_1(2, new vv_Handler(DamageEnd));
+        }
+        else {
+            DamageEnd();
         }
     }
     private void DamageEnd()
