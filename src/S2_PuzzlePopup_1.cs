@@ -166,7 +166,7 @@ public class S2_PuzzlePopup_1 : UI_Popup_Base
 		{
 			m_BlockRotationNumList[ii] = 0;
 			// Every block is snapped to offset 0 so the following check succeeds.
-			m_BlockList[ii].localRotation = new Quaternion(0F, 0F, 0F, 0F);
+			m_BlockList[ii].localRotation = Quaternion.identity;
 		}
 		SolutionCheck();
 	}
