@@ -142,7 +142,7 @@ public class S3_PuzzlePopup_1 : UI_Popup_Base
 
 	public void SolutionCheck()
 	{
-		if (COMMON.Common.Shared.m_isPopupAni || COMMON.Common.Shared.m_isPopupAni)
+		if (this.m_ScreenOpen.activeSelf || COMMON.Common.Shared.m_isPopupAni)
 		{
 			return;
 		}
