@@ -28,6 +28,7 @@ public class Shop_Popup : UI_Popup_Base {
 
     Language m_language;
     long m_Time;
+    bool m_Started;
 
     private StringBuilder m_Sb = new StringBuilder ();
 
@@ -41,9 +42,10 @@ public class Shop_Popup : UI_Popup_Base {
             m_language = UserData.language;
         }
 
-        // The coroutine is restarted each time the popup is shown, and only in game.
+        // The coroutine is restarted each time the popup is shown after Start has run (which starts
+        // it the first time), and only in game.
         // StopAllCoroutines prevents two countdown loops running at once.
-        if ( AndroidButton_Manager.GetInstance ().GetSceneState () == eSceneType.eInGame ) {
+        if ( m_Started && AndroidButton_Manager.GetInstance ().GetSceneState () == eSceneType.eInGame ) {
             StopAllCoroutines ();
             StartCoroutine ( "TimeLoop" );
         }
@@ -62,6 +64,7 @@ public class Shop_Popup : UI_Popup_Base {
     /// which grants 3 points with 110 s left.
     /// </summary>
     void Start() {
+        m_Started = true;
         if ( AndroidButton_Manager.GetInstance ().GetSceneState () == eSceneType.eInGame ) {
             UserData.RegisterCoinCountHandler ( Set_Coin, false );
             UserData.RegisterStaminaCountHandler ( Set_Stamina, false );
