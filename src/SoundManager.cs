@@ -325,6 +325,7 @@ public class SoundManager : MonoBehaviour
             var _source = m_SE_AudioSourceList[i];
 
             _source.Stop();
+            _source.loop = false;
         }
     }
 
