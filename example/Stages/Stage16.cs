@@ -22,7 +22,7 @@ public static partial class Stages
         s.Holder<Obj_ActiveChild>("drawer_1", 1, -12, -3, s.Item("s6_glass", 1, -12, 2, true));
         s.Holder<Obj_Normal_repeat>("box_1", 1, -8, -3, s.Item("s6_nipper", 1, -8, 2, true));
         var driver = s.Item("s6_driver_3", 1, -4, 2, true);
-        var gas = Kit1618.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
+        var gas = SharedParts.Spine(s, "Spine_Posion", 1, 0, -3, "ani_1").Add<S16_PoisonDoor>();
         Set(gas, "m_SpinePoison", gas.GetComponent<Spine.Unity.SkeletonAnimation>());
         var gear = s.Object<S16_Gear>("gear_1", 1, 4, -3, 2, 2);
         var gearOn = s.Shown("gear_2", 1, 4, -3, false);
@@ -46,19 +46,19 @@ public static partial class Stages
         s.Holder<Obj_Normal_repeat>("box2_1", 2, -2, -2, s.Item("s6_racket_1", 2, -2, 1, true));
         Obj("Open", s.Object<Obj_ActiveChild>("web_1", 2, -2, 4, 2, 2).transform, false);
         var cupboard = s.Holder<Obj_Normal_repeat>("Cupboard_1", 2, 2, -2);
-        cupboard.Affects(Kit1618.InCupboard(opener[1]));
+        cupboard.Affects(SharedParts.InCupboard(opener[1]));
         var bug = s.Item("Spine_LightBug", 2, 6, 3, true);
 
         // Room 3.
         s.Door("Door_Room3_Back", 3, -10, 0, "Prev", 1);
         s.Holder<Obj_Normal_repeat>("box_3_1", 3, -6, -2, s.Item("s6_usb", 3, -6, 1, true));
-        var poisonDoor = Kit1618.Spine(s, "Spine_PosionDoor", 3, -2, 4, "ani_1_1").Add<S16_PoisonDoor>();
+        var poisonDoor = SharedParts.Spine(s, "Spine_PosionDoor", 3, -2, 4, "ani_1_1").Add<S16_PoisonDoor>();
         Set(poisonDoor, "m_SpinePoison", poisonDoor.GetComponent<Spine.Unity.SkeletonAnimation>());
         var plughole = s.Holder<Obj_Normal_repeat>("plughole", 3, 2, 4, s.Item("s6_bottle_1", 3, 2, 1, true));
         plughole.GetComponent<Collider2D>().enabled = false;
         opener[6].gameObject.SetActive(false);
         var cupboard3 = s.Holder<Obj_Normal_repeat>("Room3_cupboard_1", 3, 6, -2);
-        cupboard3.Affects(Kit1618.InCupboard(opener[3]));
+        cupboard3.Affects(SharedParts.InCupboard(opener[3]));
         s.Door("Door_Room_Clear", 3, 10, 0, "Clear", 1);
 
         // The desk: the glass set on it brings out the driver.
@@ -138,7 +138,7 @@ public static partial class Stages
 }
 
 // Parts the stage 16 to 18 prefabs share: tappable spines and openers behind cupboard doors.
-static class Kit1618
+static class SharedParts
 {
     // A tappable spine playing its first animation.
     public static GameObject Spine(Stage s, string name, int room, float x, float y, string animation)

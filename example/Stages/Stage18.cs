@@ -31,7 +31,7 @@ public static partial class Stages
             s.Item("s8_spring", 1, -5, 2, true), s.Item("s8_driver", 1, -3, 2, true));
         broken.gameObject.SetActive(false);
         Set(robot, "m_Robot_Broken", broken.gameObject);
-        var knight = Kit1618.Spine(s, "knight", 1, 0, 3, "ani_1").Add<S18_Knight>();
+        var knight = SharedParts.Spine(s, "knight", 1, 0, 3, "ani_1").Add<S18_Knight>();
         Set(knight, "m_Spine_Knight", knight.GetComponent<Spine.Unity.SkeletonAnimation>());
         var roomDoor = s.Door("Door_Room1", 1, 12, 0, "Next", 2, true);
         roomDoor.GetComponent<Collider2D>().enabled = false;
@@ -48,7 +48,7 @@ public static partial class Stages
         var blueOpen = s.Shown("blue_open", 2, 0, -3, false);
         s.Object<Obj_Item>("s8_idcard", 2, 0, 2, 1.5f, 1.5f, blueOpen.transform);
         Set(blue, "m_CoverOpen", blueOpen);
-        var monster = Kit1618.Spine(s, "monster", 2, 4, 3, "ani_1").Add<S18_Monster>();
+        var monster = SharedParts.Spine(s, "monster", 2, 4, 3, "ani_1").Add<S18_Monster>();
         Set(monster, "m_Spine_Monster", monster.GetComponent<Spine.Unity.SkeletonAnimation>());
         var bathOpen = s.Shown("bath_door_open", 2, 4, -1, false);
         monster.Affects(bathOpen);
