@@ -307,24 +307,24 @@ public class S10_Popup_5 : UI_Popup_Base
 	/// </summary>
 	public void SolutionCheck()
 	{
-		bool flag = true;
+		bool isCorrect = true;
 		for (int i = 0; i < m_NumCountList.Count; i++)
 		{
 			if (m_NumCountList[i] != m_Solution_NumCountList[i])
 			{
-				flag = false;
+				isCorrect = false;
 				break;
 			}
 			if (m_NumYellowCheckList[i] != m_Solution_NumYellowCheckList[i])
 			{
-				flag = false;
+				isCorrect = false;
 				break;
 			}
 		}
 		// Input is blocked before the outcome branch; on success it is released at once, on
 		// failure only when ErrorLoop finishes.
 		Common.Shared.m_isPopupAni = true;
-		if (flag)
+		if (isCorrect)
 		{
 			SoundManager.GetInstance().Play_Stage_SE(eSE_InGame.eSE_S1_PictureLock_Button);
 			m_ScreenNum.SetActive(false);

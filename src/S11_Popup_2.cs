@@ -103,15 +103,15 @@ public class S11_Popup_2 : UI_Popup_Base
 	/// </summary>
 	private void Set_Enable_PanelCollider()
 	{
-		bool flag = false;
+		bool screwLeft = false;
 		for (int i = 0; i < m_ScrewList.Count; i++)
 		{
 			if (m_ScrewList[i].gameObject.activeSelf)
 			{
-				flag = true;
+				screwLeft = true;
 			}
 		}
-		if (flag)
+		if (screwLeft)
 		{
 			return;
 		}
