@@ -203,7 +203,7 @@ public class S19_Popup_7 : UI_Popup_Base
 	public void SolutionCheck()
 	{
 		// Since the flag is set here, any later call waits until the error animation clears it.
-		if (Common.Shared.m_isPopupAni == true || Common.Shared.m_isPopupAni == true)
+		if (Common.Shared.m_isPopupAni == true)
 			return;
 
 		m_SolutionString.Remove(0, m_SolutionString.Length);

@@ -122,7 +122,7 @@ public class S20_Popup_11 : UI_Popup_Base
 
     public void SolutionCheck()
     {
-        if (Common.Shared.m_isPopupAni || Common.Shared.m_isPopupAni)
+        if (Common.Shared.m_isPopupAni)
             return;
 
         m_SolutionString.Remove(0, m_SolutionString.Length);

@@ -136,7 +136,7 @@ public class S20_Popup_4 : UI_Popup_Base
 
     public void SolutionCheck()
     {
-        if (Common.Shared.m_isPopupAni || Common.Shared.m_isPopupAni)
+        if (Common.Shared.m_isPopupAni)
             return;
 
         // Rebuilds the entered string each check, e.g. slots 7,9,5,8,1 give "79581".
