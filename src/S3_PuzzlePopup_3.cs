@@ -58,8 +58,7 @@ public class S3_PuzzlePopup_3 : UI_Popup_Base
 		this.m_IsPuzzlePopup = true;
 		if (!this.m_IsSuccess)
 		{
-			string text = DataManager.Shard.Load_Data("S3_PuzzlePopup_3_UseGodHand");
-			if (text != null)
+			if (DataManager.Shard.Load_Data("S3_PuzzlePopup_3_UseGodHand") != null)
 			{
 				RightTop_Menu.GetInstance().Show_GodHand(true);
 			}
