@@ -246,6 +246,10 @@ public static class Scenes
 
         var getItem = Script<UI_GetItem>("UI_GetItem", ui);
         getItem.gameObject.Add<Animator>();
+        // The screen-wide collider that closes a found item, on only while one is shown.
+        var close = Collider(Button("CloseCollider", getItem.transform, getItem, "Set_Get_ItemEnd"), 1280, 720);
+        close.enabled = false;
+        Set(getItem, "m_CloseCollider", close);
 
         var menu = Script<RightTop_Menu>("RightTop_Menu", ui);
         menu.m_GodHandOn = Obj("GodHandOn", menu.transform, false);

@@ -54,13 +54,17 @@ public class InGameTests : GameTest
     public void Items_picked_up_fill_slots_in_order_and_a_saved_secret_item_returns_next_time()
     {
         EnterStage(20);
+        Assert.False(Host.Click("UI_GetItem", "Set_Get_ItemEnd")); // no found item shown: no close
         Tap("s10_knife");
         Assert.Equal("s10_knife", Inventory.Shared.m_SlotList[0].Get_ItemName());
         Assert.True(Common.Shared.m_isPopupAni);
-        Host.Find<UI_GetItem>().Set_Get_ItemEnd();
+        Assert.False(Host.Click("UI_GetItem", "Set_Get_ItemEnd"));
+        Host.Run(0.3f);
+        Assert.True(Host.Click("UI_GetItem", "Set_Get_ItemEnd"));
         Host.Run(0.4f);
         Tap("s10_can_2");
-        Host.Find<UI_GetItem>().Set_Get_ItemEnd();
+        Host.Run(0.3f);
+        Assert.True(Host.Click("UI_GetItem", "Set_Get_ItemEnd"));
         Host.Run(0.4f);
         Assert.Equal("s10_can_2", Inventory.Shared.m_SlotList[1].Get_ItemName());
         Assert.True(Inventory.Shared.m_SlotList[2].Get_IsEmpty());

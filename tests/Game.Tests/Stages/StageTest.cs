@@ -11,7 +11,8 @@ public abstract class StageTest : GameTest
     // The found item's close-up closed by the player's tap.
     protected static void Got()
     {
-        Host.Click("UI_GetItem", "Set_Get_ItemEnd");
+        Host.Run(0.3f);
+        Assert.True(Host.Click("UI_GetItem", "Set_Get_ItemEnd"));
         Host.Run(0.5f);
     }
 
