@@ -252,7 +252,7 @@ public static class Scenes
         Set(getItem, "m_CloseCollider", close);
 
         var menu = Script<RightTop_Menu>("RightTop_Menu", ui);
-        menu.m_GodHandOn = Obj("GodHandOn", menu.transform, false);
+        menu.m_GodHandOn = Button("GodHandOn", menu.transform, menu, "Show_GodHandPopup", false);
         menu.m_GodHandOnFree = Obj("GodHandOnFree", menu.transform, false);
         menu.m_Close = Obj("Close", menu.transform, false);
 

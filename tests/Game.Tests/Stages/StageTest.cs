@@ -129,8 +129,8 @@ public abstract class StageTest : GameTest
     protected static void GodHand()
     {
         UserData.coin = 100;
-        Host.Click("RightTop_Menu", "Show_GodHandPopup");
-        Host.Click("HintAskPopupController", "Set_BuyHint");
+        Assert.True(Host.Click("RightTop_Menu", "Show_GodHandPopup"));
+        Assert.True(Host.Click("HintAskPopupController", "Set_BuyHint"));
         Host.Run(0.5f);
     }
 
