@@ -482,6 +482,8 @@ public class Inventory : UI_Popup_Base {
 						
 						m_SlotList[i].Set_Item(m_SlotList[j].Get_ItemName());
 						m_SlotList[j].Set_Empty();
+						if(m_UseItem == m_SlotList[j])
+							m_UseItem = m_SlotList[i];
 						
 						break;
 						

@@ -136,11 +136,18 @@ public class InGameTests : GameTest
 
         EnterStage(4);
         Inventory.Shared.Add_Item("s4_wire_4");
+        Inventory.Shared.Add_Item("s4_sword");
+        // The sword in hand moves up a slot when the wire before it goes, and stays in hand.
+        Host.Find<InGameManager>().Show_Inventory();
+        Inventory.Shared.m_SlotList[1].Select_Item();
+        Inventory.Shared.Click_UseButton();
+        Host.Run(1f);
         Host.Find<InGameManager>().Show_Inventory();
         Inventory.Shared.m_SlotList[0].Select_Item();
         Inventory.Shared.Click_DismantleButton();
         Host.Run(0.6f);
-        Assert.Equal("s4_driver_3", Inventory.Shared.m_SlotList[0].Get_ItemName());
+        Assert.True(Inventory.Shared.IsUsingItem("s4_sword"));
+        Assert.Equal("s4_driver_3", Inventory.Shared.m_SlotList[1].Get_ItemName());
         Assert.Equal("ani_item_3", Host.Get<Spine.Unity.SkeletonAnimation>(Host.Find<UI_GetItem>(), "m_SpineGet").AnimationName);
     }
 
