@@ -607,6 +607,7 @@ public class S5_Popup_1 : UI_Popup_Base
             RightTop_Menu.GetInstance().Hide_GodHand();
 
             m_SuccessFunc(0);
+            m_IsSuccess = true;
         }
 
         return _isSuccess;

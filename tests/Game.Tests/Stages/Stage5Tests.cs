@@ -121,6 +121,9 @@ public class Stage5Tests : StageTest
         Assert.True(Active("frame_gem"));
         Assert.Equal("True", PlayerPrefs.GetString("S5_Popup_1_UseGodHand"));
         Assert.False(menu.m_GodHandOn.activeSelf);
+        Back();
+        Tap("puzzle_frame_2");
+        Assert.False(menu.m_GodHandOn.activeSelf);
         Assert.Empty(Host.Errors);
     }
 }
