@@ -648,8 +648,7 @@ public class S14_Popup_9 : UI_Popup_Base
     }
 
     /// <summary>
-    /// Compares all ten slots, so fewer than ten presses compare against leftover values from
-    /// earlier attempts.
+    /// Passes only a full ten-press entry that matches all ten slots.
     /// </summary>
     public void SolutionCheck()
     {
@@ -660,7 +659,7 @@ public class S14_Popup_9 : UI_Popup_Base
             return;
         }
 
-        bool success = true;
+        bool success = m_SolutionIndex == 10;
         for (int i = 0; i < m_Solution.Count; i++)
         {
             if (m_Solution[i] != m_SolutionCheck[i])

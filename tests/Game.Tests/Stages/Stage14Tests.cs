@@ -97,6 +97,10 @@ public class Stage14Tests : StageTest
         var pad = Host.Find<S14_Popup_9>();
         Click("S14_Popup_9", "Set_SlabButton_1"); Click("S14_Popup_9", "SolutionCheck"); Host.Run(1.2f);
         Assert.False(pad.Get_IsSuccess());
+        // A full try wrong at the fifth press, then only its first five presses, right: no pass.
+        Buttons(pad, "Set_SlabButton_", 1, 2, 1, 3, 5, 3, 1, 5, 2, 4); Click("S14_Popup_9", "SolutionCheck"); Host.Run(1.2f);
+        Buttons(pad, "Set_SlabButton_", 1, 2, 1, 3, 4); Click("S14_Popup_9", "SolutionCheck"); Host.Run(1.2f);
+        Assert.False(pad.Get_IsSuccess());
         Buttons(pad, "Set_SlabButton_", 1, 2, 1, 3, 4, 3, 1, 5, 2, 4);
         Click("S14_Popup_9", "SolutionCheck"); Back();
         Assert.True(Cleared(8));
