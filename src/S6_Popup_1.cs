@@ -46,10 +46,10 @@ public class S6_Popup_1 : UI_Popup_Base
     #region Buttons
     public void Button_1()
     {
-        if (m_IsSuccess) return;
+        if (m_IsSuccess || COMMON.Common.Shared.m_isPopupAni) return;
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Water_WateringPot);
-        // m_CheckIndex is only reset in DamageEnd, so a press arriving after the sixth and before
-        // the reset would index past the list.
+        // m_CheckIndex is only reset in DamageEnd; presses are ignored while the damage scene holds
+        // the popup flag, so none arrives after the sixth and before the reset.
         m_Check[m_CheckIndex] = 0;
         m_CheckIndex++;
 
@@ -60,7 +60,7 @@ public class S6_Popup_1 : UI_Popup_Base
     }
     public void Button_2()
     {
-        if (m_IsSuccess) return;
+        if (m_IsSuccess || COMMON.Common.Shared.m_isPopupAni) return;
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Water_WateringPot);
         m_Check[m_CheckIndex] = 1;
         m_CheckIndex++;
@@ -70,7 +70,7 @@ public class S6_Popup_1 : UI_Popup_Base
     }
     public void Button_3()
     {
-        if (m_IsSuccess) return;
+        if (m_IsSuccess || COMMON.Common.Shared.m_isPopupAni) return;
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Water_WateringPot);
         m_Check[m_CheckIndex] = 2;
         m_CheckIndex++;
@@ -80,7 +80,7 @@ public class S6_Popup_1 : UI_Popup_Base
     }
     public void Button_4()
     {
-        if (m_IsSuccess) return;
+        if (m_IsSuccess || COMMON.Common.Shared.m_isPopupAni) return;
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_Water_WateringPot);
         m_Check[m_CheckIndex] = 3;
         m_CheckIndex++;
@@ -92,8 +92,8 @@ public class S6_Popup_1 : UI_Popup_Base
 
     void SolutionCheck()
     {
-        // While another popup animation runs, the full entry is neither judged nor cleared, and
-        // the index stays at the list length.
+        // The buttons ignore presses while a popup animation runs, so the sixth press never
+        // reaches this return.
         if (COMMON.Common.Shared.m_isPopupAni) return;
         bool isSuccess = true;
 

@@ -22,6 +22,8 @@ public class Stage6Tests : StageTest
         Assert.False(Host.Click("S6_Popup_1", "Get_Key"));
         Buttons(frame, "Button_", 3, 4, 2, 1, 1, 1);
         Assert.Equal(4, Life());
+        // A seventh press during the damage scene is ignored.
+        Click("S6_Popup_1", "Button_1");
         Host.Run(2.1f);
         Buttons(frame, "Button_", 3, 4, 2, 1, 3, 1);
         Host.Run(1.1f);
