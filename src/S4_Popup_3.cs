@@ -184,7 +184,7 @@ public class S4_Popup_3 : UI_Popup_Base {
 		// The sound plays before the start check, so clicks also sound while the puzzle is idle.
 		SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_TV_Off);
 
-		if (!m_IsPuzzleStart) {
+		if (!m_IsPuzzleStart || COMMON.Common.Shared.m_isPopupAni) {
 			return;
 		}
 
@@ -228,7 +228,7 @@ public class S4_Popup_3 : UI_Popup_Base {
 	public void Click_PuzzleButton_2() {
 		SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_TV_Off);
 
-		if (!m_IsPuzzleStart) {
+		if (!m_IsPuzzleStart || COMMON.Common.Shared.m_isPopupAni) {
 			return;
 		}
 
@@ -266,7 +266,7 @@ public class S4_Popup_3 : UI_Popup_Base {
 	public void Click_PuzzleButton_3() {
 		SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_TV_Off);
 
-		if (!m_IsPuzzleStart) {
+		if (!m_IsPuzzleStart || COMMON.Common.Shared.m_isPopupAni) {
 			return;
 		}
 
@@ -304,7 +304,7 @@ public class S4_Popup_3 : UI_Popup_Base {
 	public void Click_PuzzleButton_4() {
 		SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_TV_Off);
 
-		if (!m_IsPuzzleStart) {
+		if (!m_IsPuzzleStart || COMMON.Common.Shared.m_isPopupAni) {
 			return;
 		}
 

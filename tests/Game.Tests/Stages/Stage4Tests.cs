@@ -59,6 +59,7 @@ public class Stage4Tests : StageTest
         Click("S4_Popup_3", "Push_On_Button");
         Host.Run(6.5f);
         Buttons(lamp, "Click_PuzzleButton_", 2, 4, 3, 4, 1, 3);
+        Click("S4_Popup_3", "Click_PuzzleButton_1");              // a seventh press as the lights fade: ignored
         Host.Run(2f);
         Pick("s4_pendant_a_3", true);
         Back();
