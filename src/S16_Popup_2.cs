@@ -147,7 +147,7 @@ public class S16_Popup_2 : UI_Popup_Base
     {
         // The click sound plays even after success, because it comes before the guard.
         SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S3_33_s204);
-        if (this.m_IsSuccess)
+        if (this.m_IsSuccess || COMMON.Common.Shared.m_isPopupAni)
         {
             return;
         }
@@ -195,8 +195,8 @@ public class S16_Popup_2 : UI_Popup_Base
         }
         else
         {
-            // Blocks other popup input and the poison door until ErrorLoop clears the flag.
-            // SolutionCheck itself does not test this flag.
+            // Blocks other popup input, the poison door and this check until ErrorLoop clears the
+            // flag.
             COMMON.Common.Shared.m_isPopupAni = true;
             StartCoroutine("ErrorLoop");
         }

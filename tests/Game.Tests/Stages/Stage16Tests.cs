@@ -54,6 +54,8 @@ public class Stage16Tests : StageTest
         var box = Find<S16_Popup_2>("S16_Popup_2");
         Assert.False(Host.Click("S16_Popup_2", "Get_Item"));
         Click("S16_Popup_2", "SolutionCheck");
+        // A second check during the red fade is ignored.
+        Click("S16_Popup_2", "SolutionCheck");
         Assert.True(Active("Led_Red_0"));
         Host.Run(1.2f);
         Assert.False(Active("Led_Red_0"));
@@ -66,6 +68,7 @@ public class Stage16Tests : StageTest
         Assert.True(Active("box_open"));
         Pick("s6_saw_3", true);
         Assert.False(Active("box_closed"));
+        Assert.False(Active("Led_Yellow_0"));
         Back();
 
         // The switchboard: six screws, two covers, the tape, then a wrong and the right code.
