@@ -87,6 +87,8 @@ public class S12_Popup_6 : UI_Popup_Base
 
     public void Touch_Tail()
     {
+        if (Common.Shared.m_isPopupAni)
+            return;
         // Required indices per bone: 1, 4, 0, 3, 0.
         if (m_BoneIndexCountList[0] == 1 && m_BoneIndexCountList[1] == 4 && m_BoneIndexCountList[2] == 0 && m_BoneIndexCountList[3] == 3 && m_BoneIndexCountList[4] == 0)
         {

@@ -90,11 +90,14 @@ public class Stage12Tests : StageTest
         Assert.False(Active("Head_2"));
         foreach (var (bone, presses) in new[] { (1, 5), (2, 2), (3, 6), (4, 1), (5, 6) })
             for (int i = 0; i < presses; i++) Click("S12_Popup_6", "Touch_Bone_" + bone);
-        Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.8f);
+        Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.4f);
+        // A second tap while the tail slides is ignored.
+        Click("S12_Popup_6", "Touch_Tail"); Host.Run(0.4f);
         Assert.True(Active("fish_bones_open"));
         Assert.False(Host.Click("S12_Popup_6", "Touch_Tail"));
         Pick("s2_blueball", true);
         Assert.True(Active("fish_bones_empty"));
+        Assert.False(Active("fish_bones_open"));
         Back();
 
         // Room 1: the mirror breaks on the pendant slots; a pendant set wrongly comes back, and in
