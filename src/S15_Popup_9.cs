@@ -48,7 +48,7 @@ public class S15_Popup_9 : UI_Popup_Base
             return;
         // The bay swaps between battery 2 (needs charging) and battery 3 (charged). m_Battery_1
         // marks whether the bay is occupied.
-        if (Inventory.Shared.IsUsingItem("s5_battery_2"))
+        if (Inventory.Shared.IsUsingItem("s5_battery_2") && !m_Battery_1.activeSelf)
         {
             SoundManager.GetInstance().Play_Stage_SE(eSE_InGame.eSE_S1_Bird);
             TouchController.GetInstance().Set_Touch_UseItemSprite(Inventory.Shared.Get_UsingItemName(), true);

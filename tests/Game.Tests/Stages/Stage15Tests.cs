@@ -55,6 +55,9 @@ public class Stage15Tests : StageTest
         Assert.True(Cleared(5));
         Tap("Popup_Battery");
         Use("s5_c_battery"); Click("S15_Popup_9", "Use_C_Battery");
+        // A battery 2 used on the full bay takes out the one in it.
+        Use("s5_battery_2"); Click("S15_Popup_9", "Use_Battery_2");
+        Use("s5_battery_2"); Click("S15_Popup_9", "Use_Battery_2"); Got();
         Charge(); Charge(); Back();
         Assert.True(Cleared(6));
         Assert.Equal(life - 2, Life());
