@@ -33,6 +33,7 @@ public class S13_Mole : MonoBehaviour
     {
         CancelInvoke();
         m_IsEndGame = true;
+        m_IsDamageAni = false;
     }
 
     void ShowMole()

@@ -51,6 +51,16 @@ public class Stage13Tests : StageTest
         // The mole game, played with the hammer: friendly moles are hit the moment they come up.
         Tap("Popup_Mole");
         var mole = Host.Find<S13_Popup_4>();
+        // A mole hit and the popup closed within the hit clip: the hole is ready for the next game.
+        Use("s3_hammer"); Click("S13_Popup_4", "Button_Start");
+        S13_Mole hit = null;
+        for (int frame = 0; frame < 10 * 60 && hit == null; frame++)
+        {
+            Host.Step();
+            hit = Host.FindAll<S13_Mole>().FirstOrDefault(h => Host.Get<SkeletonAnimation>(h, "m_Mole_Player").gameObject.activeSelf);
+        }
+        Click(hit.name, "Set_Touch"); Back(); Tap("Popup_Mole");
+        Assert.False(Host.Get<bool>(hit, "m_IsDamageAni"));
         Use("s3_hammer"); Click("S13_Popup_4", "Button_Start");
         for (int frame = 0; frame < 31 * 60 && !mole.Get_IsSuccess(); frame++)
         {
