@@ -134,6 +134,14 @@ public class S13_Popup_3 : UI_Popup_Base
     {
         if (m_Spine_Player.transform.localPosition.x >= 249.0f)
         {
+            // A win during the countdown (the god hand) drops the race's pending start and frees
+            // the input the countdown held.
+            if (m_IsStart == false && m_Spine_StartNum.gameObject.activeSelf == true)
+            {
+                CancelInvoke();
+                COMMON.Common.Shared.m_isPopupAni = false;
+            }
+
             // ЛчПюЕх
             SoundManager.GetInstance().Play_Stage_SE(COMMON.eSE_InGame.eSE_S1_TV_Off);
 

@@ -141,4 +141,27 @@ public class Stage13Tests : StageTest
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_4"));
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void The_free_god_hand_during_the_race_countdown_wins_the_race_for_good()
+    {
+        DataManager.Shard.Save_Data("S13_Popup_3_UseGodHand", "True");
+        EnterStage(13);
+        Pick("s3_dart");
+        Use("s3_dart"); Tap("balloon_1"); Pick("s3__key1");
+        Use("s3__key1"); Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
+
+        Tap("Popup_Race");
+        var race = Host.Find<S13_Popup_3>();
+        var enemy = Host.Get<SkeletonAnimation>(race, "m_Spine_Enemy").transform;
+        float x = enemy.localPosition.x;
+        Click("S13_Popup_3", "Start_Button"); Host.Run(1f);
+        Click("RightTop_Menu", "Show_GodHandPopup");
+        Assert.True(race.Get_IsSuccess());
+        Host.Run(10f);
+        Assert.Equal(x, enemy.localPosition.x);
+        Back();
+        Assert.False(race.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }
