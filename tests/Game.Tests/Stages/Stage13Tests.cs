@@ -51,6 +51,16 @@ public class Stage13Tests : StageTest
         // The mole game, played with the hammer: friendly moles are hit the moment they come up.
         Tap("Popup_Mole");
         var mole = Host.Find<S13_Popup_4>();
+        // A mole hit and the popup closed within the hit clip: the hole is ready for the next game.
+        Use("s3_hammer"); Click("S13_Popup_4", "Button_Start");
+        S13_Mole hit = null;
+        for (int frame = 0; frame < 10 * 60 && hit == null; frame++)
+        {
+            Host.Step();
+            hit = Host.FindAll<S13_Mole>().FirstOrDefault(h => Host.Get<SkeletonAnimation>(h, "m_Mole_Player").gameObject.activeSelf);
+        }
+        Click(hit.name, "Set_Touch"); Back(); Tap("Popup_Mole");
+        Assert.False(Host.Get<bool>(hit, "m_IsDamageAni"));
         Use("s3_hammer"); Click("S13_Popup_4", "Button_Start");
         for (int frame = 0; frame < 31 * 60 && !mole.Get_IsSuccess(); frame++)
         {
@@ -129,6 +139,29 @@ public class Stage13Tests : StageTest
         Assert.Equal("False", DataManager.Shard.Load_Data("Chapter_2_StageClearAni_3"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_Stage_3_GetSecretItem"));
         Assert.Equal("True", DataManager.Shard.Load_Data("Chapter_2_UnlockStage_4"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void The_free_god_hand_during_the_race_countdown_wins_the_race_for_good()
+    {
+        DataManager.Shard.Save_Data("S13_Popup_3_UseGodHand", "True");
+        EnterStage(13);
+        Pick("s3_dart");
+        Use("s3_dart"); Tap("balloon_1"); Pick("s3__key1");
+        Use("s3__key1"); Tap("Door_Room1"); Tap("Door_Room1"); Tap("Door_Room1"); Host.Run(0.5f);
+
+        Tap("Popup_Race");
+        var race = Host.Find<S13_Popup_3>();
+        var enemy = Host.Get<SkeletonAnimation>(race, "m_Spine_Enemy").transform;
+        float x = enemy.localPosition.x;
+        Click("S13_Popup_3", "Start_Button"); Host.Run(1f);
+        Click("RightTop_Menu", "Show_GodHandPopup");
+        Assert.True(race.Get_IsSuccess());
+        Host.Run(10f);
+        Assert.Equal(x, enemy.localPosition.x);
+        Back();
+        Assert.False(race.gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
 }
