@@ -141,11 +141,11 @@ public class S10_Popup_5 : UI_Popup_Base
 				m_NumYellowCheckList[m_NumListIndex] = false;
 			}
 			m_NumListIndex++;
-		}
-		// Checked right after the sixth digit, so the code is judged as soon as the row is full.
-		if (m_NumListIndex == 6)
-		{
-			SolutionCheck();
+			// Checked right after the sixth digit, so the code is judged as soon as the row is full.
+			if (m_NumListIndex == 6)
+			{
+				SolutionCheck();
+			}
 		}
 	}
 

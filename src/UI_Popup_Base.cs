@@ -63,12 +63,16 @@ public class UI_Popup_Base : MonoBehaviour
     public virtual void Pop_Hide_Popup()
     {
         // Sets the global busy flag until Hide_Popup_End, which the Hide animation is expected to
-        // call; without an animator the flag stays set.
+        // call; without an animator the hide ends at once.
         COMMON.Common.Shared.m_isPopupAni = true;
 
         if (m_PopupAni != null)
         {
             m_PopupAni.SetTrigger("Hide");
+        }
+        else
+        {
+            Hide_Popup_End();
         }
     }
 

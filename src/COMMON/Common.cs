@@ -153,6 +153,7 @@ namespace COMMON
                     (_chapter == 2 && (_index == 7 || _index == 8 || _index == 9 || _index == 10)))
                 {
                     m_DataManager.Save_Data(m_Sb.ToString(), bool.TrueString);
+                    data.m_IsBox = true;
                 }
                 else
                 {

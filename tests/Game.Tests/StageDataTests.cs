@@ -19,5 +19,7 @@ public class StageDataTests : GameTest
         Assert.True(list[1].m_IsClear);
         Assert.False(list[2].m_IsClear);
         Assert.True(list[0].m_IsSecret);
+        Assert.True(list[4].m_IsBox);
+        Assert.False(list[0].m_IsBox);
     }
 }

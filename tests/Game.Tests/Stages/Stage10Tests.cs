@@ -87,6 +87,11 @@ public class Stage10Tests : StageTest
         foreach (string key in new[] { "1", "Y", "5", "G", "4", "Y", "8", "G", "3", "9" })
             Click("S10_Popup_5", key == "Y" ? "Touch_YellowButton" : key == "G" ? "Touch_GreenButton" : "Touch_NumPad_" + key);
         Assert.True(Active("ScreenOpen") && Active("GunCase_Open"));
+        // A key pressed after it opens plays only its own sound, not the opening one again.
+        Host.Run(2f);
+        int played = Host.Played.Count;
+        Click("S10_Popup_5", "Touch_NumPad_1");
+        Assert.Equal(new[] { "eSE_S10_19_s29" }, Host.Played.Skip(played));
         Back();
         Tap("gunsafe_door_1");
         Assert.True(Active("gunsafe_door_2"));
